@@ -1,0 +1,42 @@
+using System.Collections.Generic;
+using TalbeVio.Schema;
+using OnceADayMilkingEnum = TalbeVio.Schema.OnceADayMilkingEnum;
+
+namespace TalbeVio.Enterprise.Dairy
+{
+    /// <summary>
+    /// Dairy excreta transfer fractions to lanes and the effluent system, reduced by once-a-day
+    /// milking patterns.
+    /// </summary>
+    internal class DairyExcretaTransferFactor : ExcretaTransferFactor
+    {
+        static Dictionary<OnceADayMilkingEnum, double> _onceADayShedFactor = new Dictionary<OnceADayMilkingEnum, double>()
+            {
+                {OnceADayMilkingEnum.Never, 1.0},
+                {OnceADayMilkingEnum.Daily, 0.8},
+                {OnceADayMilkingEnum.weekdays, 0.97},
+                {OnceADayMilkingEnum.Weekends, 0.97},
+                {OnceADayMilkingEnum.Evening, 0.93},
+                {OnceADayMilkingEnum.Morning, 0.9}
+            };
+
+        static Dictionary<OnceADayMilkingEnum, double> _onceADayRaceFactor = new Dictionary<OnceADayMilkingEnum, double>()
+            {
+                {OnceADayMilkingEnum.Never, 1.0},
+                {OnceADayMilkingEnum.Daily, 0.7},
+                {OnceADayMilkingEnum.weekdays, 0.95},
+                {OnceADayMilkingEnum.Weekends, 0.95},
+                {OnceADayMilkingEnum.Evening, 0.9},
+                {OnceADayMilkingEnum.Morning, 0.85}
+            };
+
+        public DairyExcretaTransferFactor(TalbeVio.Schema.OnceADayMilkingEnum onceADayMilking)
+        {
+            // Example: daily once-a-day milking gives 0.035*0.7 = 0.0245 to lanes and 0.078*0.8 =
+            // 0.0624 to effluent.
+            ToLanes = 0.035*_onceADayRaceFactor[onceADayMilking];
+            ToEffluent = 0.078*_onceADayShedFactor[onceADayMilking];
+            IsEffectedByLanes = false;
+        }
+    }
+}

@@ -1,0 +1,151 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using TalbeVio.UI.Charting;
+
+namespace TalbeVio.GreenhouseGasAndEnergy
+{
+  /// <summary>
+  /// A per-source table. The constructor that takes a value fills every GhGSourceEnum key with that
+  /// same value, so for a reference type all keys share one instance.
+  /// </summary>
+  internal class GhGSourceData<T>: Dictionary<GhGSourceEnum, T> where T: new()
+  {
+    public GhGSourceData()
+    {
+    }
+
+    public GhGSourceData(T value)
+    {
+      foreach (GhGSourceEnum ghGSourceEnum in Enum.GetValues(typeof(GhGSourceEnum)))
+      {
+        Add(ghGSourceEnum, value);
+      }
+    }
+
+
+    /// <summary>
+    /// Overwrites or adds entries by key but never removes any; reference values are shared with
+    /// the source table, not copied.
+    /// </summary>
+    public void Copy(GhGSourceData<T> copyFrom)
+    {
+      foreach (var item in copyFrom)
+      {
+        this[item.Key] = item.Value;
+      }
+
+    }
+
+    /// <summary>
+    /// Returns default(T) unless a subclass overrides it; it does not add anything up.
+    /// </summary>
+    public virtual T Sum()
+    {
+      return default(T);
+    }
+  }
+
+  [DebuggerTypeProxy(typeof(GhGSourceDataCO2EnergyData.DebugView))]
+  internal class GhGSourceDataCO2EnergyData : GhGSourceData<CO2EnergyData>
+  {
+    #region Internal Classes
+
+    internal class DebugView
+    {
+      #region Data
+
+      private GhGSourceDataCO2EnergyData _data;
+
+      #endregion
+
+      #region Methods
+      public DebugView(GhGSourceDataCO2EnergyData obj)
+      {
+        _data = obj;
+      }
+      #endregion
+      /// <summary>
+      /// Shows CO2 and Energy as two separate per-source tables in the debugger.
+      /// </summary>
+      [DebuggerBrowsable(DebuggerBrowsableState.RootHidden)]
+      public Dictionary<string, GhGSourceDataDouble> Values
+      {
+        get
+        {
+          GhGSourceDataDouble co2 = new GhGSourceDataDouble();
+          GhGSourceDataDouble energy = new GhGSourceDataDouble();
+          foreach (GhGSourceEnum ghGSourceEnum in Enum.GetValues(typeof(GhGSourceEnum)))
+          {
+            co2[ghGSourceEnum] = _data[ghGSourceEnum].CO2;
+            energy[ghGSourceEnum] = _data[ghGSourceEnum].Energy;
+          }
+          return new Dictionary<string, GhGSourceDataDouble>
+                   {
+                     {"CO2", co2},
+                     {"Energy", energy},
+                   };
+
+        }
+      }
+    }
+    #endregion
+
+    #region Constructors
+    /// <summary>
+    /// Every source starts with its own CO2EnergyData, so indexing any GhGSourceEnum never throws.
+    /// </summary>
+    public GhGSourceDataCO2EnergyData()
+    {
+      foreach (GhGSourceEnum ghGSourceEnum in Enum.GetValues(typeof(GhGSourceEnum)))
+      {
+        Add(ghGSourceEnum, new CO2EnergyData());
+      }
+    }
+    #endregion
+
+    #region Methods
+
+    /// <summary>
+    /// Copies references, so afterwards both tables hold the same CO2EnergyData objects, and Zero
+    /// on one also clears the other.
+    /// </summary>
+    public void Copy(GhGSourceDataCO2EnergyData obj)
+    {
+      foreach (var item in obj)
+      {
+        this[item.Key] = item.Value;
+      }
+    }
+
+    public void Zero()
+    {
+      foreach (GhGSourceEnum ghGSourceEnum in Enum.GetValues(typeof(GhGSourceEnum)))
+      {
+        this[ghGSourceEnum].CO2 = 0;
+        this[ghGSourceEnum].Energy = 0;
+      }
+    }
+
+    /// <summary>
+    /// A shallow clone: the freshly created entries are replaced by the original's objects, so
+    /// changes made through either table show up in both.
+    /// </summary>
+    public GhGSourceDataCO2EnergyData Clone()
+    {
+      var clone = new GhGSourceDataCO2EnergyData();
+      clone.Copy(this);
+      return clone;
+    }
+    #endregion Methods
+
+    #region Helper Methods
+    public CO2EnergyData GetGhGSource(Enterprise.LivestockEnterprise enterprise)
+    {
+      // Picks the entry for the source that GreenhouseGasEnergyHelper maps the enterprise to.
+      return this[GreenhouseGasEnergyHelper.EnterpriseToGhGSource(enterprise)];
+    }
+
+    #endregion Helper methods
+  }
+}

@@ -1,0 +1,50 @@
+using System;
+using TalbeVio.Core;
+using TalbeVio.Enterprise;
+using TalbeVio.Enterprise.Beef;
+using TalbeVio.Enterprise.Deer;
+using TalbeVio.Enterprise.DeerOver55;
+using TalbeVio.Enterprise.DeerUnder55;
+using TalbeVio.Enterprise.Sheep;
+using TalbeVio.Farm.Animal;
+using TalbeVio.Farm.Animal.Spec;
+using TalbeVio.Farm.Animal.Spec.Calve;
+using TalbeVio.Farm.Block.ObjectModel.Animal;
+using TalbeVio.Model;
+using TalbeVio.Schema;
+using Lorrora.Lib.Extensions;
+using Lorrora.Lib.Functional;
+
+namespace TalbeVio.GreenhouseGasAndEnergy
+{
+    internal static class GreenhouseGasEnergyHelper
+    {
+        public static GhGSourceEnum EnterpriseToGhGSource(LivestockEnterprise enterprise)
+        {
+            // Dairy is tested before replacements, so a type that is both maps to Dairy.
+            if (enterprise is Enterprise.Dairy.DairyEnterprise)
+                return GhGSourceEnum.Dairy;
+            if (enterprise is Enterprise.Dairy.DairyReplacementEnterprise)
+                return GhGSourceEnum.DairyReplacements;
+            /* SHEEP BLOCK */
+            if (enterprise is SheepEnterprise)
+                return GhGSourceEnum.Sheep;
+            /* BEEF BLOCK*/
+            if (enterprise is BeefEnterprise)
+                return GhGSourceEnum.Beef;
+            /* DEER BLOCK*/
+            if (enterprise is DeerEnterprise)
+                return GhGSourceEnum.Deer;
+            /* DAIRY GOAT */
+            if (enterprise is Enterprise.DairyGoat.DairyGoatEnterprise)
+                return GhGSourceEnum.DairyGoats;
+            if (enterprise is Enterprise.Other.OtherEnterprise)
+                return GhGSourceEnum.Other;
+
+            // Any other enterprise type throws, so a new enterprise type must be added here before
+            // greenhouse-gas runs.
+            throw new NotSupportedException(string.Format("{0} is not supported in the GHG model", enterprise.ToString()));
+
+        }
+    }
+}

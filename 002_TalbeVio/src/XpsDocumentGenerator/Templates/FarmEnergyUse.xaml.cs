@@ -1,0 +1,51 @@
+using System.Collections.Generic;
+using System.IO;
+using TalbeVio.Reports;
+using TalbeVio.Schema;
+
+namespace XpsDocumentGenerator.Templates
+{
+    internal partial class FarmEnergyUse
+    {
+        /// <summary>
+        /// Builds the energy page with the report as data context and a pie chart of four grouped
+        /// energy totals.
+        /// </summary>
+        public FarmEnergyUse(ScenarioEnergyReportType scenarioEnergyReportType)
+        {
+            InitializeComponent();
+            DataContext = scenarioEnergyReportType;
+            var results = GetEnergy(scenarioEnergyReportType.Emissions);
+            var pieChartHelper = new PieChartHelper();
+            var pieMemoryStream = new MemoryStream();
+            // The chart helper writes into the stream, which is then read back as a bitmap and
+            // saved again as JPEG into the same stream.
+            pieChartHelper.GetPieChart(pieMemoryStream, results);
+            var bmp = new System.Drawing.Bitmap(pieMemoryStream);
+            bmp.Save(pieMemoryStream, System.Drawing.Imaging.ImageFormat.Jpeg);
+            // Rewinding is required so the BitmapImage reads the stream from its start when
+            // EndInit decodes it.
+            pieMemoryStream.Position = 0;
+            var pieImage = new System.Windows.Media.Imaging.BitmapImage();
+            pieImage.BeginInit();
+            pieImage.StreamSource = pieMemoryStream;
+            pieImage.EndInit();
+            Image1.Source = pieImage;
+            Image1.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
+        }
+
+        /// <summary>
+        /// Groups eight figures into four slices, e.g. fuel 3 and electricity 2 give one "Fuel
+        /// &amp; electricity" slice of 5.
+        /// </summary>
+        private static Dictionary<string, double> GetEnergy(EmissionsReportType energyReport)
+        {
+            return new Dictionary<string, double> {
+                    { "Fuel & electricity", energyReport.Fuel + energyReport.Electrical },
+                    { "Fertiliser & lime", energyReport.FertiliserAndOrganicInputsTotal + energyReport.LimeTotal },
+                    { "Nitrogen fertiliser", energyReport.NitrogenFertiliserTotal },
+                    { "Other", energyReport.OtherTotal }
+                };
+        }
+    }
+}

@@ -1,0 +1,6 @@
+namespace XpsDocumentGenerator.Templates 
+{
+    public partial class Style 
+    {
+    }
+}

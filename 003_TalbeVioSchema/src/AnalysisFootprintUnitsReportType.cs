@@ -1,0 +1,10 @@
+namespace TalbeVio.Schema {
+	using System.Xml.Serialization;
+	
+	
+	/// <remarks/>
+	[System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "2.0.50727.3082")]
+	[System.Xml.Serialization.XmlTypeAttribute(Namespace="overseer.org.nz")]
+	public class AnalysisFootprintUnitsReportType : GHGSourceReportType {
+	}
+}

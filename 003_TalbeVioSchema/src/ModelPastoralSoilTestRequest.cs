@@ -1,0 +1,7 @@
+namespace TalbeVio.Schema {
+    using System.Xml.Serialization;
+    
+    [XmlTypeAttribute(Namespace = "overseer.org.nz")]
+    public partial class ModelPastoralSoilTestRequest : ModelSoilTestRequest {
+    }
+}

@@ -1,0 +1,10 @@
+using System.Xml.Serialization;
+using TalbeVio.Core;
+
+namespace TalbeVio.Schema
+{
+	[System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "2.0.50727.3082")]
+	[System.Xml.Serialization.XmlTypeAttribute(Namespace="overseer.org.nz")]
+	public class RemoveSupplementFromFarmRuleType : SupplementAmountRuleType, ISupplementDestinationRule {
+	}
+}
