@@ -65,7 +65,7 @@ namespace OverseerWrapper {
 			if (!inFileName.EndsWith(".xml")) {
 				// A nonzero result means conversion failed; errorMessage is filled by the engine
 				// and becomes the exception text.
-				int convertRes = engine.ConvertData(devKey, inData, inFileName, ref inXMLData, ref errorMessage);
+				int convertRes = engine.ConvertData(devKey, inData, inFileName, out inXMLData, out errorMessage);
 				if (convertRes != 0) {
 					Console.WriteLine(errorMessage);
 					throw new ConversionException(errorMessage);
@@ -82,9 +82,9 @@ namespace OverseerWrapper {
                 inXMLData,
 				string.Empty,
 				string.Empty,
-                ref outputInformationXML,
-                ref outReportData,
-                ref errorMessage
+                out outputInformationXML,
+                out outReportData,
+                out errorMessage
             );
 
             Console.WriteLine(evaluateRes);

@@ -33,11 +33,11 @@ namespace TalbeVio
             messages = outputModel = string.Empty;
 
             // The key check writes its own messages; a later assignment may replace them.
-            if (Job.IsSecurityKeyValid(developerKey, out messages))
+            if (Job.IsSecurityKeyValid(developerKey, ref messages))
             {
                 Job job = new Job();
                 
-                return job.EvalulateStockUnits(enterpriseReconciliation, inputModel, out outputModel, out messages);
+                return job.EvalulateStockUnits(enterpriseReconciliation, inputModel, ref outputModel, ref messages);
             }
 
             return -1;
@@ -55,7 +55,7 @@ namespace TalbeVio
         {
             messages = outputData = string.Empty;
 
-            if (Job.IsSecurityKeyValid(securityKey, out messages))
+            if (Job.IsSecurityKeyValid(securityKey, ref messages))
             {
                 try
                 {
@@ -73,7 +73,7 @@ namespace TalbeVio
                     // holds travels along with the conversion.
                     OvrConversion conversion = new OvrConversion(sourceFileName, input, messages);
 
-                    outputData = conversion.ConvertData(out warnings);
+                    outputData = conversion.ConvertData(ref warnings);
 
                     // Warnings are added after the messages already gathered, so both reach the
                     // caller.
@@ -144,12 +144,12 @@ namespace TalbeVio
             outputModel = messages = string.Empty;
             reportDocument = null;
 
-            if (Job.IsSecurityKeyValid(securitykey, out messages))
+            if (Job.IsSecurityKeyValid(securitykey, ref messages))
             {
                 Job job = new Job();
 
                 // The engine version is passed into the job so results can carry it.
-                return job.Evaluate(inputModel, reportDocType, reportEntity, GetVersion(), out outputModel, out reportDocument, out messages);
+                return job.Evaluate(inputModel, reportDocType, reportEntity, GetVersion(), ref outputModel, ref reportDocument, ref messages);
             }
 
             return -1;
@@ -167,7 +167,7 @@ namespace TalbeVio
             // called because && stops early.
             JobModelDataExtractRequest job = new JobModelDataExtractRequest(developerKey, GetVersion());
 
-            if (Job.IsSecurityKeyValid(developerKey, out messages) && job.CanEvaluate())
+            if (Job.IsSecurityKeyValid(developerKey, ref messages) && job.CanEvaluate())
             {
                 return job.Evaluate(testRun, inputFolder, outputFolder, ref messages);
             }
@@ -184,11 +184,11 @@ namespace TalbeVio
             reportDocument = null;
             messages = string.Empty;
 
-            if (Job.IsSecurityKeyValid(securityKey, out messages))
+            if (Job.IsSecurityKeyValid(securityKey, ref messages))
             {
                 JobReportDocumentRequest job = new JobReportDocumentRequest(signedXML);
 
-                return job.Generate(reportEntity, out reportDocument, out messages);
+                return job.Generate(reportEntity, ref reportDocument, ref messages);
             }
 
             return -1;
@@ -202,7 +202,7 @@ namespace TalbeVio
         {
             messages = outputModel = string.Empty;
 
-            if (Job.IsSecurityKeyValid(developerKey, out messages))
+            if (Job.IsSecurityKeyValid(developerKey, ref messages))
             {
                 // Returns 0 with a "Not implemented" message after a valid key, so a 0 from here
                 // does not mean a scenario was made.
@@ -219,7 +219,7 @@ namespace TalbeVio
         {
             messages = constantsList = string.Empty;
 
-            if (Job.IsSecurityKeyValid(developerKey, out messages))
+            if (Job.IsSecurityKeyValid(developerKey, ref messages))
             {
                 messages = "Not implemented";
                 return 0;
@@ -235,11 +235,11 @@ namespace TalbeVio
         {
             messages = outputModel = string.Empty;
 
-            if (Job.IsSecurityKeyValid(developerKey, out messages))
+            if (Job.IsSecurityKeyValid(developerKey, ref messages))
             {
                 JobModelRequestCropLandUsage job = new JobModelRequestCropLandUsage();
 
-                return job.Evaluate(inputModel, out outputModel, out messages);
+                return job.Evaluate(inputModel, ref outputModel, ref messages);
             }
 
             return -1;
@@ -252,11 +252,11 @@ namespace TalbeVio
         {
             messages = outputModel = string.Empty;
 
-            if (Job.IsSecurityKeyValid(developerKey, out messages))
+            if (Job.IsSecurityKeyValid(developerKey, ref messages))
             {
                 JobModelRequestDefaults job = new JobModelRequestDefaults();
 
-                return job.Evaluate(inputModel, out outputModel, out messages);
+                return job.Evaluate(inputModel, ref outputModel, ref messages);
             }
 
             return -1;
