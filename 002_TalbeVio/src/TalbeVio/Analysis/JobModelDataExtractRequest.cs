@@ -267,7 +267,7 @@ namespace TalbeVio.Analysis
                     return obj;
                 }));
 
-            var formatter = new SchemaRequestValueFormatter(provider, TypeCode.Double);
+            var formatter = new SchemaRequestValueFormatter(provider, new[] { TypeCode.Double });
             var request = new TalbeVioRequest();
             // The formatter walks a request, so the scenario is wrapped in a new one just so it
             // gets formatted.

@@ -25,7 +25,7 @@ namespace TalbeVio.Defaults.Model
             try
             {
                 var enterprise = new DairyEnterpriseType();
-                var region = Geographic.NZ.GeographicFactory.Create(_request.Region, _request.NearestTown);
+                var region = Farm.Geographic.NZ.GeographicFactory.Create(_request.Region, _request.NearestTown);
 
 
                 _request.Result.LactactionLength = region.LactationLength;
