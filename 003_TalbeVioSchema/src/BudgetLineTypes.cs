@@ -65,6 +65,15 @@ namespace TalbeVio.Schema
         public Int32 All { get { return this.allField; } set { this.allField = value; } }
     }
 
+    /// <summary>
+    /// A budget line read only through its list of nutrients, as the report templates do.
+    /// </summary>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "2.0.50727.3082")]
+    [XmlType(Namespace = "overseer.org.nz")]
+    public class ListOfNutrientType : NutrientBudgetLineType
+    {
+    }
+
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "2.0.50727.3082")]
     [XmlType(Namespace = "overseer.org.nz")]
     [XmlInclude(typeof(NutrientBudgetInOrganicType))]

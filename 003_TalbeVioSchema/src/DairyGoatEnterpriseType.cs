@@ -220,7 +220,7 @@ namespace TalbeVio.Schema
         {
             int nMilkingMobs = 0;
 
-            if (this.SpecificationMethod == TalbeVioSpecificationMethodEnum.ByStockClass)
+            if (this.SpecificationMethod == SpecificationMethodEnum.MonthlyStockRec)
             {
                 foreach (DairyGoatMonthlyStockClassType stockClass in this.ListOfMonthlyStockRecs)
                 {
@@ -244,7 +244,7 @@ namespace TalbeVio.Schema
         [ValidationRequired]
         public void ValidateBreedingRequiredAttributes(IErrorContainer errorHandler, ErrorValueDictionary errorKeys)
         {
-            if (this.SpecificationMethod == TalbeVioSpecificationMethodEnum.ByStockClass)
+            if (this.SpecificationMethod == SpecificationMethodEnum.MonthlyStockRec)
             {
                 if (this.ReplacementRate < 5 || this.ReplacementRate > 100)
                 {

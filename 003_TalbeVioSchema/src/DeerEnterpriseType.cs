@@ -334,7 +334,7 @@ namespace TalbeVio.Schema
         [ValidationRequired]
         public void ValidateStockReconciliationHasNumbers(IErrorContainer errorHandler, ErrorValueDictionary errorKeys)
         {
-            if (this.SpecificationMethod == TalbeVioSpecificationMethodEnum.ByStockClass)
+            if (this.SpecificationMethod == SpecificationMethodEnum.MonthlyStockRec)
             {
                 if (this.ListOfMonthlyStockRecs.IsEmpty())
                 {
@@ -358,7 +358,7 @@ namespace TalbeVio.Schema
         [ValidationRequired]
         public void ValidateBreedingRequiredAttributes(IErrorContainer errorHandler, ErrorValueDictionary errorKeys)
         {
-            if (this.SpecificationMethod == TalbeVioSpecificationMethodEnum.ByStockClass)
+            if (this.SpecificationMethod == SpecificationMethodEnum.MonthlyStockRec)
             {
                 bool hasLactatingHerd = this.ListOfMonthlyStockRecs.Exists(p => p.ReproStatus == ReproStatusEnum.Lactating);
 
@@ -380,7 +380,7 @@ namespace TalbeVio.Schema
         [ValidationRequired]
         public void ValidateMaleDeerRequirements(IErrorContainer errorHandler, ErrorValueDictionary errorKeys)
         {
-            if (this.SpecificationMethod == TalbeVioSpecificationMethodEnum.ByStockClass)
+            if (this.SpecificationMethod == SpecificationMethodEnum.MonthlyStockRec)
             {
                 bool maleDeerPresent = this.ListOfMonthlyStockRecs.Any(p => p.Sex == SexEnum.Male);
 

@@ -27,7 +27,7 @@ namespace TalbeVio.Schema
       {
         foreach (FertiliserApplicationMonthType fertAppMonth in ListOfFertAppMonths)
         {
-          if (fertAppMonth.Month == MonthsEnum.None)
+          if (fertAppMonth.Month == MonthEnum.Undefined)
           {
             SchemaValidationHelper.AddError(errorHandler, errorKeys, "FertiliserApplicationRuleType.MonthsRequired",
                                             string.Format("Month {0} is invalid for fertiliser application rule with ID {1}", fertAppMonth.Month, ID));

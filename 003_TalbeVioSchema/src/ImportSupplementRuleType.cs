@@ -1,6 +1,5 @@
 using System.Xml.Serialization;
 using System.Linq;
-using TalbeVio.Core;
 using TalbeVio.Schema;
 
 namespace TalbeVio.Schema

@@ -2,7 +2,6 @@ using System.Xml.Serialization;
 
 using System.Collections.Generic;
 using System.Linq;
-using TalbeVio.Core;
 
 namespace TalbeVio.Schema
 {

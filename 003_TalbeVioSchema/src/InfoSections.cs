@@ -192,4 +192,73 @@ namespace TalbeVio.Schema
             }
         }
     }
+
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "2.0.50727.3082")]
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace = "overseer.org.nz")]
+    public class AdvisorType {
+        
+        private PersonNameType advisorNameField;
+        
+        private string companyField;
+        
+        private string alternativeCompanyField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public PersonNameType Person {
+            get {
+                if ((this.advisorNameField == null)) {
+                    this.advisorNameField = new PersonNameType();
+                }
+                return this.advisorNameField;
+            }
+            set {
+                this.advisorNameField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public string Company {
+            get {
+                return this.companyField;
+            }
+            set {
+                this.companyField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public string AlternativeCompany {
+            get {
+                return this.alternativeCompanyField;
+            }
+            set {
+                this.alternativeCompanyField = value;
+            }
+        }
+    }
+
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "2.0.50727.3082")]
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace = "overseer.org.nz")]
+    public class PersonNameType {
+        
+        private string fullNameField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public string FullName {
+            get {
+                return this.fullNameField;
+            }
+            set {
+                this.fullNameField = value;
+            }
+        }
+    }
 }

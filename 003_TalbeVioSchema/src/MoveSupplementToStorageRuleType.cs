@@ -1,5 +1,4 @@
 using System.Xml.Serialization;
-using TalbeVio.Core;
 
 namespace TalbeVio.Schema
 {

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Xml.Serialization;
 using System.Xml.Schema;
 using TalbeVio.Schema.Logic;
-using TalbeVio.Schema.Validators;
 
 
 namespace TalbeVio.Schema

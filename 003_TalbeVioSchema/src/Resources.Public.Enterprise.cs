@@ -169,6 +169,23 @@ namespace TalbeVio.Schema
             return this.DefaultReplacementPercentage;
         }
 
+        /// <summary>
+        /// Whether any of the enterprise's animals are on the farm in the month; the enterprise
+        /// types that know their numbers by month override this.
+        /// </summary>
+        public virtual bool IsAnimalOnFarmOnMonth(OverseerAnalysisTypeScenario scenario, MonthEnum month)
+        {
+            return true;
+        }
+
+        /// <summary>
+        /// The monthly stock classes entered for the enterprise; none unless a derived type keeps them.
+        /// </summary>
+        protected virtual List<StockClassType> GetListOfStockRecs()
+        {
+            return new List<StockClassType>();
+        }
+
         protected int GetStockRecAnimalNumbersOnFarmOnMonth(MonthEnum month)
         {
             if (this.SpecificationMethod == SpecificationMethodEnum.MonthlyStockRec)

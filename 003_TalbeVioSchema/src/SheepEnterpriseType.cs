@@ -226,7 +226,7 @@ namespace TalbeVio.Schema
         [ValidationRequired]
         public void ValidateBreedingRequiredAttributes(IErrorContainer errorHandler, ErrorValueDictionary errorKeys)
         {
-            if (this.SpecificationMethod == StockSpecificationMethodEnum.SpecifyAnimalNumbers)
+            if (this.SpecificationMethod == SpecificationMethodEnum.MonthlyStockRec)
             {
                 bool hasLactatingMob = this.ListOfMonthlyStockRecs.Exists(p => (p.ReproStatus == ReproStatusEnum.Lactating));
                 if (hasLactatingMob)
@@ -265,7 +265,7 @@ namespace TalbeVio.Schema
         [ValidationRequired]
         public void ValidateStockReconciliationHasNumbers(IErrorContainer errorHandler, ErrorValueDictionary errorKeys)
         {
-            if (this.SpecificationMethod == StockSpecificationMethodEnum.SpecifyAnimalNumbers && this.ListOfMonthlyStockRecs.IsEmpty())
+            if (this.SpecificationMethod == SpecificationMethodEnum.MonthlyStockRec && this.ListOfMonthlyStockRecs.IsEmpty())
             {
                 SchemaValidationHelper.AddError(errorHandler,
                         errorKeys,

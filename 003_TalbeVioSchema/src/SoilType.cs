@@ -300,7 +300,7 @@ namespace TalbeVio.Schema
 
         [ValidationRequired()]
         public void ValidateSoilGroup(IErrorContainer errorHandler, ErrorValueDictionary errorKeys) {
-            if (SoilGroup == SoilGroupEnum.Undefined && SoilOrder == SoilOrderEnum.None)
+            if (SoilGroup == SoilGroupEnum.NotSet && SoilOrder == SoilOrderEnum.NotSet)
             {
                 SchemaValidationHelper.AddError(errorHandler, errorKeys, "SoilDescriptionType.SoilGroup", "One of SoilGroup or SoilOrder must be defined for each block requiring soil information");
             }
@@ -344,7 +344,7 @@ namespace TalbeVio.Schema
                 case SoilOrderEnum.Semiarid:
                     return SoilGroupEnum.RecentYGEBGE;
                 default:
-                    return SoilGroupEnum.Undefined;
+                    return SoilGroupEnum.NotSet;
             }
         }
     }

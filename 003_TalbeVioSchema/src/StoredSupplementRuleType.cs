@@ -1,6 +1,5 @@
 using System.Xml.Serialization;
 using System.Linq;
-using TalbeVio.Core;
 
 namespace TalbeVio.Schema
 {

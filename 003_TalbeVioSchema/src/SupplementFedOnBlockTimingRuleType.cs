@@ -1,6 +1,5 @@
 using System.Xml.Serialization;
 
-using TalbeVio.Core;
 
 namespace TalbeVio.Schema
 {

@@ -32,17 +32,17 @@ namespace TalbeVio.Schema {
 
         [ValidationRequired]
         public void ValidateWinterStandoffPad(IErrorContainer errorHandler, ErrorValueDictionary errorKeys) {
-            if (PadSurface == StandOffSurfaceEnum.NoResponse) {
+            if (PadSurface == StandOffSurfaceEnum.NotSpecified) {
                 SchemaValidationHelper.AddError(errorHandler, errorKeys, "WinterStandoffStructureType.PadSurface",
                                                 "You must supply a value for the pad construction.");
                 return;
             }
-            if (SawDustDisposal == SolidDisposalMethodEnum.NoResponse) {
+            if (SawDustDisposal == SolidDisposalMethodEnum.NotSet) {
                 SchemaValidationHelper.AddError(errorHandler, errorKeys, "WinterStandoffStructureType.SolidDisposalMethod",
                                                 "You must supply a value for the solid dispoal method.");
                 return;
             }
-            if (SolidStorage == StackStorageMethodEnum.NoResponse) {
+            if (SolidStorage == StackStorageMethodEnum.NotSpecified) {
                 SchemaValidationHelper.AddError(errorHandler, errorKeys,
                                                 "WinterStandoffStructureType.SolidStorage",
                                                 "You must supply a value for the solid storage method.");

@@ -225,7 +225,7 @@ namespace TalbeVio.Schema.Logic.Resources
         {
             // Any treatment other than none, two-pond discharge or all exported is taken to put
             // liquid on land.
-            return DoesWinteringPadEffluentExist(scenario, winteringPad => winteringPad.LiquidTreatment != WinPadEffTreatEnum.None &&
+            return DoesWinteringPadEffluentExist(scenario, winteringPad => winteringPad.LiquidTreatment != WinPadEffTreatEnum.NotSet &&
                                                                            winteringPad.LiquidTreatment != WinPadEffTreatEnum.Item2ponddischarge &&
                                                                            winteringPad.LiquidTreatment != WinPadEffTreatEnum.Allexported);
         }

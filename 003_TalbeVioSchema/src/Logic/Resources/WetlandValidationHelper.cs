@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using TalbeVio.Schema.Logic.Resources.Calculations;
 
 namespace TalbeVio.Schema.Logic.Resources
 {

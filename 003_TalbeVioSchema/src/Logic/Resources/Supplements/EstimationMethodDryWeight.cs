@@ -1,5 +1,4 @@
 using TalbeVio.Schema;
-using TalbeVio.Schema.Logic.Resources.Calculations;
 
 namespace TalbeVio.Schema.Logic.Resources.Supplements
 {

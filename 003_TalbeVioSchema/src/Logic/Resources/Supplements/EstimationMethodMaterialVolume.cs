@@ -27,7 +27,7 @@ namespace TalbeVio.Schema.Logic.Resources.Supplements
 
          // Packaging is required only for stored feed that is not in a silage stack. Direct
          // feeding and stacks skip the check.
-         if (Supplement.Category != SupplementCategoryEnum.DirectFeeding && !Supplement.SilageStack && Supplement.PackagingMethod == SilagePackagingMethodEnum.Undefined)
+         if (Supplement.Category != SupplementCategoryEnum.DirectFeeding && !Supplement.SilageStack && Supplement.PackagingMethod == PackagingMethodEnum.None)
          {
             SchemaValidationHelper.AddError(errorHandler, errorKeys, "MaterialVolume.Packaging", String.Format("A packaging method is required for Supplement {0}", Supplement.ID));
          }

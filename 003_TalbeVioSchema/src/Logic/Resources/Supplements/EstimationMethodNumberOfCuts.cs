@@ -1,5 +1,4 @@
 using TalbeVio.Schema;
-using TalbeVio.Schema.Logic.Resources.Calculations;
 
 namespace TalbeVio.Schema.Logic.Resources.Supplements
 {
@@ -27,7 +26,7 @@ namespace TalbeVio.Schema.Logic.Resources.Supplements
 
 			// Packaging is required only for supplements that are stored, that is, not direct-fed
 			// and not in a silage stack.
-			if (Supplement.PackagingMethod == SupplementPackagingMethodEnum.Undefined && Supplement.Category != SupplementCategoryEnum.DirectFeeding && !Supplement.SilageStack)
+			if (Supplement.PackagingMethod == PackagingMethodEnum.None && Supplement.Category != SupplementCategoryEnum.DirectFeeding && !Supplement.SilageStack)
 			{
 				SchemaValidationHelper.AddError(errorHandler, errorKeys, "NumberOfCuts.Packaging", string.Format("A packaging method is required for Supplement {0}", Supplement.ID));
 			}
