@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using TalbeVio.Extension;
 using TalbeVio.Generic;
 using TalbeVio.Model;
 using TalbeVio.Enterprise;
@@ -768,10 +767,10 @@ namespace TalbeVio.Farm
 						double sumRSU = farmManager.Enterprises.Where(
 							   d =>
 									d is SheepEnterprise
-									|| d is Beef.BeefEnterprise
-									|| d is Deer.DeerEnterprise
-									|| d is DairyGoat.DairyGoatEnterprise
-									|| d is Other.OtherEnterprise).Sum(d => d.RSU);
+									|| d is Enterprise.Beef.BeefEnterprise
+									|| d is Enterprise.Deer.DeerEnterprise
+									|| d is Enterprise.DairyGoat.DairyGoatEnterprise
+									|| d is Enterprise.Other.OtherEnterprise).Sum(d => d.RSU);
 
 						if (sumRSU > 0)
 						{

@@ -1,9 +1,7 @@
 using System;
 using System.Linq;
 using TalbeVio.Schema;
-using TalbeVio.Util;
 using Lorrora;
-using Lorrora.Math;
 
 namespace TalbeVio
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using TalbeVio.Schema;
-using Overseer.Common;
 
 namespace TalbeVio
 {

@@ -1,6 +1,4 @@
 using System.Linq;
-using Lorrora.Lib.DataTable;
-using Lorrora.Lib.Excel;
 using TalbeVio.Generic;
 using TalbeVio.Generic.Calendar;
 

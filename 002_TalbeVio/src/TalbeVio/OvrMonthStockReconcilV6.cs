@@ -1,5 +1,3 @@
-using TalbeVio.AnimalEvents;
-using TalbeVio.Models;
 
 namespace TalbeVio
 {

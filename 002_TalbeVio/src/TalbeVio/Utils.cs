@@ -4,7 +4,6 @@ using System.Linq;
 using Lorrora.Lib.Primitive;
 using Lorrora.Lib.Primitive.Attributes;
 using TalbeVio.Generic.Calendar;
-using TalbeVio.Generic.Validation;
 using TalbeVio.Schema;
 using TalbeVio.Generic;
 

@@ -1,6 +1,5 @@
 using TalbeVio.Nutrients;
 using TalbeVio.Schema;
-using TalbeVio.Generic.Extensions;
 
 namespace TalbeVio.Farm {
     /// <summary>

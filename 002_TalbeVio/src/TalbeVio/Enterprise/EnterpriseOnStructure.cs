@@ -1,7 +1,5 @@
 using TalbeVio.Farm.Structures;
-using TalbeVio.Farm.Structures.ObjectModel;
 using TalbeVio.Generic.Calendar;
-using TalbeVio.Generic.Extensions;
 using TalbeVio.Nutrients;
 using TalbeVio.Reports;
 using TalbeVio.Schema;

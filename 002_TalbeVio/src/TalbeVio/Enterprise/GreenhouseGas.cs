@@ -1,5 +1,4 @@
 using TalbeVio.Schema;
-using TalbeVio.Integrity;
 using TalbeVio.Farm.GreenHouseGas;
 using TalbeVio.GreenhouseGasAndEnergy;
 using TalbeVio.Nutrients;

@@ -7,7 +7,6 @@ using TalbeVio.Enterprise.Other;
 using TalbeVio.Enterprise.Sheep;
 using TalbeVio.Farm;
 using TalbeVio.Schema;
-using TalbeVio.Schema.AnnualAverages;
 using System;
 
 namespace TalbeVio.Enterprise

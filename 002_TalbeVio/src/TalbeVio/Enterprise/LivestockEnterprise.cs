@@ -5,9 +5,7 @@ using TalbeVio.Generic.Calendar;
 using TalbeVio.Nutrients;
 using TalbeVio.Supplements;
 using TalbeVio.Enterprise.Dairy;
-using TalbeVio.Radiata;
 using TalbeVio.Farm;
-using TalbeVio.Farm.Scenario;
 using TalbeVio.Farm.Effluent;
 using TalbeVio.GreenhouseGasAndEnergy;
 

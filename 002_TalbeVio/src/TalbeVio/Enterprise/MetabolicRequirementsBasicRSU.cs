@@ -1,5 +1,4 @@
 using System.Linq;
-using TalbeVio.Core;
 using TalbeVio.Farm;
 using TalbeVio.Farm.Block;
 using TalbeVio.Generic.Calendar;

@@ -1,4 +1,3 @@
-using TalbeVio.Core;
 using TalbeVio.Farm;
 using TalbeVio.Reports;
 using TalbeVio.Schema;

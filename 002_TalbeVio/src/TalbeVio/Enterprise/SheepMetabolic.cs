@@ -1,6 +1,5 @@
 using TalbeVio.Generic.Calendar;
 using TalbeVio.Schema;
-using TalbeVio.Utillities;
 using System;
 using System.Linq;
 

@@ -1,19 +1,10 @@
 using System;
-using TalbeVio.Core;
 using TalbeVio.Enterprise;
 using TalbeVio.Enterprise.Beef;
 using TalbeVio.Enterprise.Deer;
-using TalbeVio.Enterprise.DeerOver55;
-using TalbeVio.Enterprise.DeerUnder55;
 using TalbeVio.Enterprise.Sheep;
-using TalbeVio.Farm.Animal;
-using TalbeVio.Farm.Animal.Spec;
-using TalbeVio.Farm.Animal.Spec.Calve;
-using TalbeVio.Farm.Block.ObjectModel.Animal;
 using TalbeVio.Model;
 using TalbeVio.Schema;
-using Lorrora.Lib.Extensions;
-using Lorrora.Lib.Functional;
 
 namespace TalbeVio.GreenhouseGasAndEnergy
 {

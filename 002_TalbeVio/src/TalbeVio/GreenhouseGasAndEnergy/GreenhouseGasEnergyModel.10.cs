@@ -4,7 +4,6 @@ using System.Linq;
 using TalbeVio.Enterprise;
 using TalbeVio.Enterprise.Dairy;
 using TalbeVio.Schema;
-using TalbeVio.Enterprise.Energy;
 using TalbeVio.Farm.Block.Fertiliser;
 
 namespace TalbeVio.GreenhouseGasAndEnergy

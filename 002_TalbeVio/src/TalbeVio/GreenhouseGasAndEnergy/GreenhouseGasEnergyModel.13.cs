@@ -6,9 +6,6 @@ using TalbeVio.Enterprise.DairyGoat;
 using TalbeVio.Enterprise.Sheep;
 using TalbeVio.Farm.Block;
 using TalbeVio.Farm.Block.ObjectModel.Other;
-using TalbeVio.FarmManager;
-using TalbeVio.Feed;
-using TalbeVio.LifoVariables;
 using TalbeVio.Schema;
 using System;
 using System.Collections.Generic;
@@ -17,7 +14,6 @@ using TalbeVio.Supplements;
 
 namespace TalbeVio.GreenhouseGasAndEnergy
 {
-    using TalbeVio.Soil;
 
     /// <summary>
     /// Row: source of emissions, column: product (cropping, crops grazed or crop harvested), animal raising, breeding, trade meat

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using DataKeyManager;
-using TalbeVio.Core;
 using TalbeVio.Enterprise;
 using TalbeVio.Enterprise.Dairy;
 using TalbeVio.Enterprise.DairyGoat;
@@ -13,9 +11,7 @@ using TalbeVio.Farm;
 using TalbeVio.Farm.Block;
 using TalbeVio.Farm.Block.ObjectModel.Crop;
 using TalbeVio.Farm.Block.ObjectModel.Horticultural;
-using TalbeVio.Models.Resource;
 using TalbeVio.Schema;
-using FertiliserBlock = TalbeVio.Farm.Block.ObjectModel.FertiliserBlock;
 
 namespace TalbeVio.GreenhouseGasAndEnergy
 {

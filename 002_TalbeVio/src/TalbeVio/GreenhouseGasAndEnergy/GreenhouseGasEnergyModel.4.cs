@@ -2,8 +2,6 @@ using System.Linq;
 using TalbeVio.Enterprise;
 using TalbeVio.Schema;
 using System.Windows;
-using TalbeVio.Properties;
-using TalbeVio.Runtime;
 
 namespace TalbeVio.GreenhouseGasAndEnergy
 {

@@ -3,7 +3,6 @@ using System.Linq;
 using TalbeVio;
 using TalbeVio.Enterprise;
 using TalbeVio.Schema;
-using TalbeVio.Schema.MasterDataSchema;
 
 namespace TalbeVio.GreenhouseGasAndEnergy;
 

@@ -1,16 +1,12 @@
 using System.Collections.Generic;
-using TalbeVio.Allocations;
 using TalbeVio.Farm;
 using TalbeVio.Farm.Block;
 using TalbeVio.Farm.Block.ObjectModel.Crop;
 using TalbeVio.Enterprise;
 using TalbeVio.Enterprise.DairyGoat;
 using TalbeVio.Generic.Calendar;
-using TalbeVio.Resource;
 using TalbeVio.Schema;
 using TalbeVio.Supplements;
-using GrazingContribution = TalbeVio.Schema.GrazingContribution;
-using CalendarOperation = TalbeVio.Schema.CalendarOperation;
 
 namespace TalbeVio.GreenhouseGasAndEnergy
 {

@@ -5,11 +5,8 @@ using TalbeVio.Farm;
 using TalbeVio.Schema;
 using TalbeVio.Farm.Block;
 using TalbeVio.Enterprise;
-using TalbeVio.Exceptions;
 using TalbeVio.Schema.Database;
 using TalbeVio.Supplements;
-using TalbeVio.Farm.Fertiliser;
-using TalbeVio.Data;
 
 namespace TalbeVio.GreenhouseGasAndEnergy
 {

@@ -7,7 +7,7 @@ using TalbeVio.Enterprise.DairyGoat;
 using TalbeVio.Enterprise.Other;
 using TalbeVio.Enterprise.Sheep;
 using TalbeVio.Farm;
-using TalbeVio.Farm.Block.BaseBlock;
+using TalbeVio.Farm.Block;
 using TalbeVio.Farm.Structures;
 using TalbeVio.Generic.Calendar;
 using TalbeVio.Generic.ErrorHandling.Exceptions;

@@ -5,7 +5,6 @@ using TalbeVio.Farm.Geographic.NZ.Atmospheric;
 using TalbeVio.Generic;
 using TalbeVio.Schema;
 using TalbeVio.Reports;
-using TalbeVio.Reports.Graphs;
 
 namespace TalbeVio.Model
 {

@@ -9,7 +9,6 @@ using TalbeVio.Farm;
 using TalbeVio.Farm.Geographic;
 using TalbeVio.Farm.Block;
 using TalbeVio.Generic.Calendar;
-using TalbeVio.Model.Livestock;
 namespace TalbeVio.Model
 {
     //Nitrogen Budget in Wetlands

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using TalbeVio.Schema;
-using TalbeVio.Generic.Constants;
 using TalbeVio.Generic.Calendar;
 
 

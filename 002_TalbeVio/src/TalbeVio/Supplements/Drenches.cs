@@ -7,10 +7,7 @@ using TalbeVio.Schema;
 using TalbeVio.Enterprise;
 using TalbeVio.Reports;
 using TalbeVio.Nutrients;
-using TalbeVio.ReportResults;
 using TalbeVio.Farm.Geographic.NZ;
-using TalbeVio.Reports.Messages;
-using TalbeVio.Core;
 
 namespace TalbeVio.Supplements
 {

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using TalbeVio.Farm;
-using TalbeVio.Generic.Description;
-using TalbeVio.Generic.Extension;
 using TalbeVio.Schema;
 using TalbeVio.Supplements.Imported;
 

@@ -5,7 +5,6 @@ using TalbeVio.Farm.Block.Fertiliser;
 using TalbeVio.Generic.Calendar;
 using TalbeVio.Generic.ErrorHandling.Exceptions;
 using TalbeVio.Nutrients;
-using TalbeVio.Nutrients.NutrientBudget;
 using TalbeVio.Schema;
 
 namespace TalbeVio.Farm.Block

@@ -1,16 +1,7 @@
 using System;
-using TalbeVio.Farm.Block.Animals;
-using TalbeVio.Farm.Block.Geographic;
-using TalbeVio.Farm.Block.ObjectModel.Crops;
-using TalbeVio.Farm.Block.ObjectModel.ExclusionAreas;
-using TalbeVio.Farm.Block.ObjectModel.Fertilisers;
-using TalbeVio.Farm.Block.ObjectModel.Irrigation;
-using TalbeVio.Farm.Block.ObjectModel.Managements;
-using TalbeVio.Farm.Block.ObjectModel.Nutrients;
 using TalbeVio.Farm.Block.ObjectModel.Other;
 using TalbeVio.Farm.Block.Soil;
 using TalbeVio.Farm.Geographic;
-using TalbeVio.Managements;
 using TalbeVio.Nutrients;
 using TalbeVio.Reports;
 using TalbeVio.Schema;

@@ -1,6 +1,5 @@
 using System;
 using TalbeVio.Farm.Block.Soil;
-using TalbeVio.Farm.Soil;
 using TalbeVio.Generic;
 using TalbeVio.Generic.ErrorHandling.Exceptions;
 using TalbeVio.Schema;

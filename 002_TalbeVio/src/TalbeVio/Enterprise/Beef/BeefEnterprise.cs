@@ -3,14 +3,13 @@ using System.Collections.Generic;
 using System.Linq;
 
 using TalbeVio.Schema;
-using TalbeVio.Interface.Enterprise;
-using TalbeVio.Interface.Metabolic;
 using TalbeVio;
 using TalbeVio.Generic;
 using TalbeVio.Generic.Calendar;
 using TalbeVio.Generic.ErrorHandling.Exceptions;
 using TalbeVio.Farm;
 using TalbeVio.Reports;
+using TalbeVio.Nutrients;
 
 namespace TalbeVio.Enterprise.Beef
 {

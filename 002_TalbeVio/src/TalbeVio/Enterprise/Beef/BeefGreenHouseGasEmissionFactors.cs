@@ -1,8 +1,6 @@
-using TalbeVio.Core;
 using TalbeVio.Generic.Calendar;
 using TalbeVio.Schema;
 using TalbeVio.Nutrients;
-using TalbeVio.Integrity;
 
 namespace TalbeVio.Enterprise.Beef
 {

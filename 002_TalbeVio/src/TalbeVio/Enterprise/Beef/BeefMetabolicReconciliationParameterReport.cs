@@ -1,7 +1,6 @@
 using System;
 using TalbeVio.Reports;
 using TalbeVio.Schema;
-using TalbeVio.Analysis.SolverFunction;
 using TalbeVio.Farm;
 
 namespace TalbeVio.Enterprise.Beef

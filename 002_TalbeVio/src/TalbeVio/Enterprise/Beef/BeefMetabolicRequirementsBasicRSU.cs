@@ -6,8 +6,6 @@ using System.Collections.Generic;
 namespace TalbeVio.Enterprise.Beef
 {
     using Schema;
-    using Egp;
-    using EnterpriseMetabolic;
     using Farm;
 
     /// <summary>

@@ -3,16 +3,13 @@ using System.Collections.Generic;
 using System.Linq;
 using Lorrora.Lib;
 using TalbeVio.Schema;
-using TalbeVio.Report;
 using TalbeVio.Farm;
 using TalbeVio.Farm.Geographic;
-using TalbeVio.Enterprise.RuminantBase;
 using TalbeVio.Nutrients;
 using TalbeVio.Generic;
 using TalbeVio.Reports;
 using TalbeVio.Generic.ErrorHandling;
 using TalbeVio.Generic.ErrorHandling.Exceptions;
-using TalbeVio.Generic.ErrorHandling.Exceptions.Model;
 using TalbeVio.Farm.Effluent;
 
 namespace TalbeVio.Enterprise.Dairy

@@ -5,7 +5,6 @@ using TalbeVio.Generic.Calendar;
 using TalbeVio.Generic.ErrorHandling.Exceptions;
 using TalbeVio.Nutrients;
 using TalbeVio.Reports;
-using TalbeVio.Reports.Consumption;
 using TalbeVio.Reports.Schema;
 using TalbeVio.Schema;
 using System.Linq;

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using TalbeVio.Farm;
 using TalbeVio.Farm.Geographic;
-using TalbeVio.Farm.Utilities;
 using TalbeVio.Generic.Calendar;
 using TalbeVio.Reports;
 using TalbeVio.Schema;

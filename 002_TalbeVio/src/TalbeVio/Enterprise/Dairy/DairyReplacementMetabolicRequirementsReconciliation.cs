@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using TalbeVio;
 using TalbeVio.Generic;
-using TalbeVio.Generic.AnimalProperties;
 using TalbeVio.Generic.Calendar;
 using TalbeVio.Schema;
 using TalbeVio.Farm;

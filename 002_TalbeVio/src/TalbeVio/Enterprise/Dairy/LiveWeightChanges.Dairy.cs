@@ -2,7 +2,6 @@ using TalbeVio.Schema;
 using TalbeVio.Generic.Calendar;
 using TalbeVio.Schema.IO;
 using TalbeVio.Generic;
-using TalbeVio.Enterprise.Generic;
 using TalbeVio.Farm;
 namespace TalbeVio.Enterprise.Dairy
 {

@@ -1,19 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using TalbeVio.Core;
 using TalbeVio.Schema;
 using TalbeVio.Nutrients;
-using TalbeVio.Supplement;
 using TalbeVio.Generic.Calendar;
-using TalbeVio.Integrity;
 using TalbeVio.Reports;
 using TalbeVio.Farm;
 using TalbeVio.Enterprise;
 using TalbeVio.Farm.Effluent;
-using TalbeVio.Enterprise.Feed;
-using TalbeVio.Enterprise.EmissionWeightings;
-using TalbeVio.GreenhouseGasAndEnergy.Model;
 using TalbeVio.GreenhouseGasAndEnergy;
 
 namespace TalbeVio.Enterprise.DairyGoat

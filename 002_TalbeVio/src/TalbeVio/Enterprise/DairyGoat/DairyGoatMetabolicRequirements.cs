@@ -1,5 +1,4 @@
 using TalbeVio.Farm;
-using TalbeVio.Generic.Metabolism;
 using TalbeVio.Schema;
 
 namespace TalbeVio.Enterprise.DairyGoat

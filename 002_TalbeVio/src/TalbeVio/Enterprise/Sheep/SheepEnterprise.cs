@@ -9,7 +9,6 @@ using System.Linq;
 
 namespace TalbeVio.Enterprise.Sheep
 {
-    using EnterpriseMetabolic;
     using Farm.Block;
     using Farm;
     /// <summary>

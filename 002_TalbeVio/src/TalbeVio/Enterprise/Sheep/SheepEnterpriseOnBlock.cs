@@ -1,16 +1,10 @@
 using System.Xml.Serialization;
-using TalbeVio.Core;
 using TalbeVio.Enterprise.Beef;
 using TalbeVio.Enterprise.Dairy;
 using TalbeVio.Enterprise.Deer;
-using TalbeVio.Enterprise.DeerOver55;
-using TalbeVio.Enterprise.DeerUnder55;
-using TalbeVio.Farm.Animal;
-using TalbeVio.Farm.Block.ObjectModel.Animal;
 using TalbeVio.Generic.Calendar;
 using TalbeVio.Reports;
 using TalbeVio.Schema;
-using Lorrora.Lib.Extensions;
 
 namespace TalbeVio.Enterprise.Sheep
 {

@@ -1,16 +1,10 @@
-using TalbeVio.Core;
-using TalbeVio.Supplement;
 using TalbeVio.Generic.Calendar;
-using TalbeVio.Integrity;
 using TalbeVio.Nutrients;
 using TalbeVio.Schema;
 using TalbeVio.Reports;
 using TalbeVio.Farm;
 using TalbeVio.Enterprise;
-using TalbeVio.Soil;
-using TalbeVio.Contracts;
 using TalbeVio.GreenhouseGasAndEnergy;
-using TalbeVio.GreenhouseGasAndEnergy.Model;
 using TalbeVio.Farm.Effluent;
 
 namespace TalbeVio.Enterprise.Sheep

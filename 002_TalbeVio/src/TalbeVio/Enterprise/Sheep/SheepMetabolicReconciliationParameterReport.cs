@@ -1,11 +1,8 @@
-using TalbeVio.Core;
 using TalbeVio.Schema;
-using TalbeVio.Integrity;
 using TalbeVio.Enterprise.Dairy;
 using TalbeVio.Farm.Effluent;
 using TalbeVio.Enterprise;
 using TalbeVio.Generic.Calendar;
-using TalbeVio.Supplement;
 using TalbeVio.Farm;
 using TalbeVio.Reports;
 

@@ -345,7 +345,7 @@ namespace TalbeVio.Enterprise.Sheep
         /// <returns>The instance of <see cref="TalbeVio.Reports.ParametersSectionReportType"/>.</returns>
         public override TalbeVio.Reports.ParametersSectionReportType CreateParameterReport()
         {
-            return (new Reports.SheepMetabolicReconciliationParameterReport(this.FarmManager, this._enterprise)).CreateParameterReport();
+            return (new SheepMetabolicReconciliationParameterReport(this.FarmManager, this._enterprise)).CreateParameterReport();
         }
 
         /// <summary>

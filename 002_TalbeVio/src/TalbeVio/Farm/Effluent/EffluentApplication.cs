@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using TalbeVio.Core;
-using TalbeVio.FarmObject.Effluent;
 using TalbeVio.Schema;
 
 namespace TalbeVio.Farm.Effluent

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using TalbeVio.Core;
 using TalbeVio.Schema;
 
 namespace TalbeVio.Farm.GreenHouseGas

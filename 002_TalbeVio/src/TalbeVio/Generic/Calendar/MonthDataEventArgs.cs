@@ -1,7 +1,6 @@
 using System;
 using TalbeVio.Schema;
 using TalbeVio.Generic.Calendar;
-using TalbeVio.Generic.Collection;
 
 namespace TalbeVio.Generic.Calendar {
     /// <summary>

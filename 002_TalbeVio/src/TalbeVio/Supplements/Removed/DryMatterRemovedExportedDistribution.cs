@@ -2,7 +2,6 @@ using TalbeVio.Enterprise;
 using TalbeVio.Farm;
 using TalbeVio.Farm.Block;
 using TalbeVio.Schema;
-using TalbeVio.Supplements.Exported;
 using System;
 using System.Linq;
 

@@ -1,6 +1,5 @@
 using TalbeVio.Farm;
 using TalbeVio.Supplements.Storage;
-using TalbeVio.Generic.Model;
 using TalbeVio.Schema;
 
 namespace TalbeVio.Supplements.Storage

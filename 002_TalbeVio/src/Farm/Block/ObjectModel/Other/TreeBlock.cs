@@ -3,8 +3,6 @@ using TalbeVio.Reports;
 using TalbeVio.Schema;
 using TalbeVio.Farm.Block.Soil;
 using TalbeVio.Farm.Geographic;
-using TalbeVio.Farm.Pasture;
-using TalbeVio.Reports.Exceptions;
 
 namespace TalbeVio.Farm.Block.ObjectModel.Other
 {

@@ -1,7 +1,5 @@
 using System.Diagnostics.Eventing.Reader;
-using TalbeVio.Core;
 using TalbeVio.Schema;
-using Lorrora.Utilities.General;
 using TalbeVio.Nutrients;
 
 namespace TalbeVio.Farm.Block.Fertiliser

@@ -1,5 +1,4 @@
 using System.Xml.Serialization;
-using TalbeVio.Core;
 using TalbeVio.Schema;
 
 namespace TalbeVio.Farm.Block.Soil

@@ -2,7 +2,6 @@ namespace TalbeVio.Farm.Geographic.NZ.Region
 {
     using System.Linq;
 
-    using TalbeVio.Core.Farm;
     using TalbeVio.Farm.Geographic.NZ.Atmospheric;
     using TalbeVio.Generic.Calendar;
     using TalbeVio.Schema;

@@ -1,7 +1,6 @@
 using TalbeVio.Generic;
 using TalbeVio.Nutrients;
 using TalbeVio.Schema;
-using TalbeVio.Tools;
 
 namespace TalbeVio.Farm.Block.ObjectModel.Crop
 {

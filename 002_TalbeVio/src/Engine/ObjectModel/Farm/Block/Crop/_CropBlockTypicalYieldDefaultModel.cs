@@ -3,7 +3,6 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
     using System;
     using System.Linq;
 
-    using TalbeVio.Farm.Block.ObjectModel.Graze;
     using TalbeVio.Generic;
     using TalbeVio.Generic.ErrorHandling.Exceptions;
     using TalbeVio.Schema;

@@ -4,7 +4,6 @@ namespace TalbeVio.Farm.Effluent
     using System.Linq;
     using System.Collections.Generic;
 
-    using TalbeVio.Generic.Enum;
     using TalbeVio.Schema;
 
     /// <summary>

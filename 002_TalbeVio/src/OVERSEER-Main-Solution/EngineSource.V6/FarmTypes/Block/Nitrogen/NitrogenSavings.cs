@@ -1,4 +1,3 @@
-using TalbeVio.Generic.Constants;
 
 namespace TalbeVio.Farm.Block
 {

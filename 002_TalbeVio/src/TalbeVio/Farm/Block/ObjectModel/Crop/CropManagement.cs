@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using TalbeVio.Generic.Calendar;
-using TalbeVio.Generic.Convertors;
 using TalbeVio.Nutrients;
 using TalbeVio.Schema;
 using TalbeVio.Model;
@@ -10,7 +9,6 @@ using TalbeVio.GreenhouseGasAndEnergy;
 using TalbeVio.Supplements;
 using TalbeVio.Enterprise;
 using TalbeVio.Farm.Block.Soil;
-using TalbeVio.Model.Climate;
 using TalbeVio.Farm.Structures;
 
 namespace TalbeVio.Farm.Block.ObjectModel.Crop

@@ -2,16 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using TalbeVio.Enterprise;
-using TalbeVio.Farm.Block.ObjectModel.Animals;
-using TalbeVio.Farm.Block.ObjectModel.Nutrients.Fertiliser;
-using TalbeVio.Farm.Block.ObjectModel.Nutrients.Nitrogen;
 using TalbeVio.Farm.Block.ObjectModel.Pastoral;
 using TalbeVio.Farm.Block.Soil;
-using TalbeVio.Farm.Block.Temperature;
 using TalbeVio.Generic.Calendar;
 using TalbeVio.Nutrients;
 using TalbeVio.Schema;
-using TalbeVio.Services;
 
 namespace TalbeVio.Farm.Block.ObjectModel.Crop
 {

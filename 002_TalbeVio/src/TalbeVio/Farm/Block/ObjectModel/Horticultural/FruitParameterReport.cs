@@ -1,11 +1,8 @@
 using System.Runtime.InteropServices.ComTypes;
 using System.Xml.Serialization;
-using TalbeVio.Core;
 using TalbeVio.Farm.Block;
 using TalbeVio.Reports;
 using TalbeVio.Schema;
-using Lorrora.Parameters.Legacy;
-using Lorrora.Utilities.ObjectAnyCSV;
 
 
 namespace TalbeVio.Farm.Block.ObjectModel.Horticultural

@@ -1,7 +1,6 @@
 using TalbeVio.Farm.Block.ObjectModel.Other;
 using TalbeVio.Reports;
 using TalbeVio.Schema;
-using Lorrora.Lib.Extensions;
 
 namespace TalbeVio.Farm.Block.ObjectModel.Other
 {

@@ -195,7 +195,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Other
         /// <returns>Instance of <see cref="ParametersSectionItemReportType"/>.</returns>
         public override TalbeVio.Reports.ParametersSectionItemReportType CreateParameterReport()
         {
-            return (new Reports.WetLandParameterReport(this, this.FarmManager)).CreateReport(string.Empty);
+            return (new WetLandParameterReport(this, this.FarmManager)).CreateReport(string.Empty);
         }
 
         /// <summary>

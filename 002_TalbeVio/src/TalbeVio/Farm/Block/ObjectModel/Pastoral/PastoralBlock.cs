@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using TalbeVio.Farm.Block.Irrigation;
-using TalbeVio.Farm.Block.Objects;
 using TalbeVio.Farm.Block.Soil;
 using TalbeVio.Farm.Geographic;
 using TalbeVio.GreenhouseGasAndEnergy;

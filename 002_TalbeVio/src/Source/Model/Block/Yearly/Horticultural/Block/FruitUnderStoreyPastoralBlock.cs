@@ -1,4 +1,3 @@
-using TalbeVio.Core;
 using TalbeVio.Enterprise;
 using TalbeVio.Farm.Block.Soil;
 using TalbeVio.Generic.Calendar;

@@ -1,7 +1,6 @@
 using System;
 using TalbeVio.Generic.Calendar;
 using TalbeVio.Schema;
-using TalbeVio.Schema.Enums;
 using TalbeVio.Farm.Geographic.NZ.Atmospheric;
 
 namespace TalbeVio.Farm.Geographic.NZ.Region

@@ -1,8 +1,5 @@
 using TalbeVio.Generic.Calendar;
-using TalbeVio.ManagementEvents;
-using TalbeVio.Properties;
 using TalbeVio.Schema;
-using TalbeVio.Schema.Enums;
 
 namespace TalbeVio.Farm.Geographic.NZ.Region
 {

@@ -1,7 +1,6 @@
 using TalbeVio.Farm.Geographic;
 using TalbeVio.Generic.Calendar;
 using TalbeVio.Schema;
-using TalbeVio.Generic.Database.Query;
 
 namespace TalbeVio.Farm.Geographic.NZ.Region
 {

@@ -1,5 +1,4 @@
 using TalbeVio.Nutrients;
-using TalbeVio.Properties;
 using TalbeVio.Schema;
 
 namespace TalbeVio.Farm.Block.ObjectModel.Horticultural.Data
