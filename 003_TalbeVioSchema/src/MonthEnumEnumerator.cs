@@ -13,13 +13,13 @@ namespace TalbeVio.Schema
    {
       static bool _created = false;
 
-      static Array _result = Array.CreateInstance(typeof(MonthEnum), 12);
+      static MonthEnum[] _result = new MonthEnum[12];
 
       /// <summary>
       /// Builds the cached January to December array on the first call. Later calls return the same
       /// array instance.
       /// </summary>
-      public static Array GetValues()
+      public static MonthEnum[] GetValues()
       {
          if (!_created)
          {
@@ -36,12 +36,12 @@ namespace TalbeVio.Schema
 
       static bool reversed_created = false;
 
-      static Array _reversed = Array.CreateInstance(typeof(MonthEnum), 12);
+      static MonthEnum[] _reversed = new MonthEnum[12];
 
       /// <summary>
       /// Fills December first and January last, so index 0 holds December.
       /// </summary>
-      public static Array GetValuesReversed()
+      public static MonthEnum[] GetValuesReversed()
       {
          if (!reversed_created)
          {
@@ -58,7 +58,7 @@ namespace TalbeVio.Schema
       /// Both ends are inclusive and the range wraps past December. For example, November to
       /// February gives Nov, Dec, Jan, Feb.
       /// </summary>
-      public static IEnumerable<MonthEnum> GetInRange(MonthEnum start, MonthEnum end)
+      public static IEnumerable<MonthEnum> GetInRange(this MonthEnum start, MonthEnum end)
       {
          List<MonthEnum> result = new List<MonthEnum>();
 

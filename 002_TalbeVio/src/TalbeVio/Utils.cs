@@ -31,6 +31,11 @@ namespace TalbeVio
             return _attributeDecorator.GetDisplayName(record);
         }
 
+        public static string GetEnumAttributeDescription(this Enum record)
+        {
+            return GetEnumAttributeDescription((object)record);
+        }
+
         public static bool IsZero(this double tempReal)
         {
             // Tolerance of 1e-7, so tiny rounding residue counts as zero.

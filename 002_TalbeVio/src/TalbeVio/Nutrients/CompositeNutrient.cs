@@ -276,9 +276,9 @@ namespace TalbeVio.Nutrients
             return new NutrientItemType() { Nutrient = nutrient, Value = 0.0 };
         }
 
-        public static CompositeNutrient Create(double[] arrayOfNutrients)
+        public static CompositeNutrient Create(params double[] arrayOfNutrients)
         {
-            // Accepts either a full array or one with one element fewer; in that case Exp keeps
+            // Accepts either a full array or one with one element fewer; in that case H keeps
             // its default of zero.
             if (arrayOfNutrients.Length != Enum.GetValues(typeof(NutrientEnum)).Length &&
                      arrayOfNutrients.Length != Enum.GetValues(typeof(NutrientEnum)).Length - 1)
@@ -286,18 +286,17 @@ namespace TalbeVio.Nutrients
 
             CompositeNutrient composite = new CompositeNutrient();
 
-            // Fixed order: N, P, K, S, Ca, Na, Mg, then optional Exp. It does not depend on the
-            // enum's declared order.
+            // Fixed order: N, P, K, S, Ca, Mg, Na, then optional H, as the enum declares them.
             composite[NutrientEnum.N].Value   = arrayOfNutrients[0];
             composite[NutrientEnum.P].Value   = arrayOfNutrients[1];
             composite[NutrientEnum.K].Value   = arrayOfNutrients[2];
             composite[NutrientEnum.S].Value   = arrayOfNutrients[3];
             composite[NutrientEnum.Ca].Value  = arrayOfNutrients[4];
-            composite[NutrientEnum.Na].Value  = arrayOfNutrients[5];
-            composite[NutrientEnum.Mg].Value  = arrayOfNutrients[6];
+            composite[NutrientEnum.Mg].Value  = arrayOfNutrients[5];
+            composite[NutrientEnum.Na].Value  = arrayOfNutrients[6];
 
             if (arrayOfNutrients.Length > 7)
-                composite[NutrientEnum.Exp].Value = arrayOfNutrients[7];
+                composite[NutrientEnum.H].Value = arrayOfNutrients[7];
 
             return composite;
         }

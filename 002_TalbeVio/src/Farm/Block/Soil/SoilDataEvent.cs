@@ -42,7 +42,7 @@ namespace TalbeVio.Farm.Block.Soil
         {                       
         }
 
-        public SoilDataEventArgs(SoilDataEnum data, SoilData soil, double soiltypevalue, double inputvalue, bool issand) :
+        public SoilDataEventArgs(SoilDataEnum data, SoilData soil, double soiltypevalue, double inputvalue, bool issand = false) :
             this(data, soil.Description.SoilGroup, soil.Description.SoilOrder, soiltypevalue, inputvalue, issand)
         {                              
         }

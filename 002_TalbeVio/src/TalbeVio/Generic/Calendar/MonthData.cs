@@ -28,6 +28,22 @@ namespace TalbeVio.Generic.Calendar
         }
         
         /// <summary>
+        /// Every month gets the same value.
+        /// </summary>
+        public MonthData(T value)
+            : this(month => value)
+        {
+        }
+
+        /// <summary>
+        /// The array is indexed by month number minus one (January first), one value per month.
+        /// </summary>
+        public MonthData(T[] valuePerMonth)
+            : this(month => valuePerMonth[Convert.ToInt32(month) - 1])
+        {
+        }
+
+        /// <summary>
         /// Adds one entry per month from the delegate. A null delegate throws before any month is
         /// added.
         /// </summary>

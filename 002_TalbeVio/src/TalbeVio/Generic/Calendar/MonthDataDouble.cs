@@ -25,7 +25,7 @@ namespace TalbeVio.Generic.Calendar
         /// The array is indexed by month number minus one, so it needs an entry for every month
         /// value returned by MonthEnumEnumerator.
         /// </summary>
-        public MonthDataDouble(double[] valuePerMonth)
+        public MonthDataDouble(params double[] valuePerMonth)
             : base( (month) =>
                     {
                         return valuePerMonth[Convert.ToInt32(month)-1];
