@@ -4,7 +4,6 @@ using System.Linq;
 using Lorrora.Lib.Primitive;
 using Lorrora.Lib.Primitive.Attributes;
 using TalbeVio.Generic.Calendar;
-using TalbeVio.Generic.Validation;
 using TalbeVio.Schema;
 using TalbeVio.Generic;
 
@@ -30,6 +29,11 @@ namespace TalbeVio
             }
 
             return _attributeDecorator.GetDisplayName(record);
+        }
+
+        public static string GetEnumAttributeDescription(this Enum record)
+        {
+            return GetEnumAttributeDescription((object)record);
         }
 
         public static bool IsZero(this double tempReal)
