@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
-using TalbeVio.Parsers;
+using Parsers;
 using TalbeVio.Schema;
 namespace TalbeVio
 {
