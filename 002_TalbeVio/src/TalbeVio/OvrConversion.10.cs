@@ -41,7 +41,7 @@ standoffRule = new WinterStandOffRuleType();
 int enterpriseId = 0;
 // If no dairy enterprise exists the rule keeps its default enterprise ID, so it is still added but
 // not linked to an enterprise.
-if (FindEnterprise(AnimalSystemsEnum.Dairy, ref enterpriseId))
+if (FindEnterprise(AnimalSystemsEnum.Dairy, out enterpriseId))
 {
 standoffRule.EnterpriseID = enterpriseId;
 }

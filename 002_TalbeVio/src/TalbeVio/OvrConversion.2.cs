@@ -150,7 +150,7 @@ namespace TalbeVio
             var animalSys = Utils.GetEnum<AnimalSystemsEnum>(animalSystem);
             int enterpriseId=0;
 
-            FindEnterprise(animalSys, ref enterpriseId);
+            FindEnterprise(animalSys, out enterpriseId);
 
             
             var rule = new StructureStockManagementRuleType();

@@ -309,7 +309,7 @@ namespace TalbeVio
                 {
                     // The same enterpriseId variable is passed by ref for every species in turn.
                     // Each FindEnterprise call supplies the ID used by the entry that follows it.
-                    FindEnterprise(AnimalSystemsEnum.Dairy, ref enterpriseId);
+                    FindEnterprise(AnimalSystemsEnum.Dairy, out enterpriseId);
                     animalOnBlock.Add(new DairyOnBlockType()
                     {
                         EnterpriseID = enterpriseId, 
@@ -319,7 +319,7 @@ namespace TalbeVio
 
                 if (block.StockTypeSheep)
                 {
-                    FindEnterprise(AnimalSystemsEnum.Sheep, ref enterpriseId);
+                    FindEnterprise(AnimalSystemsEnum.Sheep, out enterpriseId);
                     animalOnBlock.Add(new SheepOnBlockType()
                     {
                         EnterpriseID = enterpriseId, 
@@ -330,7 +330,7 @@ namespace TalbeVio
 
                 if (block.StockTypeBeef)
                 {
-                    FindEnterprise(AnimalSystemsEnum.Beef, ref enterpriseId);
+                    FindEnterprise(AnimalSystemsEnum.Beef, out enterpriseId);
                     animalOnBlock.Add(new BeefOnBlockType()
                     {
                         EnterpriseID = enterpriseId, 
@@ -342,7 +342,7 @@ namespace TalbeVio
 
                 if (block.StockTypeDeer)
                 {
-                    FindEnterprise(AnimalSystemsEnum.Deer, ref enterpriseId);
+                    FindEnterprise(AnimalSystemsEnum.Deer, out enterpriseId);
                     animalOnBlock.Add(new DeerOnBlockType()
                     {
                         EnterpriseID = enterpriseId, 
@@ -356,7 +356,7 @@ namespace TalbeVio
 
                 if (block.StockTypeDairyRep)
                 {
-                    FindEnterprise(AnimalSystemsEnum.Dairyreplacements, ref enterpriseId);
+                    FindEnterprise(AnimalSystemsEnum.Dairyreplacements, out enterpriseId);
                     animalOnBlock.Add(new DairyReplacementOnBlockType()
                     {
                         EnterpriseID = enterpriseId, 
@@ -369,7 +369,7 @@ namespace TalbeVio
 
                 if (block.StockTypeDairyGoats)
                 {
-                    FindEnterprise(AnimalSystemsEnum.DairyGoats, ref enterpriseId);
+                    FindEnterprise(AnimalSystemsEnum.DairyGoats, out enterpriseId);
                     animalOnBlock.Add(new DairyGoatOnBlockType()
                     {
                         EnterpriseID = enterpriseId, 
@@ -380,7 +380,7 @@ namespace TalbeVio
 
                 if (block.StockTypeOther)
                 {
-                    FindEnterprise(AnimalSystemsEnum.Othernondairy, ref enterpriseId);
+                    FindEnterprise(AnimalSystemsEnum.Othernondairy, out enterpriseId);
                     animalOnBlock.Add(new AnimalOnBlockType()
                     {
                         EnterpriseID =enterpriseId,

@@ -20,9 +20,9 @@ namespace TalbeVio
             // 1-based, so 1 maps to enum ordinal 0.
             if (block55.PugOccurrence > 0)
                 destBlock.SoilDrainage.PugOccurence = GetEnum<PugOccurenceEnum>(block55.PugOccurrence - 1);
-            // A negative depth means no drain depth, and it becomes null instead of an enum value.
-            destBlock.SoilDrainage.DepthToDrain = block55.DepthToDrain < 0 ? null :
-                GetEnum<DepthLayersEnum?>(block55.DepthToDrain);
+            // A negative depth means no drain depth, and DepthToDrain is left unset.
+            if (block55.DepthToDrain >= 0)
+                destBlock.SoilDrainage.DepthToDrain = GetEnum<DepthLayersEnum>(block55.DepthToDrain);
             destBlock.SoilDrainage.DrainSpace = block55.DrainSpace;
             destBlock.SoilDrainage.ArtificialWetlandArea = block55.DrEffectiveArea;
             // Negative condition codes are clamped to 0, the first enum value, so the enum
@@ -35,7 +35,7 @@ namespace TalbeVio
         {
             destBlock.Soil.SoilSettings.KLeachingPotential = block55.KleachingPot;
             destBlock.Soil.SoilSettings.NImmobilisationPotential =
-                GetEnum<NImmobPotentialEnum?>(block55.NImmobPotential);
+                GetEnum<NImmobPotentialEnum>(block55.NImmobPotential);
         }
 
         void LoadBlockSoilTests(OvrBlockV6 block55, BlockType destBlock)
@@ -196,7 +196,7 @@ namespace TalbeVio
             blockTree.Area_ha = block55.Area;
             blockTree.DistanceFromCoast_km = block55.Coast;
             blockTree.Climate.MeanAnnualRainfall_mm = block55.Rain;
-            blockTree.BushType = GetEnum<BushTypeEnum?>(block55.BushType);
+            blockTree.BushType = GetEnum<BushTypeEnum>(block55.BushType);
         }
 
         void LoadBlockWetland(OvrBlockV6 block)
@@ -212,9 +212,9 @@ namespace TalbeVio
             // so a stored 2 becomes ordinal 1.
             if (block.WetConvergence > 0)
                 wetlands.Wetland.CatchmentConvergence = GetEnum<WetlandConvergenceEnum>(block.WetConvergence - 1);
-            wetlands.Wetland.Type = GetEnum<WetlandTypeEnum?>(block.WetType);
-            wetlands.Wetland.CatchmentAquitardDepth = GetEnum<WetlandAquitardEnum?>(block.WetAquitard);
-            wetlands.Wetland.WetlandOffFarmType = GetEnum<WetlandOffFarmTypeEnum?>(block.WetOffFarmType);
+            wetlands.Wetland.Type = GetEnum<WetlandTypeEnum>(block.WetType);
+            wetlands.Wetland.CatchmentAquitardDepth = GetEnum<WetlandAquitardEnum>(block.WetAquitard);
+            wetlands.Wetland.WetlandOffFarmType = GetEnum<WetlandOffFarmTypeEnum>(block.WetOffFarmType);
             // The stored wetland condition is 1-based with 0 meaning unset, and it is shifted onto
             // the enum from ordinal 5. For example, a stored 1 becomes ordinal 5 and a stored 3
             // becomes ordinal 7. When it is 0, Condition keeps its default.
@@ -285,10 +285,10 @@ namespace TalbeVio
             supplement.Weight_t = (double)s.Weight;
             // Nullable enum conversions are used for optional fields, so the target can stay unset
             // when the source has no value.
-            supplement.Wilted = GetEnum<SilageCuttingMethodEnum?>(s.Wilted);
-            supplement.PastureType = GetEnum<PastureTypeEnum?>(s.PastureType);
-            supplement.PackagingMethod = GetEnum<PackagingMethodEnum?>(s.Packaging);
-            supplement.EstimationMethod = GetEnum<EstimationMethodEnum?>(s.EstimationMethod);
+            supplement.Wilted = GetEnum<SilageCuttingMethodEnum>(s.Wilted);
+            supplement.PastureType = GetEnum<PastureTypeEnum>(s.PastureType);
+            supplement.PackagingMethod = GetEnum<PackagingMethodEnum>(s.Packaging);
+            supplement.EstimationMethod = GetEnum<EstimationMethodEnum>(s.EstimationMethod);
         }
 
         void LoadChangeInMonthlyStockNumbers()
@@ -302,7 +302,7 @@ namespace TalbeVio
 
                 var change = new ChangeInStockNumbersDuringMonthType
                 {
-                    Month = GetEnum<MonthEnum?>(monthlyChange.Month),
+                    Month = GetEnum<MonthEnum>(monthlyChange.Month),
                     StartNumber = monthlyChange.StartNumber,
                     FromAnotherMob = monthlyChange.FromAnotherMob,
                     ToAnotherMob = monthlyChange.ToAnotherMob,
@@ -321,7 +321,7 @@ namespace TalbeVio
 
                 // Matches the target month record by the converted month, so the same conversion
                 // must be used as for Month in the change record.
-                Func<MonthNumbersType, bool> isMonth = p => p.Month == GetEnum<MonthEnum?>(monthlyChange.Month);
+                Func<MonthNumbersType, bool> isMonth = p => p.Month == GetEnum<MonthEnum>(monthlyChange.Month);
 
                 // dairy
                 if (monthlyChange.Ansys == 1)
@@ -369,7 +369,7 @@ namespace TalbeVio
                                     .Where(p => p.Species == SpeciesEnum.BEEF).First();
 
                         var month = beef.ListOfMonthlyStockRecs[monthlyChange.ColumnNumber - 1].ListOfMonthNumbers
-                            .Where(p => p.Month == GetEnum<MonthEnum?>(monthlyChange.Month)).First();
+                            .Where(p => p.Month == GetEnum<MonthEnum>(monthlyChange.Month)).First();
 
                         month.ChangeInStockNumbers = change;
                     }
@@ -385,7 +385,7 @@ namespace TalbeVio
                                     .Where(p => p.Species == SpeciesEnum.DEER).First();
 
                         var month = deer.ListOfMonthlyStockRecs[monthlyChange.ColumnNumber - 1].ListOfMonthNumbers
-                            .Where(p => p.Month == GetEnum<MonthEnum?>(monthlyChange.Month)).First();
+                            .Where(p => p.Month == GetEnum<MonthEnum>(monthlyChange.Month)).First();
 
                         month.ChangeInStockNumbers = change;
                     }
@@ -401,7 +401,7 @@ namespace TalbeVio
                                     .Where(p => p.Species == SpeciesEnum.GOAT).First();
 
                         var month = goat.ListOfMonthlyStockRecs[monthlyChange.ColumnNumber - 1].ListOfMonthNumbers
-                            .Where(p => p.Month == GetEnum<MonthEnum?>(monthlyChange.Month)).First();
+                            .Where(p => p.Month == GetEnum<MonthEnum>(monthlyChange.Month)).First();
 
                         month.ChangeInStockNumbers = change;
                     }
@@ -417,8 +417,8 @@ namespace TalbeVio
         /// </summary>
         void LoadCoveredWinterPad(OvrWinterPadV6 source, WinteringPadStructureType winterPad)
         {
-            winterPad.BunkerLining = GetEnum<WinPadBunkerLiningEnum?>(source.ASBunkerLining);
-            winterPad.UnLinedCleaning = GetEnum<ManureRemovalMethodEnum?>(source.ASUnlineCleaning);
+            winterPad.BunkerLining = GetEnum<WinPadBunkerLiningEnum>(source.ASBunkerLining);
+            winterPad.UnLinedCleaning = GetEnum<ManureRemovalMethodEnum>(source.ASUnlineCleaning);
             winterPad.ScrapedStack = source.ASScrapedStack;
             winterPad.SolidSeparation = source.ASSolidSeparation;
             winterPad.TimeBunker = source.ASTimeBunker;
@@ -427,34 +427,34 @@ namespace TalbeVio
             // had.
             if (source.ASTimeApron > 0)
                 winterPad.TimeApron = source.ASTimeApron;
-            winterPad.ManureApron = GetEnum<ManureRemovalMethodEnum?>(source.ASManureApron);
+            winterPad.ManureApron = GetEnum<ManureRemovalMethodEnum>(source.ASManureApron);
             winterPad.SolidSepApron = source.ASSolidSepApron;
             winterPad.StackApron = source.ASStackApron;
-            winterPad.SolidDisposal = GetEnum<SolidDisposalMethodEnum?>(source.ASsoliddisposal);
-            winterPad.SolidStorage = GetEnum<StackStorageMethodEnum?>(source.ASsolidstorage);
+            winterPad.SolidDisposal = GetEnum<SolidDisposalMethodEnum>(source.ASsoliddisposal);
+            winterPad.SolidStorage = GetEnum<StackStorageMethodEnum>(source.ASsolidstorage);
             winterPad.TimeStorage = source.ASTimeStorage;
-            winterPad.LiquidTreatment = GetEnum<WinPadEffTreatEnum?>(source.ASLiquidTreatment);
-            winterPad.Pondslurry = GetEnum<SolidDisposalMethodEnum?>(source.ASPondslurry);
+            winterPad.LiquidTreatment = GetEnum<WinPadEffTreatEnum>(source.ASLiquidTreatment);
+            winterPad.Pondslurry = GetEnum<SolidDisposalMethodEnum>(source.ASPondslurry);
             winterPad.AddedFDE = source.ASAddedFDE;
 
         }
 
         void LoadUnCoveredWinterPad(OvrWinterPadV6 source, WinteringPadStructureType winterPad)
         {
-            winterPad.Surface = GetEnum<StandOffSurfaceEnum?>(source.surface);
+            winterPad.Surface = GetEnum<StandOffSurfaceEnum>(source.surface);
             winterPad.Lined = source.Lined;
             winterPad.Scraped = source.Scraped;
             // Same rule as for covered pads: concrete apron time is copied only when positive.
             if (source.Concrete > 0)
                 winterPad.TimeApron = source.Concrete;
-            winterPad.ManureApron = GetEnum<ManureRemovalMethodEnum?>(source.manure);
+            winterPad.ManureApron = GetEnum<ManureRemovalMethodEnum>(source.manure);
             winterPad.SolidSepApron = source.SolidSeparation;
             winterPad.StackApron = source.ScrapedStack;
-            winterPad.SolidDisposal = GetEnum<SolidDisposalMethodEnum?>(source.soliddisposal);
-            winterPad.SolidStorage = GetEnum<StackStorageMethodEnum?>(source.solidstorage);
+            winterPad.SolidDisposal = GetEnum<SolidDisposalMethodEnum>(source.soliddisposal);
+            winterPad.SolidStorage = GetEnum<StackStorageMethodEnum>(source.solidstorage);
             winterPad.TimeStorage = source.TimeStorage;
-            winterPad.LiquidTreatment = GetEnum<WinPadEffTreatEnum?>(source.LiquidTreatment);
-            winterPad.Pondslurry = GetEnum<SolidDisposalMethodEnum?>(source.pondslurry);
+            winterPad.LiquidTreatment = GetEnum<WinPadEffTreatEnum>(source.LiquidTreatment);
+            winterPad.Pondslurry = GetEnum<SolidDisposalMethodEnum>(source.pondslurry);
             winterPad.AddedFDE = source.AddedFDE;
         }
         void LoadCropFertiliser(OvrCropBlockMonthV6 cropMonth, CropDetailMonthType cropDetailMonth, int sourceBlockID)
@@ -470,7 +470,7 @@ namespace TalbeVio
                 var cropFert = new FertiliserCropApplicationMonthType();
                 // Read before the form-specific loaders, which fill in the same application month
                 // object.
-                cropFert.NFertAppMethod = GetEnum<NitrogenFertAppMethodEnum?>(month.Incorporated);
+                cropFert.NFertAppMethod = GetEnum<NitrogenFertAppMethodEnum>(month.Incorporated);
                 // A month of 0 means "same as the crop month". It is written back onto the source
                 // month before any loader reads it, so every application below lands in the crop's
                 // month.

@@ -27,7 +27,7 @@ namespace TalbeVio
                     Month = cropDetailMonth.Month
                 };
 
-                FindProduct(fertListItem.Category, fertListItem.FertName, false, out fertiliserResourceId);
+                FindProduct(fertListItem.Category, fertListItem.FertName, false, ref fertiliserResourceId);
 
                 var fertilizerProduct = new FertiliserProductType
                 {
@@ -421,7 +421,7 @@ namespace TalbeVio
                 // The enterprise and structure IDs are set only when both the dairy goat
                 // enterprise and the wintering pad structure are found. If either is missing, the
                 // rule is added without them.
-                if (FindEnterprise(AnimalSystemsEnum.DairyGoats, out enterpriseId) && FindStructure<WinteringPadStructureType, WinteringPadRuleType>(6, out structureId))
+                if (FindEnterprise(AnimalSystemsEnum.DairyGoats, out enterpriseId) && FindStructure<WinteringPadStructureType, WinteringPadRuleType>(6, ref structureId))
                 {
                     leftOverRule.EnterpriseID = enterpriseId;
                     leftOverRule.StructureID = structureId;

@@ -136,7 +136,7 @@ namespace TalbeVio
             var id = 0;
             // The feed pad rule is linked to the dairy enterprise when one is found. If none is
             // found, EnterpriseID stays at its default.
-            if (FindEnterprise(AnimalSystemsEnum.Dairy, ref id))
+            if (FindEnterprise(AnimalSystemsEnum.Dairy, out id))
             {
                 feedPad.EnterpriseID = id;
             }

@@ -259,15 +259,15 @@ namespace TalbeVio{
 			// Any destination not listed here adds no rule at all.
 			switch (destination){
 				case SupplementDestinationEnum.WinteringPad:
-					FindStructure<WinteringPadStructureType, WinteringPadRuleType>(animalType, out structureID);
+					FindStructure<WinteringPadStructureType, WinteringPadRuleType>(animalType, ref structureID);
 					_management.ListOfSupplementManagementRules.Add(new FeedSupplementOnStructureRuleType() { SupplementID = supplement.ID, StructureID = structureID, Utilisation = utilisation });
 					break;
 				case SupplementDestinationEnum.FeedPad:
-					FindStructure<FeedPadStructureType, FeedPadRuleType>(animalType, out structureID);
+					FindStructure<FeedPadStructureType, FeedPadRuleType>(animalType, ref structureID);
 					_management.ListOfSupplementManagementRules.Add(new FeedSupplementOnStructureRuleType() { SupplementID = supplement.ID, StructureID = structureID, Utilisation = utilisation });
 					break;
 				case SupplementDestinationEnum.MilkingShed:
-					FindStructure<InShedFeedingSystemType, InShedFeedingRuleType>(animalType, out structureID);
+					FindStructure<InShedFeedingSystemType, InShedFeedingRuleType>(animalType, ref structureID);
 					_management.ListOfSupplementManagementRules.Add(new FeedSupplementOnStructureRuleType() { SupplementID = supplement.ID, StructureID = structureID, Utilisation = utilisation });
 					break;
 

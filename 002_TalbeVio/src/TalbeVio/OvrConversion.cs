@@ -158,7 +158,7 @@ namespace TalbeVio {
             this._fileName = _fileName;
             this._messages = messages;
 
-            this._logFile = string.Format("{0}{1}{2}", Path.GetDirectoryName(this._fileName), Path.DirectorySeparatorChar, "conversion.log");
+            this._logFile = Path.Combine(Path.GetDirectoryName(this._fileName), "conversion.log");
 
             if (File.Exists(_logFile)) {
                 File.Delete(_logFile);
@@ -318,7 +318,7 @@ namespace TalbeVio {
         private void AddAnimalGrazing(AnimalSystemsEnum typeOfAnimal, List<AnimalsOnBlockMonthType> grazingOn, MonthEnum monthGrazing) {
             int entId = 0;
 
-            if (this.FindEnterprise(typeOfAnimal, ref entId)) {
+            if (this.FindEnterprise(typeOfAnimal, out entId)) {
                 grazingOn.Add(new AnimalsOnBlockMonthType { EnterpriseID = entId, Month = monthGrazing });
             }
         }
@@ -333,7 +333,7 @@ namespace TalbeVio {
             double dnumber = Convert.ToDouble(number);
 
             if (number > 0) {
-                if (this.FindEnterprise(anSystem, ref entId))
+                if (this.FindEnterprise(anSystem, out entId))
                     aList.Add(new CropGrazedByEnterpriseType { EnterpriseID = entId, GrazedPercentage = dnumber });
             }
         }
@@ -459,7 +459,7 @@ namespace TalbeVio {
         /// </summary>
         private void CreateInShedFeedingForEnteprise(string ovrFeedingMonths, AnimalSystemsEnum animalType) {
             int entId = 0;
-            this.FindEnterprise(animalType, ref entId);
+            this.FindEnterprise(animalType, out entId);
 
             if (entId == 0) {
                 return;
@@ -501,7 +501,7 @@ namespace TalbeVio {
         /// there is none. A Dairy request also matches a replacement enterprise, since only the
         /// species is compared.
         /// </summary>
-        private bool FindEnterprise(AnimalSystemsEnum animalType, ref int id) {
+        private bool FindEnterprise(AnimalSystemsEnum animalType, out int id) {
             bool found = false;
             id = 0;
 
