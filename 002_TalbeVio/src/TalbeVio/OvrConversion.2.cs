@@ -119,11 +119,11 @@ namespace TalbeVio
             {
                 if (sex == 1)
                 {
-                    result.Sex = SexEnum.Sex_male;
+                    result.Sex = SexEnum.Male;
                 }
                 else if (sex == 2)
                 {
-                    result.Sex = SexEnum.Sex_female;
+                    result.Sex = SexEnum.Female;
                 }
                 // Mated is true only for code 1. Code 2 and codes of 0 or below give false, and
                 // codes above 2 leave Mated untouched.

@@ -32,13 +32,13 @@ namespace TalbeVio
 				// The seven nutrient items are always added in the same order for every block,
 				// species and slot: N, P, K, S, Ca, Mg, Na. Readers that rely on that order must
 				// stay in step if a nutrient is added or moved.
-				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.Nitrogen, Value = _farmV6.salt_beef1N });
-				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.Phosphorus, Value = _farmV6.salt_beef1P });
-				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.Potassium, Value = _farmV6.salt_beef1K });
-				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.Sulfur, Value = _farmV6.salt_beef1S });
-				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.Calcium, Value = _farmV6.salt_beef1Ca });
-				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.Magnesium, Value = _farmV6.salt_beef1Mg });
-				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.Sodium, Value = _farmV6.salt_beef1Na });
+				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.N, Value = _farmV6.salt_beef1N });
+				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.P, Value = _farmV6.salt_beef1P });
+				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.K, Value = _farmV6.salt_beef1K });
+				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.S, Value = _farmV6.salt_beef1S });
+				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.Ca, Value = _farmV6.salt_beef1Ca });
+				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.Mg, Value = _farmV6.salt_beef1Mg });
+				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.Na, Value = _farmV6.salt_beef1Na });
 				product.SaltWeight = _farmV6.salt_beef1Wt;
 			}
 
@@ -51,13 +51,13 @@ namespace TalbeVio
 
 				product.Type = GetEnum<SaltBlockTypeEnum>(_farmV6.saltblocktype_beef2);
 				product.NumberPerYear = _farmV6.saltblockrate_beef2;
-				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.Nitrogen, Value = _farmV6.salt_beef2N });
-				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.Phosphorus, Value = _farmV6.salt_beef2P });
-				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.Potassium, Value = _farmV6.salt_beef2K });
-				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.Sulfur, Value = _farmV6.salt_beef2S });
-				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.Calcium, Value = _farmV6.salt_beef2Ca });
-				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.Magnesium, Value = _farmV6.salt_beef2Mg });
-				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.Sodium, Value = _farmV6.salt_beef2Na });
+				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.N, Value = _farmV6.salt_beef2N });
+				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.P, Value = _farmV6.salt_beef2P });
+				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.K, Value = _farmV6.salt_beef2K });
+				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.S, Value = _farmV6.salt_beef2S });
+				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.Ca, Value = _farmV6.salt_beef2Ca });
+				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.Mg, Value = _farmV6.salt_beef2Mg });
+				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.Na, Value = _farmV6.salt_beef2Na });
 				product.SaltWeight = _farmV6.salt_beef2Wt;
 			}
 
@@ -101,13 +101,13 @@ namespace TalbeVio
 
 				product.Type = GetEnum<SaltBlockTypeEnum>(_farmV6.saltblocktype_sheep1);
 				product.NumberPerYear = _farmV6.saltblockrate_sheep1;
-				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.Nitrogen, Value = _farmV6.salt_sheep1N });
-				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.Phosphorus, Value = _farmV6.salt_sheep1P });
-				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.Potassium, Value = _farmV6.salt_sheep1K });
-				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.Sulfur, Value = _farmV6.salt_sheep1S });
-				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.Calcium, Value = _farmV6.salt_sheep1Ca });
-				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.Magnesium, Value = _farmV6.salt_sheep1Mg });
-				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.Sodium, Value = _farmV6.salt_sheep1Na });
+				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.N, Value = _farmV6.salt_sheep1N });
+				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.P, Value = _farmV6.salt_sheep1P });
+				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.K, Value = _farmV6.salt_sheep1K });
+				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.S, Value = _farmV6.salt_sheep1S });
+				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.Ca, Value = _farmV6.salt_sheep1Ca });
+				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.Mg, Value = _farmV6.salt_sheep1Mg });
+				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.Na, Value = _farmV6.salt_sheep1Na });
 				product.SaltWeight = _farmV6.salt_sheep1Wt;
 			}
 
@@ -118,13 +118,13 @@ namespace TalbeVio
 
 				product.Type = GetEnum<SaltBlockTypeEnum>(_farmV6.saltblocktype_sheep2);
 				product.NumberPerYear = _farmV6.saltblockrate_sheep2;
-				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.Nitrogen, Value = _farmV6.salt_sheep2N });
-				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.Phosphorus, Value = _farmV6.salt_sheep2P });
-				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.Potassium, Value = _farmV6.salt_sheep2K });
-				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.Sulfur, Value = _farmV6.salt_sheep2S });
-				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.Calcium, Value = _farmV6.salt_sheep2Ca });
-				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.Magnesium, Value = _farmV6.salt_sheep2Mg });
-				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.Sodium, Value = _farmV6.salt_sheep2Na });
+				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.N, Value = _farmV6.salt_sheep2N });
+				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.P, Value = _farmV6.salt_sheep2P });
+				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.K, Value = _farmV6.salt_sheep2K });
+				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.S, Value = _farmV6.salt_sheep2S });
+				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.Ca, Value = _farmV6.salt_sheep2Ca });
+				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.Mg, Value = _farmV6.salt_sheep2Mg });
+				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.Na, Value = _farmV6.salt_sheep2Na });
 				product.SaltWeight = _farmV6.salt_sheep2Wt;
 			}
 
@@ -165,13 +165,13 @@ namespace TalbeVio
 
 				product.Type = GetEnum<SaltBlockTypeEnum>(_farmV6.saltblocktype_deer1);
 				product.NumberPerYear = _farmV6.saltblockrate_deer1;
-				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.Nitrogen, Value = _farmV6.salt_deer1N });
-				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.Phosphorus, Value = _farmV6.salt_deer1P });
-				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.Potassium, Value = _farmV6.salt_deer1K });
-				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.Sulfur, Value = _farmV6.salt_deer1S });
-				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.Calcium, Value = _farmV6.salt_deer1Ca });
-				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.Magnesium, Value = _farmV6.salt_deer1Mg });
-				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.Sodium, Value = _farmV6.salt_deer1Na });
+				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.N, Value = _farmV6.salt_deer1N });
+				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.P, Value = _farmV6.salt_deer1P });
+				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.K, Value = _farmV6.salt_deer1K });
+				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.S, Value = _farmV6.salt_deer1S });
+				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.Ca, Value = _farmV6.salt_deer1Ca });
+				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.Mg, Value = _farmV6.salt_deer1Mg });
+				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.Na, Value = _farmV6.salt_deer1Na });
 				product.SaltWeight = _farmV6.salt_deer1Wt;
 			}
 
@@ -182,13 +182,13 @@ namespace TalbeVio
 
 				product.Type = GetEnum<SaltBlockTypeEnum>(_farmV6.saltblocktype_deer2);
 				product.NumberPerYear = _farmV6.saltblockrate_deer2;
-				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.Nitrogen, Value = _farmV6.salt_deer2N });
-				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.Phosphorus, Value = _farmV6.salt_deer2P });
-				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.Potassium, Value = _farmV6.salt_deer2K });
-				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.Sulfur, Value = _farmV6.salt_deer2S });
-				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.Calcium, Value = _farmV6.salt_deer2Ca });
-				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.Magnesium, Value = _farmV6.salt_deer2Mg });
-				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.Sodium, Value = _farmV6.salt_deer2Na });
+				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.N, Value = _farmV6.salt_deer2N });
+				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.P, Value = _farmV6.salt_deer2P });
+				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.K, Value = _farmV6.salt_deer2K });
+				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.S, Value = _farmV6.salt_deer2S });
+				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.Ca, Value = _farmV6.salt_deer2Ca });
+				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.Mg, Value = _farmV6.salt_deer2Mg });
+				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.Na, Value = _farmV6.salt_deer2Na });
 				product.SaltWeight = _farmV6.salt_deer2Wt;
 			}
 
@@ -228,13 +228,13 @@ namespace TalbeVio
 
 				product.Type = GetEnum<SaltBlockTypeEnum>(_farmV6.saltblocktype_other1);
 				product.NumberPerYear = _farmV6.saltblockrate_other1;
-				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.Nitrogen, Value = _farmV6.salt_other1N });
-				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.Phosphorus, Value = _farmV6.salt_other1P });
-				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.Potassium, Value = _farmV6.salt_other1K });
-				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.Sulfur, Value = _farmV6.salt_other1S });
-				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.Calcium, Value = _farmV6.salt_other1Ca });
-				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.Magnesium, Value = _farmV6.salt_other1Mg });
-				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.Sodium, Value = _farmV6.salt_other1Na });
+				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.N, Value = _farmV6.salt_other1N });
+				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.P, Value = _farmV6.salt_other1P });
+				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.K, Value = _farmV6.salt_other1K });
+				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.S, Value = _farmV6.salt_other1S });
+				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.Ca, Value = _farmV6.salt_other1Ca });
+				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.Mg, Value = _farmV6.salt_other1Mg });
+				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.Na, Value = _farmV6.salt_other1Na });
 				product.SaltWeight = _farmV6.salt_other1Wt;
 			}
 
@@ -245,13 +245,13 @@ namespace TalbeVio
 
 				product.Type = GetEnum<SaltBlockTypeEnum>(_farmV6.saltblocktype_other2);
 				product.NumberPerYear = _farmV6.saltblockrate_other2;
-				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.Nitrogen, Value = _farmV6.salt_other2N });
-				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.Phosphorus, Value = _farmV6.salt_other2P });
-				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.Potassium, Value = _farmV6.salt_other2K });
-				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.Sulfur, Value = _farmV6.salt_other2S });
-				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.Calcium, Value = _farmV6.salt_other2Ca });
-				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.Magnesium, Value = _farmV6.salt_other2Mg });
-				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.Sodium, Value = _farmV6.salt_other2Na });
+				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.N, Value = _farmV6.salt_other2N });
+				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.P, Value = _farmV6.salt_other2P });
+				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.K, Value = _farmV6.salt_other2K });
+				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.S, Value = _farmV6.salt_other2S });
+				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.Ca, Value = _farmV6.salt_other2Ca });
+				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.Mg, Value = _farmV6.salt_other2Mg });
+				product.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.Na, Value = _farmV6.salt_other2Na });
 				product.SaltWeight = _farmV6.salt_other2Wt;
 			}
 

@@ -34,13 +34,13 @@ namespace TalbeVio
                 salt.Type = GetEnum<SaltBlockTypeEnum>(_farmV6.saltblocktype_dairygoat1);
                 salt.NumberPerYear = _farmV6.saltblockrate_dairygoat1;
                 // Nutrients are always added in the order N, P, K, S, Ca, Mg, Na.
-                salt.ListOfNutrients.Add(new NutrientItemType() { Nutrient = NutrientEnum.Nitrogen, Value = _farmV6.salt_dairygoat1N });
-                salt.ListOfNutrients.Add(new NutrientItemType() { Nutrient = NutrientEnum.Phosphorus, Value = _farmV6.salt_dairygoat1P });
-                salt.ListOfNutrients.Add(new NutrientItemType() { Nutrient = NutrientEnum.Potassium, Value = _farmV6.salt_dairygoat1K });
-                salt.ListOfNutrients.Add(new NutrientItemType() { Nutrient = NutrientEnum.Sulphur, Value = _farmV6.salt_dairygoat1S });
-                salt.ListOfNutrients.Add(new NutrientItemType() { Nutrient = NutrientEnum.Calcium, Value = _farmV6.salt_dairygoat1Ca });
-                salt.ListOfNutrients.Add(new NutrientItemType() { Nutrient = NutrientEnum.Magnesium, Value = _farmV6.salt_dairygoat1Mg });
-                salt.ListOfNutrients.Add(new NutrientItemType() { Nutrient = NutrientEnum.Sodium, Value = _farmV6.salt_dairygoat1Na });
+                salt.ListOfNutrients.Add(new NutrientItemType() { Nutrient = NutrientEnum.N, Value = _farmV6.salt_dairygoat1N });
+                salt.ListOfNutrients.Add(new NutrientItemType() { Nutrient = NutrientEnum.P, Value = _farmV6.salt_dairygoat1P });
+                salt.ListOfNutrients.Add(new NutrientItemType() { Nutrient = NutrientEnum.K, Value = _farmV6.salt_dairygoat1K });
+                salt.ListOfNutrients.Add(new NutrientItemType() { Nutrient = NutrientEnum.S, Value = _farmV6.salt_dairygoat1S });
+                salt.ListOfNutrients.Add(new NutrientItemType() { Nutrient = NutrientEnum.Ca, Value = _farmV6.salt_dairygoat1Ca });
+                salt.ListOfNutrients.Add(new NutrientItemType() { Nutrient = NutrientEnum.Mg, Value = _farmV6.salt_dairygoat1Mg });
+                salt.ListOfNutrients.Add(new NutrientItemType() { Nutrient = NutrientEnum.Na, Value = _farmV6.salt_dairygoat1Na });
                 salt.SaltWeight = _farmV6.salt_dairygoat1Wt;
             }
 
@@ -52,13 +52,13 @@ namespace TalbeVio
                 _resources.AnimalHealth.ListOfAnimalHealthProducts.Add(salt);
                 salt.Type = GetEnum<SaltBlockTypeEnum>(_farmV6.saltblocktype_dairygoat2);
                 salt.NumberPerYear = _farmV6.saltblockrate_dairygoat2;
-                salt.ListOfNutrients.Add(new NutrientItemType() { Nutrient = NutrientEnum.Nitrogen, Value = _farmV6.salt_dairygoat2N });
-                salt.ListOfNutrients.Add(new NutrientItemType() { Nutrient = NutrientEnum.Phosphorus, Value = _farmV6.salt_dairygoat2P });
-                salt.ListOfNutrients.Add(new NutrientItemType() { Nutrient = NutrientEnum.Potassium, Value = _farmV6.salt_dairygoat2K });
-                salt.ListOfNutrients.Add(new NutrientItemType() { Nutrient = NutrientEnum.Sulphur, Value = _farmV6.salt_dairygoat2S });
-                salt.ListOfNutrients.Add(new NutrientItemType() { Nutrient = NutrientEnum.Calcium, Value = _farmV6.salt_dairygoat2Ca });
-                salt.ListOfNutrients.Add(new NutrientItemType() { Nutrient = NutrientEnum.Magnesium, Value = _farmV6.salt_dairygoat2Mg });
-                salt.ListOfNutrients.Add(new NutrientItemType() { Nutrient = NutrientEnum.Sodium, Value = _farmV6.salt_dairygoat2Na });
+                salt.ListOfNutrients.Add(new NutrientItemType() { Nutrient = NutrientEnum.N, Value = _farmV6.salt_dairygoat2N });
+                salt.ListOfNutrients.Add(new NutrientItemType() { Nutrient = NutrientEnum.P, Value = _farmV6.salt_dairygoat2P });
+                salt.ListOfNutrients.Add(new NutrientItemType() { Nutrient = NutrientEnum.K, Value = _farmV6.salt_dairygoat2K });
+                salt.ListOfNutrients.Add(new NutrientItemType() { Nutrient = NutrientEnum.S, Value = _farmV6.salt_dairygoat2S });
+                salt.ListOfNutrients.Add(new NutrientItemType() { Nutrient = NutrientEnum.Ca, Value = _farmV6.salt_dairygoat2Ca });
+                salt.ListOfNutrients.Add(new NutrientItemType() { Nutrient = NutrientEnum.Mg, Value = _farmV6.salt_dairygoat2Mg });
+                salt.ListOfNutrients.Add(new NutrientItemType() { Nutrient = NutrientEnum.Na, Value = _farmV6.salt_dairygoat2Na });
                 salt.SaltWeight = _farmV6.salt_dairygoat2Wt;
             }
             // The bulk product is created only if at least one of the six yearly totals is
@@ -158,19 +158,19 @@ namespace TalbeVio
                     break;
                 // Each block type has its own loader, and only the chosen loader runs for a given
                 // block.
-                case BlockTypeEnum.DedicatedFodder:
+                case BlockTypeEnum.Fodder:
                     LoadFodderBlock(block);
                     break;
-                case BlockTypeEnum.CutandCarry:
+                case BlockTypeEnum.CutAndCarry:
                     LoadCutCarryBlock(block);
                     break;
-                case BlockTypeEnum.Fruitcrops:
+                case BlockTypeEnum.FruitCrop:
                     LoadFruitCropBlock(block);
                     break;
-                case BlockTypeEnum.Crop:
+                case BlockTypeEnum.Cropping:
                     LoadBlockCrop(block);
                     break;
-                case BlockTypeEnum.Tree:
+                case BlockTypeEnum.TreeAndScrub:
                     LoadBlockTree(block);
                     break;
                 case BlockTypeEnum.Riparian:
@@ -179,7 +179,7 @@ namespace TalbeVio
                 case BlockTypeEnum.Wetland:
                     LoadBlockWetland(block);
                     break;
-                case BlockTypeEnum.Houseblock:
+                case BlockTypeEnum.House:
                     LoadBlockHouse(block);
                     break;
                 default:
@@ -422,7 +422,7 @@ namespace TalbeVio
 
             // Prior grazing animal type, ratio and per-enterprise stock units are read only when
             // an animal source other than None is set.
-            if (crop.CropPriorGrazing.AnimalSource != AnimalSourceEnum.None)
+            if (crop.CropPriorGrazing.AnimalSource != AnimalSourceEnum.Undefined)
             {
                 crop.CropPriorGrazing.AnimalType = GetEnum<AnimalTypesEnum>(block.PriorAnimalType);
                 crop.CropPriorGrazing.PriorFarmRatio = block.PriorFarmRatio;

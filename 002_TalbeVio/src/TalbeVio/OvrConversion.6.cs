@@ -55,13 +55,13 @@ namespace TalbeVio
                 // Due to the different ways the Mg is stored in the schema and previous database/nutrient model, we need to check if the type is there or not for product.
                 // In NUT the radio button can only be non-chelated Mg if there is an Mg value entered (output in the FormMain) and vice versa.
                 // See bug 1116 and 866 for more information.
-                if (fertilizerProduct.MgType == NutrientMgTypeEnum.Undefined && nutrients.ListOfNutrients.Get(NutrientEnum.Mg).Value > 0)
+                if (fertilizerProduct.MgType == NutrientMgTypeEnum.None && nutrients.ListOfNutrients.Get(NutrientEnum.Mg).Value > 0)
                 {
-                    fertilizerProduct.MgType = NutrientMgTypeEnum.NonChelated;
+                    fertilizerProduct.MgType = NutrientMgTypeEnum.Other;
                 }
-                else if (fertilizerProduct.MgType != NutrientMgTypeEnum.Undefined && nutrients.ListOfNutrients.Get(NutrientEnum.Mg).Value <= 0)
+                else if (fertilizerProduct.MgType != NutrientMgTypeEnum.None && nutrients.ListOfNutrients.Get(NutrientEnum.Mg).Value <= 0)
                 {
-                    fertilizerProduct.MgType = NutrientMgTypeEnum.Undefined;
+                    fertilizerProduct.MgType = NutrientMgTypeEnum.None;
                 }
 
                 // Process Elemental S, not all years that had elemental S.
@@ -127,7 +127,7 @@ namespace TalbeVio
                     {
                         case CropManagementEnum.Undefined:
                             break;
-                        case CropManagementEnum.CropDetails:
+                        case CropManagementEnum.Cropsown:
                             {
                                 var crop = GetEnum<CropSeqNumEnum>(cropMonth.CropSeqNumber);
                                 if (crop != CropSeqNumEnum.Undefined)
@@ -150,14 +150,14 @@ namespace TalbeVio
                                 // Residual grazing takes its animal details only on blocks that
                                 // are not cut-and-carry. Grazing shares per enterprise are added
                                 // only when the animals come from a livestock enterprise.
-                                if (cropMonthAlloc.Crop.CropSeqNumber == CropSeqNumEnum.Residual_Grazing)
+                                if (cropMonthAlloc.Crop.CropSeqNumber == CropSeqNumEnum.Grazedpasture)
                                 {
                                     AnimalGrazingType animalGrazing = cropMonthAlloc.Crop.AnimalGrazingPasture;
                                     if (destBlock.TypeOfBlock != BlockTypeEnum.CutAndCarry)
                                     {
                                         animalGrazing.AnimalSource = GetEnum<AnimalSourceEnum>(cropMonth.FCAnimalSource);
                                         animalGrazing.AnimalType = GetEnum<AnimalTypesEnum>(cropMonth.FCAnimalType);
-                                        if (animalGrazing.AnimalSource == AnimalSourceEnum.LivestockEnterprise)
+                                        if (animalGrazing.AnimalSource == AnimalSourceEnum.Integratedwithpastoralblocks)
                                         {
                                             AddCropGrazing(cropMonth.FCSUdairy, AnimalSystemsEnum.Dairy, animalGrazing.ListOfCropGrazedByEnterprises);
                                             AddCropGrazing(cropMonth.FCSUdairyrep, AnimalSystemsEnum.Dairyreplacements, animalGrazing.ListOfCropGrazedByEnterprises);
@@ -169,9 +169,9 @@ namespace TalbeVio
                                         }
                                     }
                                 }
-                                else if (cropMonthAlloc.Crop.Category != CropCategoriesEnum.PermanentPasture &&
-                                    cropMonthAlloc.Crop.Category != CropCategoriesEnum.AnnualPasture &&
-                                    cropMonthAlloc.Crop.Category != CropCategoriesEnum.RotationalPasture && cropMonth.ProductYld == 0 &&
+                                else if (cropMonthAlloc.Crop.Category != CropCategoriesEnum.Pasture &&
+                                    cropMonthAlloc.Crop.Category != CropCategoriesEnum.Pasture &&
+                                    cropMonthAlloc.Crop.Category != CropCategoriesEnum.Pasture && cropMonth.ProductYld == 0 &&
                                          cropMonthAlloc.Crop.CropSeqNumber != CropSeqNumEnum.Undefined)
                                 {
                                     // If no production yield given, load default.
@@ -179,12 +179,12 @@ namespace TalbeVio
                                 }
                             }
                             break;
-                        case CropManagementEnum.DefoliationGrazing:
+                        case CropManagementEnum.Defoliation:
                             cropMonthAlloc.CropDefoliationGrazing.DefoliationMethod = GetEnum<DefoliationMethodEnum>(cropMonth.Defolmethod);
                             cropMonthAlloc.CropDefoliationGrazing.DefoliationFate = GetEnum<DefoliationFateEnum>(cropMonth.DefolDestin);
                             // A forage harvester with no fate given is treated as cut and carry.
                             // Because of that, the grazing shares below are skipped for it.
-                            if (cropMonthAlloc.CropDefoliationGrazing.DefoliationMethod == DefoliationMethodEnum.Forage_Harvester &&
+                            if (cropMonthAlloc.CropDefoliationGrazing.DefoliationMethod == DefoliationMethodEnum.CutandCarry &&
                                 cropMonthAlloc.CropDefoliationGrazing.DefoliationFate == DefoliationFateEnum.Undefined)
                             {
                                 cropMonthAlloc.CropDefoliationGrazing.DefoliationFate = DefoliationFateEnum.CutandCarry;
@@ -213,7 +213,7 @@ namespace TalbeVio
                                     cropMonthAlloc.CropDefoliationGrazing.ListOfCropGrazedByEnterprises);
                                 AddCropGrazing(cropMonth.FCSUother, AnimalSystemsEnum.Othernondairy,
                                     cropMonthAlloc.CropDefoliationGrazing.ListOfCropGrazedByEnterprises);
-                                if (cropMonthAlloc.CropDefoliationGrazing.DefoliationMethod == DefoliationMethodEnum.Break_Fenced)
+                                if (cropMonthAlloc.CropDefoliationGrazing.DefoliationMethod == DefoliationMethodEnum.Grazedinsitu)
                                 {
                                     cropMonthAlloc.CropDefoliationGrazing.HoursCropGrazed = cropMonth.FCGrazingTime;
                                 }
@@ -475,7 +475,7 @@ namespace TalbeVio
                 // When leftovers are fed on the wintering pad, the receiving enterprise must
                 // already have a WinteringPadRuleType in the stock management rules. Those rules
                 // therefore have to be loaded before this method runs, or the conversion throws.
-                if (leftOverFeedingWinteringPadRule.Place == LeftOverPlaceEnum.WinterFeedingPad)
+                if (leftOverFeedingWinteringPadRule.Place == LeftOverPlaceEnum.WinteringPadOrBarn)
                 {
                     // AnimalSystem is on the wintering pad...ensure enterprise is actually on the wintering pad.
                     if ((from structureRule in _management.ListOfStockManagementRules.OfType<WinteringPadRuleType>() where structureRule.EnterpriseID == enterpriseId select structureRule).IsEmpty())

@@ -276,7 +276,7 @@ namespace TalbeVio
 
             // Animals are loaded only when the block has animals that are its own. Animals from
             // outside the farm are not loaded.
-            if (dest.HortAnimals && dest.HortAnimalSource == AnimalSourceEnum.OwnAnimals)
+            if (dest.HortAnimals && dest.HortAnimalSource == AnimalSourceEnum.Integratedwithpastoralblocks)
             {
                 LoadBlockAnimals(block, dest.ListOfAnimalTypes);
             }

@@ -56,7 +56,7 @@ namespace TalbeVio
                 if (farmSuppItem.SuppCalcItem.EstimationMethod == 0 && farmSuppItem.Amount != 0)
                 {
                     newSupplement.IsDryWeight = farmSuppItem.DryWeight;
-                    newSupplement.EstimationMethod = EstimationMethodEnum.TotalIntake;
+                    newSupplement.EstimationMethod = EstimationMethodEnum.Usedryweight;
                     newSupplement.Weight_t = farmSuppItem.Amount;
                 }
                 else 
@@ -678,7 +678,7 @@ namespace TalbeVio
                 _resources.ListOfEnterprises.Add(dairy);
 
                 //The replacement enterprise only has the header of id and stock type
-                if (dairy.PeakCowNumbers.ReplacementGrazingOption != DairyReplacementGrazingEnum.On_Dairy)
+                if (dairy.PeakCowNumbers.ReplacementGrazingOption != DairyReplacementGrazingEnum.OnFarmPermanently)
                 {
                     DairyReplacementEnterpriseType replacementEnterprise = new DairyReplacementEnterpriseType
                                                                         {
@@ -785,22 +785,22 @@ namespace TalbeVio
         {
             Dictionary<int, RegionEnum> regions = new Dictionary<int,RegionEnum>
                 {
-                    {0,RegionEnum.Gisborne},
-                    {1,RegionEnum.Hawkes_Bay},
-                    {2,RegionEnum.Manawatu_Whanganui},
+                    {0,RegionEnum.EastCoastNorthIsland},
+                    {1,RegionEnum.EastCoastNorthIsland},
+                    {2,RegionEnum.ManawatuWanganui},
                     {3,RegionEnum.Northland},                        
                     {4,RegionEnum.Auckland},
                     {5,RegionEnum.Taranaki},
-                    {6,RegionEnum.Waikato},
-                    {7,RegionEnum.Bay_of_Plenty},
+                    {6,RegionEnum.WaikatoCoromandel},
+                    {7,RegionEnum.BayofPlenty},
                     {8,RegionEnum.Wellington},
-                    {9,RegionEnum.Canterbury_Hurunui_district},
-                    {10,RegionEnum.Canterbury_Otago},
-                    {11,RegionEnum.West_Coast},
-                    {12,RegionEnum.Nelson_and_Selwyn},
-                    {13,RegionEnum.Canterbury_Ashburton_district},
-                    {14,RegionEnum.Otago_Clutha_district},
-                    {15,RegionEnum.Otago_Clutha_and_Central_Otago},
+                    {9,RegionEnum.Canterbury},
+                    {10,RegionEnum.Canterbury},
+                    {11,RegionEnum.WestCoastSouthIsland},
+                    {12,RegionEnum.Nelson},
+                    {13,RegionEnum.Canterbury},
+                    {14,RegionEnum.Otago},
+                    {15,RegionEnum.Otago},
                     {16,RegionEnum.Marlborough},
                     {17,RegionEnum.Southland}
                 };

@@ -303,7 +303,7 @@ namespace TalbeVio{
 					rule.ResourceID = getID(itemNumber);
 					rule.SupplementID = supplementID;
 					// The monthly values run from July onwards, advancing one month per value.
-					MonthEnum month = MonthEnum.Jul;
+					MonthEnum month = MonthEnum.July;
 					foreach (string value in supplementMonths){
 						// Convert.ToInt32 throws on any value that is not an integer string.
 						int conv = Convert.ToInt32(value);
@@ -354,7 +354,7 @@ namespace TalbeVio{
 				}
 
 				SupplementType supplement = new SupplementType(){
-					Category = suppType, Weight_t = supStored.Amount, EstimationMethod = EstimationMethodEnum.Amount
+					Category = suppType, Weight_t = supStored.Amount, EstimationMethod = EstimationMethodEnum.Usedryweight
 				};
 				_resources.ListOfSupplements.Add(supplement);
 

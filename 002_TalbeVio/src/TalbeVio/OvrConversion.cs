@@ -406,7 +406,7 @@ namespace TalbeVio {
 
             dairyEnterprise.ListOfMonthlyStockRecs.Add(newDairyMob);
 
-            var breed = DairyBreedEnum.Holstein_Friesian;
+            var breed = DairyBreedEnum.Friesian;
             int anDairyClass = this._farmV6.StockRecon.GetDairyNumbers(1, column);
 
             if (anDairyClass > 0) {
@@ -438,7 +438,7 @@ namespace TalbeVio {
 
             enterprise.ListOfMonthlyStockRecs.Add(newDairyReplacementMob);
 
-            var breed = DairyBreedEnum.Holstein_Friesian;
+            var breed = DairyBreedEnum.Friesian;
             int anDairyClass = this._farmV6.StockRecon.GetDairyNumbers(1, column);
 
             if (anDairyClass > 0) {

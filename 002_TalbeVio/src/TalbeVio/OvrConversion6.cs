@@ -95,7 +95,7 @@ namespace TalbeVio
                 monthApp.Month = GetEnum<MonthEnum>(item55.Month);
 
                 // High risk P and winter N
-                if (monthApp.Month == MonthEnum._Default)
+                if (monthApp.Month == MonthEnum.Undefined)
                 {
                     prdt.Imported = fertList.ImportData;
                     prdt.HighRiskP = fertList.HighRiskP;
@@ -125,12 +125,12 @@ namespace TalbeVio
                 // automatic. For example, Mg 2.5 with _AutoFromMg gives MgOther, while Mg 0 with
                 // MgOther gives _AutoFromMg. This runs after the Mg value has been added to the
                 // list, so Get(NutrientEnum.Mg) finds it.
-                if (prdt.MgType == NutrientMgTypeEnum._AutoFromMg
+                if (prdt.MgType == NutrientMgTypeEnum.None
                     && nutrient.ListOfNutrients.Get(NutrientEnum.Mg).Value > 0)
-                    prdt.MgType = NutrientMgTypeEnum.MgOther;
-                else if (prdt.MgType != NutrientMgTypeEnum._AutoFromMg
+                    prdt.MgType = NutrientMgTypeEnum.Other;
+                else if (prdt.MgType != NutrientMgTypeEnum.None
                     && nutrient.ListOfNutrients.Get(NutrientEnum.Mg).Value <= 0)
-                    prdt.MgType = NutrientMgTypeEnum._AutoFromMg;
+                    prdt.MgType = NutrientMgTypeEnum.None;
                 prdt.PercentElementalS = item55.FertElemS;
 
                 // The product ID is captured before the product is added to the resources, and it
@@ -298,7 +298,7 @@ namespace TalbeVio
         {
 
             BlockIrrigationManagementRuleType irrRule = null;
-            var month = MonthEnum.Jan;
+            var month = MonthEnum.January;
             bool isPastoral = destBlock is PastoralBlockType;
 
             foreach (OvrBlockMonthV6 item55 in block.BlockMonths)
@@ -410,7 +410,7 @@ namespace TalbeVio
             destBlock.Pasture.PastureUtilisationPercentage = block55.utilisation;
             destBlock.Pasture.NitrogenConcentrationPercentage = block55.pastureN;
             // monthIndex starts at 1 and is mapped directly, unlike LoadBlockMonths, which starts
-            // from MonthEnum.Jan. It still advances for skipped months, so positions stay aligned.
+            // from MonthEnum.January. It still advances for skipped months, so positions stay aligned.
             int monthIndex = 1;
 
             foreach (OvrBlockMonthV6 item55 in block55.BlockMonths)
