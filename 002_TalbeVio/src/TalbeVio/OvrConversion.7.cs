@@ -136,7 +136,7 @@ namespace TalbeVio
             var id = 0;
             // The feed pad rule is linked to the dairy enterprise when one is found. If none is
             // found, EnterpriseID stays at its default.
-            if (FindEnterprise(AnimalSystemsEnum.Dairy, ref id))
+            if (FindEnterprise(AnimalSystemsEnum.Dairy, out id))
             {
                 feedPad.EnterpriseID = id;
             }
@@ -276,7 +276,7 @@ namespace TalbeVio
 
             // Animals are loaded only when the block has animals that are its own. Animals from
             // outside the farm are not loaded.
-            if (dest.HortAnimals && dest.HortAnimalSource == AnimalSourceEnum.OwnAnimals)
+            if (dest.HortAnimals && dest.HortAnimalSource == AnimalSourceEnum.Integratedwithpastoralblocks)
             {
                 LoadBlockAnimals(block, dest.ListOfAnimalTypes);
             }
