@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using TalbeVio.Extension;
 using TalbeVio.Generic;
 using TalbeVio.Model;
 using TalbeVio.Enterprise;

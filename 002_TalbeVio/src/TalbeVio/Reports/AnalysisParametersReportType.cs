@@ -176,7 +176,7 @@ namespace TalbeVio.Reports
     /// </summary>
     public class StockReconciliationMobReportType
     {
-        private List<Schema.MonthValueType> monthsField;
+        private List<TalbeVio.Schema.MonthValueType> monthsField;
 
         public string MobName { get; set; }
 
@@ -204,9 +204,9 @@ namespace TalbeVio.Reports
 
         public object Mated { get; set; }
 
-        public List<Schema.MonthValueType> Months
+        public List<TalbeVio.Schema.MonthValueType> Months
         {
-            get { return monthsField ?? (monthsField = new List<Schema.MonthValueType>()); }
+            get { return monthsField ?? (monthsField = new List<TalbeVio.Schema.MonthValueType>()); }
             set { monthsField = value; }
         }
     }

@@ -1,9 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using TalbeVio.Reports.Enum;
 using TalbeVio.Reports.Document;
-using TalbeVio.Generic.Enum;
-using TalbeVio.Reports.Document.FormatProvider;
 
 namespace TalbeVio.Reports {
     /// <summary>

@@ -4,7 +4,6 @@ using TalbeVio.Farm;
 using TalbeVio.Schema;
 using System;
 using TalbeVio.Farm.Block;
-using TalbeVio.Farm.Structures.ObjectModel;
 
 namespace TalbeVio.Reports.Extraction
 {

@@ -1,10 +1,7 @@
 #region
 
 using System.Xml;
-using TalbeVio.Reports.Schema.Formatters;
-using TalbeVio.Reports.SchemaBase.EntityReaders;
 using TalbeVio.Schema;
-using TalbeVio.Schema.Extensions;
 using TalbeVio.Schema.IO;
 
 #endregion

@@ -1,4 +1,3 @@
-using TalbeVio.Core;
 using TalbeVio.Farm.Block.ObjectModel;
 using TalbeVio.Schema;
 
