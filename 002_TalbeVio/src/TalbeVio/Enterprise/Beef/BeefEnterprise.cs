@@ -8,6 +8,7 @@ using TalbeVio.Interface.Metabolic;
 using TalbeVio;
 using TalbeVio.Generic;
 using TalbeVio.Generic.Calendar;
+using TalbeVio.Nutrients;
 using TalbeVio.Generic.ErrorHandling.Exceptions;
 using TalbeVio.Farm;
 using TalbeVio.Reports;

@@ -206,7 +206,7 @@ namespace TalbeVio.Enterprise.Beef
                             parameters.WeaningWeight = weaningWeight;
                             parameters.YearlyWoolGrowth = 0;
 
-                        MEMetabolic bfm = new BeefMetabolic(parameters);
+                        Metabolic bfm = new BeefMetabolic(parameters);
 
                         bfm.Calculate();
 
