@@ -6,6 +6,7 @@ using TalbeVio.Schema;
 using TalbeVio;
 using TalbeVio.Generic;
 using TalbeVio.Generic.Calendar;
+using TalbeVio.Nutrients;
 using TalbeVio.Generic.ErrorHandling.Exceptions;
 using TalbeVio.Farm;
 using TalbeVio.Reports;
