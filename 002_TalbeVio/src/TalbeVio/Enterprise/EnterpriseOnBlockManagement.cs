@@ -30,6 +30,11 @@ namespace TalbeVio.Enterprise
 				return _enterpriseProductOut;
 			}
 		}
+
+		/// <summary>
+		/// The block's ReGrasp enterprise, if any; it then sets the block's run-off propensity.
+		/// </summary>
+		public Farm.Block.Soil.ReGraspEnterpriseManager ReGraspEnterprise { get; set; }
 		
 		/// <summary>
 		/// Returns those records where the destination is the pasture.
