@@ -496,6 +496,11 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural
             // do nothing
         }
 
+        protected override void ApplyNitrogenModel()
+        {
+            // do nothing: the fruit block runs the understorey's model through CalculateNitrogenModel
+        }
+
         private MonthDataDouble GetNitrogenUptakeFromTrees(double annualNitrogenUptake, double cropCover)
         {
             MonthDataDouble growthN = new MonthDataDouble();
