@@ -478,6 +478,102 @@ namespace TalbeVio.Schema {
         [System.Xml.Serialization.XmlEnumAttribute("Chatham Island")]
         [SouthIsland]
         ChathamIsland,
+        
+        /// <remarks/>
+        [SouthIsland]
+        Greymouth,
+        
+        /// <remarks/>
+        [NorthIsland]
+        Taihape,
+        
+        /// <remarks/>
+        [NorthIsland]
+        WaiInTemucoU01851,
+        
+        /// <remarks/>
+        [NorthIsland]
+        Wairoa,
+        
+        /// <remarks/>
+        [SouthIsland]
+        Waitangi,
+        
+        /// <remarks/>
+        [NorthIsland]
+        Whakatane,
+        
+        /// <remarks/>
+        [NorthIsland]
+        Whenuapai,
+        
+        /// <remarks/>
+        [NorthIsland]
+        Whitiou1445,
+        
+        /// <remarks/>
+        [NorthIsland]
+        WhitiNorthHeliport,
+        
+        /// <remarks/>
+        [SouthIsland]
+        Winton,
+        
+        /// <remarks/>
+        [NorthIsland]
+        Woodville,
+        
+        /// <remarks/>
+        [SouthIsland]
+        Palmerston,
+        
+        /// <remarks/>
+        [NorthIsland]
+        Huntly,
+        
+        /// <remarks/>
+        [NorthIsland]
+        Tolaga_Bay,
+        
+        /// <remarks/>
+        [SouthIsland]
+        Benmore,
+        
+        /// <remarks/>
+        [NorthIsland]
+        Ohakune,
+        
+        /// <remarks/>
+        [SouthIsland]
+        Gore,
+        
+        /// <remarks/>
+        [SouthIsland]
+        Haast,
+        
+        /// <remarks/>
+        [SouthIsland]
+        Franz_Josef,
+        
+        /// <remarks/>
+        [NorthIsland]
+        Hawera,
+        
+        /// <remarks/>
+        [SouthIsland]
+        Lincoln,
+        
+        /// <remarks/>
+        [NorthIsland]
+        Tauherenikau,
+        
+        /// <remarks/>
+        [SouthIsland]
+        Middlemarch,
+        
+        /// <remarks/>
+        [SouthIsland]
+        Ranfurly,
     }
     
     /// <remarks/>

@@ -16,17 +16,17 @@ namespace TalbeVio.Farm.Geographic
         private static Dictionary<SlopeEnum, double> _slopeRY = new Dictionary<SlopeEnum, double>()
         {
             { SlopeEnum.Flat, 1.00 },
-            { SlopeEnum.RollingStiff, 0.95 },
-            { SlopeEnum.RollingGentle, 0.85 },
-            { SlopeEnum.HillCountry, 0.75 },
+            { SlopeEnum.Easyhill, 0.95 },
+            { SlopeEnum.Rolling, 0.85 },
+            { SlopeEnum.Steephill, 0.75 },
         };
 
         private static Dictionary<SlopeEnum, double> _slopeBaseNmerino = new Dictionary<SlopeEnum, double>()
         {
             { SlopeEnum.Flat, 1.00 },
-            { SlopeEnum.RollingStiff, 1.00 },
-            { SlopeEnum.RollingGentle, 0.90 },
-            { SlopeEnum.HillCountry, 0.60},
+            { SlopeEnum.Easyhill, 1.00 },
+            { SlopeEnum.Rolling, 0.90 },
+            { SlopeEnum.Steephill, 0.60},
         };
 
 
@@ -66,11 +66,11 @@ namespace TalbeVio.Farm.Geographic
             {
                 case SlopeEnum.Flat:
                     return 0.15;
-                case SlopeEnum.RollingGentle:
+                case SlopeEnum.Rolling:
                     return 0.5;
-                case SlopeEnum.RollingStiff:
+                case SlopeEnum.Easyhill:
                     return 0.75;
-                case SlopeEnum.HillCountry:
+                case SlopeEnum.Steephill:
                     return 1;
                 default:
                     // Unlisted classes return 0 here rather than throwing like the other lookups.
@@ -91,11 +91,11 @@ namespace TalbeVio.Farm.Geographic
 		    {
 		        case SlopeEnum.Flat:
 			        return 0.15;
-		        case SlopeEnum.RollingGentle:
+		        case SlopeEnum.Rolling:
 			        return 0.9;
-		        case SlopeEnum.RollingStiff:
+		        case SlopeEnum.Easyhill:
 			        return 0.95;
-		        case SlopeEnum.HillCountry:
+		        case SlopeEnum.Steephill:
 			        return 1;
 		        default:
 			        throw new NotSupportedException("GetEffluentPLossFactor(): The slope [" + topography.ToString() + "] is not supported");
@@ -111,11 +111,11 @@ namespace TalbeVio.Farm.Geographic
 		{
 			case SlopeEnum.Flat:
 				return 3;
-			case SlopeEnum.RollingGentle:
+			case SlopeEnum.Rolling:
 				return 1;
-			case SlopeEnum.RollingStiff:
+			case SlopeEnum.Easyhill:
 				return 0.75;
-			case SlopeEnum.HillCountry:
+			case SlopeEnum.Steephill:
 				return 0.5;
 			default:
 				throw new NotSupportedException("GetKsrf(): The slope [" + topography.ToString() + "] is not supported");
@@ -131,11 +131,11 @@ namespace TalbeVio.Farm.Geographic
 		{
 			case SlopeEnum.Flat:
 				return 0;
-			case SlopeEnum.RollingGentle:
+			case SlopeEnum.Rolling:
 				return -0.16;
-			case SlopeEnum.RollingStiff:
+			case SlopeEnum.Easyhill:
 				return -0.24;
-			case SlopeEnum.HillCountry:
+			case SlopeEnum.Steephill:
 				return -1.1;
 			default:
 				throw new NotSupportedException("GetNitrogenCorrection(): The slope [" + topography.ToString() + "] is not supported");
@@ -152,11 +152,11 @@ namespace TalbeVio.Farm.Geographic
 		    {
 		        case SlopeEnum.Flat:
 			        return 4;
-		        case SlopeEnum.RollingGentle:
+		        case SlopeEnum.Rolling:
 			        return 11;
-		        case SlopeEnum.RollingStiff:
+		        case SlopeEnum.Easyhill:
 			        return 21;
-		        case SlopeEnum.HillCountry:
+		        case SlopeEnum.Steephill:
 			        return 31;
 		        default:
 			        throw new NotSupportedException("GetAVS(): The slope [" + topography.ToString() + "] is not supported");
@@ -172,11 +172,11 @@ namespace TalbeVio.Farm.Geographic
 		    {
 		        case SlopeEnum.Flat:
 			        return 0.0;
-		        case SlopeEnum.RollingGentle:
+		        case SlopeEnum.Rolling:
 			        return 0.0;
-		        case SlopeEnum.RollingStiff:
+		        case SlopeEnum.Easyhill:
 			        return 0.005;
-		        case SlopeEnum.HillCountry:
+		        case SlopeEnum.Steephill:
 			        return 0.01;
 		        default:
 			        throw new NotSupportedException("GetStreamTransferBase(): The slope [" + topography.ToString() + "] is not supported");
@@ -192,11 +192,11 @@ namespace TalbeVio.Farm.Geographic
             {
                 case SlopeEnum.Flat:
                     return 0.01;
-                case SlopeEnum.RollingGentle:
+                case SlopeEnum.Rolling:
                     return 0.011;
-                case SlopeEnum.RollingStiff:
+                case SlopeEnum.Easyhill:
                     return 0.012;
-                case SlopeEnum.HillCountry:
+                case SlopeEnum.Steephill:
                     return 0.016;
                 default:
                     throw new NotSupportedException("GetStreamTransfer(): The slope [" + topography.ToString() + "] is not supported");
@@ -212,11 +212,11 @@ namespace TalbeVio.Farm.Geographic
 		    {
 		        case SlopeEnum.Flat:
 			        return 1.25d;
-		        case SlopeEnum.RollingGentle:
+		        case SlopeEnum.Rolling:
 			        return 1.14d;
-		        case SlopeEnum.RollingStiff:
+		        case SlopeEnum.Easyhill:
 			        return 0.92d;
-		        case SlopeEnum.HillCountry:
+		        case SlopeEnum.Steephill:
 			        return 0.85d;
 		        default:
 			        throw new NotSupportedException("GetClover(): The slope [" + topography.ToString() + "] is not supported");
@@ -232,11 +232,11 @@ namespace TalbeVio.Farm.Geographic
 		    {
 		        case SlopeEnum.Flat:
 			        return 1.0;
-		        case SlopeEnum.RollingGentle:
+		        case SlopeEnum.Rolling:
 			        return 1.5;
-		        case SlopeEnum.RollingStiff:
+		        case SlopeEnum.Easyhill:
 			        return 1.7;
-		        case SlopeEnum.HillCountry:
+		        case SlopeEnum.Steephill:
 			        return 2.0;
 		        default:
 			        throw new NotSupportedException("GetMoveFactor(): The slope [" + topography.ToString() + "] is not supported");
@@ -249,11 +249,11 @@ namespace TalbeVio.Farm.Geographic
 		    {
 		        case SlopeEnum.Flat:
 			        return 0.5;
-		        case SlopeEnum.RollingGentle:
+		        case SlopeEnum.Rolling:
 			        return 1.0;
-		        case SlopeEnum.RollingStiff:
+		        case SlopeEnum.Easyhill:
 			        return 1.5;
-		        case SlopeEnum.HillCountry:
+		        case SlopeEnum.Steephill:
 			        return 2.0;
 		        default:
 			        throw new NotSupportedException("GetDefaultHorizontalK(): The slope [" + topography.ToString() + "] is not supported");
@@ -269,11 +269,11 @@ namespace TalbeVio.Farm.Geographic
 		    {
 		        case SlopeEnum.Flat:
 			        return 0;
-		        case SlopeEnum.RollingGentle:
+		        case SlopeEnum.Rolling:
 			        return 0.1;
-		        case SlopeEnum.RollingStiff:
+		        case SlopeEnum.Easyhill:
 			        return 0.15;
-		        case SlopeEnum.HillCountry:
+		        case SlopeEnum.Steephill:
 			        return 0.2;
 		        default:
 			        throw new NotSupportedException("GetDefaultVerticalK(): The slope [" + topography.ToString() + "] is not supported");
@@ -286,7 +286,7 @@ namespace TalbeVio.Farm.Geographic
         /// </summary>
         public static int GetDefaultHydrophobicity(SlopeEnum topography)
         {
-            if (topography == SlopeEnum.RollingGentle || topography == SlopeEnum.Flat)
+            if (topography == SlopeEnum.Rolling || topography == SlopeEnum.Flat)
 		    {
 		        return 2;
 		    }

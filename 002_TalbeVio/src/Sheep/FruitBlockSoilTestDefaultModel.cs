@@ -7,7 +7,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural{
     /// Soil-test defaults for a horticultural block, specialised by fruit crop type.
     /// </summary>
     internal class FruitBlockSoilTestDefaultModel : SoilTestDefaultModel{
-        public FruitBlockSoilTestDefaultModel(ModelSoilTestRequest request) : base(request, BlockTypeEnum.Horticultural){
+        public FruitBlockSoilTestDefaultModel(ModelSoilTestRequest request) : base(request, BlockTypeEnum.FruitCrop){
         }
 
         protected override BaseBlock CreateBlock(FarmManagement manager, BlockTypeEnum typeOfBlock) {

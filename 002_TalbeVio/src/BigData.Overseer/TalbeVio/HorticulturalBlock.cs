@@ -54,7 +54,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural
 
 		public override BlockTypeEnum TypeOfBlock
 		{
-			get { return BlockTypeEnum.Fruit; }
+			get { return BlockTypeEnum.FruitCrop; }
 		}
 
 		/// <summary>
@@ -71,7 +71,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural
 			{
 				if (!_block.HortAnimalSourceSpecified)
 				{
-					return AnimalSourceEnum.Generalised;
+					return AnimalSourceEnum.Standalonegeneralisedanimaltype;
 				}
 				else
 				{
@@ -104,7 +104,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural
 			get
 			{
                 return _block.HortAnimals
-					&& _block.HortAnimalSource == AnimalSourceEnum.Actual
+					&& _block.HortAnimalSource == AnimalSourceEnum.Integratedwithpastoralblocks
 					&& EnterpriseManager.Any();
 			}
 		}
@@ -226,7 +226,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural
 				{
 					organicN[month] = _waterTranspirationLoss[month] + _evaporationLoss[month];
 					nitrogenBudget[month] = FertiliserManager.AnalysisOfNitrogen.Sum(p => p.Key == month ? p.Value.Sum() : 0)
-						+ _otherInOrganicN.Base[month] + IrrigationManagement.GetConcentration(kp[month], IrrigationManager.NutrientConcentrations[NutrientEnum.Nitrogen].Value);
+						+ _otherInOrganicN.Base[month] + IrrigationManagement.GetConcentration(kp[month], IrrigationManager.NutrientConcentrations[NutrientEnum.N].Value);
 				}
 
 				MonthDataDouble pastureYield = CalculatePastureYield(TypeOfPastureApplied, _waterTranspirationLoss, kq, nitrogenBudget, CloverContent);
@@ -301,7 +301,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural
 					return false;
 				}
 
-				bool isGrazingThisBlock = FarmManager.AnimalsOnBlock.Any(p => p.Enterprise.Id == enterpriseId && p.Block.TypeOfBlock == BlockTypeEnum.Pasture);
+				bool isGrazingThisBlock = FarmManager.AnimalsOnBlock.Any(p => p.Enterprise.Id == enterpriseId && p.Block.TypeOfBlock == BlockTypeEnum.Pastoral);
 				return CanGrazeThisBlock(isGrazingThisBlock, month);
 			}
 
@@ -391,8 +391,8 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural
 		public override CompositeNutrient GetDefaultSoilTestNutrients(bool hasDairy)
 		{
 			var result = HorticulturalSystem.GetSoilTestValues();
-			result[NutrientEnum.Sulphur].Value = SoilModel.GetSoilTestForSulphate(Soil.Description.SoilGroup);
-			result[NutrientEnum.Sodium].Value = SoilModel.GetSoilTestForSodium(Soil.Description.SoilGroup);
+			result[NutrientEnum.S].Value = SoilModel.GetSoilTestForSulphate(Soil.Description.SoilGroup);
+			result[NutrientEnum.Na].Value = SoilModel.GetSoilTestForSodium(Soil.Description.SoilGroup);
 
 			return result;
 		}
@@ -431,15 +431,15 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural
 		public LivestockEnterprise CreateGeneralisedEnterprise()
 		{
 			LivestockEnterprise enterprise = null;
-			if (_block.HortAnimalType == AnimalTypesEnum.Beef || _block.HortAnimalType == AnimalTypesEnum.Bull)
+			if (_block.HortAnimalType == AnimalTypesEnum.Femalecattle || _block.HortAnimalType == AnimalTypesEnum.Malecattle)
 			{
 				enterprise = new BeefEnterprise();
-				if (_block.HortAnimalType == AnimalTypesEnum.Bull)
+				if (_block.HortAnimalType == AnimalTypesEnum.Malecattle)
 				{
 					enterprise.PercentageOfMale = 100;
 				}
 			}
-			else if (_block.HortAnimalType == AnimalTypesEnum.Sheep)
+			else if (_block.HortAnimalType == AnimalTypesEnum.Sheepandordeer)
 			{
 				enterprise = new SheepEnterprise();
 			}
@@ -518,7 +518,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural
 
 		protected override void ApplySlowReleaseIn()
 		{
-			double potassium = SoilModel.CalculatePotassium(Soil.Tests.QTK) + Budget.FertiliserNutrients[NutrientEnum.Potassium].Value;
+			double potassium = SoilModel.CalculatePotassium(Soil.Tests.QTK) + Budget.FertiliserNutrients[NutrientEnum.K].Value;
 			foreach (var item in Budget.SlowReleaseIn)
 			{
 				item.Value.Value = CalculateSlowReleaseIn(item.Key, potassium);
@@ -529,9 +529,9 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural
 		{
 			soilLayers = 15;
 
-			if (depth == DepthLayersEnum.DepthExtra)
+			if (depth == DepthLayersEnum.Undefined)
 			{
-				Soil.Description.DepthToStones = DepthLayersEnum.Depth150;
+				Soil.Description.DepthToStones = DepthLayersEnum.Item13m;
 			}
 
 			depth = Soil.Description.DepthToStones;
@@ -539,7 +539,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural
 
 		protected override void ApplyIrrigationIn()
 		{
-			if (IrrigationManager.Source == IrrSourceEnum.Dam || IrrigationManager.Source == IrrSourceEnum.Other)
+			if (IrrigationManager.Source == IrrSourceEnum.Blockspecific || IrrigationManager.Source == IrrSourceEnum.Computerdefault)
 			{
 				Budget.IrrigationConcentration.Copy(IrrigationManager.NutrientConcentrations);
 			}
@@ -566,17 +566,17 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural
 		{
 			double usuablePruning = _prunings - _prunings_removed;
 			double adsorptionP = 0.0007 * Soil.AnionStorageCapcity;
-			Budget.Adsorption[NutrientEnum.Phosphorus].Value = (SoilModel.CalculatePhosphorus(Soil.Tests.OlsenP, Soil) + Budget.FertiliserNutrients[NutrientEnum.Phosphorus].Value) * adsorptionP;
+			Budget.Adsorption[NutrientEnum.P].Value = (SoilModel.CalculatePhosphorus(Soil.Tests.OlsenP, Soil) + Budget.FertiliserNutrients[NutrientEnum.P].Value) * adsorptionP;
 
 			foreach (NutrientEnum item in Enum.GetValues(typeof(NutrientEnum)))
 			{
-                if (item == NutrientEnum.Nitrogen || item == NutrientEnum.Sulphur || item == NutrientEnum.Phosphorus)
+                if (item == NutrientEnum.N || item == NutrientEnum.S || item == NutrientEnum.P)
                 {
-					if (item == NutrientEnum.Nitrogen)
+					if (item == NutrientEnum.N)
 					{
 						Budget.Immobilisation[item].Value = (0.66 * usuablePruning * HorticulturalSystem.Pruned[item].Value) / 100;
 						double drainageModifier = Math.Max(Budget.FertiliserNutrients[item].Value * 0.3 * Management.GetUnderStoreyImmobilisation(), 0);
-						Budget.Immobilisation[item].Value += drainageModifier + Budget.NitrogenFixation[NutrientEnum.Nitrogen].Value * 0.25;
+						Budget.Immobilisation[item].Value += drainageModifier + Budget.NitrogenFixation[NutrientEnum.N].Value * 0.25;
 					}
 					else
 					{
@@ -595,8 +595,8 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural
 			double water_N_solidImported = 10 * _effluent.SolidImportedConcentration;
 
 			double crop_N_utake = Budget.ProductYield * HorticulturalSystem.GetNUpTake();
-			_annualNitrogenUptake = Budget.ProductOut[NutrientEnum.Nitrogen].Value +
-				Budget.FrameNutrientGain[NutrientEnum.Nitrogen].Value + Budget.PruningLoss[NutrientEnum.Nitrogen].Value;
+			_annualNitrogenUptake = Budget.ProductOut[NutrientEnum.N].Value +
+				Budget.FrameNutrientGain[NutrientEnum.N].Value + Budget.PruningLoss[NutrientEnum.N].Value;
 
 			if (crop_N_utake > _annualNitrogenUptake)
 			{
@@ -604,9 +604,9 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural
 			}
 
 			DepthLayersEnum depth = Soil.Description.DepthToStones;
-			if (Soil.Description.DepthToStones == DepthLayersEnum.DepthExtra)
+			if (Soil.Description.DepthToStones == DepthLayersEnum.Undefined)
 			{
-				depth = DepthLayersEnum.Depth150;
+				depth = DepthLayersEnum.Item13m;
 			}
 			double leachingDepth = Soil.GetSoilDepth(depth);
 
@@ -686,9 +686,9 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural
                         nRhizo = natFix * BlockModelHelper.GetProportionOfNitrogenFixation(month);
 					}
 
-					if (month >= MonthEnum.Oct || month <= MonthEnum.Mar)
+					if (month >= MonthEnum.October || month <= MonthEnum.March)
 					{
-						up -= Budget.SprayUsed[NutrientEnum.Nitrogen].Value / 6;
+						up -= Budget.SprayUsed[NutrientEnum.N].Value / 6;
 					}
 
 					double FwCtemp = Math.Min(kq[month] / _soilWater.FieldCapacity, 1);
@@ -700,7 +700,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural
 					double prun = _prunings_add * HorticulturalSystem.GetNRelease(month);
 
 					//atmospheric deposition
-					double acidC = Budget.RainNutrients[NutrientEnum.Nitrogen].Value / 12;
+					double acidC = Budget.RainNutrients[NutrientEnum.N].Value / 12;
 
 					//volitilisation
 					double volN = Budget.FertiliserNVolatisation[month];
@@ -719,16 +719,16 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural
 						{
 							if (++count > monthCount) break;
 
-							double litter = CalculateOrganicDecomposition(NutrientEnum.Nitrogen, _koOther[yearC][monthC], 0.5, monthlyOtherOrganicYear[yearC][monthC]);
+							double litter = CalculateOrganicDecomposition(NutrientEnum.N, _koOther[yearC][monthC], 0.5, monthlyOtherOrganicYear[yearC][monthC]);
 
 							nmOrgLitter += litter;
 
-							double decomp = CalculateOrganicDecomposition(NutrientEnum.Nitrogen, water_N_solid, 0.5, monthlyEffluentOrganicYear[yearC][monthC])
-								+ CalculateOrganicDecomposition(NutrientEnum.Nitrogen, water_N_solidImported, 0.5, monthlyImportedEffluentOrganicYear[yearC][monthC])
-								+ CalculateOrganicDecomposition(NutrientEnum.Nitrogen, water_N_liquid, 0.5, monthlyLiquidOrganicYear[yearC][monthC])
-								+ CalculateOrganicDecomposition(NutrientEnum.Nitrogen, water_N_liquid, 0.5, monthlyWinteringPadLiquidOrganicYear[yearC][monthC])
-								+ CalculateOrganicDecomposition(NutrientEnum.Nitrogen, water_N_liquidImported, 0.5, monthlyImportedDairyOrganicYear[yearC][monthC])
-								+ CalculateOrganicDecomposition(NutrientEnum.Nitrogen, water_N_liquidImported, 0.5, monthlyImportedPigOrganicYear[yearC][monthC]);
+							double decomp = CalculateOrganicDecomposition(NutrientEnum.N, water_N_solid, 0.5, monthlyEffluentOrganicYear[yearC][monthC])
+								+ CalculateOrganicDecomposition(NutrientEnum.N, water_N_solidImported, 0.5, monthlyImportedEffluentOrganicYear[yearC][monthC])
+								+ CalculateOrganicDecomposition(NutrientEnum.N, water_N_liquid, 0.5, monthlyLiquidOrganicYear[yearC][monthC])
+								+ CalculateOrganicDecomposition(NutrientEnum.N, water_N_liquid, 0.5, monthlyWinteringPadLiquidOrganicYear[yearC][monthC])
+								+ CalculateOrganicDecomposition(NutrientEnum.N, water_N_liquidImported, 0.5, monthlyImportedDairyOrganicYear[yearC][monthC])
+								+ CalculateOrganicDecomposition(NutrientEnum.N, water_N_liquidImported, 0.5, monthlyImportedPigOrganicYear[yearC][monthC]);
 
 							nmOrgEffluent += decomp;
 						}
@@ -778,20 +778,20 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural
 
 						NPoolsReport.GetSeries("SoilMineralN").AddPoint(month, nPool_Min);
 
-						Budget.IrrigationIn[NutrientEnum.Nitrogen].Value += nPoot_Irri;
-						Budget.Immobilisation[NutrientEnum.Nitrogen].Value += minSO + deficit;
-						Budget.Denitrification[NutrientEnum.Nitrogen].Value += minusSO;
-						Budget.LeachOut[NutrientEnum.Nitrogen].Value += leach;
-						Budget.AmmoniaVolatilisation[NutrientEnum.Nitrogen].Value += volN;
-						Budget.NitrogenFixation[NutrientEnum.Nitrogen].Value += nRhizo;
+						Budget.IrrigationIn[NutrientEnum.N].Value += nPoot_Irri;
+						Budget.Immobilisation[NutrientEnum.N].Value += minSO + deficit;
+						Budget.Denitrification[NutrientEnum.N].Value += minusSO;
+						Budget.LeachOut[NutrientEnum.N].Value += leach;
+						Budget.AmmoniaVolatilisation[NutrientEnum.N].Value += volN;
+						Budget.NitrogenFixation[NutrientEnum.N].Value += nRhizo;
 
 						_addedNitrogen[month] = nPool_Fert + nmOrgLitter + nPoot_Irri + acidC + nmOrgEffluent - volN;
 					}
 				} //month
 			} //year
 
-			Budget.LeachOut[NutrientEnum.Nitrogen].Value += 1;
-			Budget.LeachOut[NutrientEnum.Nitrogen].Value = Math.Max(Budget.LeachOut[NutrientEnum.Nitrogen].Value, 4);
+			Budget.LeachOut[NutrientEnum.N].Value += 1;
+			Budget.LeachOut[NutrientEnum.N].Value = Math.Max(Budget.LeachOut[NutrientEnum.N].Value, 4);
 		}
 
 		protected override void ApplyBalanceOfNutrients()
@@ -886,18 +886,18 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural
 
 			double cropCoverAtAge = GetCropCoverAtAge();
 			// we need to do N first, because we depend on the value of Denitrification and Leachout after we do this step
-			Budget.NitrogenFixation[NutrientEnum.Nitrogen].Value *= cropCoverAtAge;
-			Budget.NitrogenFixation[NutrientEnum.Nitrogen].Value += FruitBudget.UnderstoreyBudget.NitrogenFixation.Sum() * (1 - cropCoverAtAge);
+			Budget.NitrogenFixation[NutrientEnum.N].Value *= cropCoverAtAge;
+			Budget.NitrogenFixation[NutrientEnum.N].Value += FruitBudget.UnderstoreyBudget.NitrogenFixation.Sum() * (1 - cropCoverAtAge);
 
 			Budget.Denitrification.PlusEquals(FruitBudget.FertiliserOrganicBudget.Dentrification);
-			Budget.Denitrification[NutrientEnum.Nitrogen].Value *= cropCoverAtAge;
-			Budget.Denitrification[NutrientEnum.Nitrogen].Value += FruitBudget.UnderstoreyBudget.Denitrification.Sum() * (1 - cropCoverAtAge);
+			Budget.Denitrification[NutrientEnum.N].Value *= cropCoverAtAge;
+			Budget.Denitrification[NutrientEnum.N].Value += FruitBudget.UnderstoreyBudget.Denitrification.Sum() * (1 - cropCoverAtAge);
 
-			Budget.LeachOut[NutrientEnum.Nitrogen].Value *= cropCoverAtAge;
+			Budget.LeachOut[NutrientEnum.N].Value *= cropCoverAtAge;
 			double valueFromPasture = FruitBudget.UnderstoreyBudget.LeachOut.Sum();
-			Budget.LeachOut[NutrientEnum.Nitrogen].Value += valueFromPasture * (1 - cropCoverAtAge);
+			Budget.LeachOut[NutrientEnum.N].Value += valueFromPasture * (1 - cropCoverAtAge);
 
-			Budget.LeachOut[NutrientEnum.Calcium].Value += valueFromPasture * 0.786 * (1 - cropCoverAtAge);
+			Budget.LeachOut[NutrientEnum.Ca].Value += valueFromPasture * 0.786 * (1 - cropCoverAtAge);
 
 			foreach (NutrientEnum item in Enum.GetValues(typeof(NutrientEnum)))
 			{
@@ -936,13 +936,13 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural
 				? 210
 				: 0;
 
-			Budget.Mineralisation[NutrientEnum.Nitrogen].Value = immobilisedN;
-			Budget.Mineralisation[NutrientEnum.Phosphorus].Value = 0.1 * immobilisedN;
-			Budget.Mineralisation[NutrientEnum.Potassium].Value = 0;
-			Budget.Mineralisation[NutrientEnum.Sulphur].Value = 0.1 * immobilisedN;
-			Budget.Mineralisation[NutrientEnum.Calcium].Value = 0;
-			Budget.Mineralisation[NutrientEnum.Magnesium].Value = 0;
-			Budget.Mineralisation[NutrientEnum.Sodium].Value = 0;
+			Budget.Mineralisation[NutrientEnum.N].Value = immobilisedN;
+			Budget.Mineralisation[NutrientEnum.P].Value = 0.1 * immobilisedN;
+			Budget.Mineralisation[NutrientEnum.K].Value = 0;
+			Budget.Mineralisation[NutrientEnum.S].Value = 0.1 * immobilisedN;
+			Budget.Mineralisation[NutrientEnum.Ca].Value = 0;
+			Budget.Mineralisation[NutrientEnum.Mg].Value = 0;
+			Budget.Mineralisation[NutrientEnum.Na].Value = 0;
 		}
 
 		private void CalculateNutrientsGain()
@@ -959,13 +959,13 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural
 
 		private void ApplySprayUsed()
 		{
-			Budget.SprayUsed[NutrientEnum.Nitrogen].Value = Management.AmmoniumSpray * 1.19;
-			Budget.SprayUsed[NutrientEnum.Calcium].Value = Management.AmmoniumSpray * 1.19 * 1.22;
+			Budget.SprayUsed[NutrientEnum.N].Value = Management.AmmoniumSpray * 1.19;
+			Budget.SprayUsed[NutrientEnum.Ca].Value = Management.AmmoniumSpray * 1.19 * 1.22;
 
-			Budget.SprayUsed[NutrientEnum.Nitrogen].Value += Management.CalciumSpray * 2.07;
-			Budget.SprayUsed[NutrientEnum.Calcium].Value += Management.CalciumSpray * 2.07 * 0.3;
+			Budget.SprayUsed[NutrientEnum.N].Value += Management.CalciumSpray * 2.07;
+			Budget.SprayUsed[NutrientEnum.Ca].Value += Management.CalciumSpray * 2.07 * 0.3;
 
-			Budget.SprayUsed[NutrientEnum.Nitrogen].Value += Management.UreaSpray * 3.0;
+			Budget.SprayUsed[NutrientEnum.N].Value += Management.UreaSpray * 3.0;
 		}
 
 		private void ApplyProductOut()
@@ -984,7 +984,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural
 		{
 			double propPruningRemoved = 0.8;
 			_prunings_removed = 0;
-			if (Management.PruningDisposal == PruningDisposalMethodEnum.Removal)
+			if (Management.PruningDisposal == PruningDisposalMethodEnum.Removed)
 			{
 				_prunings_removed = propPruningRemoved * _prunings;
 			}
@@ -1005,7 +1005,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural
 				_prunings_removed = 0;
 			}
 
-			_prunings_add = (1.0 - propPruningRemoved) * _prunings * HorticulturalSystem.Pruned[NutrientEnum.Nitrogen].Value / 100.0;
+			_prunings_add = (1.0 - propPruningRemoved) * _prunings * HorticulturalSystem.Pruned[NutrientEnum.N].Value / 100.0;
 		}
 
 		private CompositeNutrient CalculatePastureNutrientConcentration(CompositeNutrient liquidEffluent)
@@ -1038,7 +1038,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural
 
 					if (_block.HortAnimals)
 					{
-						if (_block.HortAnimalSource == AnimalSourceEnum.Actual)
+						if (_block.HortAnimalSource == AnimalSourceEnum.Integratedwithpastoralblocks)
 						{
 							foreach (MonthEnum month in MonthEnumEnumerator.GetValues())
 							{
@@ -1141,7 +1141,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural
             var enterprise = CreateGeneralisedEnterprise();
             if (enterprise != null)
             {
-				var valueOfEnterprise = FarmManager.AnimalsOnBlock.Where(record => record.Block.TypeOfBlock == BlockTypeEnum.Pasture
+				var valueOfEnterprise = FarmManager.AnimalsOnBlock.Where(record => record.Block.TypeOfBlock == BlockTypeEnum.Pastoral
                     && record.Enterprise.GetType().Equals(enterprise.GetType()));
 
                 var isEnterpriseOnBlock = valueOfEnterprise.Any();
@@ -1163,7 +1163,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural
 
             double urineConcentration = _otherInOrganicN.Base.Sum() + _effluent.InOrganicN.Sum();
             double volitilationLoss = Budget.FertiliserNVolatisation.Sum();
-            double initialN_FIBW = Budget.FertiliserNutrients[NutrientEnum.Nitrogen].Value - volitilationLoss + Budget.IrrigationIn[NutrientEnum.Nitrogen].Value + urineConcentration;
+            double initialN_FIBW = Budget.FertiliserNutrients[NutrientEnum.N].Value - volitilationLoss + Budget.IrrigationIn[NutrientEnum.N].Value + urineConcentration;
 
             return GetPastureNitrogenFixation(dryMatterYield, CloverContent, initialN_FIBW);
         }
@@ -1180,9 +1180,9 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural
 				{
 					var irrigation = (HorticulturalIrrigationData)IrrigationManager.GetIrrigation(month);
 					// this bit if for the energy use in Elec and diesel, for all irrigation events regardless of if they exceed AC or AW value
-					if (irrigation.Method != HortIrrigationMethodEnum.None)
+					if (irrigation.Method != HortIrrigationMethodEnum.Undefined)
 					{
-						if (irrigation.Method == HortIrrigationMethodEnum.LowVolume || irrigation.Method == HortIrrigationMethodEnum.Low_VolumeMicroArray)
+						if (irrigation.Method == HortIrrigationMethodEnum.Dripirrigation || irrigation.Method == HortIrrigationMethodEnum.Undercanopy)
 						{
 							microIrridareWater += kp[month];
 						}
@@ -1216,8 +1216,8 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural
 			if (Budget.TotalDrainage > 0)
 			{
 				BlockNutrientBudgetReportType blockReport = Block.ListOfReports.OfType<BlockNutrientBudgetReportType>().Single();
-				percentageOfLeachingFromFert = (blockReport.Report.NutrientsRemoved.Water.Leaching.ListOfNutrients.Get(NutrientEnum.Nitrogen).Value
-					+ blockReport.Report.NutrientsRemoved.Water.Urine.ListOfNutrients.Get(NutrientEnum.Nitrogen).Value)
+				percentageOfLeachingFromFert = (blockReport.Report.NutrientsRemoved.Water.Leaching.ListOfNutrients.Get(NutrientEnum.N).Value
+					+ blockReport.Report.NutrientsRemoved.Water.Urine.ListOfNutrients.Get(NutrientEnum.N).Value)
 					/ Budget.TotalDrainage * 100;
 			}
 

@@ -30,7 +30,7 @@ namespace TalbeVio.Farm.Block
             NewSection("Block - " + Block.Name);
             CreateItem("Block name", Block.Name);
             CreateItem("Block type", GetXmlEnumAttributeValue(Block.TypeOfBlock));
-            CreateItem("Area", GetXmlEnumAttributeValue(ReportUnitEnum.ha), Block.Block.Area_ha);
+            CreateItem("Area", GetXmlEnumAttributeValue(ReportUnitEnum.Ha), Block.Block.Area_ha);
 
             return CurrentSection;
         }

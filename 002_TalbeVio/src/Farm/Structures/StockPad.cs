@@ -66,7 +66,7 @@ namespace TalbeVio.Farm.Structures
                                                                        double beddingRate, double leached)
         {
             double remainder = 0;
-            if (surface == StandOffSurfaceEnum.CRICH)
+            if (surface == StandOffSurfaceEnum.Carbonrichsawdustbarkwoodchips)
             {
                 Solid = beddingRate * GetStorageSolidInert(nutrient) / 100;
                 Liquid = beddingRate - Solid + leached;

@@ -146,7 +146,7 @@ namespace TalbeVio.Farm
             var bal = new Nutrients.NutrientBudgetBalance(report);
             foreach (NutrientEnum nutrient in Enum.GetValues(typeof(NutrientEnum)))
             {
-                if (nutrient != NutrientEnum.NonAcidNeutralisingCompounds && !bal.IsBalanced(nutrient))
+                if (nutrient != NutrientEnum.H && !bal.IsBalanced(nutrient))
                 {
                     throw new TalbeVioValidationException(String.Format("Internal calculation problem - please save file and send to support@nutrient-model.example. {0} not balancing on farm", nutrient));
                 }
@@ -462,7 +462,7 @@ namespace TalbeVio.Farm
                     }
                     // Effluent atmospheric losses apply to nitrogen only. Because the outer loop
                     // runs once per nutrient, this block runs once per enterprise.
-                    if (nutrient == NutrientEnum.Nitrogen)
+                    if (nutrient == NutrientEnum.N)
                     {
                         var amount = livestockEnterprise.GetEffluentNitrogenAtmosphericLosses();
                         var denit = amount.Sum(Farm.Effluent.NitrogenLossAtmosphericTypesEnum.Atdenit);

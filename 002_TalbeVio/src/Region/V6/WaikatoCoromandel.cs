@@ -114,17 +114,17 @@ namespace TalbeVio.Farm.Geographic.NZ.Region
 
         public override PETSeasonalityEnum SeasonalPET
         {
-            get { return PETSeasonalityEnum.Seasonal; }
+            get { return PETSeasonalityEnum.Moderate; }
         }
 
         public override RainSeasonalityEnum SeasonalRain
         {
-            get { return RainSeasonalityEnum.Drought; }
+            get { return RainSeasonalityEnum.Moderate; }
         }
 
         public override PETEnum PET
         {
-            get { return PETEnum.Penman; }
+            get { return PETEnum.Item651800mmyr; }
         }
 
         public override double GetProportionOfRain(MonthEnum month)
@@ -146,11 +146,11 @@ namespace TalbeVio.Farm.Geographic.NZ.Region
             // Additionally, May-Oct high risk
 
             pLossRisk[MonthEnum.May] = true;
-            pLossRisk[MonthEnum.Jun] = true;
-            pLossRisk[MonthEnum.Jul] = true;
-            pLossRisk[MonthEnum.Aug] = true;
-            pLossRisk[MonthEnum.Sep] = true;
-            pLossRisk[MonthEnum.Oct] = true;
+            pLossRisk[MonthEnum.June] = true;
+            pLossRisk[MonthEnum.July] = true;
+            pLossRisk[MonthEnum.August] = true;
+            pLossRisk[MonthEnum.September] = true;
+            pLossRisk[MonthEnum.October] = true;
 
             return pLossRisk;
         }

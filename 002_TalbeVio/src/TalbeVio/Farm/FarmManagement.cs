@@ -632,7 +632,7 @@ namespace TalbeVio.Farm
             {
                 CalculateBlockPastureConcentrations(true);
                 //Requires undistributed pasture and requires pasture nutrient concentration
-                if (Scenario.Resources.AnimalDistribution.RelProdMethod == InterAssessEnum.OPTION_ON)
+                if (Scenario.Resources.AnimalDistribution.RelProdMethod == InterAssessEnum.Relativeyieldfromsoilfertiliserinputs)
                 {
                     //distribution is automated
                     interBlockModel.InterBlockDMpasture();
@@ -730,7 +730,7 @@ namespace TalbeVio.Farm
             //intake options will not be factored here either because if the values are user supplied then it will
             //always be calculated
 
-            var enterpriseAdvancedPastureQuality = Enterprises.Any(p => p.UnderlyingType.SpecificationMethod == SpecificationMethodEnum.USER_SUPPLIED);
+            var enterpriseAdvancedPastureQuality = Enterprises.Any(p => p.UnderlyingType.SpecificationMethod == SpecificationMethodEnum.UserSupplied);
             if (enterpriseAdvancedPastureQuality)
             {
                 //At least 1 leteistock enterprise is using the user supplied MEIntake option.
@@ -834,7 +834,7 @@ namespace TalbeVio.Farm
                 {
                     // Acidity is derived from pasture eaten on blocks rather than per enterprise,
                     // so it takes a separate path.
-                    if (nutrientEnum == NutrientEnum.ACIDITY)
+                    if (nutrientEnum == NutrientEnum.H)
                     {
                         ApplyEnterpriseProductsRemovedAcidity();
                     }
@@ -851,14 +851,14 @@ namespace TalbeVio.Farm
             // enterprise, and the reset keeps those repeated runs from adding up.
             foreach (var enterprise in Enterprises)
             {
-                enterprise.ProductNutrientsRemoved[NutrientEnum.ACIDITY].Value = 0;
+                enterprise.ProductNutrientsRemoved[NutrientEnum.H].Value = 0;
             }
             foreach (var block in Blocks)
             {
                 //Recalculate the amount of pasture eaten concentration
                 //1000kg/ha/day * -0.15 MOLH+/1000kgDM * Percent Ac/100 * Pasture eaten in block becomes 
                 //  pasture eaten is in kg/ha or an average kg/ha over the block
-                var product = -(0.15 * block.PastureNutrientConcentration[NutrientEnum.ACIDITY].Value / 100) * block.PastureConsumed * block.Area;
+                var product = -(0.15 * block.PastureNutrientConcentration[NutrientEnum.H].Value / 100) * block.PastureConsumed * block.Area;
                 //Pasture eaten here would be in kg/ha
                 foreach (var enterprise in block.EnterpriseManager)
                 {
@@ -892,7 +892,7 @@ namespace TalbeVio.Farm
                             // Fodder and lucerne blocks are left alone here.
                             // AdjustPercentageConsumedForFodderCrop sets fodder shares afterwards
                             // from the rotating pastoral blocks.
-                            if (block.TypeOfBlock != BlockTypeEnum.Fodder && block.TypeOfBlock != BlockTypeEnum.Lucerne)
+                            if (block.TypeOfBlock != BlockTypeEnum.Fodder && block.TypeOfBlock != BlockTypeEnum.Cropping)
                             {
                                 foreach (var enterpriseOnBlock in block.EnterpriseManager)
                                 {
@@ -914,7 +914,7 @@ namespace TalbeVio.Farm
             {
                 foreach (var enterpriseOnBlock in AnimalsOnBlock)
                 {
-                    if (enterpriseOnBlock.Block.HasAnimalsEatingPasture && enterpriseOnBlock.Block.TypeOfBlock != BlockTypeEnum.Fodder && enterpriseOnBlock.Block.TypeOfBlock != BlockTypeEnum.Lucerne)
+                    if (enterpriseOnBlock.Block.HasAnimalsEatingPasture && enterpriseOnBlock.Block.TypeOfBlock != BlockTypeEnum.Fodder && enterpriseOnBlock.Block.TypeOfBlock != BlockTypeEnum.Cropping)
                     {
                         enterpriseOnBlock.PercentageOfPastureConsumed = 100;
                     }
@@ -1083,7 +1083,7 @@ namespace TalbeVio.Farm
                     ((CutCarryBlock) block).CalculatePastureRemovedConcentration(_scenario.Management,
                         effluentDistributed);
                 }
-                else if (block.TypeOfBlock == BlockTypeEnum.Fruit)
+                else if (block.TypeOfBlock == BlockTypeEnum.FruitCrop)
                 {
                     ((FruitBlock)block).PrepareFruitBlock(effluentDistributed);
                 }
@@ -1119,9 +1119,9 @@ namespace TalbeVio.Farm
             {
                 foreach (var month in rule.ListOfMonths)
                 {
-                    if (month.Month != MonthEnum.None)
+                    if (month.Month != MonthEnum.Undefined)
                     {
-                        // Entries with MonthEnum.None are ignored. Monthly imported volumes from
+                        // Entries with MonthEnum.Undefined are ignored. Monthly imported volumes from
                         // several rules add together.
                         _effluentSystem.ImportedLiquidsOverMonth[month.Month] += month.Number;
                     }
@@ -1194,10 +1194,10 @@ namespace TalbeVio.Farm
                 // At least one block of these types must exist. Fodder, riparian, wetland and
                 // other block types alone are rejected.
                 if (block.TypeOfBlock == BlockTypeEnum.Pastoral ||
-                    block.TypeOfBlock == BlockTypeEnum.Fruit ||
-                    block.TypeOfBlock == BlockTypeEnum.Lucerne ||
+                    block.TypeOfBlock == BlockTypeEnum.FruitCrop ||
+                    block.TypeOfBlock == BlockTypeEnum.Cropping ||
                     block.TypeOfBlock == BlockTypeEnum.CutAndCarry ||
-                    block.TypeOfBlock == BlockTypeEnum.TreeScrub)
+                    block.TypeOfBlock == BlockTypeEnum.TreeAndScrub)
                 {
                     pastoralExists = true;
                     break;
@@ -1459,7 +1459,7 @@ namespace TalbeVio.Farm
             // The enterprise counts as grazing off farm only when its OUT-regime wintering pad
             // shares for the month add up to at least 100. For example, 60 + 40 counts, but 60 on
             // its own does not.
-            return GetWinteringPadGrazingOffPercentage(enterprise, WinPadFeedingRegimeEnum.OUT, month).Sum() >= 100;
+            return GetWinteringPadGrazingOffPercentage(enterprise, WinPadFeedingRegimeEnum.SupplementedOnPadsOnly, month).Sum() >= 100;
         }
 
 
@@ -1499,7 +1499,7 @@ namespace TalbeVio.Farm
 
                         importedNumber = 0;
                         number = 0;
-                        if (rule.PigTreatmentMethod == PigTreatmentMethodEnum.SETTLE)
+                        if (rule.PigTreatmentMethod == PigTreatmentMethodEnum.Ponds2weeks)
                         {
                             // For SETTLE, the slurry fraction goes to liquid and the remainder to
                             // settled solids. With a total of 100 and a fraction of 0.71, that is
@@ -1507,7 +1507,7 @@ namespace TalbeVio.Farm
                             number = totalValue * _screenedSlurry[nutrientType].Value;
                             settlement = totalValue * (1 - _screenedSlurry[nutrientType].Value);
                         }
-                        else if (rule.PigTreatmentMethod == PigTreatmentMethodEnum.CLASSIQUE)
+                        else if (rule.PigTreatmentMethod == PigTreatmentMethodEnum.Ponds2weeks1)
                         {
                             number = totalValue * _screenedSlurry[nutrientType].Value;
                             settlement = totalValue * (1 - _screenedSlurry[nutrientType].Value);
@@ -1547,15 +1547,15 @@ namespace TalbeVio.Farm
                         // Acidity is recomputed from P after the loop, which replaces whatever the
                         // loop wrote for ACIDITY. With P at 10, liquids and separated solids get
                         // 10 * -0.23 * 3 = -6.9, and pond solids get 10 * -0.105 = -1.05.
-                        _pigEffluent.LiquidsImported[NutrientEnum.ACIDITY].Value = _pigEffluent.LiquidsImported[NutrientEnum.P].Value * -0.23 * 3;
+                        _pigEffluent.LiquidsImported[NutrientEnum.H].Value = _pigEffluent.LiquidsImported[NutrientEnum.P].Value * -0.23 * 3;
                     }
                     if (rule.PigSeparation)
                     {
-                        _pigEffluent.SolidsSeperation[NutrientEnum.ACIDITY].Value = _pigEffluent.SolidsSeperation[NutrientEnum.P].Value * -0.23 * 3;
+                        _pigEffluent.SolidsSeperation[NutrientEnum.H].Value = _pigEffluent.SolidsSeperation[NutrientEnum.P].Value * -0.23 * 3;
                     }
                     if (rule.PigPond)
                     {
-                        _pigEffluent.SolidsImported[NutrientEnum.ACIDITY].Value = _pigEffluent.SolidsImported[NutrientEnum.P].Value * -0.105;
+                        _pigEffluent.SolidsImported[NutrientEnum.H].Value = _pigEffluent.SolidsImported[NutrientEnum.P].Value * -0.105;
                     }
                 }
             }
@@ -1573,9 +1573,9 @@ namespace TalbeVio.Farm
         private static readonly CompositeNutrient _seperationRatio = CompositeNutrient.Create(0.05, 0.09, 0, 0.05, 0, 0, 0, 0);
         private static readonly Dictionary<PigTreatmentMethodEnum, CompositeNutrient> _settleRatio = new Dictionary<PigTreatmentMethodEnum, CompositeNutrient>
         {
-            {PigTreatmentMethodEnum.FLUSH, CompositeNutrient.Create(0,0,0,0,0,0,0,0)},
-            {PigTreatmentMethodEnum.SETTLE, CompositeNutrient.Create(0.08, 0.45, 0, 0.25, 0, 0, 0, 0)},
-            {PigTreatmentMethodEnum.CLASSIQUE, CompositeNutrient.Create(0.16, 0.9, 0, 0.5, 0, 0, 0, 0)}
+            {PigTreatmentMethodEnum.Fromsump, CompositeNutrient.Create(0,0,0,0,0,0,0,0)},
+            {PigTreatmentMethodEnum.Ponds2weeks, CompositeNutrient.Create(0.08, 0.45, 0, 0.25, 0, 0, 0, 0)},
+            {PigTreatmentMethodEnum.Ponds2weeks1, CompositeNutrient.Create(0.16, 0.9, 0, 0.5, 0, 0, 0, 0)}
         };
         private static readonly CompositeNutrient _screenedSlurry = CompositeNutrient.Create(0.71, 0.43, 0.89, 0.7, 0.57, 0.65, 0.7, 0.5);
         private static readonly CompositeNutrient _screenedPond = CompositeNutrient.Create(0.24, 0.21, 0.71, 0.3, 0.14, 0.4, 0.6, 0.4);

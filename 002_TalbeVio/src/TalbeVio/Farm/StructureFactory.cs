@@ -263,7 +263,7 @@ namespace TalbeVio.Farm
                 result.CalvingStartDay = calvingDay;
                 Double dryDay = 0;
                 // With no dry month, DryDay is used directly as the day of the year.
-                if (calvingTime.DryMonth == MonthEnum.None)
+                if (calvingTime.DryMonth == MonthEnum.Undefined)
                 {
                     dryDay = calvingTime.DryDay;
                 }

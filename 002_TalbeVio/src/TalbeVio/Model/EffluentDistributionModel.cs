@@ -117,7 +117,7 @@ namespace TalbeVio.Model
                     CompositeNutrient deposited = GetNutrients(item);
 
                     // get effluent proportion
-                    MonthDataDouble proportion = GetEffluentProportion(item, deposited[NutrientEnum.Nabsolute].Value);
+                    MonthDataDouble proportion = GetEffluentProportion(item, deposited[NutrientEnum.N].Value);
 
                     //calculation
                     structure.CalculateEffluentMovement(item, deposited);
@@ -169,7 +169,7 @@ namespace TalbeVio.Model
             MonthDataDouble results = new MonthDataDouble();
             foreach (MonthEnum month in MonthEnumEnumerator.GetValues())
             {
-                double amount = onStructure.EffluentDepositedOverMonth[month][NutrientEnum.Nabsolute].Value;
+                double amount = onStructure.EffluentDepositedOverMonth[month][NutrientEnum.N].Value;
 
                 results[month] = amount / totalEffluentNitrogenDeposited;
             }
@@ -194,16 +194,16 @@ namespace TalbeVio.Model
 
                 // Each array holds volatilisation, denitrification and N2O fractions, in that
                 // order, matching how GetValue is read in CalculateNitrogenLossOff.
-                _nitrogenAtmosphericLossFactors.SetValue(NitrogenLossAtmosphericStructureEnum.Ldairy, new double[] { 0.06, 0, 0 });
-                _nitrogenAtmosphericLossFactors.SetValue(NitrogenLossAtmosphericStructureEnum.Lyard, new double[] { 0.02, 0, 0 });
+                _nitrogenAtmosphericLossFactors.SetValue(NitrogenLossAtmosphericStructureEnum.Lshed, new double[] { 0.06, 0, 0 });
+                _nitrogenAtmosphericLossFactors.SetValue(NitrogenLossAtmosphericStructureEnum.Lspray, new double[] { 0.02, 0, 0 });
                 _nitrogenAtmosphericLossFactors.SetValue(NitrogenLossAtmosphericStructureEnum.Lpond, new double[] { 0.3, 0.2, 0.01 });
                 _nitrogenAtmosphericLossFactors.SetValue(NitrogenLossAtmosphericStructureEnum.LHoldingPond, new double[] { 0.15, 0.05, 0.01 });
                 _nitrogenAtmosphericLossFactors.SetValue(NitrogenLossAtmosphericStructureEnum.Lfeedpad, new double[] { 0.35, 0, 0 });
-                _nitrogenAtmosphericLossFactors.SetValue(NitrogenLossAtmosphericStructureEnum.Lwintering, new double[] { 0, 0, 0 });
+                _nitrogenAtmosphericLossFactors.SetValue(NitrogenLossAtmosphericStructureEnum.LwinPad, new double[] { 0, 0, 0 });
                 _nitrogenAtmosphericLossFactors.SetValue(NitrogenLossAtmosphericStructureEnum.Lrace, new double[] { 0, 0, 0 });
-                _nitrogenAtmosphericLossFactors.SetValue(NitrogenLossAtmosphericStructureEnum.Lseparator, new double[] { 0, 0, 0 });
-                _nitrogenAtmosphericLossFactors.SetValue(NitrogenLossAtmosphericStructureEnum.Lburialpit, new double[] { 0, 0, 0 });
-                _nitrogenAtmosphericLossFactors.SetValue(NitrogenLossAtmosphericStructureEnum.Lredistribution, new double[] { 0, 0, 0 });
+                _nitrogenAtmosphericLossFactors.SetValue(NitrogenLossAtmosphericStructureEnum.Lstack, new double[] { 0, 0, 0 });
+                _nitrogenAtmosphericLossFactors.SetValue(NitrogenLossAtmosphericStructureEnum.Lbunker, new double[] { 0, 0, 0 });
+                _nitrogenAtmosphericLossFactors.SetValue(NitrogenLossAtmosphericStructureEnum.Lsludge, new double[] { 0, 0, 0 });
                 _nitrogenAtmosphericLossFactors.SetValue(NitrogenLossAtmosphericStructureEnum.Lstandoff, new double[] { 0, 0, 0 });
             }
         }
@@ -263,8 +263,8 @@ namespace TalbeVio.Model
         private void RaceLosses(LivestockEnterprise enterprise)
         {
             var routeBlocks = from record in _farmManager.Blocks
-                              where record.TypeOfBlock == BlockTypeEnum.Effluent ||
-                                    record.TypeOfBlock == BlockTypeEnum.NGMP
+                              where record.TypeOfBlock == BlockTypeEnum.Pastoral ||
+                                    record.TypeOfBlock == BlockTypeEnum.Pastoral
                               select record;
 
             // Mean annual rainfall weighted by area over effluent and NGMP blocks. With no such
@@ -299,7 +299,7 @@ namespace TalbeVio.Model
 
                 switch (key)
                 {
-                    case NutrientEnum.Nabsolute:
+                    case NutrientEnum.N:
                         // The lane gas losses replace any earlier lane value rather than adding to
                         // it.
                         double atVolA = nInput * 0.02d;
@@ -314,37 +314,37 @@ namespace TalbeVio.Model
                             });
 
                         var nLeach = enterpriseLoss.GetNutrients(ProcessLossEnum.Leaching);
-                        nLeach[NutrientEnum.Nabsolute].Value = nInput * 0.15 * leachFactorRace;
+                        nLeach[NutrientEnum.N].Value = nInput * 0.15 * leachFactorRace;
 
                         // N2O is not subtracted here, unlike in CalculateNitrogenLossOff. The
                         // remainder goes to immobilisation, floored at zero.
-                        double imm = nInput - atVolA - atDeNit - nLeach[NutrientEnum.Nabsolute].Value;
+                        double imm = nInput - atVolA - atDeNit - nLeach[NutrientEnum.N].Value;
                         if (imm < 0)
                         {
                             imm = 0;
                         }
 
                         var nImmo = enterpriseLoss.GetNutrients(ProcessLossEnum.Immobilisation);
-                        nImmo[NutrientEnum.Nabsolute].Value = imm;
+                        nImmo[NutrientEnum.N].Value = imm;
                         break;
-                    case NutrientEnum.Namm:
+                    case NutrientEnum.Ca:
                         var nLeach1 = enterpriseLoss.GetNutrients(ProcessLossEnum.Leaching);
                         // Divides by pastoral area, so zero pastoral area with a positive input
                         // gives infinity.
-                        nLeach1[NutrientEnum.Namm].Value = nInput * (0.0075 + 0.00005 * nInput / _farmManager.AreaOfPastoral) * 6d;
+                        nLeach1[NutrientEnum.Ca].Value = nInput * (0.0075 + 0.00005 * nInput / _farmManager.AreaOfPastoral) * 6d;
 
-                        double nInorganic = nInput - nLeach1[NutrientEnum.Namm].Value;
+                        double nInorganic = nInput - nLeach1[NutrientEnum.Ca].Value;
                         if (nInorganic < 0)
                         {
                             nInorganic = 0;
                         }
 
                         var nInorganicHA = enterpriseLoss.GetNutrients(ProcessLossEnum.Inorganic);
-                        nInorganicHA[NutrientEnum.Namm].Value = nInorganic;
+                        nInorganicHA[NutrientEnum.Ca].Value = nInorganic;
                         break;
-                    case NutrientEnum.Nan:
+                    case NutrientEnum.H:
                         var nLeach2 = enterpriseLoss.GetNutrients(ProcessLossEnum.Leaching);
-                        nLeach2[NutrientEnum.Nan].Value = nInput * 0.3;
+                        nLeach2[NutrientEnum.H].Value = nInput * 0.3;
 
                         double nOrganic = nInput - nLeach2[key].Value;
                         if (nOrganic < 0)
@@ -353,18 +353,18 @@ namespace TalbeVio.Model
                         }
 
                         var nOrganicInOrganic = enterpriseLoss.GetNutrients(ProcessLossEnum.Immobilisation);
-                        nOrganicInOrganic[NutrientEnum.Nan].Value = nOrganic;
+                        nOrganicInOrganic[NutrientEnum.H].Value = nOrganic;
                         break;
-                    case NutrientEnum.Perennial:
+                    case NutrientEnum.Na:
                         // Unlike the other nutrients, 30% goes to immobilisation and the rest goes
                         // to leaching.
                         double perennialOrganic = nInput * 0.3;
 
                         var perennialOrganicInOrganic = enterpriseLoss.GetNutrients(ProcessLossEnum.Immobilisation);
-                        perennialOrganicInOrganic[NutrientEnum.Perennial].Value = perennialOrganic;
+                        perennialOrganicInOrganic[NutrientEnum.Na].Value = perennialOrganic;
 
                         var perennialLeach = enterpriseLoss.GetNutrients(ProcessLossEnum.Leaching);
-                        perennialLeach[NutrientEnum.Perennial].Value = nInput - perennialOrganic;
+                        perennialLeach[NutrientEnum.Na].Value = nInput - perennialOrganic;
                         break;
                     case NutrientEnum.P:
                     case NutrientEnum.S:
@@ -381,7 +381,7 @@ namespace TalbeVio.Model
                         // k is lane total nitrogen, not potassium input. The expression reduces to
                         // 0.08197 times the nitrogen leaching already stored, so the Nabsolute
                         // case must run before K in enum order.
-                        var k = enterprise.NutrientToLane[NutrientEnum.Nabsolute].Value;
+                        var k = enterprise.NutrientToLane[NutrientEnum.N].Value;
 
                         // When the potassium input is zero, the leaching value is not written, and
                         // kInOrganic becomes minus any leftover value.
@@ -389,7 +389,7 @@ namespace TalbeVio.Model
                         {
                             kLeach[NutrientEnum.K].Value = (0.02492 * k + 0.05705 * k)
                                                        / k
-                                                       * kLeach[NutrientEnum.Nabsolute].Value;
+                                                       * kLeach[NutrientEnum.N].Value;
                         }
 
                         var kInOrganic = enterpriseLoss.GetNutrients(ProcessLossEnum.Inorganic);

@@ -529,9 +529,9 @@ namespace TalbeVio.Model
             maxRelativeProd = 0;
             foreach (PastoralBlock pastoralBlock in _analysis.GetBlocksOnFarm(BlockTypeEnum.Pastoral))
             {
-                if (_scenario.Resources.AnimalDistribution.RelProdMethod == InterAssessEnum.RelativeYield)
+                if (_scenario.Resources.AnimalDistribution.RelProdMethod == InterAssessEnum.Relativeyield)
                     _interBlock[pastoralBlock.ID] = pastoralBlock.RelativeYield;
-                else if (_scenario.Resources.AnimalDistribution.RelProdMethod == InterAssessEnum.EqualProductivity)
+                else if (_scenario.Resources.AnimalDistribution.RelProdMethod == InterAssessEnum.Nodifferencebetweenblocks)
                     _interBlock[pastoralBlock.ID] = 1;
                 else
                     _interBlock[pastoralBlock.ID] = pastoralBlock.Block.RelativeProductivity;
@@ -564,11 +564,11 @@ namespace TalbeVio.Model
 
             foreach (BaseBlock block in _analysis.Blocks)
             {
-                if (block.TypeOfBlock == BlockTypeEnum.FodderCrop)
+                if (block.TypeOfBlock == BlockTypeEnum.Fodder)
                     _interBlock[block.ID] = cropAreaNoRelativeYieldInFarm * block.GetMonthlyPastureProportion().Sum(p => p.Value);
-                else if (block.TypeOfBlock == BlockTypeEnum.Fruit)
+                else if (block.TypeOfBlock == BlockTypeEnum.FruitCrop)
                     _interBlock[block.ID] = wholeFarmRelativeYield * block.GetMonthlyPastureProportion().Sum(p => p.Value) * ((FruitBlock)block).PastureGrowthRate;
-                else if (block.TypeOfBlock == BlockTypeEnum.Winter)
+                else if (block.TypeOfBlock == BlockTypeEnum.CutAndCarry)
                     _interBlock[block.ID] = wholeFarmRelativeYield * block.GetMonthlyPastureProportion().Sum(p => p.Value);
             }
 
@@ -653,7 +653,7 @@ namespace TalbeVio.Model
                 _relativeBlockPasture[block.ID] = block.DryMatterPastureProduction / dmKgPasturePU2;
             }
 
-            if (_scenario.Resources.AnimalDistribution.RelProdMethod == InterAssessEnum.EqualAreaProp || _scenario.Resources.AnimalDistribution.RelProdMethod == InterAssessEnum.EqualProductivity || _scenario.Resources.AnimalDistribution.RelProdMethod == InterAssessEnum.RelativeYield || _scenario.Resources.AnimalDistribution.RelProdMethod == InterAssessEnum.SelfDefine)
+            if (_scenario.Resources.AnimalDistribution.RelProdMethod == InterAssessEnum.Nodifferencebetweenblocks || _scenario.Resources.AnimalDistribution.RelProdMethod == InterAssessEnum.Nodifferencebetweenblocks || _scenario.Resources.AnimalDistribution.RelProdMethod == InterAssessEnum.Relativeyield || _scenario.Resources.AnimalDistribution.RelProdMethod == InterAssessEnum.Pastureassessment)
             {
                 double stockClassCount;
                 stockClassCount = _analysis.Enterprises.GetStockClassCount();

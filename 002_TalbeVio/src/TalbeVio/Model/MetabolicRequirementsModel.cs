@@ -41,7 +41,7 @@ namespace TalbeVio.Model
             // shifted up by one. For example, 10 ha at topography 0 and 10 ha at topography 2 give
             // (1*10 + 3*10) / 20 = 2.
             var enterpriseAreas = farmManager.AnimalsOnBlock
-                                            .Where(record => record.Block.TypeOfBlock == BlockTypeEnum.Grazed)
+                                            .Where(record => record.Block.TypeOfBlock == BlockTypeEnum.Pastoral)
                                             .GroupBy(record => record.Enterprise.Id)
                                             .Select(g => new { Id = g.Key, Slope = g.Sum(p => ((Int32)p.Block.Topography + 1) * p.Block.Area), Area = g.Sum(p => p.Block.Area) })
                                             .ToDictionary(key => key.Id);
@@ -53,7 +53,7 @@ namespace TalbeVio.Model
                     // A rounded mean above 3 is always treated as Steep, whatever its size.
                     if (asInt > 3)
                     {
-                        enterprise.AverageSlope = SlopeEnum.Steep;
+                        enterprise.AverageSlope = SlopeEnum.Steephill;
                     }
                     else
                     {
@@ -70,7 +70,7 @@ namespace TalbeVio.Model
                 else
                 {
                     // Enterprises with no animals on a grazed block default to Flats.
-                    enterprise.AverageSlope = SlopeEnum.Flats;
+                    enterprise.AverageSlope = SlopeEnum.Flat;
                 }
             }
         }

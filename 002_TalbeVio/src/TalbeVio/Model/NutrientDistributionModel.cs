@@ -550,7 +550,7 @@ namespace TalbeVio.Model
                         // regime needs feed on the pad, since the mixed regime also draws on
                         // pasture.
                         var feedingregime = _analysis.GetEnterpriseOnStructure<WinteringPad>(enterprise.Id).Select(p => (WinteringPadRuleType)p.Rule).First().FeedingRegime;
-                        if (feedingregime == WinPadFeedingRegimeEnum.FedIn)
+                        if (feedingregime == WinPadFeedingRegimeEnum.SupplementedOnPadsOnly)
                         {
                             _errorMessage =
                                 "Animals are on wintering pad, barn or animal shetler but no supplements or crops are been fed to them for " +
@@ -882,7 +882,7 @@ namespace TalbeVio.Model
                 // to exist.
                 var feedingregime = _analysis.GetEnterpriseOnStructure<WinteringPad>(enterprise.Id).Select(p => (WinteringPadRuleType)p.Rule).First().FeedingRegime;
 
-                if (feedingregime == WinPadFeedingRegimeEnum.Mixed)
+                if (feedingregime == WinPadFeedingRegimeEnum.Winteringpadgrazing)
                 {
                     // Because the enterprise grazed off the block, they can have
                     // a proportion of time on Winpad and a proportion of time on pasture.

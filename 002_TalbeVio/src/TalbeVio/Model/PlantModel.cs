@@ -33,28 +33,28 @@ namespace TalbeVio.Model
         {
             var budget = block.Budget;
 
-            if (nutrient == NutrientEnum.Phosphorous)
+            if (nutrient == NutrientEnum.P)
             {
-                return CalculatePhospherousConcentration(block.TypeOfPastureApplied, soilNutrients[NutrientEnum.Phosphorous].Value + budget.FertiliserNutrients[NutrientEnum.Phosphorous].Value);
+                return CalculatePhospherousConcentration(block.TypeOfPastureApplied, soilNutrients[NutrientEnum.P].Value + budget.FertiliserNutrients[NutrientEnum.P].Value);
             } 
 
-            if (nutrient == NutrientEnum.Sulphur)
+            if (nutrient == NutrientEnum.S)
             {
-                return CalculateSulphurConcentration(block.TypeOfPastureApplied, block.Soil, block.GetCurrentProfileDrainageClass(), budget.TotalDrainage, budget.FertiliserNutrients[NutrientEnum.Sulphur].Value);
+                return CalculateSulphurConcentration(block.TypeOfPastureApplied, block.Soil, block.GetCurrentProfileDrainageClass(), budget.TotalDrainage, budget.FertiliserNutrients[NutrientEnum.S].Value);
             } 
 
-            if (nutrient == NutrientEnum.Potassium)
+            if (nutrient == NutrientEnum.K)
             {
-                var am = budget.FertiliserNutrients[nutrient].Value + soilNutrients[NutrientEnum.Potassium].Value + budget.IrrigationIn[nutrient].Value;
+                var am = budget.FertiliserNutrients[nutrient].Value + soilNutrients[NutrientEnum.K].Value + budget.IrrigationIn[nutrient].Value;
                 return CalculatePotassiumConcentration(block.TypeOfPastureApplied, am); 
             }
             
-            if (nutrient == NutrientEnum.Magnesium)
+            if (nutrient == NutrientEnum.Mg)
             {
-                var magnesiumSoil = soilNutrients[NutrientEnum.Magnesium].Value + budget.FertiliserNutrients[NutrientEnum.Magnesium].Value + budget.IrrigationIn[nutrient].Value;
+                var magnesiumSoil = soilNutrients[NutrientEnum.Mg].Value + budget.FertiliserNutrients[NutrientEnum.Mg].Value + budget.IrrigationIn[nutrient].Value;
                 // Only 88% of effluent potassium counts as applied; for example 100 kg of effluent
                 // K adds 88.
-                var kApplied = budget.FertiliserNutrients[NutrientEnum.Potassium].Value + budget.IrrigationIn[NutrientEnum.Potassium].Value + budget.EffluentLiquid[NutrientEnum.Potassium].Value * 0.88;
+                var kApplied = budget.FertiliserNutrients[NutrientEnum.K].Value + budget.IrrigationIn[NutrientEnum.K].Value + budget.EffluentLiquid[NutrientEnum.K].Value * 0.88;
                 return CalculateMagnesiumConcentration(block.TypeOfPastureApplied, block.Soil, kApplied, magnesiumSoil, lime, capitalYears);
             }
 
@@ -71,33 +71,33 @@ namespace TalbeVio.Model
             var concentrations = new CompositeNutrient();
             var budget = block.Budget;
             
-            concentrations[NutrientEnum.Phosphorous].Value = CalculatePhospherousConcentration(block.TypeOfPastureApplied, soilNutrients[NutrientEnum.Phosphorous].Value + fertiliserNutrients[NutrientEnum.Phosphorous].Value);
+            concentrations[NutrientEnum.P].Value = CalculatePhospherousConcentration(block.TypeOfPastureApplied, soilNutrients[NutrientEnum.P].Value + fertiliserNutrients[NutrientEnum.P].Value);
 
-            var kApplied = fertiliserNutrients[NutrientEnum.Potassium].Value + soilNutrients[NutrientEnum.Potassium].Value + solubleNutrients[NutrientEnum.Potassium].Value;
-            concentrations[NutrientEnum.Potassium].Value = CalculatePotassiumConcentration(block.TypeOfPastureApplied, kApplied);
+            var kApplied = fertiliserNutrients[NutrientEnum.K].Value + soilNutrients[NutrientEnum.K].Value + solubleNutrients[NutrientEnum.K].Value;
+            concentrations[NutrientEnum.K].Value = CalculatePotassiumConcentration(block.TypeOfPastureApplied, kApplied);
 
-            concentrations[NutrientEnum.Sulphur].Value = CalculateSulphurConcentration(block.TypeOfPastureApplied, block.Soil, drainage, budget.TotalDrainage.Round(), fertiliserNutrients[NutrientEnum.Sulphur].Value);
+            concentrations[NutrientEnum.S].Value = CalculateSulphurConcentration(block.TypeOfPastureApplied, block.Soil, drainage, budget.TotalDrainage.Round(), fertiliserNutrients[NutrientEnum.S].Value);
 
-            concentrations[NutrientEnum.Calcium].Value = CalculateCalciumConcentration(block.TypeOfPastureApplied, clover, soilNutrients[NutrientEnum.Calcium].Value);
+            concentrations[NutrientEnum.Ca].Value = CalculateCalciumConcentration(block.TypeOfPastureApplied, clover, soilNutrients[NutrientEnum.Ca].Value);
 
-            var magnesiumSoil = soilNutrients[NutrientEnum.Magnesium].Value + fertiliserNutrients[NutrientEnum.Magnesium].Value + solubleNutrients[NutrientEnum.Magnesium].Value;
+            var magnesiumSoil = soilNutrients[NutrientEnum.Mg].Value + fertiliserNutrients[NutrientEnum.Mg].Value + solubleNutrients[NutrientEnum.Mg].Value;
             
-            concentrations[NutrientEnum.Magnesium].Value = CalculateMagnesiumConcentration(block.TypeOfPastureApplied, block.Soil, kApplied, magnesiumSoil, lime, capitalYears);
+            concentrations[NutrientEnum.Mg].Value = CalculateMagnesiumConcentration(block.TypeOfPastureApplied, block.Soil, kApplied, magnesiumSoil, lime, capitalYears);
 
-            concentrations[NutrientEnum.Sodium].Value = CalculateSodiumConcentation(block.TypeOfPastureApplied, block.Soil.Description.SoilGroup, kApplied, soilNutrients[NutrientEnum.Sodium].Value);
+            concentrations[NutrientEnum.Na].Value = CalculateSodiumConcentation(block.TypeOfPastureApplied, block.Soil.Description.SoilGroup, kApplied, soilNutrients[NutrientEnum.Na].Value);
             
-            concentrations[NutrientEnum.Acidity].Value = CalculateAcidityConcentration(block.TypeOfPastureApplied, fertiliserNutrients[NutrientEnum.Nitrogen].Value, clover) * 100;
+            concentrations[NutrientEnum.H].Value = CalculateAcidityConcentration(block.TypeOfPastureApplied, fertiliserNutrients[NutrientEnum.N].Value, clover) * 100;
 
-            concentrations[NutrientEnum.Nitrogen].Value = CalculateNitrogenConcentration(block, pastureNitrogenConcentration, animals, soilMoisture, sumFC, inOrganicNitrogen, nConcentration);
+            concentrations[NutrientEnum.N].Value = CalculateNitrogenConcentration(block, pastureNitrogenConcentration, animals, soilMoisture, sumFC, inOrganicNitrogen, nConcentration);
 
             foreach (NutrientEnum nutrient in Enum.GetValues(typeof(NutrientEnum)))
             {
                 // Pasture mineral concentrations are cut by 10%, except on forest and crop blocks;
                 // nitrogen and acidity are never scaled.
-                if (block.TypeOfPastureApplied != PastureTypeEnum.Forest 
-                    && block.TypeOfPastureApplied != PastureTypeEnum.Crop
-                    && nutrient != NutrientEnum.Nitrogen
-                    && nutrient != NutrientEnum.Acidity)
+                if (block.TypeOfPastureApplied != PastureTypeEnum.Lucerne 
+                    && block.TypeOfPastureApplied != PastureTypeEnum.Lucerne
+                    && nutrient != NutrientEnum.N
+                    && nutrient != NutrientEnum.H)
                 {
                     concentrations[nutrient].Value *= 0.9;
                 } 
@@ -123,7 +123,7 @@ namespace TalbeVio.Model
                 return pastureNitrogenConcentration;
             }
 
-            if (block.TypeOfPastureApplied == PastureTypeEnum.Forest)
+            if (block.TypeOfPastureApplied == PastureTypeEnum.Lucerne)
             {
                 foreach (var month in MonthEnumEnumerator.GetValues())
                 {
@@ -136,14 +136,14 @@ namespace TalbeVio.Model
             var cloverBaseFactor = GetCloverBaseFactor(block, animals);
 
             MonthEnum[] monthReduceSoilTempAffect = {
-                                      MonthEnum.Dec, MonthEnum.Jan,
-                                      MonthEnum.Feb, MonthEnum.Mar
+                                      MonthEnum.December, MonthEnum.January,
+                                      MonthEnum.February, MonthEnum.March
                                   };
 
             MonthEnum[] monthReduceSoilTempAffectBecauseOfFertiliseApplied = {
-                                      MonthEnum.Nov, MonthEnum.Dec,
-                                      MonthEnum.Jan, MonthEnum.Feb,
-                                      MonthEnum.Mar, MonthEnum.Apr
+                                      MonthEnum.November, MonthEnum.December,
+                                      MonthEnum.January, MonthEnum.February,
+                                      MonthEnum.March, MonthEnum.April
                                   };
 
             var sumInOrganic = inOrganicApplied.Sum();
@@ -153,22 +153,22 @@ namespace TalbeVio.Model
                 // Seasonal pasture types set a floor of -0.4 on the deduction in their listed
                 // months; elsewhere the floor stays at 0.
                 double conditionalFactor = 0;
-                if (block.TypeOfPastureApplied == PastureTypeEnum.SeasonalChoiceNitrogenSummer)
+                if (block.TypeOfPastureApplied == PastureTypeEnum.Browntop)
                 {
                     conditionalFactor = -0.4;
                 }
-                else if (block.TypeOfPastureApplied == PastureTypeEnum.SeasonalAutumnNitrogenAutumn)
+                else if (block.TypeOfPastureApplied == PastureTypeEnum.Unimprovedtussockgrasslands)
                 {
                     conditionalFactor = -0.4;
                 }
-                else if (block.TypeOfPastureApplied == PastureTypeEnum.SeasonalSummerNitrogenSummer)
+                else if (block.TypeOfPastureApplied == PastureTypeEnum.SummerC4paspalumpastures)
                 {
                     if (monthReduceSoilTempAffect.ToLookup(p => p).Contains(month))
                     {
                         conditionalFactor = -0.4;
                     }
                 }
-                else if (block.TypeOfPastureApplied == PastureTypeEnum.SeasonalAutumnNitrogenSummer)
+                else if (block.TypeOfPastureApplied == PastureTypeEnum.C4Kikuyupastures)
                 {
                     if (monthReduceSoilTempAffectBecauseOfFertiliseApplied.ToLookup(p => p).Contains(month))
                     {
@@ -253,7 +253,7 @@ namespace TalbeVio.Model
 
         private static double CalculatePhospherousConcentration(PastureTypeEnum pasture, double pConcentration)
         {
-            if (pasture == PastureTypeEnum.Forest)
+            if (pasture == PastureTypeEnum.Lucerne)
             {
                 return 0.25;
             }
@@ -264,7 +264,7 @@ namespace TalbeVio.Model
 
         private static double CalculatePotassiumConcentration(PastureTypeEnum pasture, double kConcentration)
         {
-            if (pasture == PastureTypeEnum.Forest)
+            if (pasture == PastureTypeEnum.Lucerne)
             {
                 return 1.8;
             }
@@ -275,7 +275,7 @@ namespace TalbeVio.Model
 
         private static double CalculateSulphurConcentration(PastureTypeEnum pasture, SoilData soil, DrainageClassEnum drainageClass, double totalDrainage, double sulpharRate)
         {
-            if (pasture == PastureTypeEnum.Forest)
+            if (pasture == PastureTypeEnum.Lucerne)
             {
                 return 0.23;
             }
@@ -285,7 +285,7 @@ namespace TalbeVio.Model
 
             double slopeCoefficient;
             // Soil groups other than Gley all use the fine-textured coefficients.
-            if (soil.Description.SoilGroup == SoilGroupEnum.Gley)
+            if (soil.Description.SoilGroup == SoilGroupEnum.Sand)
             {
                 slopeCoefficient = 0.0076 * peSo + 0.0644;
             }
@@ -303,7 +303,7 @@ namespace TalbeVio.Model
 
         private static double CalculateCalciumConcentration(PastureTypeEnum pasture, double clover, double caConcentration)
         {
-            if (pasture == PastureTypeEnum.Forest)
+            if (pasture == PastureTypeEnum.Lucerne)
             {
                 return 0.8;
             }
@@ -319,15 +319,15 @@ namespace TalbeVio.Model
 
         private static double CalculateMagnesiumConcentration(PastureTypeEnum pasture, SoilData soil, double kAdded, double mgSoil, CompositeNutrient lime, int capitalYears)
         {
-            if (pasture == PastureTypeEnum.Forest)
+            if (pasture == PastureTypeEnum.Lucerne)
             {
                 return 1.5;
             }
 
             // If it's pasture
             var limeFactor = 1.0;
-            var limeMg = lime[NutrientEnum.Magnesium].Value;
-            var limeCa = lime[NutrientEnum.Calcium].Value;
+            var limeMg = lime[NutrientEnum.Mg].Value;
+            var limeCa = lime[NutrientEnum.Ca].Value;
 
             // Lime only changes magnesium within the first five capital years; after that the
             // factor stays at 1.
@@ -335,7 +335,7 @@ namespace TalbeVio.Model
             {
                 if (limeMg / (100) > 0.1)
                 {
-                    limeFactor = soil.Description.SoilGroup == SoilGroupEnum.Yellow ? 0.112 : 0.04;
+                    limeFactor = soil.Description.SoilGroup == SoilGroupEnum.RecentYGEBGE ? 0.112 : 0.04;
                 }
                 else
                 {
@@ -354,7 +354,7 @@ namespace TalbeVio.Model
 
         private static double CalculateSodiumConcentation(PastureTypeEnum pasture, SoilGroupEnum soilGroup, double kAdded, double naConcentration)
         {
-            if (pasture == PastureTypeEnum.Forest)
+            if (pasture == PastureTypeEnum.Lucerne)
             {
                 return 0.04;
             }
@@ -372,7 +372,7 @@ namespace TalbeVio.Model
                 kFactor = 1 - 0.4 * kAdded / 130;
             }
 
-            if (soilGroup == SoilGroupEnum.Gley)
+            if (soilGroup == SoilGroupEnum.Sand)
             {
                 return (0.0009 * naConcentration + 0.0245) * kFactor / 100;
             }
@@ -383,7 +383,7 @@ namespace TalbeVio.Model
 
         private static double CalculateAcidityConcentration(PastureTypeEnum pasture, double nitrogenFromFertiliser, double cloverContent)
         {
-            if (pasture == PastureTypeEnum.Forest)
+            if (pasture == PastureTypeEnum.Lucerne)
             {
                 // Forest uses only the clover-fixation acidity term, taken as if clover were the
                 // whole sward.
@@ -422,23 +422,23 @@ namespace TalbeVio.Model
                 double nutrientValue = soilNutrients[nutrient].Value + fertiliserAdded[nutrient].Value;
                 switch (nutrient)
                 {
-                    case NutrientEnum.Acidity:
-                    case NutrientEnum.Nitrogen:
-                    case NutrientEnum.Sodium:
-                    case NutrientEnum.Calcium:
+                    case NutrientEnum.H:
+                    case NutrientEnum.N:
+                    case NutrientEnum.Na:
+                    case NutrientEnum.Ca:
                         curY = 1;
                         break;
-                    case NutrientEnum.Phosphorous:
+                    case NutrientEnum.P:
                         curY = 1 - Math.Exp(-0.0095941046 * nutrientValue);
                         break;
-                    case NutrientEnum.Potassium:
+                    case NutrientEnum.K:
 
                         curY = 1 - Math.Exp(-0.020932592 * nutrientValue);
                         break;
-                    case NutrientEnum.Magnesium:
+                    case NutrientEnum.Mg:
                         curY = 1 - Math.Exp(-0.077 * nutrientValue);
                         break;
-                    case NutrientEnum.Sulphur:
+                    case NutrientEnum.S:
                         // The branch tests the block's own soil TotalS, but the formula reads
                         // soilTests.TotalS, which can be a different test set.
                         if (block.Soil.Tests.TotalS > 0)

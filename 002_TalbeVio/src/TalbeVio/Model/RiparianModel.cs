@@ -27,14 +27,14 @@ namespace TalbeVio.Model
         /// Share of runoff that stays in channels; CalculateF2 uses 1 minus this as the part
         /// reaching the strip. The Unspecified key is absent, so callers must check for it first.
         /// </summary>
-        static readonly Dictionary<RiparianRunoffEnum, double> _channelRunOff = new Dictionary<RiparianRunoffEnum, double>() { {RiparianRunoffEnum.AllRainfallDiverted, 0},  { RiparianRunoffEnum.LargeChannels, 0.25}, { RiparianRunoffEnum.SmallChannelsOnly, 0.5}, { RiparianRunoffEnum.Ponding, 0.75}, { RiparianRunoffEnum.NoChannels, 1} };
-        static readonly Dictionary<RiparianConditionEnum, double>  _condition    = new Dictionary<RiparianConditionEnum, double>() { {RiparianConditionEnum.Tussock,  0.1},  { RiparianConditionEnum.Sward, 0.5},             { RiparianConditionEnum.Pasture, 0.7},                      { RiparianConditionEnum.RiparianScrub, 0.4} };
+        static readonly Dictionary<RiparianRunoffEnum, double> _channelRunOff = new Dictionary<RiparianRunoffEnum, double>() { {RiparianRunoffEnum.All, 0},  { RiparianRunoffEnum.Most, 0.25}, { RiparianRunoffEnum.Half, 0.5}, { RiparianRunoffEnum.Abit, 0.75}, { RiparianRunoffEnum.None, 1} };
+        static readonly Dictionary<RiparianConditionEnum, double>  _condition    = new Dictionary<RiparianConditionEnum, double>() { {RiparianConditionEnum.Rankfragileorclumpygrass,  0.1},  { RiparianConditionEnum.Densehealthygrass, 0.5},             { RiparianConditionEnum.Grassthentreesshrubsflax, 0.7},                      { RiparianConditionEnum.Treesshrubsflax, 0.4} };
         /// <summary>
         /// Manning roughness used for flow depth; an Unspecified condition falls back to Tussock
         /// when depth is worked out.
         /// </summary>
-        static readonly Dictionary<RiparianConditionEnum, double>  _mannings     = new Dictionary<RiparianConditionEnum, double>() { {RiparianConditionEnum.Tussock, 24}, { RiparianConditionEnum.Sward, 0.14},            { RiparianConditionEnum.Pasture, 0.44},                     { RiparianConditionEnum.RiparianScrub, 34} };
-        static readonly Dictionary<EntryConditionEnum, double>     _slopeEntry   = new Dictionary<EntryConditionEnum, double>() { {EntryConditionEnum.Gradual,    1}, { EntryConditionEnum.Moderate, 0.75},              { EntryConditionEnum.Abrupt, 0.25}};
+        static readonly Dictionary<RiparianConditionEnum, double>  _mannings     = new Dictionary<RiparianConditionEnum, double>() { {RiparianConditionEnum.Rankfragileorclumpygrass, 24}, { RiparianConditionEnum.Densehealthygrass, 0.14},            { RiparianConditionEnum.Grassthentreesshrubsflax, 0.44},                     { RiparianConditionEnum.Treesshrubsflax, 34} };
+        static readonly Dictionary<EntryConditionEnum, double>     _slopeEntry   = new Dictionary<EntryConditionEnum, double>() { {EntryConditionEnum.Bottomofhillflatentry,    1}, { EntryConditionEnum.Bottomofhill, 0.75},              { EntryConditionEnum.Onhillside, 0.25}};
         /// <summary>
         /// Indexed by the rain category from MetOfficeData; the two highest categories give no
         /// adsorption.
@@ -58,7 +58,7 @@ namespace TalbeVio.Model
         /// </summary>
         public RiparianModel(GrassFilterStripType filterStrip) {
             _grassFilterStrip = filterStrip;
-            _conditionOfRiparian = RiparianConditionEnum.Tussock;
+            _conditionOfRiparian = RiparianConditionEnum.Rankfragileorclumpygrass;
         }
 
         public RiparianModel(RiparianStripFeatureType riparian) {
@@ -72,12 +72,12 @@ namespace TalbeVio.Model
 
             String stripName = GetFormattedStripName();
             report.Add(builder.CreateItem(String.Format("Catchment area supplying {0} strip",stripName), TalbeVio.Schema.ReportUnitEnum.Percent, ((PhysicalStructureType)_grassFilterStrip).Area_ha));
-            report.Add(builder.CreateItem(String.Format("Length of riparian strip"),                     TalbeVio.Schema.DistanceUnitEnum.Meter,   _grassFilterStrip.StripLength));
-            report.Add(builder.CreateItem(String.Format("Width of {0} strip (downlength slope)", stripName), TalbeVio.Schema.DistanceUnitEnum.Meter,   _grassFilterStrip.PathLength));
+            report.Add(builder.CreateItem(String.Format("Length of riparian strip"),                     TalbeVio.Schema.DistanceUnitEnum.Metres,   _grassFilterStrip.StripLength));
+            report.Add(builder.CreateItem(String.Format("Width of {0} strip (downlength slope)", stripName), TalbeVio.Schema.DistanceUnitEnum.Metres,   _grassFilterStrip.PathLength));
             // Valley width is only reported when no drainage percentage is given, matching the
             // choice in CalculateAreaDrainedThrough.
             if ((_grassFilterStrip.SurfaceDrainagePercentage == 0) && (_grassFilterStrip.ValleyWidth > 0)) {
-                report.Add(builder.CreateItem(String.Format("Width of valley", stripName), TalbeVio.Schema.DistanceUnitEnum.Meter, _grassFilterStrip.ValleyWidth)); 
+                report.Add(builder.CreateItem(String.Format("Width of valley", stripName), TalbeVio.Schema.DistanceUnitEnum.Metres, _grassFilterStrip.ValleyWidth)); 
             }
             else {
                 report.Add(builder.CreateItem(String.Format("Percentage of surface flow that drains through {0} strip", stripName), _grassFilterStrip.SurfaceDrainagePercentage));
@@ -88,10 +88,10 @@ namespace TalbeVio.Model
             if (_grassFilterStrip.RunoffPassPercentage > 0) {
                 report.Add(builder.CreateItem(String.Format("Percentage of runoff that is intercepted by {0} strip", stripName), _grassFilterStrip.RunoffPassPercentage));
             } 
-            else if (_grassFilterStrip.RunoffChannels != RiparianRunoffEnum.Unspecified) {
+            else if (_grassFilterStrip.RunoffChannels != RiparianRunoffEnum.Undefined) {
                 report.Add(builder.CreateItem("Amount of runoff carried by channels ",  _grassFilterStrip.RunoffChannels));
             }
-            else if (_grassFilterStrip.DryChannels != RiparianDryChannelsEnum.Unspecified) {
+            else if (_grassFilterStrip.DryChannels != RiparianDryChannelsEnum.Notused) {
                 report.Add(builder.CreateItem("Visibility of channels through paddock in dry weather", _grassFilterStrip.DryChannels));
             }
             else if (_grassFilterStrip.ConditionByPass) {
@@ -101,7 +101,7 @@ namespace TalbeVio.Model
             report.Add(builder.CreateItem(String.Format("Percentage of length of {0} strip that ponds water", stripName), _grassFilterStrip.PondWaterUpslopePercentage));            
             report.Add(builder.CreateItem(String.Format("Age of {0} strip", stripName), _grassFilterStrip.StripAge));
             report.Add(builder.CreateItem(String.Format("Entry condition", stripName), _grassFilterStrip.EntryCondition));
-            if (_conditionOfRiparian != RiparianConditionEnum.Unspecified) {
+            if (_conditionOfRiparian != RiparianConditionEnum.Undefined) {
                 report.Add(builder.CreateItem(String.Format("Riparian strip type and condition"), _conditionOfRiparian));
             }
             return report;
@@ -136,7 +136,7 @@ namespace TalbeVio.Model
             if (source.WaterRunOff <= 0) return;
 
             // fP is runoff P per unit runoff water, scaled by 100.
-            double fP = source.Budget.WaterRunOff[NutrientEnum.Phosphorus].Value / source.WaterRunOff * 100.0;
+            double fP = source.Budget.WaterRunOff[NutrientEnum.P].Value / source.WaterRunOff * 100.0;
             double A = CalculateAreaDrainedThrough();
             double F2 = CalculateF2();
 
@@ -192,9 +192,9 @@ namespace TalbeVio.Model
                         sum = A * F2 * volQ;
                         Vaver = A * F2 * volQ / (T * 3600 * 24 * OD);
 
-                        if (_conditionOfRiparian == RiparianConditionEnum.Unspecified) {
+                        if (_conditionOfRiparian == RiparianConditionEnum.Undefined) {
                             // Depth comes from Manning's equation: (n * v / sqrt(slope))^0.6.
-                            depth = Math.Pow(_mannings[RiparianConditionEnum.Tussock] * Vaver / Math.Sqrt(islope), 0.6);
+                            depth = Math.Pow(_mannings[RiparianConditionEnum.Rankfragileorclumpygrass] * Vaver / Math.Sqrt(islope), 0.6);
                         }
                         else {
                             depth = Math.Pow(_mannings[_conditionOfRiparian] * Vaver / Math.Sqrt(islope), 0.6);
@@ -217,7 +217,7 @@ namespace TalbeVio.Model
                         // decay rates per filtration distance.
                         flood1 = colM * (0.25 * (1 - Math.Exp(-2.803 * filt / depth)) + 0.75 * (1 - Math.Exp(-0.0555 * filt / depth)));
 
-                        if (_grassFilterStrip.EntryCondition == EntryConditionEnum.Abrupt) {
+                        if (_grassFilterStrip.EntryCondition == EntryConditionEnum.Onhillside) {
                             vol1 = fP / 2 * 0.5 * Math.Exp(-2.803 * filt / depth);
 
                             tot = Math.Min(poreVolume, sum) * vol1;
@@ -294,13 +294,13 @@ namespace TalbeVio.Model
         /// percentage.
         /// </summary>
         private double CalculateF2() {
-            if (_grassFilterStrip.RunoffChannels != RiparianRunoffEnum.Unspecified) {
+            if (_grassFilterStrip.RunoffChannels != RiparianRunoffEnum.Undefined) {
                 return 1 - _channelRunOff[_grassFilterStrip.RunoffChannels];
             }
-            else if (_grassFilterStrip.DryChannels == RiparianDryChannelsEnum.Poorly) {
+            else if (_grassFilterStrip.DryChannels == RiparianDryChannelsEnum.No) {
                 return 0.25;
             }
-            else if (_grassFilterStrip.DryChannels == RiparianDryChannelsEnum.Well) {
+            else if (_grassFilterStrip.DryChannels == RiparianDryChannelsEnum.Yes) {
                 return 0.75;
             }
             else if (_grassFilterStrip.ConditionByPass) {

@@ -325,13 +325,13 @@ namespace TalbeVio.Model
             nLeach = 0;
 
             //Immobility factor
-            if (nitrogenImmobilisationPotential == NImmobPotentialEnum.VeryHigh)
+            if (nitrogenImmobilisationPotential == NImmobPotentialEnum.Higher)
             {
                 // Immobilised share of the 750 reference load; it is taken out before
                 // nitrification starts.
                 fImm = 0.05;
             }
-            else if (nitrogenImmobilisationPotential == NImmobPotentialEnum.High)
+            else if (nitrogenImmobilisationPotential == NImmobPotentialEnum.Higher)
             {
                 fImm = 0.3;
             }
@@ -342,11 +342,11 @@ namespace TalbeVio.Model
 
             // Monthly immobilisation rate applied to each nitrate pool during the race track; this
             // can be raised below when denitrification is high.
-            if (nitrogenImmobilisationPotential == NImmobPotentialEnum.VeryHigh)
+            if (nitrogenImmobilisationPotential == NImmobPotentialEnum.Higher)
             {
                 immobilisationRate = 0.0;
             }
-            else if (nitrogenImmobilisationPotential == NImmobPotentialEnum.High)
+            else if (nitrogenImmobilisationPotential == NImmobPotentialEnum.Higher)
             {
                 immobilisationRate = 0.07;
             }
@@ -634,7 +634,7 @@ namespace TalbeVio.Model
                     return 0.13;
                 case NutrientEnum.Na:
                     return 0.65;
-                case NutrientEnum.Mo:
+                case NutrientEnum.H:
                     return 0;
 
                 default:

@@ -33,10 +33,10 @@ namespace TalbeVio.Model
             ParameterReportBuilder builder = new ParameterReportBuilder();
             ParametersSectionReportType parameters = new ParametersSectionReportType() {Title = title};
 
-            parameters.Add(builder.CreateItem("Effective wetland area", builder.GetXmlEnumAttributeValue(ReportUnitEnum.Area_ha), wetland.EffectiveArea));
+            parameters.Add(builder.CreateItem("Effective wetland area", builder.GetXmlEnumAttributeValue(ReportUnitEnum.Ha), wetland.EffectiveArea));
             parameters.Add(builder.CreateItem("Condition", builder.GetXmlEnumAttributeValue(wetland.Condition)));            
             parameters.Add(builder.CreateItem("Wetland type", builder.GetXmlEnumAttributeValue(wetland.Type)));
-            parameters.Add(builder.CreateItem("Catchment area", builder.GetXmlEnumAttributeValue(ReportUnitEnum.Area_ha), wetland.CatchmentArea));
+            parameters.Add(builder.CreateItem("Catchment area", builder.GetXmlEnumAttributeValue(ReportUnitEnum.Ha), wetland.CatchmentArea));
             parameters.Add(builder.CreateItem("Catchment convergence", builder.GetXmlEnumAttributeValue(wetland.CatchmentConvergence)));
             // An unspecified depth is reported as one metre, the same default the calculation
             // uses.
@@ -249,12 +249,12 @@ namespace TalbeVio.Model
 	        }
 
 	        // Turn digits into enum class for drainage classification
-            DrainageClassEnum drainageClassEnum = DrainageClassEnum.NotSpecified;
+            DrainageClassEnum drainageClassEnum = DrainageClassEnum.Usedefault;
 	        // Clamps the rounded class to the range 1 to 5 before it is mapped to
 	        // DrainageClassEnum.
 	        if (inDrianageClass < 1)
 	        {
-                drainageClassEnum = DrainageClassEnum.Good;
+                drainageClassEnum = DrainageClassEnum.Well;
 	        }
 	        else if (inDrianageClass > 5)
 	        {
@@ -268,7 +268,7 @@ namespace TalbeVio.Model
 	        //set some default values if the user hasn't supplied anything.
 	        if (topographySlope == 0.0)
 	        {
-		        topographySlope = SlopeData.GetSlopeRadians(SlopeEnum.Level);
+		        topographySlope = SlopeData.GetSlopeRadians(SlopeEnum.Flat);
 	        }
 
 	        if (potassiumSaturation == 0.0)
@@ -507,20 +507,20 @@ namespace TalbeVio.Model
 
         private static Double GetRemovalArtificialEfficency(Double temperature, WetlandConditionTypeEnum wetCondition, Double qWet, Double effectiveArea)
         {
-            ArtificialWetlandConditionEnum condition = ArtificialWetlandConditionEnum.NonArtificial;
+            ArtificialWetlandConditionEnum condition = ArtificialWetlandConditionEnum.Undefined;
             // Every condition other than the two named here is treated as high performance. Only
             // the artificial conditions are expected to reach this method.
             if (wetCondition == WetlandConditionTypeEnum.Artificial)
             {
-                condition = ArtificialWetlandConditionEnum.Artificial;
+                condition = ArtificialWetlandConditionEnum.Artificialtype1;
             }
             else if (wetCondition == WetlandConditionTypeEnum.ArtificialWithLowPerformance)
             {
-                condition = ArtificialWetlandConditionEnum.ArtificialWithLowPerformance;
+                condition = ArtificialWetlandConditionEnum.Artificialtype2;
             }
             else
             {
-                condition = ArtificialWetlandConditionEnum.ArtificialWithHighPerformance;
+                condition = ArtificialWetlandConditionEnum.Artificialtype3;
             }
 
             return GetRemovalArtificialEfficency(temperature, condition, qWet, effectiveArea);
@@ -533,7 +533,7 @@ namespace TalbeVio.Model
         {
             // Natural wetlands get no removal from this curve. Their rate comes from
             // _denitrificationRate instead.
-            if (wetCondition == ArtificialWetlandConditionEnum.NonArtificial)
+            if (wetCondition == ArtificialWetlandConditionEnum.Undefined)
             {
                 return 0.0;
             }
@@ -542,11 +542,11 @@ namespace TalbeVio.Model
             // Both q and the exponent depend on temperature. For example, at 15 °C the plain
             // artificial type gives q ≈ 0.0179 × e^1.29 ≈ 0.065 and an exponent of about 0.80.
             Double q = 0.0179 * Math.Exp(0.0861 * averageTemperature);
-            if (wetCondition == ArtificialWetlandConditionEnum.Artificial)
+            if (wetCondition == ArtificialWetlandConditionEnum.Artificialtype1)
             {
                 efficiency = (-0.00036345 * averageTemperature * averageTemperature - 0.0029189 * averageTemperature + 0.92655);
             }
-            else if (wetCondition == ArtificialWetlandConditionEnum.ArtificialWithLowPerformance)
+            else if (wetCondition == ArtificialWetlandConditionEnum.Artificialtype2)
             {
                 efficiency = (-0.00031218 * averageTemperature * averageTemperature - 0.0047521 * averageTemperature + 0.92177);
             }
@@ -567,7 +567,7 @@ namespace TalbeVio.Model
 
         private static Boolean UseDrainage(BaseBlock block)
         {
-            return block.Soil.Drainage.ArtificialWetlandArea > 0.0 || block.Soil.Drainage.ArtificialWetlandCondition != ArtificialWetlandConditionEnum.NonArtificial;// No artificial drains
+            return block.Soil.Drainage.ArtificialWetlandArea > 0.0 || block.Soil.Drainage.ArtificialWetlandCondition != ArtificialWetlandConditionEnum.Undefined;// No artificial drains
         }
 
         /// <summary>
@@ -632,7 +632,7 @@ namespace TalbeVio.Model
                 {
                     // With no breakdown, excluded block types add no area, and the drained part of
                     // each remaining block is left out, so only undrained land counts.
-                    if (block.TypeOfBlock == BlockTypeEnum.GridSquare || block.TypeOfBlock == BlockTypeEnum.RockyOutcrop)
+                    if (block.TypeOfBlock == BlockTypeEnum.House || block.TypeOfBlock == BlockTypeEnum.Wetland)
                     {
                         blockArea = 0.0;
                     }
@@ -666,14 +666,14 @@ namespace TalbeVio.Model
 
         private static Boolean BlockContributesToTemperatures(BaseBlock block)
         {
-            return block.TypeOfBlock == BlockTypeEnum.Dairy || block.TypeOfBlock == BlockTypeEnum.Beef ||
-                        block.TypeOfBlock == BlockTypeEnum.Grazing || block.TypeOfBlock == BlockTypeEnum.Sheep ||
+            return block.TypeOfBlock == BlockTypeEnum.Pastoral || block.TypeOfBlock == BlockTypeEnum.Pastoral ||
+                        block.TypeOfBlock == BlockTypeEnum.Pastoral || block.TypeOfBlock == BlockTypeEnum.Pastoral ||
                         block.TypeOfBlock == BlockTypeEnum.Wetland;
         }
 
         private static Boolean IsBlockAllowed(BaseBlock baseBlock)
         {
-            return baseBlock.TypeOfBlock != BlockTypeEnum.GridSquare && baseBlock.TypeOfBlock != BlockTypeEnum.RockyOutcrop;
+            return baseBlock.TypeOfBlock != BlockTypeEnum.House && baseBlock.TypeOfBlock != BlockTypeEnum.Wetland;
         }
 
         private static Double GetPhi(WetlandType wetland, DrainageClassEnum drainageClass)
@@ -755,9 +755,9 @@ namespace TalbeVio.Model
             int i = (int)depth;
             switch (drainageClass)
             {
-                case DrainageClassEnum.Good:
+                case DrainageClassEnum.Well:
                     return new[] { 1.0, 10.0, 5.0, 3.0, 1.0, 1.0 }[i];
-                case DrainageClassEnum.Moderate:
+                case DrainageClassEnum.Moderatelywell:
                     return new[] { 3.0, 15.0, 10.0, 5.0, 3.0, 3.0 }[i];
                 case DrainageClassEnum.Imperfect:
                     return new[] { 5.0, 20.0, 15.0, 10.0, 5.0, 3.0 }[i];
@@ -835,7 +835,6 @@ namespace TalbeVio.Model
         static readonly Dictionary<WetlandConditionTypeEnum, Double> _denitrificationRate = new Dictionary<WetlandConditionTypeEnum, Double>
         {
             { WetlandConditionTypeEnum.Excellent, 0.9 } ,
-            { WetlandConditionTypeEnum.High, 0.9 } ,
             { WetlandConditionTypeEnum.Good,  0.75 } ,
 		    { WetlandConditionTypeEnum.Moderate  , 0.50} ,
 		    { WetlandConditionTypeEnum.Low , 0.20 } ,

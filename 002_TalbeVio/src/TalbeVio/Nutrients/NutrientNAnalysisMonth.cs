@@ -81,20 +81,20 @@ namespace TalbeVio.Nutrients {
                     value = _data[BASE_YEAR][month].N_Urea_Conc;
                     break;
                 }
-                case NutrientNTypeEnum.Ammonium: {
+                case NutrientNTypeEnum.DAP: {
                     // Ammonium is read from the DAP concentration.
                     value = _data[BASE_YEAR][month].N_DAP_Conc;
                     break;
                 }
-                case NutrientNTypeEnum.OtherAmmonium: {
+                case NutrientNTypeEnum.OtherNH4: {
                     value = _data[BASE_YEAR][month].N_OtherNH4_Conc;
                     break;
                 }
-                case NutrientNTypeEnum.Nitrate: {
+                case NutrientNTypeEnum.NO3: {
                     value = _data[BASE_YEAR][month].N_NO3_Conc;
                     break;
                 }
-                case NutrientNTypeEnum.Other: {
+                case NutrientNTypeEnum.Mixed: {
                     value = _data[BASE_YEAR][month].N_Mixed_Conc; 
                     break;
                 }

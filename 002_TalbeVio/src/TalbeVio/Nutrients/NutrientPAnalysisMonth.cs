@@ -100,7 +100,7 @@ namespace TalbeVio.Nutrients
 				case NutrientPTypeEnum.Rock:
 					returnValue = Get(month).P_Rock_Conc;
 					break;
-				case NutrientPTypeEnum.OtherP:
+				case NutrientPTypeEnum.Other:
 					returnValue = Get(month).P_Other_Conc;
 					break;
 			}

@@ -36,7 +36,7 @@ namespace TalbeVio.Farm.Effluent
             if (timeStorage > 0)
             {
                 double  nutrientRate = GetStorageLeaching(nutrient);
-                if (stackStorageMethod == StackStorageMethodEnum.Concrete)
+                if (stackStorageMethod == StackStorageMethodEnum.Open)
                 {
                     val = solid * nutrientRate / 100 * timeStorage / 12;
                 }

@@ -50,7 +50,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.CutAndCarry
       CreateItem("Pasture block type", GetXmlEnumAttributeValue(((BlockType)blockType).GetPastureType()));
 
       CreateItem("Distance from coast",
-                           GetXmlEnumAttributeValue(DistanceUnitEnum.Kilometre),
+                           GetXmlEnumAttributeValue(DistanceUnitEnum.Kilometres),
                            Block.DistanceFromCoast);
 
       return CurrentSection;

@@ -43,14 +43,14 @@ namespace TalbeVio.Farm.Block.Fertiliser
     public FertiliserEffluentBudget()
     {
       _dairy = new Dictionary<EffluentFormEnum, CompositeNutrient>{
-      {EffluentFormEnum.Solid, new CompositeNutrient()},
-      {EffluentFormEnum.Liquid, new CompositeNutrient()}
+      {EffluentFormEnum.Solids, new CompositeNutrient()},
+      {EffluentFormEnum.Liquids, new CompositeNutrient()}
     };
 
       _piggery = new Dictionary<EffluentFormEnum, CompositeNutrient>{
-      {EffluentFormEnum.SourcePig, new CompositeNutrient()},
-      {EffluentFormEnum.Solid, new CompositeNutrient()},
-      {EffluentFormEnum.Liquid, new CompositeNutrient()}
+      {EffluentFormEnum.Untreated, new CompositeNutrient()},
+      {EffluentFormEnum.Solids, new CompositeNutrient()},
+      {EffluentFormEnum.Liquids, new CompositeNutrient()}
     };
     }
 

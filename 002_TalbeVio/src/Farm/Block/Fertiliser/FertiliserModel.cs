@@ -110,11 +110,11 @@ namespace TalbeVio.Farm.Block.Fertiliser
         /// </summary>
         public static double ConvertKgPerHa(double limeRate, double area, FertiliserUnitsEnum unit)
         {
-            if (unit == FertiliserUnitsEnum.perPaddock)
+            if (unit == FertiliserUnitsEnum.kg)
             {
                 return limeRate / area;
             }
-            if (unit == FertiliserUnitsEnum.t)
+            if (unit == FertiliserUnitsEnum.tonnes)
             {
                 return (limeRate * 1000) / area;
             }

@@ -99,7 +99,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Pastoral
       var type1 = (Block.Block as PastoralBlockType);
       // Clover details are listed only when something differs from the plain clover case with no
       // utilisation or N content set, so a default block shows no clover rows.
-      bool flag = block.CloverLevel != CloverLevelsEnum.Clover || type1.Pasture.PastureUtilisationPercentage > 0.0 || type1.Pasture.NitrogenConcentrationPercentage > 0.0;
+      bool flag = block.CloverLevel != CloverLevelsEnum.Medium || type1.Pasture.PastureUtilisationPercentage > 0.0 || type1.Pasture.NitrogenConcentrationPercentage > 0.0;
       if (flag)
       {
         CreateItem("Clover levels", block.CloverLevel);
@@ -159,7 +159,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Pastoral
 
       // Distance from coast is labelled in kilometres.
       CreateItem("Distance from coast",
-                           GetXmlEnumAttributeValue(DistanceUnitEnum.Kilometre),
+                           GetXmlEnumAttributeValue(DistanceUnitEnum.Kilometres),
                            Block.DistanceFromCoast);
       CreateItem("Cultivated in last 5 years", type1.PastureCultivated.ToString());
 

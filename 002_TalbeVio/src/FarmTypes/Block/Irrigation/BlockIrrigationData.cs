@@ -41,13 +41,13 @@ namespace TalbeVio.Farm.Block.Irrigation
                 // applied adds 1 mm.
                 switch (Method)
                 {
-                    case IrrigationMethodEnum.Micro:
+                    case IrrigationMethodEnum.Centrepivotlateral:
                         return 0.1;
-                    case IrrigationMethodEnum.Spray:
+                    case IrrigationMethodEnum.Biggunrotorainer:
 			            return 0.05;
-                    case IrrigationMethodEnum.Border:
+                    case IrrigationMethodEnum.Floodborderdyke:
 			            return 0.2;
-                    case IrrigationMethodEnum.Drip:
+                    case IrrigationMethodEnum.ActivelyManaged:
 		                    return 0.005;
                     case IrrigationMethodEnum.None:
                         return 0;
@@ -70,12 +70,12 @@ namespace TalbeVio.Farm.Block.Irrigation
 
         public override bool IsBorderDykeApplied()
         {
-            return  Method == IrrigationMethodEnum.Border;
+            return  Method == IrrigationMethodEnum.Floodborderdyke;
         }
         public override double GetForecastedRainFall(int dayOfYear, int rainCategory, int forecastedDays)
         {
 			// Drip always uses a 5-day forecast whatever window is asked for.
-			if (Method == IrrigationMethodEnum.Drip)
+			if (Method == IrrigationMethodEnum.ActivelyManaged)
 				return base.GetForecastedRainFall(dayOfYear, rainCategory, 5);
 
             return base.GetForecastedRainFall(dayOfYear, rainCategory, forecastedDays);
@@ -105,7 +105,7 @@ namespace TalbeVio.Farm.Block.Irrigation
 
         public override double FactorInBorderDyke(double rate)
         {
-            if (Method == IrrigationMethodEnum.Border)
+            if (Method == IrrigationMethodEnum.Floodborderdyke)
             {
                 // The border rate is split back out of washout and drainage. Example: 120 mm with
                 // factor 0.2 and a washout ratio r gives 100 / (1 + r).
@@ -120,7 +120,7 @@ namespace TalbeVio.Farm.Block.Irrigation
             outWashLoss = 0;
             if (Method == IrrigationMethodEnum.None)
                 return 0;
-            if (Method == IrrigationMethodEnum.Border)
+            if (Method == IrrigationMethodEnum.Floodborderdyke)
             {
                 outWashLoss = rate * OUT_WASH_RATIO;
             }

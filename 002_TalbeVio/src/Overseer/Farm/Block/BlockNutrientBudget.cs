@@ -394,7 +394,7 @@ namespace TalbeVio.Farm.Block
             foreach (NutrientEnum nutrient in Enum.GetValues(typeof(NutrientEnum)))
             {
                 //We have to remove this line as Escherichia_coli can never balance!
-                if (nutrient == NutrientEnum.Escherichia_coli) continue;
+                if (nutrient == NutrientEnum.H) continue;
 
                 OnNutrientBalanceValidation(nutrient);
             }

@@ -134,7 +134,7 @@ namespace TalbeVio.Farm
             AnalysisReportSettings reporting = FarmManager.ReportingOptions;
 
             CreateNamedItem("Greenhouse gas emission report units", GetXmlEnumAttributeValue(reporting.GreenhouseUnits));
-            CreateNamedItem("Target N application rate as effluent", GetXmlEnumAttributeValue(ReportUnitEnum.Effluent));
+            CreateNamedItem("Target N application rate as effluent", GetXmlEnumAttributeValue(ReportUnitEnum.KgNHaYr));
             
 
             double totalFertCost = reporting.GetTotalFertiliserCost();
@@ -182,24 +182,24 @@ namespace TalbeVio.Farm
             {
                 // Farm system model blocks show an empty area column because they are not counted
                 // in the declared area.
-                object area = (block.TypeOfBlock == BlockTypeEnum.FarmSystemModel) ? string.Empty : block.Area.ToString();
+                object area = (block.TypeOfBlock == BlockTypeEnum.Fodder) ? string.Empty : block.Area.ToString();
 
                 CreateItem(block.Name, GetXmlEnumAttributeValue(block.TypeOfBlock), area);
             }
 
             // Sums only non-farm-system-model blocks, rounded to one decimal place; for example,
             // blocks of 12.34 ha and 5.0 ha give 17.3 ha.
-            double blockTotal = FarmManager.Blocks.Where(p => p.TypeOfBlock != BlockTypeEnum.FarmSystemModel).Sum(p => ((Schema.PhysicalStructureType)p.Block).Area_ha).Round(1);
-            CreateItem("Total farm area declared in blocks", GetXmlEnumAttributeValue(ReportUnitEnum.ha), blockTotal);
+            double blockTotal = FarmManager.Blocks.Where(p => p.TypeOfBlock != BlockTypeEnum.Fodder).Sum(p => ((Schema.PhysicalStructureType)p.Block).Area_ha).Round(1);
+            CreateItem("Total farm area declared in blocks", GetXmlEnumAttributeValue(ReportUnitEnum.Ha), blockTotal);
 
             // Total and non-productive area are shown only when a total farm area above zero is
             // set; non-productive area is total minus the rounded block total, for example 20 -
             // 17.3 = 2.7 ha.
             if (FarmManager.Scenario.TotalFarmArea > 0)
             {
-                CreateItem("Total farm area", GetXmlEnumAttributeValue(ReportUnitEnum.ha), FarmManager.Area);
+                CreateItem("Total farm area", GetXmlEnumAttributeValue(ReportUnitEnum.Ha), FarmManager.Area);
 
-                CreateItem("Non-productive area", GetXmlEnumAttributeValue(ReportUnitEnum.ha), FarmManager.Area - blockTotal);
+                CreateItem("Non-productive area", GetXmlEnumAttributeValue(ReportUnitEnum.Ha), FarmManager.Area - blockTotal);
             }
                 return CurrentSection;
             

@@ -73,7 +73,7 @@ namespace TalbeVio.Farm.Geographic.NZ.Region
         {
             get
             {
-                return RainSeasonalityEnum.ModerateSummer;
+                return RainSeasonalityEnum.Moderate;
             }
         }
 
@@ -81,7 +81,7 @@ namespace TalbeVio.Farm.Geographic.NZ.Region
         {
             get
             {
-                return PETSeasonalityEnum.A;
+                return PETSeasonalityEnum.High;
             }
         }
 
@@ -89,7 +89,7 @@ namespace TalbeVio.Farm.Geographic.NZ.Region
         {
             get
             {
-                return PETEnum.Delta;
+                return PETEnum.Item651800mmyr;
             }
         }
 
@@ -127,7 +127,7 @@ namespace TalbeVio.Farm.Geographic.NZ.Region
         public override MonthData<bool> GetPLossHighRiskMonths(double rain, SlopeEnum topography, MonthDataDouble runoff)
         {
             MonthData<bool> result = base.GetPLossHighRiskMonths(rain, topography, runoff);
-            result[MonthEnum.Aug] = true;
+            result[MonthEnum.August] = true;
             return result;
         }
 
@@ -142,13 +142,13 @@ namespace TalbeVio.Farm.Geographic.NZ.Region
         /// </summary>
         public override void ApplyClimateSeasonal(ClimateData climate, SlopeEnum slope, int distanceFromCoast)
         {
-            if (climate.RainfallSeasonalVariation == RainSeasonalityEnum.None)
+            if (climate.RainfallSeasonalVariation == RainSeasonalityEnum.Usedefault)
             {
                 // Sites under 30 from the coast get ModerateWinter. At exactly 30 or further
                 // inland they fall back to the region default, ModerateSummer.
                 if (distanceFromCoast < 30)
                 {
-                    climate.RainfallSeasonalVariation = RainSeasonalityEnum.ModerateWinter;
+                    climate.RainfallSeasonalVariation = RainSeasonalityEnum.Winterdrier;
                 }
                 else
                 {

@@ -24,7 +24,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Other
 
         public override SlopeEnum Topography
         {
-            get { return SlopeEnum.Easy; }
+            get { return SlopeEnum.Easyhill; }
         }
 
         public override BlockNutrientBudget Budget
@@ -46,7 +46,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Other
             {
                 Soil = new SoilData(block.Soil);
             }
-            Climate = new ClimateData(_block.Climate, farmManager.Region, _block.DistanceFromCoast_km, SlopeEnum.Easy);
+            Climate = new ClimateData(_block.Climate, farmManager.Region, _block.DistanceFromCoast_km, SlopeEnum.Easyhill);
         }
 
         public override void Calculate()
@@ -64,14 +64,14 @@ namespace TalbeVio.Farm.Block.ObjectModel.Other
                 double septicOut = 0;
 
                 // With ocean disposal all septic nutrients leave the farm and none reach the soil.
-                if (_block.SewageDisposalMethod == SewageDisposalEnum.OceanDisposal)
+                if (_block.SewageDisposalMethod == SewageDisposalEnum.Reticulationorcompost)
                 {
                     septicOut = 0;
                     effluentExport = septicIn;
                 }
-                else if (_block.SewageDisposalMethod == SewageDisposalEnum.DrainfieldDisposal)
+                else if (_block.SewageDisposalMethod == SewageDisposalEnum.Onsiteseptictankpackage)
                 {
-                    if (nutrient == NutrientEnum.Nitrogen)
+                    if (nutrient == NutrientEnum.N)
                     {
                         septicOut = _block.CountOfResidents;
                     }
@@ -84,7 +84,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Other
                 }
                 else
                 {
-                    if (nutrient == NutrientEnum.Nitrogen)
+                    if (nutrient == NutrientEnum.N)
                     {
                         septicOut = septicIn * 0.7;
                     }
@@ -97,7 +97,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Other
                     effluentExport = 0;
                 }
 
-                if (nutrient == NutrientEnum.Phosphorus)
+                if (nutrient == NutrientEnum.P)
                 {                    
                     // Scales phosphorus reaching water by the farm's average anion storage. For
                     // example, 60 gives 1 - 60/120 = 0.5, so half of septicOut remains.
@@ -110,7 +110,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Other
                 Budget.EffluentExport[nutrient].Value = effluentExport / Area;
                 Budget.RainNutrients[nutrient].Value = CalculateRainNutrients(nutrient);
 
-                if (nutrient == NutrientEnum.Nitrogen)
+                if (nutrient == NutrientEnum.N)
                 {
                     // other inputs
 
@@ -137,25 +137,25 @@ namespace TalbeVio.Farm.Block.ObjectModel.Other
                     leachOut = (4 * pasturedArea + 87 * cultivatedArea) * pastureLeachOut;
                     // Sets a floor of 2 per hectare, so leaching never drops below 2 * Area.
                     leachOut = Math.Max(leachOut, 2 * Area);
-                    Budget.LeachOut[NutrientEnum.Nitrogen].Value = depositionIn + leachOut / Area;
+                    Budget.LeachOut[NutrientEnum.N].Value = depositionIn + leachOut / Area;
                     // 5000 * 0.15 * 0.065 gives 48.75 per pastured hectare, divided by Area for a
                     // per-hectare value.
-                    Budget.NitrogenFixation[NutrientEnum.Nitrogen].Value = pasturedArea * 5000 * fixation * (0.13 * 0.5) / Area; // 5000 = average pasture yield and 13% BNF, half below ground and half above, through assumption
+                    Budget.NitrogenFixation[NutrientEnum.N].Value = pasturedArea * 5000 * fixation * (0.13 * 0.5) / Area; // 5000 = average pasture yield and 13% BNF, half below ground and half above, through assumption
                     // Mineralisation is derived as the balancing term, so leaching equals rain
                     // plus fixation plus mineralisation.
-                    Budget.Mineralisation[NutrientEnum.Nitrogen].Value = Budget.LeachOut[NutrientEnum.Nitrogen].Value - Budget.RainNutrients[nutrient].Value - Budget.NitrogenFixation[NutrientEnum.Nitrogen].Value;
+                    Budget.Mineralisation[NutrientEnum.N].Value = Budget.LeachOut[NutrientEnum.N].Value - Budget.RainNutrients[nutrient].Value - Budget.NitrogenFixation[NutrientEnum.N].Value;
                     // Denitrification is whatever septic nitrogen neither reaches the soil water
                     // nor is exported, so the septic flows balance.
-                    Budget.Denitrification[NutrientEnum.Nitrogen].Value = Budget.SepticIn[NutrientEnum.Nitrogen].Value - Budget.SepticOut[NutrientEnum.Nitrogen].Value - Budget.EffluentExport[NutrientEnum.Nitrogen].Value;
+                    Budget.Denitrification[NutrientEnum.N].Value = Budget.SepticIn[NutrientEnum.N].Value - Budget.SepticOut[NutrientEnum.N].Value - Budget.EffluentExport[NutrientEnum.N].Value;
                 }
-                else if (nutrient == NutrientEnum.Phosphorus)
+                else if (nutrient == NutrientEnum.P)
                 {
                     double soilLoss = 0.1;
-                    Budget.WaterRunOff[NutrientEnum.Phosphorus].Value = soilLoss;
+                    Budget.WaterRunOff[NutrientEnum.P].Value = soilLoss;
                     // Adsorption is the septic phosphorus retained in the soil after losses and
                     // export.
-                    Budget.Adsorption[NutrientEnum.Phosphorus].Value = Budget.SepticIn[NutrientEnum.Phosphorus].Value - Budget.SepticOut[NutrientEnum.Phosphorus].Value - Budget.EffluentExport[NutrientEnum.Phosphorus].Value;
-                    Budget.Mineralisation[NutrientEnum.Phosphorus].Value += soilLoss;
+                    Budget.Adsorption[NutrientEnum.P].Value = Budget.SepticIn[NutrientEnum.P].Value - Budget.SepticOut[NutrientEnum.P].Value - Budget.EffluentExport[NutrientEnum.P].Value;
+                    Budget.Mineralisation[NutrientEnum.P].Value += soilLoss;
                 }
                 else
                 {
@@ -167,7 +167,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Other
                 Budget.SepticExport[nutrient].Value += Budget.EffluentExport[nutrient].Value * Area;
             }
 
-            Budget.PhosphorusSoilLoss = Budget.LeachOut[NutrientEnum.Phosphorus].Value;
+            Budget.PhosphorusSoilLoss = Budget.LeachOut[NutrientEnum.P].Value;
             Budget.PhosphorusFertiliserLoss = 0;
             Budget.PhosphorusEffluentLoss = 0;
             FinaliseBudget();
@@ -187,7 +187,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Other
             pRemoved = 0;
             // Phosphorus lost is the sum of septic loss to water, leaching and runoff. Nothing is
             // counted as removed.
-            double pLost = Budget.SepticOut[NutrientEnum.Phosphorus].Value + Budget.LeachOut[NutrientEnum.Phosphorus].Value + Budget.WaterRunOff[NutrientEnum.Phosphorus].Value;
+            double pLost = Budget.SepticOut[NutrientEnum.P].Value + Budget.LeachOut[NutrientEnum.P].Value + Budget.WaterRunOff[NutrientEnum.P].Value;
 
             return CreateBlockPhosphorusReport(pLost);
         }
@@ -282,7 +282,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Other
             foreach (BaseBlock block in FarmManager.Blocks)
             {
                 // Only crop, improved, native and plantation blocks count, weighted by their area.
-                if (block.TypeOfBlock == BlockTypeEnum.Crop || block.TypeOfBlock == BlockTypeEnum.Improved || block.TypeOfBlock == BlockTypeEnum.Native || block.TypeOfBlock == BlockTypeEnum.Plantation)
+                if (block.TypeOfBlock == BlockTypeEnum.Cropping || block.TypeOfBlock == BlockTypeEnum.Pastoral || block.TypeOfBlock == BlockTypeEnum.TreeAndScrub || block.TypeOfBlock == BlockTypeEnum.TreeAndScrub)
                 {
                     area += block.Block.Area_ha;
                     total += block.Soil.AnionStorageCapcity * block.Block.Area_ha;

@@ -73,7 +73,7 @@ namespace TalbeVio.Farm.Structures
                 {
                     var storage = new EffluentStorageLeaching(onStructure.Enterprise);
                     //Nitrogen loss for this is not recorded in the run logic. In this case we'll just reduce the amount that shouldn't be lost back into base.
-                    amount = storage.GetStackLossAndAddNitrogenLossFactors(en, 12, StackStorageMethodEnum.bsFieldCapacity, amount);
+                    amount = storage.GetStackLossAndAddNitrogenLossFactors(en, 12, StackStorageMethodEnum.Open, amount);
                 }
 
                 var leftOver = GetAmountLeftFromPadSurface(en, amount);
@@ -113,8 +113,8 @@ namespace TalbeVio.Farm.Structures
             builder.CreateItem(@"Scraped layer disposal method", SawDustDisposal);
             builder.CreateItem(@"Solid storage method", SolidStorage);
 
-            if (SolidStorage == StackStorageMethodEnum.bsCompacted3m ||
-                SolidStorage == StackStorageMethodEnum.bsFieldCapacity)
+            if (SolidStorage == StackStorageMethodEnum.Covered ||
+                SolidStorage == StackStorageMethodEnum.Open)
             {
                 builder.CreateItem(@"Time in storage", StorageTime);
             }
@@ -183,7 +183,7 @@ namespace TalbeVio.Farm.Structures
             }
 
             // Solids not sent to silo end up back on the paddock.
-            if (SawDustDisposal != SolidDisposalMethodEnum.iifeSilo)
+            if (SawDustDisposal != SolidDisposalMethodEnum.Exported)
                 onStructure.Enterprise.GHGDung.Paddock += Solid;
         }
 
@@ -201,7 +201,7 @@ namespace TalbeVio.Farm.Structures
             //As the Effluent class calculates N lost as the conversion of NH4 to N2, N2O, and N we don't actually need to calc here as well.
             Solid = storage.GetStackLossAndAddNitrogenLossFactors(nutrient, StorageTime, SolidStorage, Solid);
 
-            if (SawDustDisposal == SolidDisposalMethodEnum.iifeSilo)
+            if (SawDustDisposal == SolidDisposalMethodEnum.Exported)
                 _farmManager.EffluentSystem.ExportedSolids[nutrient].Value += Solid;
             else
                 Effluent.Solids[nutrient].Value += Solid;

@@ -118,7 +118,7 @@ namespace TalbeVio.Farm.Block
 
         protected void ApplyIrrigationInWashed()
         {
-            if (IrrigationManager.Source == IrrSourceEnum.DairyFactoryWashings)
+            if (IrrigationManager.Source == IrrSourceEnum.Recycledborderdykeoutwash)
                 foreach (NutrientEnum nutrient in Enum.GetValues(typeof(NutrientEnum)))
                     FarmManager.Budget.IrrigationInWashed[nutrient].Value += Budget.IrrigationIn[nutrient].Value * this.Area;
         }
@@ -452,19 +452,19 @@ namespace TalbeVio.Farm.Block
         protected virtual SoilWaterContentArgs CalculateSubSoilParentMaterialContentsLayer(SoilWaterContentArgs subSoil)
         {
             SoilWaterContentArgs args = new SoilWaterContentArgs();
-            if (this.Soil.Description.ParentMaterial == ParentMaterialEnum.Gravel)
+            if (this.Soil.Description.ParentMaterial == ParentMaterialEnum.Stony)
             {
                 args.FieldCapacity = 7;
                 args.WiltingPoint = 3;
                 args.SMmax = 8;
             }
-            else if (this.Soil.Description.ParentMaterial == ParentMaterialEnum.Mudstone)
+            else if (this.Soil.Description.ParentMaterial == ParentMaterialEnum.StonyMatrix)
             {
                 args.FieldCapacity = 23;
                 args.WiltingPoint = 10;
                 args.SMmax = 30;
             }
-            else if (this.Soil.Description.ParentMaterial == ParentMaterialEnum.Pumice)
+            else if (this.Soil.Description.ParentMaterial == ParentMaterialEnum.Sandy)
             {
                 args.FieldCapacity = 13.3;
                 args.WiltingPoint = 5;
@@ -1040,7 +1040,7 @@ namespace TalbeVio.Farm.Block
             // The starting soil moisture is reset here to the wilting point plus the Feb share of
             // available water. It is a daily state carried by reference through GetDailyWater, not
             // the earlier three-quarters value used for the drainage constants.
-            maxPotentialRetention = _soilWater.WiltingPoint + (_soilWater.FieldCapacity - _soilWater.WiltingPoint) * GetEvaportationFactor(MonthEnum.Feb);
+            maxPotentialRetention = _soilWater.WiltingPoint + (_soilWater.FieldCapacity - _soilWater.WiltingPoint) * GetEvaportationFactor(MonthEnum.February);
             double factorpet = MetOfficeData.GetPETAdjustment(Climate);
 
             double forecastedRainfall = MetOfficeData.GetForecastedRainFall(-1, rainCategory, 1);
@@ -1266,7 +1266,7 @@ namespace TalbeVio.Farm.Block
             double soilWetnessForN2O;
             double daytemperature;
 
-            if (Block.Soil.SoilDescription.SoilGroup == SoilGroupEnum.Organic)
+            if (Block.Soil.SoilDescription.SoilGroup == SoilGroupEnum.Peat)
                 soilWetnessDenitrifying = Math.Min(83, 89.922 - 0.4297 * Soil.ClaySubSoil) / 100 - 0.12;
             else
                 soilWetnessDenitrifying = Math.Min(83, 89.922 - 0.4297 * Soil.ClaySubSoil) / 100 - 0.19;
@@ -1339,20 +1339,20 @@ namespace TalbeVio.Farm.Block
             double tempVariable = Math.Min((0.25 * Soil.ClaySubSoil), 10);
             PugOccurenceEnum pug = Soil.Drainage.PugOccurence;
             DrainageClassEnum drainage = Soil.Drainage.ProfileDrainageClass;
-            if (pug == PugOccurenceEnum.Nov)
+            if (pug == PugOccurenceEnum.Winterorrain)
             {
-                if (drainage == DrainageClassEnum.Moderate)
+                if (drainage == DrainageClassEnum.Moderatelywell)
                     tempVariable *= 0.75;
                 else if (drainage == DrainageClassEnum.Imperfect)
                     tempVariable *= 0.5;
                 else if (drainage == DrainageClassEnum.Poor)
                     tempVariable *= 0.25;
             }
-            else if (pug == PugOccurenceEnum.Oct)
+            else if (pug == PugOccurenceEnum.Winter)
             {
                 if (drainage == DrainageClassEnum.Well)
                     tempVariable *= 0.75;
-                else if (drainage == DrainageClassEnum.Moderate)
+                else if (drainage == DrainageClassEnum.Moderatelywell)
                     tempVariable *= 0.5;
                 else if (drainage == DrainageClassEnum.Imperfect)
                     tempVariable *= 0.25;
@@ -1361,7 +1361,7 @@ namespace TalbeVio.Farm.Block
             }
             else
             {
-                if (drainage == DrainageClassEnum.Moderate)
+                if (drainage == DrainageClassEnum.Moderatelywell)
                     tempVariable *= 0.4;
                 else if (drainage == DrainageClassEnum.Imperfect)
                     tempVariable *= 0.2;
@@ -1500,7 +1500,7 @@ namespace TalbeVio.Farm.Block
             double baseLeaching = 0;
             if (isDairy)
             {
-                if (topography == SlopeEnum.ModerateSloping || topography == SlopeEnum.SteepSloping)
+                if (topography == SlopeEnum.Easyhill || topography == SlopeEnum.Steephill)
                     stockFactor = 0.5;
                 else
                     stockFactor = 0.7;
@@ -1508,9 +1508,9 @@ namespace TalbeVio.Farm.Block
             }
             else if (isAnimal)
             {
-                if (topography == SlopeEnum.SteepSloping)
+                if (topography == SlopeEnum.Steephill)
                     stockFactor = 0.02 * blockSR + 0.4;
-                else if (topography == SlopeEnum.ModerateSloping || IsBorderDykeApplied())
+                else if (topography == SlopeEnum.Easyhill || IsBorderDykeApplied())
                     stockFactor = 0.01 * blockSR + 0.65;
                 else
                     stockFactor = 0.8;
@@ -1545,7 +1545,7 @@ namespace TalbeVio.Farm.Block
 
         protected virtual double CalculateLeachingFromSoil(double clay, double depthToStones, SoilTextureGroupEnum texture)
         {
-            if (texture == SoilTextureGroupEnum.Heavy)
+            if (texture == SoilTextureGroupEnum.Fine)
                 return 0.12762 - 0.00039886 * depthToStones * 100;
             if (clay > 30)
                 return 0.12762 - 0.00039886 * depthToStones * 100;
@@ -1648,7 +1648,7 @@ namespace TalbeVio.Farm.Block
                 // This is total N lost to water per hectare. Drainage concentration is left as NaN
                 // on moderate and steep slopes.
                 report.LostToWater = nLoss.Round();
-                if (this.Topography == SlopeEnum.ModerateSloping || this.Topography == SlopeEnum.SteepSloping)
+                if (this.Topography == SlopeEnum.Easyhill || this.Topography == SlopeEnum.Steephill)
                 {
                     report.Drainage = double.NaN;
                     return;
@@ -1730,7 +1730,7 @@ namespace TalbeVio.Farm.Block
                 foreach (MonthEnum month in MonthEnumEnumerator.GetValues())
                     _otherOrganicN[year][month].Copy(_otherOrganicN[YearData.BASE_YEAR][month]);
             }
-            Budget.FertiliserNutrients[NutrientEnum.SO4O].Value += FertiliserManager.FactorImportedFertiliserAndGetAcidity();
+            Budget.FertiliserNutrients[NutrientEnum.H].Value += FertiliserManager.FactorImportedFertiliserAndGetAcidity();
             // Only year 1 is copied from the base year. After that, ko per month becomes a
             // weighted concentration by dividing by the organic N of that month.
             _koOther[1].Copy(_koOther[YearData.BASE_YEAR]);
@@ -1749,7 +1749,7 @@ namespace TalbeVio.Farm.Block
         protected void CalculatePreviousYearLimeNutrients(LimeType lime)
         {
             this.PreviousLimeApplication = lime;
-            LimeFertiliserModel limeApplication =  FertiliserManager.CalculateLimeNutrients(PreviousLimeApplication, this.Area, MonthEnum.Jan);
+            LimeFertiliserModel limeApplication =  FertiliserManager.CalculateLimeNutrients(PreviousLimeApplication, this.Area, MonthEnum.January);
             Budget.LimeDissolution.PlusEquals(limeApplication.DissolvableNutrients);
         }
 
@@ -1904,18 +1904,18 @@ namespace TalbeVio.Farm.Block
         
         private Dictionary<PastureTypeEnum, double> _pastureQuality = new Dictionary<PastureTypeEnum, double>
         {
-            {PastureTypeEnum.NZPasture, 1},
-            {PastureTypeEnum.NZPasturePhalaris,0.95},
-            {PastureTypeEnum.NZPastureKikuyu,0.92},
-            {PastureTypeEnum.NZPastureFescue,0.9},
-            {PastureTypeEnum.TallFescueDogtail,0.85},
+            {PastureTypeEnum.Ryegrasswhiteclover, 1},
+            {PastureTypeEnum.Browntop,0.95},
+            {PastureTypeEnum.C4Kikuyupastures,0.92},
+            {PastureTypeEnum.GrassOnly,0.9},
+            {PastureTypeEnum.Unimprovedtussockgrasslands,0.85},
             {PastureTypeEnum.Lucerne,1},
-            {PastureTypeEnum.SummerCropLarge,1}
+            {PastureTypeEnum.SummerC4paspalumpastures,1}
         };
 
         public virtual PastureQualMonthType GetPastureQuality(MonthEnum month)
         {
-            return this.GetPastureQuality(PastureTypeEnum.NZPasture, month);
+            return this.GetPastureQuality(PastureTypeEnum.Ryegrasswhiteclover, month);
         }
 
         public void CreatePastureProductionReport(double pastureIntake, double utilisation, double dryMatterRemoved, double pastureGrowth)
@@ -1952,7 +1952,7 @@ namespace TalbeVio.Farm.Block
             MonthDataDouble transpirationLoss, MonthDataDouble evapoTranspirationLoss, 
             double cloverContent, double yield, double inOrganicNitrogen)
         {
-            if (this.TypeOfPastureApplied == PastureTypeEnum.SummerCropLarge)
+            if (this.TypeOfPastureApplied == PastureTypeEnum.SummerC4paspalumpastures)
                 return new MonthDataDouble();
 
             MonthDataDouble fixation = new MonthDataDouble();
@@ -2056,11 +2056,11 @@ namespace TalbeVio.Farm.Block
                 return 1.9 * Math.Min(1.2, Math.Max(0, tempFactor1 - 0.7));
             }
             double newFactor = 0;
-            if (TypeOfPastureApplied == PastureTypeEnum.TallFescueDogtail)
+            if (TypeOfPastureApplied == PastureTypeEnum.Unimprovedtussockgrasslands)
                 newFactor = 1;
             else
             {
-                if (month > MonthEnum.Jul || month < MonthEnum.Apr)
+                if (month > MonthEnum.July || month < MonthEnum.April)
                 {
                     if (temperature <= 18)
                     {
@@ -2196,7 +2196,7 @@ namespace TalbeVio.Farm.Block
 
                 if (pastureType == PastureTypeEnum.Lucerne)
                     pastureYear[month] = 1.9 * Math.Min(1.2, Math.Max(0, factorA - 0.7) * factorB); // T DM / ha
-                else if (pastureType == PastureTypeEnum.SummerCropLarge)
+                else if (pastureType == PastureTypeEnum.SummerC4paspalumpastures)
                     pastureYear[month] = 1.2 * Math.Min(1.4, Math.Max(0, factorA - 0.2) * factorB);
                 else
                 {
@@ -2350,13 +2350,13 @@ namespace TalbeVio.Farm.Block
             foreach (BaseBlock block in FarmManager.Blocks)
             {
                 
-                if (block.TypeOfBlock == BlockTypeEnum.StockExclusion || block.TypeOfBlock == BlockTypeEnum.LakeWaterSource)
+                if (block.TypeOfBlock == BlockTypeEnum.Pastoral || block.TypeOfBlock == BlockTypeEnum.CutAndCarry)
                 {
                     rainSum += block.Climate.MeanAnnualRainFall * block.Block.Area_ha;
                     areaSUm += block.Block.Area_ha;
                 }
                     
-                if (block.TypeOfBlock == BlockTypeEnum.StockExclusion || block.TypeOfBlock == BlockTypeEnum.LakeWaterSource || block.TypeOfBlock == BlockTypeEnum.Crop || block.TypeOfBlock == BlockTypeEnum.Wintering)
+                if (block.TypeOfBlock == BlockTypeEnum.Pastoral || block.TypeOfBlock == BlockTypeEnum.CutAndCarry || block.TypeOfBlock == BlockTypeEnum.Cropping || block.TypeOfBlock == BlockTypeEnum.Fodder)
                 {
                     coast = coast + block.DistanceFromCoast * block.Block.Area_ha;
                     sumBlocks += block.Block.Area_ha;
@@ -2484,7 +2484,7 @@ namespace TalbeVio.Farm.Block
             for (int j = 0; j < lossLimits.Count() ; j++)
                 if (pLoss < lossLimits[j] || pLoss == 0)
                     return Utils.GetEnum<RunOffStatusEnum>(j + 1);
-            return RunOffStatusEnum.VeryHigh;
+            return RunOffStatusEnum.Extreme;
         }
        #endregion
 
@@ -2501,13 +2501,13 @@ namespace TalbeVio.Farm.Block
               double slopeEffect = 1;
               switch (Topography)
               {
-                case SlopeEnum.GentleSloping:
+                case SlopeEnum.Rolling:
                   slopeEffect = 1.1;
                   break;
-                case SlopeEnum.ModerateSloping:
+                case SlopeEnum.Easyhill:
                   slopeEffect = 1.25;
                   break;
-                case SlopeEnum.SteepSloping:
+                case SlopeEnum.Steephill:
                   slopeEffect = 1.4;
                   break;
               }
@@ -2544,13 +2544,13 @@ namespace TalbeVio.Farm.Block
                 case SlopeEnum.Flat:
                     factor = 0.7;
                     break;
-                case SlopeEnum.GentleSloping:
+                case SlopeEnum.Rolling:
                     factor = 0.6;
                     break;
-                case SlopeEnum.ModerateSloping:
+                case SlopeEnum.Easyhill:
                     factor = 0.4;
                     break;
-                case SlopeEnum.SteepSloping:
+                case SlopeEnum.Steephill:
                     factor = 0.25;
                     break;
             }
@@ -2558,12 +2558,12 @@ namespace TalbeVio.Farm.Block
             double sr = 0;
             foreach (NutrientEnum nutrient in Enum.GetValues(typeof(NutrientEnum)))
             {
-                if (nutrient == NutrientEnum.SO4O)
+                if (nutrient == NutrientEnum.H)
                     continue;
                 // The soil data enum for runoff concentration is RUNOFF_CONCENTRATION_SOIL_DATA
                 // offset by the nutrient's value, so the order of the nutrient enum must match the
                 // soil data enum.
-                sr = this.GetSoilData(new SoilDataEventArgs((SoilDataEnum)(RUNOFF_CONCENTRATION_SOIL_DATA + (int)nutrient), this.Soil, -1, 0, this.Soil.Description.TopSoilTexture == SoilTextureEnum.Peat));
+                sr = this.GetSoilData(new SoilDataEventArgs((SoilDataEnum)(RUNOFF_CONCENTRATION_SOIL_DATA + (int)nutrient), this.Soil, -1, 0, this.Soil.Description.TopSoilTexture == SoilTextureEnum.Organic_Soil_12));
                 sr = sr / 10 / 2;
                 double runoffConcentration = waterRunoff[nutrient].Value;
                 if (nutrient == NutrientEnum.N)
@@ -2704,7 +2704,7 @@ namespace TalbeVio.Farm.Block
       protected virtual void CreateAndAddChangeInSoilComments(BlockCommentsReportType report, CompositeNutrient nutrientChanges, double samplingDepth)
       {
           CompositeNutrient nuteChanges = nutrientChanges.Clone();
-          nuteChanges[NutrientEnum.SO4O].Value = 0;
+          nuteChanges[NutrientEnum.H].Value = 0;
           List<ChangeInSoilTest> list = this.Soil.GetChangeInSoilTests(samplingDepth, nuteChanges);
           string comment = string.Format("Estimated change in soil test values for samples taken to {0}cm:", samplingDepth);
 
@@ -2782,7 +2782,7 @@ namespace TalbeVio.Farm.Block
             public void ApplyPastureNutrientTransfer(NutrientEnum nutrient, double adjustment = 1)
             {
                 double sign = 1;
-                if (nutrient == NutrientEnum.SO4O)
+                if (nutrient == NutrientEnum.H)
                     sign = -1;
                 // SO4O transfers are sign-flipped. Transfers are converted to per hectare, which
                 // needs a non-zero area and SaveUnTransfered to have been called first.

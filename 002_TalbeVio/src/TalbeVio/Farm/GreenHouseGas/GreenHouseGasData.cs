@@ -324,10 +324,10 @@ namespace TalbeVio.Farm.GreenHouseGas
           {
             {NutrientNTypeEnum.None, 0.00},
             {NutrientNTypeEnum.Urea, 2.30},
-            {NutrientNTypeEnum.Ag_Chem_Fert, 0.00},
-            {NutrientNTypeEnum.Dairy_Pond_Effluent, 7.15},
-            {NutrientNTypeEnum.Othe_Effluent, 7.15},
-            {NutrientNTypeEnum.Pig_Effluent, 7.15},
+            {NutrientNTypeEnum.DAP, 0.00},
+            {NutrientNTypeEnum.OtherNH4, 7.15},
+            {NutrientNTypeEnum.NO3, 7.15},
+            {NutrientNTypeEnum.Mixed, 7.15},
           };
       }
     }
@@ -339,9 +339,9 @@ namespace TalbeVio.Farm.GreenHouseGas
         return new Dictionary<NutrientPTypeEnum, double>
           {
             {NutrientPTypeEnum.None, 0.00},
-            {NutrientPTypeEnum.SinglePhosphate, 2.37 },
-            {NutrientPTypeEnum.DiAmmonPhosphate, 5.57 },
-            {NutrientPTypeEnum.Effluent, 2.52},
+            {NutrientPTypeEnum.Super, 2.37 },
+            {NutrientPTypeEnum.DAP, 5.57 },
+            {NutrientPTypeEnum.Rock, 2.52},
             {NutrientPTypeEnum.Other, 5.57},
           };
       }
@@ -354,8 +354,8 @@ namespace TalbeVio.Farm.GreenHouseGas
         return new Dictionary<NutrientSTypeEnum, double>
           {
             {NutrientSTypeEnum.None, 0.00},
-            {NutrientSTypeEnum.Effluent, 0.00},
-            {NutrientSTypeEnum.SingleSuper, 2.33}
+            {NutrientSTypeEnum.Elemental, 0.00},
+            {NutrientSTypeEnum.Sulphate, 2.33}
           };
       }
     }
@@ -372,8 +372,8 @@ namespace TalbeVio.Farm.GreenHouseGas
           {
             {NutrientMgTypeEnum.None, 0.00},
             {NutrientMgTypeEnum.Dolomite, 0.11 },
-            {NutrientMgTypeEnum.SuperMag, 3.08},
-            {NutrientMgTypeEnum.Effluent, 0.00},
+            {NutrientMgTypeEnum.MgOxide, 3.08},
+            {NutrientMgTypeEnum.Serpentine, 0.00},
             {NutrientMgTypeEnum.Other, 6.05},
           };
       }
@@ -418,10 +418,10 @@ namespace TalbeVio.Farm.GreenHouseGas
           {
             {NutrientNTypeEnum.None, 0},
             {NutrientNTypeEnum.Urea, 64.10},
-            {NutrientNTypeEnum.Ag_Chem_Fert, 0.00},
-            {NutrientNTypeEnum.Dairy_Pond_Effluent, 54.70},
-            {NutrientNTypeEnum.Othe_Effluent, 54.70},
-            {NutrientNTypeEnum.Pig_Effluent, 54.70},
+            {NutrientNTypeEnum.DAP, 0.00},
+            {NutrientNTypeEnum.OtherNH4, 54.70},
+            {NutrientNTypeEnum.NO3, 54.70},
+            {NutrientNTypeEnum.Mixed, 54.70},
           };
       }
     }
@@ -433,9 +433,9 @@ namespace TalbeVio.Farm.GreenHouseGas
         return new Dictionary<NutrientPTypeEnum, double>
           {
             {NutrientPTypeEnum.None, 0.00},
-            {NutrientPTypeEnum.SinglePhosphate, 28.40},
-            {NutrientPTypeEnum.DiAmmonPhosphate, 82.10},
-            {NutrientPTypeEnum.Effluent, 31.90},
+            {NutrientPTypeEnum.Super, 28.40},
+            {NutrientPTypeEnum.DAP, 82.10},
+            {NutrientPTypeEnum.Rock, 31.90},
             {NutrientPTypeEnum.Other,82.10 },
           };
       }
@@ -448,8 +448,8 @@ namespace TalbeVio.Farm.GreenHouseGas
         return new Dictionary<NutrientSTypeEnum, double>
           {
             {NutrientSTypeEnum.None, 0.00},
-            {NutrientSTypeEnum.Effluent, 0.00},
-            {NutrientSTypeEnum.SingleSuper, 3.24},
+            {NutrientSTypeEnum.Elemental, 0.00},
+            {NutrientSTypeEnum.Sulphate, 3.24},
           };
       }
     }
@@ -464,8 +464,8 @@ namespace TalbeVio.Farm.GreenHouseGas
           {
             {NutrientMgTypeEnum.None, 1.70},
             {NutrientMgTypeEnum.Dolomite, 1.70},
-            {NutrientMgTypeEnum.SuperMag, 14.50},
-            {NutrientMgTypeEnum.Effluent, 0.00},
+            {NutrientMgTypeEnum.MgOxide, 14.50},
+            {NutrientMgTypeEnum.Serpentine, 0.00},
             {NutrientMgTypeEnum.Other,25.50},
           };
       }
@@ -712,12 +712,12 @@ namespace TalbeVio.Farm.GreenHouseGas
       {
         return new Dictionary<SpeciesEnum, double>
           {
-            {SpeciesEnum.Cow, 0.005604},
+            {SpeciesEnum.Beef, 0.005604},
             {SpeciesEnum.Sheep, 0.010001},
             {SpeciesEnum.Deer, 0.005604},
-            {SpeciesEnum.Pig, 0.000075},
-            {SpeciesEnum.Goat, 0.000160},
-            {SpeciesEnum.Llama, 0.000075}
+            {SpeciesEnum.Dairy, 0.000075},
+            {SpeciesEnum.DairyGoat, 0.000160},
+            {SpeciesEnum.Other, 0.000075}
           };
       }
     }
@@ -728,12 +728,12 @@ namespace TalbeVio.Farm.GreenHouseGas
       {
         return new Dictionary<SpeciesEnum, double>
           {
-            {SpeciesEnum.Cow, 0.155033},
+            {SpeciesEnum.Beef, 0.155033},
             {SpeciesEnum.Sheep, 0.276667},
             {SpeciesEnum.Deer, 0.155033},
-            {SpeciesEnum.Pig, 0.002079},
-            {SpeciesEnum.Goat, 0.004421},
-            {SpeciesEnum.Llama, 0.002079}
+            {SpeciesEnum.Dairy, 0.002079},
+            {SpeciesEnum.DairyGoat, 0.004421},
+            {SpeciesEnum.Other, 0.002079}
           };
       }
 

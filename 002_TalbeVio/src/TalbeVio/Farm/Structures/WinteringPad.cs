@@ -56,7 +56,7 @@ namespace TalbeVio.Farm.Structures
         public void CalculateEffluentMovement(EnterpriseOnStructure onStructure, CompositeNutrient nutrientsFromStructure)
         {
             // Covered storage pads and open pads follow different loss and routing rules.
-            if (PadConstruction == WinPadConstructionEnum.CoveredStoragePad)
+            if (PadConstruction == WinPadConstructionEnum.Coveredwinteringpadoranimalshelter)
             {
                 CalculateCoveredEffluentDistribution(onStructure, nutrientsFromStructure);
             }
@@ -74,12 +74,12 @@ namespace TalbeVio.Farm.Structures
                 // figures below accumulate. For example, a month proportion of 0.1 puts 10% of
                 // each annual total in that month.
                 _farmManager.EffluentSystem.ExportedNitrogenInLiquids[month] =
-                    _farmManager.EffluentSystem.ExportedLiquids[NutrientEnum.Nitrogen].Value *
+                    _farmManager.EffluentSystem.ExportedLiquids[NutrientEnum.N].Value *
                     proportionOfNitrogenDeposited[month];
-                Effluent.LiquidsOverMonth[month][NutrientEnum.Nitrogen].Value +=
-                    Effluent.Liquids[NutrientEnum.Nitrogen].Value * proportionOfNitrogenDeposited[month];
+                Effluent.LiquidsOverMonth[month][NutrientEnum.N].Value +=
+                    Effluent.Liquids[NutrientEnum.N].Value * proportionOfNitrogenDeposited[month];
                 Effluent.SprayedNitrogenOverMonth[month] +=
-                    Effluent.SprayedOnBlocks[NutrientEnum.Nitrogen].Value * proportionOfNitrogenDeposited[month];
+                    Effluent.SprayedOnBlocks[NutrientEnum.N].Value * proportionOfNitrogenDeposited[month];
             }
         }
 
@@ -89,7 +89,7 @@ namespace TalbeVio.Farm.Structures
             ParametersSectionReportType item = builder.NewSection("Construction");
             builder.CreateItem("Pad type", PadConstruction);
                                                      
-            if(PadConstruction == WinPadConstructionEnum.CoveredStoragePad)
+            if(PadConstruction == WinPadConstructionEnum.Coveredwinteringpadoranimalshelter)
             {
                 builder.CreateItem("Material used to line the bunker", BunkerLining);
                 if (BunkerLining == WinPadBunkerLiningEnum.MatsConcreteOrLowDensityPolyethylene)
@@ -145,7 +145,7 @@ namespace TalbeVio.Farm.Structures
             {
                 double beddingRate = GetBeddingRate(onStructure, nutrientsFromStructure, nutrient);
                 double concreteRate = GetConcreteRate(nutrientsFromStructure, nutrient);
-                if (nutrient == NutrientEnum.Nitrogen)
+                if (nutrient == NutrientEnum.N)
                 {
                     double nitrogen = beddingRate * 2.0 / 100;
                     double nitrate = beddingRate * 0.02 / 100;
@@ -165,7 +165,7 @@ namespace TalbeVio.Farm.Structures
                     // Leaching is worked out on the bedding rate before the stack nitrogen loss
                     // and is subtracted after it.
                     leached = beddingRate * loss.GetStorageLeaching(nutrient) / 100;
-                    if (nutrient == NutrientEnum.Nitrogen)
+                    if (nutrient == NutrientEnum.N)
                     {
                         beddingRate = GetNitrogenStackLossNotScraped(onStructure.Enterprise, beddingRate);
                     }
@@ -200,7 +200,7 @@ namespace TalbeVio.Farm.Structures
                 // waiting, so that feed is routed and zeroed.
                 if (concreteRate > 0 || onStructure.UnUtilised[nutrient].Value > 0)
                 {
-                    if (nutrient == NutrientEnum.Nitrogen)
+                    if (nutrient == NutrientEnum.N)
                     {
                         concreteRate = AccomodateConcreteNitrogenLossFactors(onStructure, concreteRate);
                     }
@@ -214,11 +214,11 @@ namespace TalbeVio.Farm.Structures
                 }
                 if (!Liquid.Equals(0))
                 {
-                    SetEffluentLiquids(onStructure, nutrient, nutrientsFromStructure[NutrientEnum.Nitrogen].Value);
+                    SetEffluentLiquids(onStructure, nutrient, nutrientsFromStructure[NutrientEnum.N].Value);
                 }
                 // Phosphorus also feeds the dung greenhouse figures. It runs after the solid and
                 // liquid routing for the same nutrient.
-                if (nutrient == NutrientEnum.Phosphorus)
+                if (nutrient == NutrientEnum.P)
                 {
                     EffluentPhosphorusDistributionUnCovered(onStructure, leached, nutrientsFromStructure[nutrient].Value);
                 }
@@ -232,7 +232,7 @@ namespace TalbeVio.Farm.Structures
             {
                 double beddingRate = GetBeddingRate(onStructure, nutrientsFromStructure, nutrient);
                 double concreteRate = GetConcreteRate(nutrientsFromStructure, nutrient);
-                if (nutrient == NutrientEnum.Nitrogen)
+                if (nutrient == NutrientEnum.N)
                 {
                     // The covered loss is taken from the bedding before it is split into solid and
                     // liquid.
@@ -242,7 +242,7 @@ namespace TalbeVio.Farm.Structures
                 NoLiningMaterial(beddingRate, nutrient);
                 if (concreteRate > 0 || onStructure.UnUtilised[nutrient].Value > 0)
                 {
-                    if (nutrient == NutrientEnum.Nitrogen)
+                    if (nutrient == NutrientEnum.N)
                     {
                         concreteRate = AccomodateConcreteNitrogenLossFactors(onStructure, concreteRate);
                     }
@@ -254,9 +254,9 @@ namespace TalbeVio.Farm.Structures
                 }
                 if (Liquid != 0)
                 {
-                    SetEffluentLiquids(onStructure, nutrient, nutrientsFromStructure[NutrientEnum.Nitrogen].Value);
+                    SetEffluentLiquids(onStructure, nutrient, nutrientsFromStructure[NutrientEnum.N].Value);
                 }
-                if (nutrient == NutrientEnum.Phosphorus)
+                if (nutrient == NutrientEnum.P)
                 {
                     EffluentPhosphorusDistribution(onStructure, nutrientsFromStructure[nutrient].Value);
                 }
@@ -285,7 +285,7 @@ namespace TalbeVio.Farm.Structures
             double liquidRatio = Effluent.GetSeperatedSolidRatio(nutrient);
             if (BunkerLining == WinPadBunkerLiningEnum.MatsConcreteOrLowDensityPolyethylene)
             {
-                if (UnLinedCleaning == ManureRemovalMethodEnum.Scrape)
+                if (UnLinedCleaning == ManureRemovalMethodEnum.Scrapingnowater)
                 {
                     if (SolidSeparation)
                     {
@@ -345,10 +345,10 @@ namespace TalbeVio.Farm.Structures
             //Attaches to Total Nitrogen Deposited at the beginning of the LivestockEnterprise Model. 
             double concreteRate = totalNitrogen*TimeApron/24.0;
             double nutrientLeftOver =
-                CalculateSolidLiquidFromSurfaceAndGetLeftOver(Surface, NutrientEnum.Phosphorus, apronDeposit, leached);
+                CalculateSolidLiquidFromSurfaceAndGetLeftOver(Surface, NutrientEnum.P, apronDeposit, leached);
             if (concreteRate > 0)
             {
-                ScrapingNoWater(onStructure, NutrientEnum.Phosphorus, concreteRate, SolidSeparation, ScrapedStack);
+                ScrapingNoWater(onStructure, NutrientEnum.P, concreteRate, SolidSeparation, ScrapedStack);
             }
 
             // Half of the bunker months, rounded, is used as the storage time for the solids and
@@ -356,7 +356,7 @@ namespace TalbeVio.Farm.Structures
             onStructure.Enterprise.GHGDung.StorageTime += GetDungStorageTime(((double) TimeBunker / 2.0).Round(), Solid + nutrientLeftOver);
             onStructure.Enterprise.GHGDung.Paddock += nutrientLeftOver;
             // Exported solids stay out of the paddock dung total.
-            if (SolidDisposal != SolidDisposalMethodEnum.Export)
+            if (SolidDisposal != SolidDisposalMethodEnum.Exported)
             {
                 onStructure.Enterprise.GHGDung.Paddock += Solid;
             }
@@ -376,17 +376,17 @@ namespace TalbeVio.Farm.Structures
                 double apronDeposit = totalNitrogen*(1-(TimeApron/24.0));
                 
                 double concreteRate = totalNitrogen*TimeApron/24.0;
-                NoLiningMaterial(apronDeposit, NutrientEnum.Phosphorus);
+                NoLiningMaterial(apronDeposit, NutrientEnum.P);
                 double dungForStockYard = 0;
                 // Dung from the bunker counts as stockyard dung only when the bunker is not
                 // scraped.
-                if (UnLinedCleaning != ManureRemovalMethodEnum.Scrape)
+                if (UnLinedCleaning != ManureRemovalMethodEnum.Scrapingnowater)
                 {
                     dungForStockYard = Solid;
                 }
                 if (concreteRate > 0)
                 {
-                    ScrapingNoWater(onStructure, NutrientEnum.Phosphorus, concreteRate, SolidSepApron, StackApron);
+                    ScrapingNoWater(onStructure, NutrientEnum.P, concreteRate, SolidSepApron, StackApron);
                 }
 
                 if (BunkerLining != WinPadBunkerLiningEnum.MatsConcreteOrLowDensityPolyethylene)
@@ -405,7 +405,7 @@ namespace TalbeVio.Farm.Structures
                     dungForStockYard = GetDungStorageTime(TimeStorage, Solid-dungForStockYard);
                 }
                 onStructure.Enterprise.GHGDung.StorageTime += dungForStockYard;
-                if (SolidDisposal != SolidDisposalMethodEnum.Export)
+                if (SolidDisposal != SolidDisposalMethodEnum.Exported)
                 {
                     onStructure.Enterprise.GHGDung.Paddock += Solid;
                 }
@@ -422,18 +422,18 @@ namespace TalbeVio.Farm.Structures
                 {
                     onStructure.LiquidStreamEffluent += Liquid;
                 }
-                else if (LiquidTreatment == WinPadEffTreatEnum.SprayedOneFieldPerApplication)
+                else if (LiquidTreatment == WinPadEffTreatEnum.Sprayfromsump)
                 {
                     onStructure.Enterprise.GHGDung.Paddock += Liquid;
                 }
-                else if (LiquidTreatment == WinPadEffTreatEnum.HoldingPondNopump ||
-                         LiquidTreatment == WinPadEffTreatEnum.AnaerobicPond)
+                else if (LiquidTreatment == WinPadEffTreatEnum.Item2ponddischarge ||
+                         LiquidTreatment == WinPadEffTreatEnum.Item2ponddischarge)
                 {
                     onStructure.Enterprise.GHGDung.Anaerobic += Liquid;
                 }
-                else if (LiquidTreatment == WinPadEffTreatEnum.Pond1xyear1 ||
-                         LiquidTreatment == WinPadEffTreatEnum.SprayedRegularlyOneField ||
-                         LiquidTreatment == WinPadEffTreatEnum.SprayedStirredRegularly)
+                else if (LiquidTreatment == WinPadEffTreatEnum.HoldingpondSprayinginfrequently ||
+                         LiquidTreatment == WinPadEffTreatEnum.HoldingpondSprayregularly ||
+                         LiquidTreatment == WinPadEffTreatEnum.HoldingpondStirsprayregularly)
                 {
                     onStructure.Enterprise.GHGDung.HoldingPondShort += Liquid;
                 }
@@ -451,9 +451,9 @@ namespace TalbeVio.Farm.Structures
             {
                 onStructure.Enterprise.Effluent.FromWinteringPad.Liquids[nutrient].Value += Liquid;
             }
-            else if (LiquidTreatment == WinPadEffTreatEnum.SprayedOneFieldPerApplication)
+            else if (LiquidTreatment == WinPadEffTreatEnum.Sprayfromsump)
             {
-                if (nutrient == NutrientEnum.Nitrogen)
+                if (nutrient == NutrientEnum.N)
                 {
                     Liquid = EffluentDistributionModel.CalculateNitrogenLossOff(enterprise,
                         NitrogenLossAtmosphericStructureEnum.Lspray, Liquid);
@@ -464,9 +464,9 @@ namespace TalbeVio.Farm.Structures
                 Effluent.SprayedOnBlocks[nutrient].Value += Liquid + onStructure.UnUtilised[nutrient].Value;
                 onStructure.UnUtilised[nutrient].Value = 0;
             }
-            else if (LiquidTreatment == WinPadEffTreatEnum.HoldingPondNopump)
+            else if (LiquidTreatment == WinPadEffTreatEnum.Item2ponddischarge)
             {
-                if (nutrient == NutrientEnum.Nitrogen)
+                if (nutrient == NutrientEnum.N)
                 {
                     Liquid = EffluentDistributionModel.CalculateNitrogenLossOff(enterprise,
                         NitrogenLossAtmosphericStructureEnum.Lpond, Liquid);
@@ -478,13 +478,13 @@ namespace TalbeVio.Farm.Structures
                 // The stream receives the liquid less the sludge, measured before the sludge
                 // nitrogen loss below.
                 _farmManager.EffluentSystem.PondToStream[nutrient].Value += Liquid - _sludge;
-                if (nutrient == NutrientEnum.Nitrogen)
+                if (nutrient == NutrientEnum.N)
                 {
                     _sludge = EffluentDistributionModel.CalculateNitrogenLossOff(enterprise,
                         NitrogenLossAtmosphericStructureEnum.Lsludge, _sludge);
                 }
 
-                if (Pondslurry == SolidDisposalMethodEnum.Export)
+                if (Pondslurry == SolidDisposalMethodEnum.Exported)
                 {
                     _farmManager.EffluentSystem.ExportedSolids[nutrient].Value += _sludge;
                 }
@@ -495,7 +495,7 @@ namespace TalbeVio.Farm.Structures
 
                 onStructure.UnUtilised[nutrient].Value = 0;
             }
-            else if (LiquidTreatment == WinPadEffTreatEnum.RCMWithFixedCoverAndTransferPump)
+            else if (LiquidTreatment == WinPadEffTreatEnum.Allexported)
             {
                 // In this branch the liquid and unutilised feed are exported as liquids.
                 Liquid += onStructure.UnUtilised[nutrient].Value;
@@ -512,7 +512,7 @@ namespace TalbeVio.Farm.Structures
                     onStructure.UnUtilised[nutrient].Value);
                 Effluent.SprayedOnBlocks[nutrient].Value += sprayedOnBlock;
 
-                if (Pondslurry == SolidDisposalMethodEnum.Export)
+                if (Pondslurry == SolidDisposalMethodEnum.Exported)
                 {
                     _farmManager.EffluentSystem.ExportedSolids[nutrient].Value += pondSludge;
                 }
@@ -573,12 +573,12 @@ namespace TalbeVio.Farm.Structures
         private void CalculateHoldingPond(NutrientEnum nutrient, double nutrientInPutIn, ref double liquid, ref double pondSludge, LivestockEnterprise enterprise, double unutilisedFeed)
         {
             HoldingPondEffluent effluent = new HoldingPondEffluent(enterprise, Effluent);
-            if (LiquidTreatment == WinPadEffTreatEnum.Pond1xyear1 ||
-                LiquidTreatment == WinPadEffTreatEnum.SprayedRegularlyOneField)
+            if (LiquidTreatment == WinPadEffTreatEnum.HoldingpondSprayinginfrequently ||
+                LiquidTreatment == WinPadEffTreatEnum.HoldingpondSprayregularly)
             {
                 effluent.Sprayed = HoldingPondEffluent.SprayMethod.Regularly;
             }
-            else if (LiquidTreatment == WinPadEffTreatEnum.SprayedStirredRegularly)
+            else if (LiquidTreatment == WinPadEffTreatEnum.HoldingpondStirsprayregularly)
             {
                 effluent.Sprayed = HoldingPondEffluent.SprayMethod.StirredAndSprayedRegularly;
             }
@@ -592,7 +592,7 @@ namespace TalbeVio.Farm.Structures
         {
             EffluentStorageLeaching loss = new EffluentStorageLeaching(onStructure.Enterprise);
             Solid = loss.GetStackLossAndAddNitrogenLossFactors(nutrient, TimeStorage, SolidStorage, Solid);
-            if (SolidDisposal == SolidDisposalMethodEnum.Export)
+            if (SolidDisposal == SolidDisposalMethodEnum.Exported)
             {
                 _farmManager.EffluentSystem.ExportedSolids[nutrient].Value += Solid;
             }
@@ -683,7 +683,7 @@ namespace TalbeVio.Farm.Structures
                  Solid += onStructure.UnUtilised[nutrient].Value;
                  Liquid += (concreteRate * (1 - liquidRatio));
             }
-            else if (ManureApron == ManureRemovalMethodEnum.Scrape && scrapedStack)
+            else if (ManureApron == ManureRemovalMethodEnum.Scrapingnowater && scrapedStack)
             {
                 Solid += concreteRate;
                 Solid += onStructure.UnUtilised[nutrient].Value;
@@ -712,8 +712,8 @@ namespace TalbeVio.Farm.Structures
                 liquidBuilder.CreateItem("Treatment method", LiquidTreatment);
                 // Spraying per application and the covered tank with pump have no pond, so no
                 // slurry disposal is shown.
-                if (LiquidTreatment != WinPadEffTreatEnum.SprayedOneFieldPerApplication &&
-                    LiquidTreatment != WinPadEffTreatEnum.RCMWithFixedCoverAndTransferPump)
+                if (LiquidTreatment != WinPadEffTreatEnum.Sprayfromsump &&
+                    LiquidTreatment != WinPadEffTreatEnum.Allexported)
                 {
                     liquidBuilder.CreateItem("Pond solid disposal method", Pondslurry);
                 }
@@ -744,7 +744,7 @@ namespace TalbeVio.Farm.Structures
         {
             // Straw packing management selects the straw-at-start variant of the storage time
             // calculation.
-            var shouldUseStrawAtStart = SolidStorage == StackStorageMethodEnum.StrawSolidPackingManagement;
+            var shouldUseStrawAtStart = SolidStorage == StackStorageMethodEnum.Covered;
             return EffluentDistributionModel.GetDungStorageTime(timeStorage, dungStored, shouldUseStrawAtStart);
         }
     }

@@ -59,17 +59,17 @@ namespace TalbeVio.Farm.Effluent
 
         private static Dictionary<EffluentAppRatesEnum, double> _depthFactorOfP = new Dictionary<EffluentAppRatesEnum, double>()
                                                                            {
-                                                                               { EffluentAppRatesEnum.Surface, .20 },
-                                                                               { EffluentAppRatesEnum.Incorpo_upto_4cm, .40 },
-                                                                               { EffluentAppRatesEnum.Inc_4_6cm, .70 },
-                                                                               { EffluentAppRatesEnum.Inc_6_8cm, 1 }
+                                                                               { EffluentAppRatesEnum.Lowapplicationmethod, .20 },
+                                                                               { EffluentAppRatesEnum.Item12mm, .40 },
+                                                                               { EffluentAppRatesEnum.Item1224mm, .70 },
+                                                                               { EffluentAppRatesEnum.Item24mm, 1 }
                                                                            };
 
         private static Dictionary<FactoryEffluentEnum, CompositeNutrient> _effluentSourceData = new Dictionary<FactoryEffluentEnum, CompositeNutrient>()
                                                                                                    {
-                                                                                                       { FactoryEffluentEnum.Dairy, CompositeNutrient.Create(0.14, 0.065, 0.15, 0.015, 0.125, 0.01, 0.043, 0)},
-                                                                                                       { FactoryEffluentEnum.Meat, CompositeNutrient.Create(0.13, 0.063, 0.15, 0.088, 0.105, 0.01, 0.038, 0)},
-                                                                                                       { FactoryEffluentEnum.Vegetable, CompositeNutrient.Create(0.15, 0.04, 0.15, 0.015, 0.048, 0.01, 0.055, 0)},
+                                                                                                       { FactoryEffluentEnum.Lacticacidwhey, CompositeNutrient.Create(0.14, 0.065, 0.15, 0.015, 0.125, 0.01, 0.043, 0)},
+                                                                                                       { FactoryEffluentEnum.Sulphuricacidwhey, CompositeNutrient.Create(0.13, 0.063, 0.15, 0.088, 0.105, 0.01, 0.038, 0)},
+                                                                                                       { FactoryEffluentEnum.Cheesewhey, CompositeNutrient.Create(0.15, 0.04, 0.15, 0.015, 0.048, 0.01, 0.055, 0)},
                                                                                                    };
 
         #endregion
@@ -235,7 +235,7 @@ namespace TalbeVio.Farm.Effluent
             {
                 var padInfo = p.Structure as Feedpad;
 
-                if (padInfo.FeedPadSolidDisposalMethod == SolidDisposalMethodEnum.Spread)
+                if (padInfo.FeedPadSolidDisposalMethod == SolidDisposalMethodEnum.Spreadonselectedblocks)
                 {
                     if (_areaOfFeedPadSolids <= 0)
                     {
@@ -243,7 +243,7 @@ namespace TalbeVio.Farm.Effluent
                         throw new TalbeVioValidationException(msg);
                     }
 
-                    if (!_farmManager.IsBlockOnFarm(BlockTypeEnum.Grazeable))
+                    if (!_farmManager.IsBlockOnFarm(BlockTypeEnum.Pastoral))
                     {
                         string msg = string.Format("Solids disposal from feeding pads was selected as Spread over pastoral blocks but there are no pastoral blocks on the farm");
                         throw new TalbeVioValidationException(msg);
@@ -259,7 +259,7 @@ namespace TalbeVio.Farm.Effluent
             {
                 var padInfo = p.Structure as StandoffPad;
 
-                if (padInfo.SawDustDisposal == SolidDisposalMethodEnum.Spread)
+                if (padInfo.SawDustDisposal == SolidDisposalMethodEnum.Spreadonselectedblocks)
                 {
                     if (_areaofLoafingPad <= 0)
                     {
@@ -267,7 +267,7 @@ namespace TalbeVio.Farm.Effluent
                         throw new TalbeVioValidationException(msg);
                     }
 
-                    if (!_farmManager.IsBlockOnFarm(BlockTypeEnum.Grazeable))
+                    if (!_farmManager.IsBlockOnFarm(BlockTypeEnum.Pastoral))
                     {
                         string msg = string.Format("Solids disposal from winter loafing/standoff pads was selected as Spread over pastoral blocks but there are no pastoral blocks on the farm to receive the effluent");
                         throw new TalbeVioValidationException(msg);
@@ -282,10 +282,10 @@ namespace TalbeVio.Farm.Effluent
             {
                 var padInfo = p.Structure as WinteringPad;
 
-                if (padInfo.LiquidTreatment == WinPadEffTreatEnum.Appliedblocks
-                    || padInfo.LiquidTreatment == WinPadEffTreatEnum.AppliedblocksSpring
-                    || padInfo.LiquidTreatment == WinPadEffTreatEnum.AppliedblocksWsp
-                    || padInfo.LiquidTreatment == WinPadEffTreatEnum.AppliedblocksSpWsp)
+                if (padInfo.LiquidTreatment == WinPadEffTreatEnum.Sprayfromsump
+                    || padInfo.LiquidTreatment == WinPadEffTreatEnum.HoldingpondSprayinginfrequently
+                    || padInfo.LiquidTreatment == WinPadEffTreatEnum.HoldingpondSprayregularly
+                    || padInfo.LiquidTreatment == WinPadEffTreatEnum.HoldingpondStirsprayregularly)
                 {
                     if (_areaOfWinteringPadEffluent <= 0)
                     {
@@ -300,13 +300,13 @@ namespace TalbeVio.Farm.Effluent
                     throw new TalbeVioValidationException(msg);
                 }
 
-                if (padInfo.Pondslurry == SolidDisposalMethodEnum.Spread && _areaOfWinteringPadPondSludge <= 0)
+                if (padInfo.Pondslurry == SolidDisposalMethodEnum.Spreadonselectedblocks && _areaOfWinteringPadPondSludge <= 0)
                 {
                     var msg = string.Format("Pond sludge disposal for wintering pads/barns or animal shelters was selected as Spread selected blocks but blocks to apply seperated solids to have not been specified");
                     throw new TalbeVioValidationException(msg);
                 }
 
-                if (padInfo.SolidDisposal == SolidDisposalMethodEnum.Spread)
+                if (padInfo.SolidDisposal == SolidDisposalMethodEnum.Spreadonselectedblocks)
                 {
                     if (_areaOfWinteringPadSolids <= 0)
                     {
@@ -314,7 +314,7 @@ namespace TalbeVio.Farm.Effluent
                         throw new TalbeVioValidationException(msg);
                     }
 
-                    if (!_farmManager.IsBlockOnFarm(BlockTypeEnum.Grazeable))
+                    if (!_farmManager.IsBlockOnFarm(BlockTypeEnum.Pastoral))
                     {
                         string msg = string.Format("Solids disposal from wintering pad/animal shelter was selected as Spread selected blocks but there are no pastoral blocks on the farm to receive the effluent");
                         throw new TalbeVioValidationException(msg);
@@ -325,7 +325,7 @@ namespace TalbeVio.Farm.Effluent
 
         private void ValidateLiquidEffluentAppliedOnBlocks()
         {
-            if (EffluentDisposal == EffluentDisposalEnum.SprayToBlock)
+            if (EffluentDisposal == EffluentDisposalEnum.Sprayfromsump)
             {
                 if (!IsEffluentAppliedOnBlocks())
                 {
@@ -335,9 +335,9 @@ namespace TalbeVio.Farm.Effluent
                 }
 
             }
-            else if (EffluentDisposal == EffluentDisposalEnum.TreatInHoldingPond)
+            else if (EffluentDisposal == EffluentDisposalEnum.Holdingpond)
             {
-                if (LiquidEffluentDisposal != LiquidEffluentDisposalMethodEnum.StirTransferBySpray)
+                if (LiquidEffluentDisposal != LiquidEffluentDisposalMethodEnum.Liquidexported)
                 {
                     var reason = string.Empty;
 
@@ -345,12 +345,12 @@ namespace TalbeVio.Farm.Effluent
                     {
                         reason = string.Format("A holding pond liquid disposal system that required spray effluent blocks was set up on the 'Farm dairy effluent system' data but no blocks to receive farm dairy effluent have been set.");
                     }
-                    else if (PondsSolidsDisposal == SeparatedSolidsDisposalMethodEnum.Spread
+                    else if (PondsSolidsDisposal == SeparatedSolidsDisposalMethodEnum.Spreadonselectedblocks
                         && PondFrequency == 1 && AreaOfPondSludge <= 0)
                     {
                         reason = string.Format("Pond sludge disposal for holding ponds was selected as Spread selected blocks but blocks to apply pond sludge to have not been specified.");
                     }
-                    else if (SeparatedSolidsDisposal == SeparatedSolidsDisposalMethodEnum.Spread
+                    else if (SeparatedSolidsDisposal == SeparatedSolidsDisposalMethodEnum.Spreadonselectedblocks
                         && _areaOfHoldingPondSeperatedSolids <= 0)
                     {
                         reason = string.Format("Separated solids from holding ponds was selected as Spread on selected blocks but blocks to apply separated solids to have not been selected.");
@@ -370,16 +370,16 @@ namespace TalbeVio.Farm.Effluent
                 // pond only when the liquid is stirred and transferred by spray.
                 if (IsEffluentAppliedOnBlocks())
                 {
-                    if (LiquidEffluentDisposal != LiquidEffluentDisposalMethodEnum.StirTransferBySpray)
+                    if (LiquidEffluentDisposal != LiquidEffluentDisposalMethodEnum.Liquidexported)
                     {
                         string msg = string.Format("Blocks to receive effluent have been setup but the effluent disposal system method is not {0} or {1} which is required for spray effluent blocks",
-                                                  EffluentDisposalEnum.SprayToBlock, EffluentDisposalEnum.TreatInHoldingPond);
+                                                  EffluentDisposalEnum.Sprayfromsump, EffluentDisposalEnum.Holdingpond);
                         throw new TalbeVioValidationException(msg);
                     }
                 }
 
-                if (EffluentDisposal == EffluentDisposalEnum.TwoPond &&
-                    PondsSolidsDisposal == SeparatedSolidsDisposalMethodEnum.Spread &&
+                if (EffluentDisposal == EffluentDisposalEnum.Item2ponddischarge &&
+                    PondsSolidsDisposal == SeparatedSolidsDisposalMethodEnum.Spreadonselectedblocks &&
                     PondFrequency == 1 && AreaOfPondSludge <= 0)
                 {
                     string msg = string.Format("Pond sludge disposal for 2 pond system ponds was selected as Spread selected blocks but blocks to apply pond sludge to have not been specified");
@@ -402,16 +402,16 @@ namespace TalbeVio.Farm.Effluent
 
         public ParametersSectionReportType CreateParameterReport()
         {
-            if (EffluentDisposal != EffluentDisposalEnum.None)
+            if (EffluentDisposal != EffluentDisposalEnum.Undefined)
             {
                 var parameterData = new ParameterReportBuilder();
 
                 parameterData.NewSection("Farm dairy effluent disposal system");
                 parameterData.CreateItem("Effluent disposal method", EffluentDisposal);
 
-                if (EffluentDisposal != EffluentDisposalEnum.SprayOffFarm)
+                if (EffluentDisposal != EffluentDisposalEnum.Allexported)
                 {
-                    if (EffluentDisposal == EffluentDisposalEnum.TreatInHoldingPond || EffluentDisposal == EffluentDisposalEnum.TwoPond)
+                    if (EffluentDisposal == EffluentDisposalEnum.Holdingpond || EffluentDisposal == EffluentDisposalEnum.Item2ponddischarge)
                     {
                         parameterData.CreateItem("Pond sludge disposal method", PondsSolidsDisposal);
                     }
@@ -419,7 +419,7 @@ namespace TalbeVio.Farm.Effluent
                     // Passes PondsSolidsDisposal with the separation flag.
                     parameterData.CreateItem("Solid separation and disposal", SolidSeparation, PondsSolidsDisposal);
 
-                    if (EffluentDisposal == EffluentDisposalEnum.TreatInHoldingPond)
+                    if (EffluentDisposal == EffluentDisposalEnum.Holdingpond)
                     {
                         parameterData.CreateItem("Liquid disposal method", LiquidEffluentDisposal);
                     }
@@ -694,22 +694,22 @@ namespace TalbeVio.Farm.Effluent
                     // Effluent solids
                     switch (solids.SolidEffluentSource)
                     {
-                        case SolidEffluentSourceEnum.Pondsldg:
+                        case SolidEffluentSourceEnum.Pondsolidssludge:
                             // Sludge per hectare is multiplied by PondFrequency, so a block gets
                             // the sludge load times that count.
                             distributionSolids = (Distribution.PondSludge[nutrient].Value / AreaOfPondSludge) * PondFrequency;
                             break;
-                        case SolidEffluentSourceEnum.Seldg:
+                        case SolidEffluentSourceEnum.Holdingpondseparatedsolids:
                             // Each solid application on a block takes a full per-hectare share.
                             // GetSolidEffluentArea counts a block's area once per matching
                             // application, so repeated applications still add up to the source
                             // total.
                             distributionSolids = distributionSolids + Distribution.Solids[nutrient].Value / _areaOfHoldingPondSeperatedSolids;
                             break;
-                        case SolidEffluentSourceEnum.WintPadsWastes:
+                        case SolidEffluentSourceEnum.Pondsolidssludgewinteringpad:
                             distributionSolids = distributionSolids + winteringPads.Sum(effluentSolids) / _areaOfWinteringPadPondSludge;
                             break;
-                        case SolidEffluentSourceEnum.FeedPadWastes:
+                        case SolidEffluentSourceEnum.Solidsfromfeedpad:
                             if (feedPad == null)
                             {
                                 throw new TalbeVioInvalidDataException("A Feed pad has been selected as an effluent source but no Wintering Pads are defined on the farm");
@@ -717,10 +717,10 @@ namespace TalbeVio.Farm.Effluent
 
                             distributionSolids = distributionSolids + feedPad.Effluent.Solids[nutrient].Value / _areaOfFeedPadSolids;
                             break;
-                        case SolidEffluentSourceEnum.SolidWastesWP:
+                        case SolidEffluentSourceEnum.Solidsfromwinteringpad:
                             distributionSolids = distributionSolids + winteringPads.Sum(sprayedSolids) / _areaOfWinteringPadSolids;
                             break;
-                        case SolidEffluentSourceEnum.StandoffpadWastes:
+                        case SolidEffluentSourceEnum.Solidsfromloafingpad:
                             if (standOff == null)
                             {
                                 throw new TalbeVioInvalidDataException("A StandOff pad has been selected as an effluent source but no Wintering Pads are defined on the farm");
@@ -745,13 +745,13 @@ namespace TalbeVio.Farm.Effluent
                     // Imported solids
                     switch (solids.SolidEffluentSource)
                     {
-                        case SolidEffluentSourceEnum.ImpDN:
+                        case SolidEffluentSourceEnum.Importeddairyeffluent:
                             distributionSolids = ImportedSolids[nutrient].Value / AreaOfImportedDairySolids;
                             break;
-                        case SolidEffluentSourceEnum.ImpSepD:
+                        case SolidEffluentSourceEnum.ImportedpiggeryeffluentScreened:
                             distributionSolids = _farmManager.PiggeryEffluent.SolidsSeperation[nutrient].Value / _areaOfImportedPigSeperatedSolids;
                             break;
-                        case SolidEffluentSourceEnum.ImpS:
+                        case SolidEffluentSourceEnum.ImportedpiggeryeffluentPond:
                             distributionSolids = _farmManager.PiggeryEffluent.SolidsImported[nutrient].Value / _areaOfImportedPigSolids;
                             break;
                         default:
@@ -769,10 +769,10 @@ namespace TalbeVio.Farm.Effluent
             }
 
             //because N and P go to load and others don't have to be negative
-            effluentLiquid[NutrientEnum.Other].Value = -effluentLiquid[NutrientEnum.Other].Value;
-            effluentSolid[NutrientEnum.Other].Value = -effluentSolid[NutrientEnum.Other].Value;
-            importedLiquid[NutrientEnum.Other].Value = -importedLiquid[NutrientEnum.Other].Value;
-            importedSolid[NutrientEnum.Other].Value = -importedSolid[NutrientEnum.Other].Value;
+            effluentLiquid[NutrientEnum.H].Value = -effluentLiquid[NutrientEnum.H].Value;
+            effluentSolid[NutrientEnum.H].Value = -effluentSolid[NutrientEnum.H].Value;
+            importedLiquid[NutrientEnum.H].Value = -importedLiquid[NutrientEnum.H].Value;
+            importedSolid[NutrientEnum.H].Value = -importedSolid[NutrientEnum.H].Value;
 
             #region outputs
 
@@ -789,7 +789,7 @@ namespace TalbeVio.Farm.Effluent
         {
             // None and Other have no table entry, so an empty nutrient set is returned instead of
             // failing the lookup.
-            if (source == FactoryEffluentEnum.None || source == FactoryEffluentEnum.Other)
+            if (source == FactoryEffluentEnum.None || source == FactoryEffluentEnum.Userdefined)
             {
                 return new CompositeNutrient();
             }
@@ -979,12 +979,12 @@ namespace TalbeVio.Farm.Effluent
                     AreaOfLiquidEffluent += blockOfLand.Area * effluentArea;
                 }
 
-                AreaOfPondSludge += GetSolidEffluentArea(blockOfLand, SolidEffluentSourceEnum.Pondsldg);
-                _areaOfHoldingPondSeperatedSolids += GetSolidEffluentArea(blockOfLand, SolidEffluentSourceEnum.Seldg);
-                _areaOfWinteringPadSolids += GetSolidEffluentArea(blockOfLand, SolidEffluentSourceEnum.SolidWastesWP);
-                _areaOfWinteringPadPondSludge += GetSolidEffluentArea(blockOfLand, SolidEffluentSourceEnum.WintPadsWastes);
-                _areaOfFeedPadSolids += GetSolidEffluentArea(blockOfLand, SolidEffluentSourceEnum.FeedPadWastes);
-                _areaofLoafingPad += GetSolidEffluentArea(blockOfLand, SolidEffluentSourceEnum.StandoffpadWastes);
+                AreaOfPondSludge += GetSolidEffluentArea(blockOfLand, SolidEffluentSourceEnum.Pondsolidssludge);
+                _areaOfHoldingPondSeperatedSolids += GetSolidEffluentArea(blockOfLand, SolidEffluentSourceEnum.Holdingpondseparatedsolids);
+                _areaOfWinteringPadSolids += GetSolidEffluentArea(blockOfLand, SolidEffluentSourceEnum.Solidsfromwinteringpad);
+                _areaOfWinteringPadPondSludge += GetSolidEffluentArea(blockOfLand, SolidEffluentSourceEnum.Pondsolidssludgewinteringpad);
+                _areaOfFeedPadSolids += GetSolidEffluentArea(blockOfLand, SolidEffluentSourceEnum.Solidsfromfeedpad);
+                _areaofLoafingPad += GetSolidEffluentArea(blockOfLand, SolidEffluentSourceEnum.Solidsfromloafingpad);
 
                 foreach (FertiliserApplicationRuleType rule in blockOfLand.FertiliserManager.RuleApplication)
                 {
@@ -1049,7 +1049,7 @@ namespace TalbeVio.Farm.Effluent
                                           enterprise.Effluent.FromWinteringPad.Liquids[(NutrientEnum)nutrient].Value +
                                           enterprise.Effluent.FromStandOff.Liquids[(NutrientEnum)nutrient].Value;
 
-                    if (EffluentDisposal == EffluentDisposalEnum.SprayToBlock)
+                    if (EffluentDisposal == EffluentDisposalEnum.Sprayfromsump)
                     {
                         if (nutrient == NutrientEnum.N)
                         {
@@ -1060,7 +1060,7 @@ namespace TalbeVio.Farm.Effluent
                         // is reduced for spray losses first.
                         Distribution.SprayedOnBlocks[(NutrientEnum)nutrient].Value += holdingPondEffluent + unutilisedFeed;
                     }
-                    else if (EffluentDisposal == EffluentDisposalEnum.TwoPond)
+                    else if (EffluentDisposal == EffluentDisposalEnum.Item2ponddischarge)
                     {
                         if (nutrient == NutrientEnum.N)
                         {
@@ -1080,7 +1080,7 @@ namespace TalbeVio.Farm.Effluent
                             pondSludgeOut = EffluentDistributionModel.CalculateNitrogenLossOff(enterprise, NitrogenLossAtmosphericStructureEnum.Lsludge, pondSludgeOut);
                         }
 
-                        if (PondsSolidsDisposal == SeparatedSolidsDisposalMethodEnum.ExportSolids)
+                        if (PondsSolidsDisposal == SeparatedSolidsDisposalMethodEnum.Otherexported)
                         {
                             ExportedSolids[(NutrientEnum)nutrient].Value += pondSludgeOut;
                         }
@@ -1089,7 +1089,7 @@ namespace TalbeVio.Farm.Effluent
                             Distribution.PondSludge[(NutrientEnum)nutrient].Value += pondSludgeOut;
                         }
                     }
-                    else if (EffluentDisposal == EffluentDisposalEnum.TreatInHoldingPond)
+                    else if (EffluentDisposal == EffluentDisposalEnum.Holdingpond)
                     {
                         if (SolidSeparation)
                         {
@@ -1108,17 +1108,17 @@ namespace TalbeVio.Farm.Effluent
                             // counts as none.
                             if (TimeInStorage > 0)
                             {
-                                var storageMethod = StackStorageMethodEnum.None;
+                                var storageMethod = StackStorageMethodEnum.NoStorage;
 
-                                if (EffluentStorageMethod == EffluentStorageMethodEnum.PackedEffluentSolidsStorage)
+                                if (EffluentStorageMethod == EffluentStorageMethodEnum.Open)
                                 {
-                                    storageMethod = StackStorageMethodEnum.PackedEffluentSolidsStorage;
+                                    storageMethod = StackStorageMethodEnum.Open;
                                 }
 
                                 seperatedSolidsOut = storageLeaching.GetStackLossAndAddNitrogenLossFactors((NutrientEnum)nutrient, TimeInStorage, storageMethod, seperatedSolidsOut);
                             }
 
-                            if (SeparatedSolidsDisposal == SeparatedSolidsDisposalMethodEnum.ExportSolids)
+                            if (SeparatedSolidsDisposal == SeparatedSolidsDisposalMethodEnum.Otherexported)
                             {
                                 ExportedSolids[(NutrientEnum)nutrient].Value += seperatedSolidsOut;
                             }
@@ -1131,7 +1131,7 @@ namespace TalbeVio.Farm.Effluent
                         // Gives the liquid and sludge split for what remains after separation.
                         CalculateHoldingPond(enterprise, nutrient, holdingPondEffluent, unutilisedFeed, ref liquid, ref pondSludgeOut);
 
-                        if (LiquidEffluentDisposal == LiquidEffluentDisposalMethodEnum.StirTransferBySpray)
+                        if (LiquidEffluentDisposal == LiquidEffluentDisposalMethodEnum.Liquidexported)
                         {
                             ExportedLiquids[(NutrientEnum)nutrient].Value += liquid + unutilisedFeed;
 
@@ -1177,7 +1177,7 @@ namespace TalbeVio.Farm.Effluent
                             Distribution.SprayedOnBlocks[(NutrientEnum)nutrient].Value += liquid;
                         }
 
-                        if (PondsSolidsDisposal == SeparatedSolidsDisposalMethodEnum.ExportSolids)
+                        if (PondsSolidsDisposal == SeparatedSolidsDisposalMethodEnum.Otherexported)
                         {
                             ExportedSolids[(NutrientEnum)nutrient].Value += pondSludgeOut;
                         }
@@ -1224,25 +1224,25 @@ namespace TalbeVio.Farm.Effluent
                     {
                         nitrogenToAdd = enterprise.DungToEffluent + _farmManager.AnimalsOnStructure.Where(p => p.Enterprise == enterprise).Sum(p => p.LiquidStreamEffluent);
 
-                        if (EffluentDisposal == EffluentDisposalEnum.SprayToBlock)
+                        if (EffluentDisposal == EffluentDisposalEnum.Sprayfromsump)
                         {
                             enterprise.GHGDung.Paddock += nitrogenToAdd;
                         }
                         // This is not an else-if of the spray test above, but the two disposal
                         // values are exclusive, so only one branch runs.
-                        if (EffluentDisposal == EffluentDisposalEnum.TwoPond)
+                        if (EffluentDisposal == EffluentDisposalEnum.Item2ponddischarge)
                         {
                             enterprise.GHGDung.Anaerobic += nitrogenToAdd;
                             // Rescales the P sludge share onto the dung amount. For example, 50 kg
                             // dung with 2 of 10 kg P going to sludge gives 10 kg to slurry.
                             pondSludgeOut = (nitrogenToAdd * pondSludgeOut / holdingPondEffluent); 
 
-                            if (PondsSolidsDisposal != SeparatedSolidsDisposalMethodEnum.ExportSolids)
+                            if (PondsSolidsDisposal != SeparatedSolidsDisposalMethodEnum.Otherexported)
                             {
                                 enterprise.GHGDung.Slurry += pondSludgeOut;
                             }
                         }
-                        else if (EffluentDisposal == EffluentDisposalEnum.TreatInHoldingPond)
+                        else if (EffluentDisposal == EffluentDisposalEnum.Holdingpond)
                         {
                             if (SolidSeparation)
                             {
@@ -1250,7 +1250,7 @@ namespace TalbeVio.Farm.Effluent
                                 // solidNitrogenToAdd is declared outside the loop and set only
                                 // here, so without separation it keeps any value set earlier.
                                 solidNitrogenToAdd = nitrogenToAdd * Distribution.GetSeperatedSolidRatio(NutrientEnum.P);
-                                timeInStorage = EffluentDistributionModel.GetDungStorageTime(TimeInStorage, solidNitrogenToAdd, EffluentStorageMethod == EffluentStorageMethodEnum.CoveredEffluentSolidsStorage);
+                                timeInStorage = EffluentDistributionModel.GetDungStorageTime(TimeInStorage, solidNitrogenToAdd, EffluentStorageMethod == EffluentStorageMethodEnum.Covered);
                                 enterprise.GHGDung.StorageTime += timeInStorage;
                             }
 
@@ -1262,9 +1262,9 @@ namespace TalbeVio.Farm.Effluent
 
                             if (nitrogenToAdd > 0)
                             {
-                                if (LiquidEffluentDisposal == LiquidEffluentDisposalMethodEnum.StirAndSprayRegularly ||
-                                    LiquidEffluentDisposal == LiquidEffluentDisposalMethodEnum.StirAndSprayWhenFarmIsWet ||
-                                    LiquidEffluentDisposal == LiquidEffluentDisposalMethodEnum.StirAndSprayDuringPasturePredictionCycle)
+                                if (LiquidEffluentDisposal == LiquidEffluentDisposalMethodEnum.Stirsprayregularly ||
+                                    LiquidEffluentDisposal == LiquidEffluentDisposalMethodEnum.Sprayinfrequently ||
+                                    LiquidEffluentDisposal == LiquidEffluentDisposalMethodEnum.Sprayregularly)
                                 {
                                     enterprise.GHGDung.HoldingPondShort += nitrogenToAdd;
                                 }
@@ -1274,12 +1274,12 @@ namespace TalbeVio.Farm.Effluent
                                 }
                             }
 
-                            if (SeparatedSolidsDisposal != SeparatedSolidsDisposalMethodEnum.ExportSolids)
+                            if (SeparatedSolidsDisposal != SeparatedSolidsDisposalMethodEnum.Otherexported)
                             {
                                 enterprise.GHGDung.Paddock += solidNitrogenToAdd;
                             }
 
-                            if (PondsSolidsDisposal != SeparatedSolidsDisposalMethodEnum.ExportSolids)
+                            if (PondsSolidsDisposal != SeparatedSolidsDisposalMethodEnum.Otherexported)
                             {
                                 enterprise.GHGDung.Slurry += pondSludgeOut;
                             }
@@ -1316,12 +1316,12 @@ namespace TalbeVio.Farm.Effluent
             // Methods not listed here leave the pond's spray setting at its default.
             switch (effluentSystem.LiquidEffluentDisposal)
             {
-                case LiquidEffluentDisposalMethodEnum.StirAndSprayRegularly:
-                case LiquidEffluentDisposalMethodEnum.StirAndSprayWhenFarmIsWet:
+                case LiquidEffluentDisposalMethodEnum.Stirsprayregularly:
+                case LiquidEffluentDisposalMethodEnum.Sprayinfrequently:
                     holdingPond.Sprayed = HoldingPondEffluent.SprayMethod.Regularly;
                     break;
 
-                case LiquidEffluentDisposalMethodEnum.StirAndSprayDuringPasturePredictionCycle:
+                case LiquidEffluentDisposalMethodEnum.Sprayregularly:
                     holdingPond.Sprayed = HoldingPondEffluent.SprayMethod.StirredAndSprayedRegularly;
                     break;
             }
@@ -1354,15 +1354,15 @@ namespace TalbeVio.Farm.Effluent
             // 1.
             double treatment = 1.0;
 
-            if (treatmentMethod == LiquidEffluentDisposalMethodEnum.StirAndSprayWhenFarmIsWet)
+            if (treatmentMethod == LiquidEffluentDisposalMethodEnum.Sprayinfrequently)
             {
                 treatment = 1.0;
             }
-            else if (treatmentMethod == LiquidEffluentDisposalMethodEnum.StirAndSprayDuringPasturePredictionCycle)
+            else if (treatmentMethod == LiquidEffluentDisposalMethodEnum.Sprayregularly)
             {
                 treatment = 0.7;
             }
-            else if (treatmentMethod == LiquidEffluentDisposalMethodEnum.SprayOutToFarmCondition)
+            else if (treatmentMethod == LiquidEffluentDisposalMethodEnum.Undefined)
             {
                 treatment = 0.7;
             }

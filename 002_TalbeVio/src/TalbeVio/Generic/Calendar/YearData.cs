@@ -74,7 +74,7 @@ namespace TalbeVio.Generic.Calendar
 				throw new ArgumentOutOfRangeException("Invalid year month range specified");
 
 			// NoEntry has no cell, so it reads as 0 and never reaches the month data.
-			if (month == MonthEnum.NoEntry)
+			if (month == MonthEnum.Undefined)
 				return 0;
 			
 			return this[year][month];

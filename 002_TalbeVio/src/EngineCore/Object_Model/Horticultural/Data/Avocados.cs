@@ -6,7 +6,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural.Data
     {
         public override HortSystemEnum TypeOfSystem
         {
-            get { return HortSystemEnum.Orchard; }
+            get { return HortSystemEnum.Avocados; }
         }
 
         public Avocados()
@@ -30,7 +30,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural.Data
             Framesize = 106000; //m2/Fruit
             TimeMat = 30; //years
             DMcontent = 0.257; //proportion dm in fruit 
-            ProductUnits = HortProductYieldEnum.Tonne;
+            ProductUnits = HortProductYieldEnum.tonnespicked;
 
             // Eight nutrient values per part, in the order CompositeNutrient.Create expects. The
             // last value is 0 for every part.

@@ -14,7 +14,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Other
     {
         public override BlockTypeEnum TypeOfBlock
         {
-            get { return BlockTypeEnum.bkTypeTrees; }
+            get { return BlockTypeEnum.TreeAndScrub; }
         }
 
         private TreeBlockType _block;
@@ -25,7 +25,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Other
 
         public override TalbeVio.Schema.SlopeEnum Topography
         {
-            get { return SlopeEnum.bkIsLevel; }
+            get { return SlopeEnum.Flat; }
         }
 
         public TreeBlock(TreeBlockType block, FarmManagement farmManager)
@@ -38,7 +38,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Other
             if (block.Soil != null)
                 Soil = new SoilData(block.Soil);
             // Climate uses a flat slope, while Topography reports level.
-            Climate = new ClimateData(_block.Climate, farmManager.Region, _block.DistanceFromCoast_km, SlopeEnum.bkIsFlat);
+            Climate = new ClimateData(_block.Climate, farmManager.Region, _block.DistanceFromCoast_km, SlopeEnum.Flat);
         }
 
         public override void PreCalculate()
@@ -58,11 +58,11 @@ namespace TalbeVio.Farm.Block.ObjectModel.Other
                 if (nutrient == NutrientEnum.N)
                 {
                     Budget.RainNutrients[NutrientEnum.N].Value = 2;
-                    Budget.NitrogenFixation[NutrientEnum.N].Value = _block.BushType == BushTypeEnum.btTypeNative ? 0.5d : 1.0d;
+                    Budget.NitrogenFixation[NutrientEnum.N].Value = _block.BushType == BushTypeEnum.Native ? 0.5d : 1.0d;
                 }
                 else if (nutrient == NutrientEnum.P)
                 {
-                    Budget.SlowReleaseIn[NutrientEnum.P].Value = _block.BushType == BushTypeEnum.btTypeNative ? 0.12d : 0.10d;
+                    Budget.SlowReleaseIn[NutrientEnum.P].Value = _block.BushType == BushTypeEnum.Native ? 0.12d : 0.10d;
                 }
                 else
                 {

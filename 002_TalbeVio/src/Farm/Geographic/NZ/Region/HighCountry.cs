@@ -15,9 +15,9 @@ namespace TalbeVio.Farm.Geographic.NZ.Region
         public override Int32 LactationLength { get { return 268; } }
         public override Int32 MedianCalvingDay { get { return 218; } }
         public override String PhosphorousRiskMonths { get { return "(Usually no risk months)"; } }
-        public override RainSeasonalityEnum SeasonalRain { get { return RainSeasonalityEnum.SlightDroughtWinter; } }
-        public override PETSeasonalityEnum SeasonalPET { get { return PETSeasonalityEnum.LowPetSummer; } }
-        public override PETEnum PET { get { return PETEnum.LowPet; } }
+        public override RainSeasonalityEnum SeasonalRain { get { return RainSeasonalityEnum.Winterdrier; } }
+        public override PETSeasonalityEnum SeasonalPET { get { return PETSeasonalityEnum.Low; } }
+        public override PETEnum PET { get { return PETEnum.Item500mmyr; } }
 
         /// <summary>
         /// Monthly shares of annual rain, January first, summing to about 1; October has the

@@ -19,9 +19,9 @@ namespace TalbeVio.Farm.Geographic.NZ.Region
         /// Display text only; the months actually flagged come from GetPLossHighRiskMonths.
         /// </summary>
         public override String PhosphorousRiskMonths { get { return "(Typically Apr-Dec)"; } }
-        public override RainSeasonalityEnum SeasonalRain { get { return RainSeasonalityEnum.SlightDroughtSummer; } }
-        public override PETSeasonalityEnum SeasonalPET { get { return PETSeasonalityEnum.MediumPetSummer; } }
-        public override PETEnum PET { get { return PETEnum.MediumPet; } }
+        public override RainSeasonalityEnum SeasonalRain { get { return RainSeasonalityEnum.Low; } }
+        public override PETSeasonalityEnum SeasonalPET { get { return PETSeasonalityEnum.Moderate; } }
+        public override PETEnum PET { get { return PETEnum.Item651800mmyr; } }
 
         /// <summary>
         /// Twelve monthly shares in calendar order, January first; they sum to about 1, so annual
@@ -50,16 +50,16 @@ namespace TalbeVio.Farm.Geographic.NZ.Region
         public override MonthData<bool> GetPLossHighRiskMonths(double rain, SlopeEnum topography, MonthDataDouble runoff)
         {
             var risks = base.GetPLossHighRiskMonths(rain, topography, runoff);
-            risks[MonthEnum.Apr] = true;
+            risks[MonthEnum.April] = true;
             risks[MonthEnum.May] = true;
-            risks[MonthEnum.Jun] = true;
-            risks[MonthEnum.Jul] = true;
-            risks[MonthEnum.Aug] = true;
-            risks[MonthEnum.Sep] = true;
+            risks[MonthEnum.June] = true;
+            risks[MonthEnum.July] = true;
+            risks[MonthEnum.August] = true;
+            risks[MonthEnum.September] = true;
 
-            risks[MonthEnum.Oct] = true;
-            risks[MonthEnum.Nov] = true;
-            risks[MonthEnum.Dec] = true;
+            risks[MonthEnum.October] = true;
+            risks[MonthEnum.November] = true;
+            risks[MonthEnum.December] = true;
 
 
             return risks;
@@ -70,13 +70,13 @@ namespace TalbeVio.Farm.Geographic.NZ.Region
         /// </summary>
         public override void ApplyClimateSeasonal(ClimateData climate, SlopeEnum slope, Int32 distanceFromCoast)
         {
-            if (climate.RainfallSeasonalVariation == RainSeasonalityEnum.equal)
+            if (climate.RainfallSeasonalVariation == RainSeasonalityEnum.Nonetoweak)
             {
                 // Sites under 30 from the coast get a slight summer drought; with this region's
                 // own SeasonalRain also slight summer drought, both branches end up with the same
                 // result.
                 if (distanceFromCoast < 30)
-                    climate.RainfallSeasonalVariation = RainSeasonalityEnum.SlightDroughtSummer;
+                    climate.RainfallSeasonalVariation = RainSeasonalityEnum.Low;
                 else
                     climate.RainfallSeasonalVariation = SeasonalRain;
             }

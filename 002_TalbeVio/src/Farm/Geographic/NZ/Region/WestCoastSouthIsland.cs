@@ -47,11 +47,11 @@ namespace TalbeVio.Farm.Geographic.NZ.Region
         /// </summary>
         public override string PhosphorousRiskMonths { get { return "(All months)"; } }
 
-        public override Schema.RainSeasonalityEnum SeasonalRain { get { return Schema.RainSeasonalityEnum.South; } }
+        public override Schema.RainSeasonalityEnum SeasonalRain { get { return Schema.RainSeasonalityEnum.Nonetoweak; } }
 
-        public override Schema.PETSeasonalityEnum SeasonalPET { get { return Schema.PETSeasonalityEnum.West; } }
+        public override Schema.PETSeasonalityEnum SeasonalPET { get { return Schema.PETSeasonalityEnum.Low; } }
 
-        public override Schema.PETEnum PET { get { return Schema.PETEnum.Allen10; } }
+        public override Schema.PETEnum PET { get { return Schema.PETEnum.Item500650mmyr; } }
 
         #endregion
 

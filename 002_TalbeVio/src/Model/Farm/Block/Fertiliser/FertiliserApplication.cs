@@ -31,7 +31,7 @@ namespace TalbeVio.Farm.Block.Fertiliser
 
             // The weight is always added, but a month is marked only for a positive amount and a
             // real month.
-            if (amount > 0 && month != MonthEnum.None)
+            if (amount > 0 && month != MonthEnum.Undefined)
                 AddApplication(month);
         }
     }

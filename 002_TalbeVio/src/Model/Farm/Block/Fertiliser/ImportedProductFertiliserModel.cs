@@ -108,7 +108,7 @@ namespace TalbeVio.Farm.Block.Fertiliser
 
             // Acidity is taken only from the May and September P splits.
             _acidity = GetProductAcidity(importedAnalysis.Get(0, MonthEnum.May)) 
-                     + GetProductAcidity(importedAnalysis.Get(0, MonthEnum.Sep));
+                     + GetProductAcidity(importedAnalysis.Get(0, MonthEnum.September));
         }
 
         private static double GetProductAcidity(NutrientProductTypeNutrientAnalysisPAnalysis analysis)
@@ -184,11 +184,11 @@ namespace TalbeVio.Farm.Block.Fertiliser
         /// </summary>
         private void AddFertiliserApplicationOtherNutrients(CompositeNutrient nutrients)
         {
-            var x = nutrients[NutrientEnum.K].Value + nutrients[NutrientEnum.S].Value + nutrients[NutrientEnum.K2O].Value +
-                    nutrients[NutrientEnum.Mg].Value + nutrients[NutrientEnum.MgO].Value;
+            var x = nutrients[NutrientEnum.K].Value + nutrients[NutrientEnum.S].Value + nutrients[NutrientEnum.K].Value +
+                    nutrients[NutrientEnum.Mg].Value + nutrients[NutrientEnum.Mg].Value;
 
             if (x > 0)
-                _fertiliserManager.FertiliserApplication.AddApplication(MonthEnum.Aug);
+                _fertiliserManager.FertiliserApplication.AddApplication(MonthEnum.August);
         }
     }
 }

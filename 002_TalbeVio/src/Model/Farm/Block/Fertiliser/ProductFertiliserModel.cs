@@ -69,8 +69,8 @@ namespace TalbeVio.Farm.Block.Fertiliser
             if (_fertiliser.Imported)
             {
                 builder.CreateNamedItem("No months specified as imported data");
-                builder.CreateItem("N applied in May, June and July", ReportUnitEnum.KgPerHa, _fertiliser.WinterN);
-                builder.CreateItem("Soluble P applied in high risk months", ReportUnitEnum.KgPerHa, _fertiliser.HighRiskP);
+                builder.CreateItem("N applied in May, June and July", ReportUnitEnum.KgNHaYr, _fertiliser.WinterN);
+                builder.CreateItem("Soluble P applied in high risk months", ReportUnitEnum.KgNHaYr, _fertiliser.HighRiskP);
                 
             }
             else
@@ -150,9 +150,9 @@ namespace TalbeVio.Farm.Block.Fertiliser
                                     {
                                         // A mixed NH4/NO3 product is split evenly between the two
                                         // forms, e.g. 92 becomes 46 and 46.
-                                        if (nType == NutrientNTypeEnum.NH4_NO3_other)
+                                        if (nType == NutrientNTypeEnum.Mixed)
                                         {
-                                            _imported.Add(NutrientNTypeEnum.NH4, nutrientValue*0.5);
+                                            _imported.Add(NutrientNTypeEnum.OtherNH4, nutrientValue*0.5);
                                             _imported.Add(NutrientNTypeEnum.NO3, nutrientValue*0.5);
                                         }
                                         else
@@ -160,7 +160,7 @@ namespace TalbeVio.Farm.Block.Fertiliser
                                     }
                                     else
                                     {
-                                        if (nType == NutrientNTypeEnum.NH4_NO3_other)
+                                        if (nType == NutrientNTypeEnum.Mixed)
                                         {
                                             analysis.NAnalysis.N_NO3_Conc += nutrientValue*0.5;
                                             analysis.NAnalysis.N_OtherNH4_Conc += nutrientValue*0.5;
@@ -189,8 +189,8 @@ namespace TalbeVio.Farm.Block.Fertiliser
 
                                     if (_fertiliser.Imported)
                                     {
-                                        _imported.Add(NutrientSTypeEnum.S_sulphate, nutrientValue*(1 - percentSulphurElemental));
-                                        _imported.Add(NutrientSTypeEnum.non_sulphateS, sulphurElem);
+                                        _imported.Add(NutrientSTypeEnum.Sulphate, nutrientValue*(1 - percentSulphurElemental));
+                                        _imported.Add(NutrientSTypeEnum.Elemental, sulphurElem);
                                     }
                                     else
                                     {
@@ -200,7 +200,7 @@ namespace TalbeVio.Farm.Block.Fertiliser
 
                                     // Only the elemental part adds acidity, at 0.063 per kg, e.g.
                                     // 3 kg elemental S adds 0.189.
-                                    Nutrients[NutrientEnum.Acidity].Value += sulphurElem*0.063;
+                                    Nutrients[NutrientEnum.H].Value += sulphurElem*0.063;
                                     break;
                                 }
 
@@ -219,7 +219,7 @@ namespace TalbeVio.Farm.Block.Fertiliser
 
                 // imported fertilisers do not know their acidity 
                 if (!_fertiliser.Imported)
-                    Nutrients[NutrientEnum.Acidity].Value += GetProductAcidity(analysis.PAnalysis);
+                    Nutrients[NutrientEnum.H].Value += GetProductAcidity(analysis.PAnalysis);
             }
             return analysis;
         }

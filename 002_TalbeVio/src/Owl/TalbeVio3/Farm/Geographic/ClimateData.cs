@@ -213,7 +213,7 @@ namespace TalbeVio.Farm.Geographic
 			{							
 				// Entries marked Total are skipped so only real months receive an amount; each
 				// amount is scaled by its coverage, so 10 with All coverage stores 4.0.
-				foreach (var item in climate.ListOfSnowFall.Where( p => p.Month != Schema.MonthEnum.Total ))
+				foreach (var item in climate.ListOfSnowFall.Where( p => p.Month != Schema.MonthEnum.Undefined ))
 				{
 					SnowFall[item.Month] = item.Amount * GetSnowFactor(item.Coverage);
 				}
@@ -389,11 +389,11 @@ namespace TalbeVio.Farm.Geographic
 		{
 			// All coverage reduces the amount, Continuous keeps it, and any other condition,
 			// including fine cover, increases it by 30%.
-			if( condition == Schema.SnowFallConditionEnum.All )
+			if( condition == Schema.SnowFallConditionEnum.Heavy )
 			{
 				return 0.4;
 			} 
-			else if( condition == Schema.SnowFallConditionEnum.Continuous )
+			else if( condition == Schema.SnowFallConditionEnum.Average )
 			{
 				return 1.0;
 			}

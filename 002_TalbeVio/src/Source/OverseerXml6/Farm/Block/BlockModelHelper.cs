@@ -41,7 +41,7 @@ namespace TalbeVio.Farm.Block
             double puggingFilter = 1;
             if (isAnimalGrazing)
             {
-                if (block.Soil.Drainage.PugOccurence == Schema.PugOccurenceEnum.Autumn) { puggingFilter = block.DenitrificationPuggingFactor; }
+                if (block.Soil.Drainage.PugOccurence == Schema.PugOccurenceEnum.Winterorrain) { puggingFilter = block.DenitrificationPuggingFactor; }
                 else if (block.Soil.Drainage.PugOccurence == Schema.PugOccurenceEnum.Winter && (month == Schema.MonthEnum.May || month == Schema.MonthEnum.June || month == Schema.MonthEnum.July || month == Schema.MonthEnum.August)) { puggingFilter = block.DenitrificationPuggingFactor; }
 
             }
@@ -58,8 +58,8 @@ namespace TalbeVio.Farm.Block
         public static double GetSLI(Schema.DrainageClassEnum drainageClass, double drainage, double ascc) {
             double sli = 5.2051;
             if (drainageClass == TalbeVio.Schema.DrainageClassEnum.Well) sli = 5.2051;
-            else if (drainageClass == TalbeVio.Schema.DrainageClassEnum.Moderately) sli = 4.6151;
-            else if (drainageClass > TalbeVio.Schema.DrainageClassEnum.Moderately) sli = 4.0251;
+            else if (drainageClass == TalbeVio.Schema.DrainageClassEnum.Moderatelywell) sli = 4.6151;
+            else if (drainageClass > TalbeVio.Schema.DrainageClassEnum.Moderatelywell) sli = 4.0251;
 
             // Example: Well drained, drainage 300, ascc 20 gives 0.6 - 0.996 + 5.2051 + 1.3 =
             // 6.1091.

@@ -81,7 +81,7 @@ namespace TalbeVio.Farm.Structures
         {
           FeedPadSolidsSeperated(nutrient, effluentNutrient, onStructure);
         }
-        else if(ManureMethod == ManureRemovalMethodEnum.ScrapedToSolidOrFDE)
+        else if(ManureMethod == ManureRemovalMethodEnum.Scrapingnowater)
         {
           if (FeedPadScrapToFDE)
           {
@@ -109,7 +109,7 @@ namespace TalbeVio.Farm.Structures
 
         enterprise.Effluent.FromFeedPad.Liquids[nutrient].Value = Liquid;
 
-        if (nutrient == NutrientEnum.Phosphorus)
+        if (nutrient == NutrientEnum.P)
         {
           // The phosphorus pass ends by replacing Solid and Liquid with the dung split, after the
           // liquid value has been stored.
@@ -124,7 +124,7 @@ namespace TalbeVio.Farm.Structures
       {
         // Adds to the monthly totals, so each enterprise on the structure contributes its own
         // nitrogen share.
-        Effluent.LiquidsOverMonth[monthItem][NutrientEnum.Nitrogen].Value += onStructure.Enterprise.Effluent.FromFeedPad.Liquids[NutrientEnum.Nitrogen].Value * proportionOfNitrogenDeposited[monthItem];
+        Effluent.LiquidsOverMonth[monthItem][NutrientEnum.N].Value += onStructure.Enterprise.Effluent.FromFeedPad.Liquids[NutrientEnum.N].Value * proportionOfNitrogenDeposited[monthItem];
       }
     }
 
@@ -138,7 +138,7 @@ namespace TalbeVio.Farm.Structures
       report.CreateItem("Solid storage method", FeedPadSolidStorageMethod);
       report.CreateItem("Time in storage", "months", FeedPadTimeStorage);
 
-      if (!FeedPadSolidSeparation && ManureMethod == ManureRemovalMethodEnum.ScrapedToSolidOrFDE)
+      if (!FeedPadSolidSeparation && ManureMethod == ManureRemovalMethodEnum.Scrapingnowater)
       {
         report.CreateItem("Scraped material added to FDE", FeedPadScrapToFDE);
       }
@@ -181,7 +181,7 @@ namespace TalbeVio.Farm.Structures
     private double GetEffluentNutrientAndAddNitrogenLossFactors(CompositeNutrient nutrientsFromStructure, NutrientEnum nutrient, LivestockEnterprise enterprise)
     {
       var effluent = nutrientsFromStructure[nutrient].Value;
-      if (nutrient == NutrientEnum.Nitrogen)
+      if (nutrient == NutrientEnum.N)
       {
         var cowHours = GetTimeSpentOnStructureInCowHours(enterprise.Id);
 
@@ -219,14 +219,14 @@ namespace TalbeVio.Farm.Structures
       // Send to storage
       if (FeedPadTimeStorage > 0)
       {
-        var isNotExposed = FeedPadSolidStorageMethod == StackStorageMethodEnum.WithRoof;
+        var isNotExposed = FeedPadSolidStorageMethod == StackStorageMethodEnum.Covered;
         // Storage time is only added when solids are held for at least one month; a roof counts as
         // not exposed.
         onStructure.Enterprise.GHGDung.StorageTime += EffluentDistributionModel.GetDungStorageTime(FeedPadTimeStorage, Solid, isNotExposed);
       }
 
       // Send dung liquids to the paddock. If the solids are exported, we do not allocate this value to the paddock.
-      if (FeedPadSolidDisposalMethod != SolidDisposalMethodEnum.ExportedOffFarm)
+      if (FeedPadSolidDisposalMethod != SolidDisposalMethodEnum.Exported)
       {
         onStructure.Enterprise.GHGDung.Paddock += Solid;
       }
@@ -243,7 +243,7 @@ namespace TalbeVio.Farm.Structures
       // both net of storage losses.
       Solid = effluentStorageLeaching.GetStackLossAndAddNitrogenLossFactors(nutrient, FeedPadTimeStorage, FeedPadSolidStorageMethod, Solid);
 
-      if (FeedPadSolidDisposalMethod == SolidDisposalMethodEnum.ExportedOffFarm)
+      if (FeedPadSolidDisposalMethod == SolidDisposalMethodEnum.Exported)
       {
         _farmManager.EffluentSystem.ExportedSolids[nutrient].Value += Solid;
       }

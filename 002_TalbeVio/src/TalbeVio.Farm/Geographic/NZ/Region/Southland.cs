@@ -71,17 +71,17 @@ namespace TalbeVio.Farm.Geographic.NZ.Region
 
         public override RainSeasonalityEnum SeasonalRain
         {
-            get { return RainSeasonalityEnum.Uniform; }
+            get { return RainSeasonalityEnum.Nonetoweak; }
         }
 
         public override PETSeasonalityEnum SeasonalPET
         {
-            get { return PETSeasonalityEnum.SourthernSouthIsland; }
+            get { return PETSeasonalityEnum.Moderate; }
         }
 
         public override PETEnum PET
         {
-            get { return PETEnum.Global; }
+            get { return PETEnum.Item500650mmyr; }
         }
 
         #region Temperature and Sunshine
@@ -135,8 +135,8 @@ namespace TalbeVio.Farm.Geographic.NZ.Region
             monthlyGrowthMayBeLimitingFactor[MonthEnum.May] = true;
             monthlyGrowthMayBeLimitingFactor[MonthEnum.June] = true;
             monthlyGrowthMayBeLimitingFactor[MonthEnum.July] = true;
-            monthlyGrowthMayBeLimitingFactor[MonthEnum.Aug] = true;
-            monthlyGrowthMayBeLimitingFactor[MonthEnum.Sept] = true;
+            monthlyGrowthMayBeLimitingFactor[MonthEnum.August] = true;
+            monthlyGrowthMayBeLimitingFactor[MonthEnum.September] = true;
 
             return monthlyGrowthMayBeLimitingFactor;
         }

@@ -60,7 +60,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
             CreateItem("Cultivated area", "% of area", block.CultivatedAreaPercent);
             CreateItem("Headland area", "% of area", block.HeadlandAreaPercent);
             CreateItem("Other area", "% of area", block.OtherAreaPercentage);
-            CreateItem("Distance from coast", GetXmlEnumAttributeValue(DistanceUnitEnum.km), Block.DistanceFromCoast);
+            CreateItem("Distance from coast", GetXmlEnumAttributeValue(DistanceUnitEnum.Kilometres), Block.DistanceFromCoast);
             CreateItem("Final grid month", block.FinalMonth);
 
             return CurrentSection;
@@ -91,11 +91,11 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
             CreateItem("Prior history", block.PreCrop);
             // Grazing sources are only reported when the prior crop was grazed; other prior
             // histories get no subsection.
-            if (block.PreCrop == PreCropManagementEnum.Grazing)
+            if (block.PreCrop == PreCropManagementEnum.Pasture)
             {
                 var section = NewSubSection("Source of animal information");
                 section.CreateItem("Animal source", block.CropPriorGrazing.AnimalSource);
-                if (block.CropPriorGrazing.AnimalSource == AnimalSourceEnum.Farm)
+                if (block.CropPriorGrazing.AnimalSource == AnimalSourceEnum.Integratedwithpastoralblocks)
                 {
                     // When the farm ratio applies, per-enterprise percentages are not listed
                     // because they would just repeat the farm split.
@@ -154,14 +154,14 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                                    string.Empty);
                 var itemSection = section.NewSubSection(string.Empty);
 
-                if (item.CropDetail.ManagementOption != CropManagementEnum.None)
+                if (item.CropDetail.ManagementOption != CropManagementEnum.Undefined)
                 {
                     // Grazing and multicut options are fully described by their name, so the unit
                     // column shows "-"; other options have details in later sections.
-                    if (item.CropDetail.ManagementOption == CropManagementEnum.Multicut ||
-                        item.CropDetail.ManagementOption == CropManagementEnum.SheepCrop ||
-                        item.CropDetail.ManagementOption == CropManagementEnum.DairyCattleCrop ||
-                        item.CropDetail.ManagementOption == CropManagementEnum.BeefCattleCrop)
+                    if (item.CropDetail.ManagementOption == CropManagementEnum.Defoliation ||
+                        item.CropDetail.ManagementOption == CropManagementEnum.Defoliation ||
+                        item.CropDetail.ManagementOption == CropManagementEnum.Defoliation ||
+                        item.CropDetail.ManagementOption == CropManagementEnum.Defoliation)
                     {
                         itemSection.CreateItem("Crop management", "-", item.CropDetail.ManagementOption);
                     }
@@ -201,7 +201,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                     title = string.Format("Current assessment year {0}", FarmManager.Scenario.AssessmentPeriod);
                 }
 
-                if (item.CropDetail.ManagementOption == CropManagementEnum.Sown)
+                if (item.CropDetail.ManagementOption == CropManagementEnum.Cropsown)
                 {
                     AddCropSowen(model, item, title);
                 }
@@ -235,7 +235,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
             {
                 // Animal information
                 section.CreateItem("Source of animals", crop.AnimalGrazingPasture.AnimalSource);
-                if (crop.AnimalGrazingPasture.AnimalSource == AnimalSourceEnum.Generalised)
+                if (crop.AnimalGrazingPasture.AnimalSource == AnimalSourceEnum.Standalonegeneralisedanimaltype)
                 {
                     section.CreateItem("Generalised animal type", land.CropDetail.CropDefoliationGrazing.AnimalType);
                 }
@@ -256,7 +256,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                     }
                 }
             }
-            else if (crop.Category == CropCategoriesEnum.FodderBeet)
+            else if (crop.Category == CropCategoriesEnum.Fodder)
             {
                 // Product yield
                 section.CreateItem("Yield at final defoliation", units, crop.ProductYield);
@@ -264,14 +264,14 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                 // Cultivation
                 section.CreateItem("Cultivation practice at sowing", crop.CultivationPractice);
             }
-            else if (crop.Category == CropCategoriesEnum.CerealCrop)
+            else if (crop.Category == CropCategoriesEnum.Grain)
             {                
                 AddProductYield(section, crop, units);
 
                 // Cultivation
                 section.CreateItem("Cultivation practice at sowing", crop.CultivationPractice);
             }
-            else if (crop.Category == CropCategoriesEnum.Conservation)
+            else if (crop.Category == CropCategoriesEnum.Forages)
             {
                 // Cultivation
                 section.CreateItem("Cultivation practice at sowing", crop.CultivationPractice);
@@ -282,8 +282,8 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                 AddProductYield(section, crop, units); 
 
                 // Cut type for Brassica and PastureForage (ignore other types)
-                if (crop.CropSeqNumber == CropSeqNumEnum.Brassica_Chou ||
-                    crop.CropSeqNumber == CropSeqNumEnum.PastureForage_Herbes)
+                if (crop.CropSeqNumber == CropSeqNumEnum.Brassica ||
+                    crop.CropSeqNumber == CropSeqNumEnum.Oatsandrye)
                 {
                     // Only Brassica_Chou and PastureForage_Herbes carry a cut type; other crops
                     // ignore ChineseCut here.
@@ -322,7 +322,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
             section.CreateItem("Defoliation method", land.CropDetail.CropDefoliationGrazing.DefoliationMethod);
 
             // Differing
-            if (land.CropDetail.CropDefoliationGrazing.DefoliationMethod == DefoliationMethodEnum.Cutting)
+            if (land.CropDetail.CropDefoliationGrazing.DefoliationMethod == DefoliationMethodEnum.CutandCarry)
             {
                 section.CreateItem("Destination of group", land.CropDetail.CropDefoliationGrazing.DefoliationFate);
             }

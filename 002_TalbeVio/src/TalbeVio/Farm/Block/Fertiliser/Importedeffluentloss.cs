@@ -38,7 +38,7 @@ namespace TalbeVio.Farm.Block.Fertiliser
   class ImportedEffluentOtherLoss : ImportedEffluentLoss
   {
     public ImportedEffluentOtherLoss(CompositeNutrient nutrients)
-      : base(nutrients, EffluentFormEnum.Solid)
+      : base(nutrients, EffluentFormEnum.Solids)
     {
     }
 

@@ -17,7 +17,7 @@ namespace TalbeVio.Farm.Block.Soil
         private static Dictionary<SoilTextureGroupEnum, double> _thetaWP = new Dictionary<SoilTextureGroupEnum, double>() { { SoilTextureGroupEnum.NotSet, 5 }, { SoilTextureGroupEnum.Fine, 15 }, { SoilTextureGroupEnum.Medium, 25 } };
         private static Dictionary<SoilTextureGroupEnum, double> _thetaMax = new Dictionary<SoilTextureGroupEnum, double>() { { SoilTextureGroupEnum.NotSet, 43 }, { SoilTextureGroupEnum.Fine, 50 }, { SoilTextureGroupEnum.Medium, 58 } };
         private static Dictionary<SoilTextureGroupEnum, double> _thetaGpClay = new Dictionary<SoilTextureGroupEnum, double>() { { SoilTextureGroupEnum.NotSet, 12 }, { SoilTextureGroupEnum.Fine, 25 }, { SoilTextureGroupEnum.Medium, 38 } };
-        private static Dictionary<SoilGroupEnum, double> _olsenPU = new Dictionary<SoilGroupEnum, double>() { { SoilGroupEnum.NotSet, 0 }, { SoilGroupEnum.Hydromorphic, 30 }, { SoilGroupEnum.AlluvialWaterShed, 30 }, { SoilGroupEnum.WellDrained, 45 }, { SoilGroupEnum.MineralWaterShed, 30 }, { SoilGroupEnum.VerySandyDrySoil, 30 }, { SoilGroupEnum.Poorlydrained, 45 }, { SoilGroupEnum.AlteredAlbourApill, 30 } };
+        private static Dictionary<SoilGroupEnum, double> _olsenPU = new Dictionary<SoilGroupEnum, double>() { { SoilGroupEnum.NotSet, 0 }, { SoilGroupEnum.Sedimentary, 30 }, { SoilGroupEnum.Volcanic, 30 }, { SoilGroupEnum.Pumice, 45 }, { SoilGroupEnum.Podzol, 30 }, { SoilGroupEnum.Sand, 30 }, { SoilGroupEnum.Peat, 45 }, { SoilGroupEnum.RecentYGEBGE, 30 } };
         #endregion
 
         #region Properties
@@ -122,10 +122,10 @@ namespace TalbeVio.Farm.Block.Soil
                         if(
                             this.Description.TextureGroupSpecified &&
                             (
-                                this.Description.SoilOrder == SoilOrderEnum.Raw
+                                this.Description.SoilOrder == SoilOrderEnum.Ultic
                                 || this.Description.SoilOrder == SoilOrderEnum.Gley
-                                || this.Description.SoilGroup == SoilGroupEnum.Hydromorphic
-                                || this.Description.SoilGroup == SoilGroupEnum.AlteredAlbourApill
+                                || this.Description.SoilGroup == SoilGroupEnum.Sedimentary
+                                || this.Description.SoilGroup == SoilGroupEnum.RecentYGEBGE
                             )
                         )
                         {
@@ -391,15 +391,15 @@ namespace TalbeVio.Farm.Block.Soil
 
             // Same orders and groups that use the texture group table in ClaySubSoil, so the
             // report shows the texture group only where it affects the result.
-            if (this.Description.SoilOrder == SoilOrderEnum.Raw
+            if (this.Description.SoilOrder == SoilOrderEnum.Ultic
                 || this.Description.SoilOrder == SoilOrderEnum.Gley
-                || this.Description.SoilGroup == SoilGroupEnum.Hydromorphic
-                || this.Description.SoilGroup == SoilGroupEnum.AlteredAlbourApill)
+                || this.Description.SoilGroup == SoilGroupEnum.Sedimentary
+                || this.Description.SoilGroup == SoilGroupEnum.RecentYGEBGE)
             {
                 soilDescr.CreateItem("Sub-soil textural group", builder.GetXmlEnumAttributeValue(this.Description.TextureGroup));
             }
 
-            if (this.Description.ParentMaterial != ParentMaterialEnum.NotSet)
+            if (this.Description.ParentMaterial != ParentMaterialEnum.Undefined)
             {
                 soilDescr.CreateItem("Non-standard soil layer", builder.GetXmlEnumAttributeValue(this.Description.ParentMaterial));
                 soilDescr.CreateItem("Depth to non-standard layer", builder.GetXmlEnumAttributeValue(this.Description.DepthToStones));
@@ -478,7 +478,7 @@ namespace TalbeVio.Farm.Block.Soil
             else
             {
                 builder.CreateItem("TBK reserve K test", "Not entered");
-                if (this.Tests.KReserveStatusOption == KReserveStatusEnum.NotSet)
+                if (this.Tests.KReserveStatusOption == KReserveStatusEnum.Usedefault)
                 {
                     builder.CreateItem("K reserve status", "Use default");
                 }
@@ -556,7 +556,7 @@ namespace TalbeVio.Farm.Block.Soil
         /// <param name="parent">The section where to add the report items to</param>
         private void AddChangeInMineralisationParamterReport(ParametersSectionReportType parent)
         {
-            Boolean exists = (this.AdvancedSoilType.OMStatus != OMStatusEnum.Tundra) 
+            Boolean exists = (this.AdvancedSoilType.OMStatus != OMStatusEnum.None) 
                 || (this.AdvancedSoilType.ROCOfC > 0) 
                 || (this.AdvancedSoilType.NumYearsChange > 0) 
                 || (this.AdvancedSoilType.InitialCContent > 0) 
@@ -570,7 +570,7 @@ namespace TalbeVio.Farm.Block.Soil
                 return;
             }
 
-            if (this.AdvancedSoilType.OMStatus != OMStatusEnum.NotSet)
+            if (this.AdvancedSoilType.OMStatus != OMStatusEnum.None)
             {
                 parent.Add(builder.CreateItem("Organic matter status", this.AdvancedSoilType.OMStatus));
             }
@@ -588,7 +588,7 @@ namespace TalbeVio.Farm.Block.Soil
 
             if (exists)
             {
-                if (this.AdvancedSoilType.CMeasurementMethod != CMeasurementMethodEnum.NotSet)
+                if (this.AdvancedSoilType.CMeasurementMethod != CMeasurementMethodEnum.None)
                 {
                     parent.Add(builder.CreateItem("C measurement method", String.Empty, this.AdvancedSoilType.CMeasurementMethod));
                 }
@@ -616,7 +616,7 @@ namespace TalbeVio.Farm.Block.Soil
                 double depth = this.GetSoilDepth();
                 // A parent material with no factor throws NotSupportedException from the factor
                 // methods below.
-                if (this.Description.ParentMaterial != ParentMaterialEnum.NotSet)
+                if (this.Description.ParentMaterial != ParentMaterialEnum.Undefined)
                 {
                     if (depth < 0.6)
                     {
@@ -649,16 +649,16 @@ namespace TalbeVio.Farm.Block.Soil
                 Double increment = 0;
                 switch (this.Description.SoilGroup)
                 {
-                    case SoilGroupEnum.WellDrained:
+                    case SoilGroupEnum.Pumice:
                         // Total S is scaled down by 10000 before the group line is applied.
                         // Example: well drained with 500 gives 2.61 + 99.2 * 0.05 = 7.57, which
                         // rounds to 8. The result is capped at 25.
                         increment = 2.61 + (99.2 * (soilTest.TotalS / 10000));
                         break;
-                    case SoilGroupEnum.Poorlydrained:
+                    case SoilGroupEnum.Peat:
                         increment = 9.2 + (36.3 * (soilTest.TotalS / 10000));
                         break;
-                    case SoilGroupEnum.AlluvialWaterShed:
+                    case SoilGroupEnum.Volcanic:
                         increment = 5.21 + (97.5 * (soilTest.TotalS / 10000));
                         break;
                     default:
@@ -702,7 +702,7 @@ namespace TalbeVio.Farm.Block.Soil
             {
                 if (isDairyOnFarm)
                 {
-                    if (this.Description.SoilGroup == SoilGroupEnum.Poorlydrained)
+                    if (this.Description.SoilGroup == SoilGroupEnum.Peat)
                     {
                         return 5.7d;
                     }
@@ -739,7 +739,7 @@ namespace TalbeVio.Farm.Block.Soil
             }
             else if (args.IsSand)
             {
-                args.Value = Database.SoilGroupData[args.SoilData][SoilGroupEnum.VerySandyDrySoil];
+                args.Value = Database.SoilGroupData[args.SoilData][SoilGroupEnum.Sand];
             }
             else if (args.SoilOrder != SoilOrderEnum.NotSet)
             {
@@ -768,12 +768,12 @@ namespace TalbeVio.Farm.Block.Soil
 
         public Boolean IsShallow()
         {
-            return this.Description.DepthToStones == DepthLayersEnum.VeryShallow || this.Description.DepthToStones == DepthLayersEnum.Shallow;
+            return this.Description.DepthToStones == DepthLayersEnum.Item0102m || this.Description.DepthToStones == DepthLayersEnum.Item0204m;
         }
 
         public Boolean IsMoled()
         {
-            return this.Drainage.DrainageMethod == DrainageMethodEnum.Moled;
+            return this.Drainage.DrainageMethod == DrainageMethodEnum.Moletilesystem;
         }
 
         #region Parent Material Methods
@@ -782,11 +782,11 @@ namespace TalbeVio.Farm.Block.Soil
         {
             switch (this.Description.ParentMaterial)
             {
-                case ParentMaterialEnum.FreeDrainingMaterial:
+                case ParentMaterialEnum.Stony:
                     return 1.26;
-                case ParentMaterialEnum.SandyMaterial:
+                case ParentMaterialEnum.Sandy:
                     return 1.4;
-                case ParentMaterialEnum.PoorlyDrainedMaterial:
+                case ParentMaterialEnum.StonyMatrix:
                     return 0.7;
                 default:
                     throw new NotSupportedException(String.Format("No Leaching factor for ParentMaterial [{0}]", this.Description.ParentMaterial));
@@ -797,11 +797,11 @@ namespace TalbeVio.Farm.Block.Soil
         {
             switch (this.Description.ParentMaterial)
             {
-                case ParentMaterialEnum.FreeDrainingMaterial:
+                case ParentMaterialEnum.Stony:
                     return 1.13;
-                case ParentMaterialEnum.SandyMaterial:
+                case ParentMaterialEnum.Sandy:
                     return 1.25;
-                case ParentMaterialEnum.PoorlyDrainedMaterial:
+                case ParentMaterialEnum.StonyMatrix:
                     return 1.05;
                 default:
                     throw new NotSupportedException(String.Format("No Leaching border factor for ParentMaterial [{0}]", this.Description.ParentMaterial));
@@ -817,19 +817,19 @@ namespace TalbeVio.Farm.Block.Soil
         {
             switch (depth)
             {
-                case DepthLayersEnum.VeryShallow:
+                case DepthLayersEnum.Item0102m:
                     return 0.15;
-                case DepthLayersEnum.Shallow:
+                case DepthLayersEnum.Item0204m:
                     return 0.3;
-                case DepthLayersEnum.Medium:
+                case DepthLayersEnum.Item0406m:
                     return 0.5;
-                case DepthLayersEnum.moderatelydeep:
+                case DepthLayersEnum.Item0608m:
                     return 0.7;
-                case DepthLayersEnum.Deep:
+                case DepthLayersEnum.Item0810m:
                     return 0.9;
-                case DepthLayersEnum.VeryDeep:
+                case DepthLayersEnum.Item1013m:
                     return 1.15;
-                case DepthLayersEnum.Profound:
+                case DepthLayersEnum.Item13m:
                     return 1.5;
                 default:
                     return 0.0;
@@ -883,7 +883,7 @@ namespace TalbeVio.Farm.Block.Soil
             {
                 // Without a soil group the class is always Moderate, and any profile override is
                 // ignored.
-                return DrainageClassEnum.Moderate;
+                return DrainageClassEnum.Moderatelywell;
             }
             
         }
@@ -896,13 +896,13 @@ namespace TalbeVio.Farm.Block.Soil
         {
             switch (this.Drainage.HydrophobicCondition)
             {
-                case HydrophobicityEnum.NotHydrophobic:
+                case HydrophobicityEnum.Usedefault:
                     return 0.0484;
-                case HydrophobicityEnum.LowHydrophobicity:
+                case HydrophobicityEnum.Never:
                     return 0.0484;
-                case HydrophobicityEnum.ModerateHydrophobicity:
+                case HydrophobicityEnum.Occasionally:
                     return 0.2644;
-                case HydrophobicityEnum.HighHydrophobicity:
+                case HydrophobicityEnum.Frequently:
                     return 0.6077;
                 default:
                     throw new NotSupportedException("GetHydroGamma(): The Hydrophobicity value of [" + this.Drainage.HydrophobicCondition.ToString() + "] is not supported.");
@@ -922,9 +922,9 @@ namespace TalbeVio.Farm.Block.Soil
                     return 0.260980057;
                 case DrainageClassEnum.Imperfect:
                     return 0.170196597;
-                case DrainageClassEnum.Moderate:
+                case DrainageClassEnum.Moderatelywell:
                     return 0.103336453;
-                case DrainageClassEnum.Good:
+                case DrainageClassEnum.Well:
                     return 0.037898076;
                 default:
                     throw new NotSupportedException("GetDrainageClassK(): The DrainageClass for K value of [" + this.Drainage.HydrophobicCondition.ToString() + "] is not supported.");
@@ -965,7 +965,7 @@ namespace TalbeVio.Farm.Block.Soil
 
                 cits.Add(new ChangeInSoilTest(NutrientEnum.S, S));
 
-                cits.Add(new ChangeInSoilTest(NutrientEnum.pH, change[NutrientEnum.pH].Value));
+                cits.Add(new ChangeInSoilTest(NutrientEnum.H, change[NutrientEnum.H].Value));
             }
             return cits;
         }
@@ -1032,7 +1032,7 @@ namespace TalbeVio.Farm.Block.Soil
 
             public Dictionary<SoilDataEnum, Dictionary<SoilOrderEnum, double>> SoilOrderData = new Dictionary<SoilDataEnum, Dictionary<SoilOrderEnum, double>>();
 
-            public Dictionary<DrainageClassEnum, double> RunOffPropensity = new Dictionary<DrainageClassEnum, double>() { { DrainageClassEnum.VeryPoor, 0.04 }, { DrainageClassEnum.Poor, 0.08 }, { DrainageClassEnum.Imperfect, 0.12 }, { DrainageClassEnum.Moderate, 0.16 }, { DrainageClassEnum.Good, 0.20 } };
+            public Dictionary<DrainageClassEnum, double> RunOffPropensity = new Dictionary<DrainageClassEnum, double>() { { DrainageClassEnum.VeryPoor, 0.04 }, { DrainageClassEnum.Poor, 0.08 }, { DrainageClassEnum.Imperfect, 0.12 }, { DrainageClassEnum.Moderatelywell, 0.16 }, { DrainageClassEnum.Well, 0.20 } };
 
             public Dictionary<SoilTextureEnum, double> HydrophoticityValues = new Dictionary<SoilTextureEnum, double>() { { SoilTextureEnum.Alluvium_Old_river_silt_and_clay_Intermediate_hydrophobicity_1, 1 }, { SoilTextureEnum.Clay_Intermediate_hydrophobicity_2, 0.8 }, { SoilTextureEnum.Loam_and_silt_loam_Intermediate_hydrophobicity_3, 0.4 }, { SoilTextureEnum.Loam_and_silt_loam_High_hydrophobicity_4, 0.4 }, { SoilTextureEnum.Loam_and_silt_loam_Low_hydrophobicity_5, 0.2 }, { SoilTextureEnum.Loam_and_silt_loam_Low_hydrophobicity_6, 0.6 }, { SoilTextureEnum.Loam_and_silt_loam_Low_hydrophobicity_7, 0.6 }, { SoilTextureEnum.Loam_and_silt_loam_Low_hydrophobicity_8, 0.6 }, { SoilTextureEnum.Loam_and_silt_loam_Low_hydrophobicity_9, 0.6 }, { SoilTextureEnum.Loam_and_silt_loam_Low_hydrophobicity_10, 0.6 }, { SoilTextureEnum.Silty_loam_Low_hydrophobicity_11, 0.2 }, { SoilTextureEnum.Organic_Soil_12, 0.8 }, { SoilTextureEnum.Sandy_loam_Intermediate_hydrophobicity_13, 0.6 }, { SoilTextureEnum.Sandy_loam_and_sandy_clay_loam_Low_hydrophobicity_14, 0.4 }, { SoilTextureEnum.Sandy_loam_and_sandy_clay_loam_Low_hydrophobicity_15, 0.4 }, { SoilTextureEnum.Sandy_clay_loam_Low_hydrophobicity_16, 0.4 }, { SoilTextureEnum.Clay_Intermediate_hydrophobicity_17, 0.6 }, { SoilTextureEnum.Clay_Intermediate_hydrophobicity_18, 1 }, { SoilTextureEnum.Clay_Intermediate_hydrophobicity_19, 0.8 }, { SoilTextureEnum.Fine_sandy_loam_Very_low_hydrophobicity_20, 0.4 }, { SoilTextureEnum.Fine_sandy_loam_Very_low_hydrophobicity_21, 0.4 } };
 

@@ -20,19 +20,19 @@ namespace TalbeVio.Farm.Block.Soil
     /// </summary>
     private static Dictionary<SoilOrderEnum, PugOccurenceEnum> _iDrainageClassOrder = new Dictionary<SoilOrderEnum, PugOccurenceEnum>()
         {
-            { SoilOrderEnum.Allophanic, PugOccurenceEnum.Low },
-            { SoilOrderEnum.Brown, PugOccurenceEnum.Low },
-            { SoilOrderEnum.Gley, PugOccurenceEnum.High },
-            { SoilOrderEnum.Granular, PugOccurenceEnum.Low },
-            { SoilOrderEnum.Melanic, PugOccurenceEnum.Low },
-            { SoilOrderEnum.Organic, PugOccurenceEnum.High },
-            { SoilOrderEnum.Oxidic, PugOccurenceEnum.Low },
-            { SoilOrderEnum.Pallic, PugOccurenceEnum.Medium },
-            { SoilOrderEnum.Podzol, PugOccurenceEnum.Medium },
-            { SoilOrderEnum.Pumice, PugOccurenceEnum.None },
-            { SoilOrderEnum.Raw, PugOccurenceEnum.None },
-            { SoilOrderEnum.Recent, PugOccurenceEnum.Low },
-            { SoilOrderEnum.Semiarid, PugOccurenceEnum.Medium }
+            { SoilOrderEnum.Allophanic, PugOccurenceEnum.Occasional },
+            { SoilOrderEnum.Brown, PugOccurenceEnum.Occasional },
+            { SoilOrderEnum.Gley, PugOccurenceEnum.Winterorrain },
+            { SoilOrderEnum.Granular, PugOccurenceEnum.Occasional },
+            { SoilOrderEnum.Melanic, PugOccurenceEnum.Occasional },
+            { SoilOrderEnum.Organic, PugOccurenceEnum.Winterorrain },
+            { SoilOrderEnum.Oxidic, PugOccurenceEnum.Occasional },
+            { SoilOrderEnum.Pallic, PugOccurenceEnum.Winter },
+            { SoilOrderEnum.Podzol, PugOccurenceEnum.Winter },
+            { SoilOrderEnum.Pumice, PugOccurenceEnum.Rare },
+            { SoilOrderEnum.Ultic, PugOccurenceEnum.Rare },
+            { SoilOrderEnum.Recent, PugOccurenceEnum.Occasional },
+            { SoilOrderEnum.Semiarid, PugOccurenceEnum.Winter }
         };
 
     /// <summary>
@@ -40,13 +40,13 @@ namespace TalbeVio.Farm.Block.Soil
     /// </summary>
     private static Dictionary<SoilGroupEnum, PugOccurenceEnum> _iDrainageClassGroup = new Dictionary<SoilGroupEnum, PugOccurenceEnum>()
         {
-            { SoilGroupEnum.Stony, PugOccurenceEnum.Low },
-            { SoilGroupEnum.ImperfectPoorlyDrained, PugOccurenceEnum.Low },
-            { SoilGroupEnum.MildlyPoorlyDrained, PugOccurenceEnum.None },
-            { SoilGroupEnum.SevereGleyedAquatic, PugOccurenceEnum.Medium },
-            { SoilGroupEnum.MildGleyAquants, PugOccurenceEnum.None },
-            { SoilGroupEnum.MorphicOrganic, PugOccurenceEnum.High },
-            { SoilGroupEnum.Recent, PugOccurenceEnum.Medium }
+            { SoilGroupEnum.Sedimentary, PugOccurenceEnum.Occasional },
+            { SoilGroupEnum.Volcanic, PugOccurenceEnum.Occasional },
+            { SoilGroupEnum.Pumice, PugOccurenceEnum.Rare },
+            { SoilGroupEnum.Podzol, PugOccurenceEnum.Winter },
+            { SoilGroupEnum.Sand, PugOccurenceEnum.Rare },
+            { SoilGroupEnum.Peat, PugOccurenceEnum.Winterorrain },
+            { SoilGroupEnum.RecentYGEBGE, PugOccurenceEnum.Winter }
         };
 
     private SoilDrainageType _drainage;
@@ -111,7 +111,7 @@ namespace TalbeVio.Farm.Block.Soil
     }
 
     public SoilDrainage(SoilDrainageType drainage)
-      : this(drainage, SoilGroupEnum.None, SoilOrderEnum.None)
+      : this(drainage, SoilGroupEnum.NotSet, SoilOrderEnum.NotSet)
     {
     }
 
@@ -164,7 +164,7 @@ namespace TalbeVio.Farm.Block.Soil
       if (this.DrainageSpacing > 0)
       {
         double z = 0d;
-        if (this.DepthToDrain != DepthLayersEnum.None)
+        if (this.DepthToDrain != DepthLayersEnum.Undefined)
         {
           Func<double, double, double> getZ = (exp1, exp2) =>
           {
@@ -197,12 +197,12 @@ namespace TalbeVio.Farm.Block.Soil
 
     private void CreateDrainageSpacingParameterReport(ParametersSectionReportType parentSection)
     {
-      if (this.DepthToDrain != DepthLayersEnum.None)
+      if (this.DepthToDrain != DepthLayersEnum.Undefined)
       {
         var paramBuilder = new ParameterReportBuilder();
         var mySubItem = parentSection.CreateSubItem(string.Empty);
         var spacingSection = mySubItem.CreateSection("Drain placements");
-        spacingSection.Add(paramBuilder.CreateItem("Depth to drains", ReportUnitEnum.cm, this.DepthToDrain));
+        spacingSection.Add(paramBuilder.CreateItem("Depth to drains", ReportUnitEnum.Undefined, this.DepthToDrain));
         spacingSection.Add(paramBuilder.CreateItem("Width between drains", "m", this.DrainageSpacing));
       }
     }
@@ -215,17 +215,17 @@ namespace TalbeVio.Farm.Block.Soil
       }
 
       // Order wins over group when both are set.
-      if (this._soilOrder != SoilOrderEnum.None)
+      if (this._soilOrder != SoilOrderEnum.NotSet)
       {
         return _iDrainageClassOrder[this._soilOrder];
       }
 
-      if (this._soilGroup != SoilGroupEnum.None)
+      if (this._soilGroup != SoilGroupEnum.NotSet)
       {
         return _iDrainageClassGroup[this._soilGroup];
       }
 
-      return PugOccurenceEnum.None;
+      return PugOccurenceEnum.Rare;
     }
 
     private SoilDrainageType GetSchemaModel()
@@ -243,7 +243,7 @@ namespace TalbeVio.Farm.Block.Soil
       {
         originalSection.Add(paramBuilder.CreateItem("Percent of paddock drained", string.Empty, this.ProportionDrained));
         originalSection.Add(paramBuilder.CreateItem("Occurence of pugging damage", string.Empty, paramBuilder.GetXmlEnumAttributeValue(this.PugOccurence)));
-        if (this.ArtificialWetlandArea > 0 && this.ArtificialWetlandCondition != ArtificialWetlandConditionEnum.None)
+        if (this.ArtificialWetlandArea > 0 && this.ArtificialWetlandCondition != ArtificialWetlandConditionEnum.Undefined)
         {
           var mySection = originalSection.CreateSubItem(string.Empty);
           var artificalWetlandSection = mySection.CreateSection("Artifical wetland to treat drainage outlet");

@@ -120,7 +120,7 @@ namespace TalbeVio.Farm.Geographic.NZ.Region
         {
             get
             {
-                return RainSeasonalityEnum.ManyRainyMonths;
+                return RainSeasonalityEnum.Nonetoweak;
             }
         }
 
@@ -132,7 +132,7 @@ namespace TalbeVio.Farm.Geographic.NZ.Region
         {
             get
             {
-                return PETSeasonalityEnum.HighChangeInSummerToWinter;
+                return PETSeasonalityEnum.High;
             }
         }
 
@@ -144,7 +144,7 @@ namespace TalbeVio.Farm.Geographic.NZ.Region
         {
             get
             {
-                return PETEnum.IntermediateHighPET;
+                return PETEnum.Item801950mmyr;
             }
         }
 
@@ -348,7 +348,7 @@ namespace TalbeVio.Farm.Geographic.NZ.Region
         {
             get
             {
-                return RainSeasonalityEnum.FewerRainyMonths;
+                return RainSeasonalityEnum.Low;
             }
         }
 
@@ -360,7 +360,7 @@ namespace TalbeVio.Farm.Geographic.NZ.Region
         {
             get
             {
-                return PETSeasonalityEnum.HighChangeInSummerToWinter;
+                return PETSeasonalityEnum.High;
             }
         }
 
@@ -368,7 +368,7 @@ namespace TalbeVio.Farm.Geographic.NZ.Region
         {
             get
             {
-                return PETEnum.IntermediateHighPET;
+                return PETEnum.Item801950mmyr;
             }
         }
 

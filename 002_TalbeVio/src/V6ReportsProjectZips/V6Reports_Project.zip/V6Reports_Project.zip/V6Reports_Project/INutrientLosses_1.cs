@@ -22,7 +22,7 @@ namespace TalbeVio.Farm.Block.Fertiliser
             base(nutrients, form)
         {
             // All is rejected, and any form other than Liquids is treated as Solids.
-            if (form == Schema.EffluentFormEnum.All)
+            if (form == Schema.EffluentFormEnum.Untreated)
                 throw new NotImplementedException(string.Format("Unsupported imported dairy effluent form {0}", form));
             
             _source = form == Schema.EffluentFormEnum.Liquids? 

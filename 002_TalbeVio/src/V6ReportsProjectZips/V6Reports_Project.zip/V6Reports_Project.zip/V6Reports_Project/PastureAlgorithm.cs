@@ -95,7 +95,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
 
             foreach (NutrientEnum nutrient in Enum.GetValues(typeof(NutrientEnum)))
             {
-                if (nutrient == NutrientEnum.Nitrogen)
+                if (nutrient == NutrientEnum.N)
                 {
                     // Nitrogen uses its own argument; the nitrogen entry of nutrientConcentration
                     // is ignored.

@@ -386,14 +386,14 @@ namespace TalbeVio.Farm.Block.Fertiliser
             {
                 OrganicFertiliserType effluentModel = rule.NutrientProduct as OrganicFertiliserType;
 
-                if (effluentModel.OtherType != OtherFertEnum.Effluent)
+                if (effluentModel.OtherType != OtherFertEnum.Importeddairyeffluent)
                 {
                     continue;
                 }
 
                 foreach (FertiliserApplicationMonthType application in rule.ListOfFertAppMonths)
                 {
-                    if (effluentModel.Source != FactoryEffluentEnum.CowShed)
+                    if (effluentModel.Source != FactoryEffluentEnum.None)
                     {
                         // Non-cowshed sources add the rate divided by 10000 in every listed month.
                         dcd[application.Month] += effluentModel.Rate / 10000;

@@ -39,7 +39,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Other
             TreeBlockType block = treeBlock.Block as TreeBlockType;
 
             CreateItem("Rainfall", "mm/yr", block.Climate.MeanAnnualRainfall_mm);
-            CreateItem("Distance from coast", DistanceUnitEnum.km, treeBlock.DistanceFromCoast);
+            CreateItem("Distance from coast", DistanceUnitEnum.Kilometres, treeBlock.DistanceFromCoast);
             CreateItem("Bush type", block.BushType);
 
             return this.CurrentSection;

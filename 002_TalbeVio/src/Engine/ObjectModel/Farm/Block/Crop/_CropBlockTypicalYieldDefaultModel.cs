@@ -24,14 +24,14 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
             try
             {
                 // A Null crop type is rejected at the start; the catch block below reports it.
-                if (_request.TypeOfCrop == CropSeqNumEnum.Null)
+                if (_request.TypeOfCrop == CropSeqNumEnum.Undefined)
                 {
                     throw new NotSupportedException(string.Format("Unsupported crop type [{0}]", _request.TypeOfCrop));
                 }
 
                 // Only these categories look up a crop-specific yield and unit. Every other
                 // category gets dry-matter units and no yield assigned.
-                if (new[] { CropCategoriesEnum.Cropping, CropCategoriesEnum.Chinese, CropCategoriesEnum.Forestry, CropCategoriesEnum.Turf, CropCategoriesEnum.ForestCategory, CropCategoriesEnum.FruitCategory, CropCategoriesEnum.AltFruitCategory }.Contains(_request.Category))
+                if (new[] { CropCategoriesEnum.Grain, CropCategoriesEnum.VegGreen, CropCategoriesEnum.VegLegumes, CropCategoriesEnum.Seed, CropCategoriesEnum.VegRoot, CropCategoriesEnum.VegOther, CropCategoriesEnum.VegOther }.Contains(_request.Category))
                 {
                     var seqNum = _request.TypeOfCrop;
                     _request.Result.TypicalYield = CropData.GetCropDefaultYield(seqNum, _request.ChineseCut);

@@ -5,7 +5,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural.Data
 {
     class Grapes : Produce
     {
-        public override HortSystemEnum TypeOfSystem { get { return HortSystemEnum.Vines; } }
+        public override HortSystemEnum TypeOfSystem { get { return HortSystemEnum.Grapes; } }
 
         public Grapes()
         {
@@ -31,7 +31,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural.Data
             TimeMat = 6.0;
             DMcontent = 0.187;
 
-            ProductUnits = HortProductYieldEnum.kgPerHa;
+            ProductUnits = HortProductYieldEnum.tonnespicked;
 
             // Products, Frame, Pruned and Leaves each take eight values in the same nutrient
             // order; Frame and Pruned use identical contents.

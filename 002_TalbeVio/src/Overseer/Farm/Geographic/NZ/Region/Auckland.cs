@@ -50,21 +50,21 @@ public override TalbeVio.Schema.PETSeasonalityEnum SeasonalPET
 {
 get
 {
-return PETSeasonalityEnum.SummerDominant;
+return PETSeasonalityEnum.Moderate;
 }
 }
 public override RainSeasonalityEnum SeasonalRain
 {
 get
 {
-return RainSeasonalityEnum.Evenly;
+return RainSeasonalityEnum.Low;
 }
 }
 public override PETEnum PET
 {
 get
 {
-return PETEnum.December;
+return PETEnum.Item801950mmyr;
 }
 }
 public override int GHGDistanceGrazingOff

@@ -57,11 +57,11 @@ namespace TalbeVio.Farm.Geographic.NZ
 				{ NearestTownEnum.Auckland, new Generic.Calendar.MonthDataDouble(new double[]{212, 201, 197, 155, 140, 123, 137, 159, 162, 182, 187, 219}) },
 				{ NearestTownEnum.Christchurch, new Generic.Calendar.MonthDataDouble(new double[]{227, 182, 158, 144, 139, 110, 134, 144, 154, 175, 192, 209}) },
 				{ NearestTownEnum.Dunedin, new Generic.Calendar.MonthDataDouble(new double[]{229, 201, 180, 162, 142, 111, 140, 144, 149, 181, 187, 225}) },
-				{ NearestTownEnum.Gisbourne, new Generic.Calendar.MonthDataDouble(new double[]{253, 211, 197, 175, 164, 132, 152, 161, 164, 201, 215, 232}) },
+				{ NearestTownEnum.Gisborne, new Generic.Calendar.MonthDataDouble(new double[]{253, 211, 197, 175, 164, 132, 152, 161, 164, 201, 215, 232}) },
 				{ NearestTownEnum.Greymouth, new Generic.Calendar.MonthDataDouble(new double[]{231, 199, 185, 164, 131, 103, 121, 138, 145, 176, 197, 221}) },
 				{ NearestTownEnum.Hamilton, new Generic.Calendar.MonthDataDouble(new double[]{241, 205, 191, 167, 148, 116, 132, 148, 149, 187, 202, 221}) },
 				{ NearestTownEnum.Invercargill, new Generic.Calendar.MonthDataDouble(new double[]{241, 201, 185, 156, 148, 124, 130, 154, 173, 210, 215, 234}) },
-				{ NearestTownEnum.Kaitia, new Generic.Calendar.MonthDataDouble(new double[]{227, 200, 176, 157, 129, 99, 120, 129, 140, 183, 194, 211}) },
+				{ NearestTownEnum.Kaitaia, new Generic.Calendar.MonthDataDouble(new double[]{227, 200, 176, 157, 129, 99, 120, 129, 140, 183, 194, 211}) },
 				{ NearestTownEnum.Masterton, new Generic.Calendar.MonthDataDouble(new double[]{244, 223, 202, 173, 144, 118, 134, 154, 160, 190, 204, 228}) },
 				{ NearestTownEnum.NewPlymouth, new Generic.Calendar.MonthDataDouble(new double[]{242, 201, 193, 163, 153, 124, 138, 159, 172, 208, 213, 232}) },
 				{ NearestTownEnum.Palmerston, new Generic.Calendar.MonthDataDouble(new double[]{243, 215, 188, 155, 125, 101, 121, 136, 145, 183, 206, 221}) },
@@ -72,9 +72,9 @@ namespace TalbeVio.Farm.Geographic.NZ
 				{ NearestTownEnum.Tauranga, new Generic.Calendar.MonthDataDouble(new double[]{256, 224, 224, 193, 177, 152, 159, 184, 183, 225, 228, 254}) },
 				{ NearestTownEnum.Timaru, new Generic.Calendar.MonthDataDouble(new double[]{212, 189, 164, 143, 113, 102, 123, 127, 141, 160, 174, 191}) },
 				{ NearestTownEnum.WaiInTemucoU01851, new Generic.Calendar.MonthDataDouble(new double[]{231, 195, 179, 164, 141, 120, 133, 149, 167, 201, 203, 209}) },
-				{ NearestTownEnum.WairoaAWS, new Generic.Calendar.MonthDataDouble(new double[]{211, 184, 170, 142, 116, 102, 121, 137, 142, 158, 182, 194}) },
+				{ NearestTownEnum.Wairoa, new Generic.Calendar.MonthDataDouble(new double[]{211, 184, 170, 142, 116, 102, 121, 137, 142, 158, 182, 194}) },
 				{ NearestTownEnum.Waitangi, new Generic.Calendar.MonthDataDouble(new double[]{230, 196, 183, 161, 142, 119, 124, 148, 165, 198, 215, 221}) },
-				{ NearestTownEnum.Wanganui, new Generic.Calendar.MonthDataDouble(new double[]{180, 168, 147, 120, 89, 68, 75, 110, 123, 143, 156, 166}) },
+				{ NearestTownEnum.Whanganui, new Generic.Calendar.MonthDataDouble(new double[]{180, 168, 147, 120, 89, 68, 75, 110, 123, 143, 156, 166}) },
 				{ NearestTownEnum.Wellington, new Generic.Calendar.MonthDataDouble(new double[]{256, 233, 203, 159, 131, 97, 109, 150, 175, 199, 229, 240}) },
 				{ NearestTownEnum.Westport, new Generic.Calendar.MonthDataDouble(new double[]{185, 168, 150, 140, 126, 118, 118, 134, 150, 173, 184, 181}) },
 				{ NearestTownEnum.Whakatane, new Generic.Calendar.MonthDataDouble(new double[]{196, 179, 156, 118, 85, 64, 68, 112, 137, 170, 192, 184}) },
@@ -94,11 +94,11 @@ namespace TalbeVio.Farm.Geographic.NZ
 				{ NearestTownEnum.Auckland, new Generic.Calendar.MonthDataDouble(new double[]{19.7, 20.0, 18.6, 16.9, 14.8, 12.7, 12.2, 12.1, 13.1, 14.5, 15.8, 17.9}) },
 				{ NearestTownEnum.Christchurch, new Generic.Calendar.MonthDataDouble(new double[]{19.9, 20.0, 19.0, 16.5, 14.0, 12.2, 11.2, 11.7, 12.9, 14.3, 16.4, 18.2}) },
 				{ NearestTownEnum.Dunedin, new Generic.Calendar.MonthDataDouble(new double[]{19.3, 19.8, 18.5, 16.2, 13.7, 11.6, 10.8, 11.3, 12.6, 14.1, 15.8, 17.8}) },
-				{ NearestTownEnum.Gisbourne, new Generic.Calendar.MonthDataDouble(new double[]{19.2, 19.2, 17.9, 15.4, 12.5, 10.4, 9.7, 10.5, 12.1, 13.6, 15.6, 17.5}) },
+				{ NearestTownEnum.Gisborne, new Generic.Calendar.MonthDataDouble(new double[]{19.2, 19.2, 17.9, 15.4, 12.5, 10.4, 9.7, 10.5, 12.1, 13.6, 15.6, 17.5}) },
 				{ NearestTownEnum.Greymouth, new Generic.Calendar.MonthDataDouble(new double[]{18.3, 18.7, 17.1, 14.5, 11.6, 9.4, 8.7, 9.8, 11.4, 13.1, 15.0, 16.8}) },
 				{ NearestTownEnum.Hamilton, new Generic.Calendar.MonthDataDouble(new double[]{17.8, 17.9, 16.4, 13.5, 10.5, 8.4, 7.6, 8.7, 10.4, 12.3, 14.3, 16.1}) },
 				{ NearestTownEnum.Invercargill, new Generic.Calendar.MonthDataDouble(new double[]{19.2, 18.9, 17.4, 14.8, 12.0, 10.0, 9.3, 10.2, 11.8, 13.8, 15.9, 17.8}) },
-				{ NearestTownEnum.Kaitia, new Generic.Calendar.MonthDataDouble(new double[]{17.4, 17.5, 15.6, 12.5, 9.6, 7.6, 6.7, 7.6, 9.4, 11.5, 13.6, 15.7}) },
+				{ NearestTownEnum.Kaitaia, new Generic.Calendar.MonthDataDouble(new double[]{17.4, 17.5, 15.6, 12.5, 9.6, 7.6, 6.7, 7.6, 9.4, 11.5, 13.6, 15.7}) },
 				{ NearestTownEnum.Masterton, new Generic.Calendar.MonthDataDouble(new double[]{17.7, 17.9, 16.9, 14.7, 12.1, 10.3, 9.4, 10.1, 11.5, 12.7, 14.4, 16.1}) },
 				{ NearestTownEnum.NewPlymouth, new Generic.Calendar.MonthDataDouble(new double[]{19.5, 19.3, 17.7, 15.1, 12.1, 9.7, 9.3, 10.0, 12.0, 14.3, 16.1, 18.2}) },
 				{ NearestTownEnum.Palmerston, new Generic.Calendar.MonthDataDouble(new double[]{18.2, 18.3, 17.1, 14.7, 12.3, 10.2, 9.4, 10.0, 11.7, 13.3, 14.9, 16.7}) },
@@ -109,9 +109,9 @@ namespace TalbeVio.Farm.Geographic.NZ
 				{ NearestTownEnum.Tauranga, new Generic.Calendar.MonthDataDouble(new double[]{18.2, 17.9, 16.7, 13.7, 10.4, 7.9, 7.4, 8.5, 10.8, 12.8, 14.9, 16.7}) },
 				{ NearestTownEnum.Timaru, new Generic.Calendar.MonthDataDouble(new double[]{16.2, 16.5, 15.7, 13.5, 11.0, 9.2, 8.6, 9.3, 10.7, 11.8, 13.4, 15.1}) },
 				{ NearestTownEnum.WaiInTemucoU01851, new Generic.Calendar.MonthDataDouble(new double[]{16.7, 16.4, 15.3, 13.3, 10.9, 8.7, 8.0, 8.5, 10.1, 11.7, 13.4, 15.4}) },
-				{ NearestTownEnum.WairoaAWS, new Generic.Calendar.MonthDataDouble(new double[]{15.6, 16.0, 14.7, 12.5, 10.0, 8.0, 7.5, 8.2, 9.8, 11.3, 12.7, 14.3}) },
+				{ NearestTownEnum.Wairoa, new Generic.Calendar.MonthDataDouble(new double[]{15.6, 16.0, 14.7, 12.5, 10.0, 8.0, 7.5, 8.2, 9.8, 11.3, 12.7, 14.3}) },
 				{ NearestTownEnum.Waitangi, new Generic.Calendar.MonthDataDouble(new double[]{17.4, 17.1, 15.5, 12.8, 9.6, 6.9, 6.6, 7.7, 10.0, 12.3, 14.0, 16.0}) },
-				{ NearestTownEnum.Wanganui, new Generic.Calendar.MonthDataDouble(new double[]{14.6, 14.8, 12.5, 9.4, 6.1, 3.0, 2.2, 3.7, 6.6, 8.9, 10.8, 12.8}) },
+				{ NearestTownEnum.Whanganui, new Generic.Calendar.MonthDataDouble(new double[]{14.6, 14.8, 12.5, 9.4, 6.1, 3.0, 2.2, 3.7, 6.6, 8.9, 10.8, 12.8}) },
 				{ NearestTownEnum.Wellington, new Generic.Calendar.MonthDataDouble(new double[]{15.2, 15.1, 12.7, 9.5, 6.0, 2.5, 1.7, 3.4, 6.6, 9.1, 11.1, 13.3}) },
 				{ NearestTownEnum.Westport, new Generic.Calendar.MonthDataDouble(new double[]{16.2, 16.0, 14.7, 11.9, 8.6, 6.0, 5.7, 6.8, 9.4, 11.2, 13.4, 15.1}) },
 				{ NearestTownEnum.Whakatane, new Generic.Calendar.MonthDataDouble(new double[]{14.7, 15.0, 13.5, 11.2, 8.3, 5.7, 5.2, 6.7, 8.5, 10.1, 11.7, 13.4}) },
@@ -132,11 +132,11 @@ namespace TalbeVio.Farm.Geographic.NZ
 				{ NearestTownEnum.Auckland, new Generic.Calendar.MonthDataDouble(new double[]{0.061331339,0.059087509,0.058339566,0.0710546,0.089005236,0.11144353,0.124158564,0.11368736,0.09947644,0.069558714,0.070306657,0.072550486}) },
 				{ NearestTownEnum.Christchurch, new Generic.Calendar.MonthDataDouble(new double[]{0.060524546,0.075319435,0.095494284,0.086751849,0.080699395,0.120376597,0.101546738,0.098184264,0.087424344,0.078009415,0.053799597,0.061869536})  },
 				{ NearestTownEnum.Dunedin, new Generic.Calendar.MonthDataDouble(new double[]{0.060532688,0.052461663,0.075867635,0.084745763,0.083131558,0.112187248,0.117836965,0.097659403,0.09362389,0.073446328,0.075060533,0.073446328}) },
-				{ NearestTownEnum.Gisbourne, new Generic.Calendar.MonthDataDouble(new double[]{0.061106524,0.064409579,0.10569777,0.086705202,0.075144509,0.10569777,0.100743187,0.094962841,0.085879438,0.0776218,0.070189926,0.071841453}) },
+				{ NearestTownEnum.Gisborne, new Generic.Calendar.MonthDataDouble(new double[]{0.061106524,0.064409579,0.10569777,0.086705202,0.075144509,0.10569777,0.100743187,0.094962841,0.085879438,0.0776218,0.070189926,0.071841453}) },
 				{ NearestTownEnum.Greymouth, new Generic.Calendar.MonthDataDouble(new double[]{0.071548822,0.05976431,0.073232323,0.07996633,0.085858586,0.10016835,0.106060606,0.098484848,0.085858586,0.080808081,0.078282828,0.07996633}) },
 				{ NearestTownEnum.Hamilton, new Generic.Calendar.MonthDataDouble(new double[]{0.070663812,0.072091363,0.082084226,0.079942898,0.074232691,0.095645967,0.092790864,0.105638829,0.084939329,0.087080657,0.072805139,0.082084226}) },
 				{ NearestTownEnum.Invercargill, new Generic.Calendar.MonthDataDouble(new double[]{0.05075188,0.073308271,0.093045113,0.096804511,0.091165414,0.117481203,0.111842105,0.087406015,0.094924812,0.059210526,0.061090226,0.062969925}) },
-				{ NearestTownEnum.Kaitia, new Generic.Calendar.MonthDataDouble(new double[]{0.076992754,0.069746377,0.075181159,0.067028986,0.078804348,0.089673913,0.095108696,0.098731884,0.081521739,0.092391304,0.076992754,0.097826087}) },
+				{ NearestTownEnum.Kaitaia, new Generic.Calendar.MonthDataDouble(new double[]{0.076992754,0.069746377,0.075181159,0.067028986,0.078804348,0.089673913,0.095108696,0.098731884,0.081521739,0.092391304,0.076992754,0.097826087}) },
 				{ NearestTownEnum.Masterton, new Generic.Calendar.MonthDataDouble(new double[]{0.068117978,0.066713483,0.082162921,0.091994382,0.087078652,0.101825843,0.100421348,0.089185393,0.077247191,0.087078652,0.075842697,0.072331461}) },
 				{ NearestTownEnum.NewPlymouth, new Generic.Calendar.MonthDataDouble(new double[]{0.059627329,0.077018634,0.105590062,0.093167702,0.077018634,0.100621118,0.114285714,0.083229814,0.080745342,0.068322981,0.070807453,0.069565217}) },
 				{ NearestTownEnum.Palmerston, new Generic.Calendar.MonthDataDouble(new double[]{0.070135747,0.073529412,0.076923077,0.080316742,0.091628959,0.092760181,0.099547511,0.07918552,0.081447964,0.091628959,0.083710407,0.07918552})  },
@@ -147,9 +147,9 @@ namespace TalbeVio.Farm.Geographic.NZ
 				{ NearestTownEnum.Tauranga, new Generic.Calendar.MonthDataDouble(new double[]{0.071428571,0.041033435,0.082066869,0.097264438,0.088145897,0.085106383,0.107902736,0.106382979,0.066869301,0.106382979,0.065349544,0.082066869}) },
 				{ NearestTownEnum.Timaru, new Generic.Calendar.MonthDataDouble(new double[]{0.083480565,0.058745583,0.075530035,0.084805654,0.092314488,0.087897527,0.082597173,0.082597173,0.088780919,0.08745583,0.080830389,0.094964664}) },
 				{ NearestTownEnum.WaiInTemucoU01851, new Generic.Calendar.MonthDataDouble(new double[]{0.05588585,0.070154578,0.109393579,0.096313912,0.084423306,0.089179548,0.095124851,0.09274673,0.083234245,0.087990488,0.071343639,0.064209275}) },
-				{ NearestTownEnum.WairoaAWS, new Generic.Calendar.MonthDataDouble(new double[]{0.086926287,0.059805285,0.075452017,0.086578581,0.085187761,0.081015299,0.080667594,0.077885953,0.086926287,0.099443672,0.083449235,0.096662031}) },
+				{ NearestTownEnum.Wairoa, new Generic.Calendar.MonthDataDouble(new double[]{0.086926287,0.059805285,0.075452017,0.086578581,0.085187761,0.081015299,0.080667594,0.077885953,0.086926287,0.099443672,0.083449235,0.096662031}) },
 				{ NearestTownEnum.Waitangi, new Generic.Calendar.MonthDataDouble(new double[]{0.064417178,0.059815951,0.082822086,0.082822086,0.085889571,0.101226994,0.121165644,0.105828221,0.07208589,0.081288344,0.067484663,0.075153374}) },
-				{ NearestTownEnum.Wanganui, new Generic.Calendar.MonthDataDouble(new double[]{0.095781869,0.059426707,0.098345374,0.084362619,0.085061757,0.066884176,0.064786763,0.069447681,0.072244232,0.105336751,0.090887905,0.107434165}) },
+				{ NearestTownEnum.Whanganui, new Generic.Calendar.MonthDataDouble(new double[]{0.095781869,0.059426707,0.098345374,0.084362619,0.085061757,0.066884176,0.064786763,0.069447681,0.072244232,0.105336751,0.090887905,0.107434165}) },
 				{ NearestTownEnum.Wellington, new Generic.Calendar.MonthDataDouble(new double[]{0.068447412,0.058430718,0.086811352,0.086811352,0.083472454,0.096828047,0.086811352,0.103505843,0.085141903,0.095158598,0.068447412,0.080133556}) },
 				{ NearestTownEnum.Westport, new Generic.Calendar.MonthDataDouble(new double[]{0.081560284,0.067375887,0.092198582,0.117021277,0.074468085,0.072695035,0.076241135,0.079787234,0.062056738,0.09751773,0.085106383,0.093971631}) },
 				{ NearestTownEnum.Whakatane, new Generic.Calendar.MonthDataDouble(new double[]{0.074915825,0.075757576,0.073232323,0.083333333,0.087542088,0.09006734,0.078282828,0.085858586,0.069023569,0.11026936,0.081649832,0.09006734}) },
@@ -162,7 +162,7 @@ namespace TalbeVio.Farm.Geographic.NZ
             };
 
             /// <summary>
-            /// This throws when the town has no entry, so callers check for NearestTownEnum.None
+            /// This throws when the town has no entry, so callers check for NearestTownEnum.Undefined
             /// first.
             /// </summary>
             public static double GetSunshineHours(NearestTownEnum town, MonthEnum month)
@@ -226,7 +226,7 @@ namespace TalbeVio.Farm.Geographic.NZ
             }
             // The town table is used only when a town has been chosen, because the lookups throw
             // for towns not in the tables, including None.
-            return this._nearestTown == NearestTownEnum.None ?
+            return this._nearestTown == NearestTownEnum.Undefined ?
                 GetMonthlyMeanTemperature(month) :
                 GetTownMonthlyMeanTemperature(month);
         }
@@ -235,9 +235,9 @@ namespace TalbeVio.Farm.Geographic.NZ
         /// </summary>
         public override double GetMonthlyMeanSunshine(MonthEnum month)
         {
-            // This follows the same rule as temperature. NearestTownEnum.None means the region's
+            // This follows the same rule as temperature. NearestTownEnum.Undefined means the region's
             // own sunshine value is used.
-            return this._nearestTown == NearestTownEnum.None ?
+            return this._nearestTown == NearestTownEnum.Undefined ?
                 GetRegionMonthlyMeanSunshine(month) :
                 GetTownMonthlyMeanSunshineHours(month);
         }
@@ -257,7 +257,7 @@ namespace TalbeVio.Farm.Geographic.NZ
         public override void ApplyClimateSeasonal(ClimateData climate, SlopeEnum slope, int distanceFromCoast)
         {
             // A user-set rainfall seasonality is kept, and only NotSet takes the region default.
-            if (climate.RainfallSeasonalVariation == RainSeasonalityEnum.NotSet)
+            if (climate.RainfallSeasonalVariation == RainSeasonalityEnum.Usedefault)
             {
                 climate.RainfallSeasonalVariation = SeasonalRain;
             }
@@ -270,7 +270,7 @@ namespace TalbeVio.Farm.Geographic.NZ
             {
                 climate.AnnualPET = GetPETCategory(climate.AnnualPET_mm);
             }
-            else if (climate.AnnualPET == PETEnum.NotSet)
+            else if (climate.AnnualPET == PETEnum.Usedefault)
             {
                 // The region default fills the category only when neither millimetres nor a
                 // category was supplied.
@@ -279,7 +279,7 @@ namespace TalbeVio.Farm.Geographic.NZ
 
             // A user-set PET seasonality is never overwritten. Only NotSet is filled with the
             // region default.
-            if (climate.PETSeasonalVariation == PETSeasonalityEnum.NotSet)
+            if (climate.PETSeasonalVariation == PETSeasonalityEnum.Usedefault)
             {
                 climate.PETSeasonalVariation = SeasonalPET;
             }
@@ -288,7 +288,7 @@ namespace TalbeVio.Farm.Geographic.NZ
         {
             // An explicit seasonality takes precedence over both the nearest-town table and the
             // region's own monthly proportions.
-            if (seasonalVariation != RainSeasonalityEnum.NotSet)
+            if (seasonalVariation != RainSeasonalityEnum.Usedefault)
             {
                 // This copy of the climate's own seasonality, not the seasonalVariation argument,
                 // selects the seasonal proportion table. The argument only decides whether this
@@ -297,14 +297,14 @@ namespace TalbeVio.Farm.Geographic.NZ
                 switch (compareSV)
                 {
                     // A Peaked seasonality reads the NotSet row of the seasonal table.
-                    case RainSeasonalityEnum.Peaked:
-                        compareSV = RainSeasonalityEnum.NotSet;
+                    case RainSeasonalityEnum.Usedefault:
+                        compareSV = RainSeasonalityEnum.Usedefault;
                         break;
-                    case RainSeasonalityEnum.Westport:
+                    case RainSeasonalityEnum.Nonetoweak:
                         // Westport seasonality is kept only for South Island regions. North Island
                         // regions fall back to the Peaked row. Every other seasonality value is
                         // used unchanged.
-                        compareSV = InSouthIsland ? RainSeasonalityEnum.Westport : RainSeasonalityEnum.Peaked;
+                        compareSV = InSouthIsland ? RainSeasonalityEnum.Nonetoweak : RainSeasonalityEnum.Usedefault;
                         break;
                 }
                 foreach (MonthEnum month in MonthEnumEnumerator.GetValues())
@@ -312,7 +312,7 @@ namespace TalbeVio.Farm.Geographic.NZ
                     climate.MonthlyRainFall[month] = climate.MeanAnnualRainFall * MetOfficeData.GetSeasonalRainProportion(compareSV, month);
                 }
             }
-            else if (this._nearestTown != NearestTownEnum.None)
+            else if (this._nearestTown != NearestTownEnum.Undefined)
             {
                 //gets values from the nearest town database
                 foreach (MonthEnum month in MonthEnumEnumerator.GetValues())
@@ -378,27 +378,27 @@ namespace TalbeVio.Farm.Geographic.NZ
         /// </summary>
         private PETEnum GetPETCategory(double annualPET)
         {
-            PETEnum category = PETEnum.NotSet;
+            PETEnum category = PETEnum.Usedefault;
             // The first band uses a strict less-than, so exactly 500 lands in P600.
             if (annualPET < 500)
             {
-                category = PETEnum.P500;
+                category = PETEnum.Item500mmyr;
             }
             else if (annualPET <= 650)
             {
-                category = PETEnum.P600;
+                category = PETEnum.Item500650mmyr;
             }
             else if (annualPET <= 800)
             {
-                category = PETEnum.P750;
+                category = PETEnum.Item651800mmyr;
             }
             else if (annualPET <= 950)
             {
-                category = PETEnum.P900;
+                category = PETEnum.Item801950mmyr;
             }
             else
             {
-                category = PETEnum.P1000;
+                category = PETEnum.Item950mmyr;
             }
             return category;
         }

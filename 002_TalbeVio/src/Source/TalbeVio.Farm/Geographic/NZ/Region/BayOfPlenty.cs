@@ -103,7 +103,7 @@ namespace TalbeVio.Farm.Geographic.NZ.Region
         {
             get
             {
-                return PETSeasonalityEnum.Summer;
+                return PETSeasonalityEnum.Moderate;
             }
         }
 
@@ -111,7 +111,7 @@ namespace TalbeVio.Farm.Geographic.NZ.Region
         {
             get
             {
-                return RainSeasonalityEnum.Winter;
+                return RainSeasonalityEnum.Moderate;
             }
         }
 
@@ -119,7 +119,7 @@ namespace TalbeVio.Farm.Geographic.NZ.Region
         {
             get
             {
-                return PETEnum.BayOfPlenty;
+                return PETEnum.Item801950mmyr;
             }
         }
 
@@ -152,13 +152,13 @@ namespace TalbeVio.Farm.Geographic.NZ.Region
             // Keep the base flags so months outside Apr-Oct can still come out high risk.
             MonthData<bool> highRiskMonths = base.GetPLossHighRiskMonths(rain, topography, runoff);
 
-            highRiskMonths[MonthEnum.Apr] = true;
+            highRiskMonths[MonthEnum.April] = true;
             highRiskMonths[MonthEnum.May] = true;
-            highRiskMonths[MonthEnum.Jun] = true;
-            highRiskMonths[MonthEnum.Jul] = true;
-            highRiskMonths[MonthEnum.Aug] = true;
-            highRiskMonths[MonthEnum.Sep] = true;
-            highRiskMonths[MonthEnum.Oct] = true;
+            highRiskMonths[MonthEnum.June] = true;
+            highRiskMonths[MonthEnum.July] = true;
+            highRiskMonths[MonthEnum.August] = true;
+            highRiskMonths[MonthEnum.September] = true;
+            highRiskMonths[MonthEnum.October] = true;
 
             return highRiskMonths;
         }

@@ -95,7 +95,7 @@ namespace TalbeVio.Farm.Geographic.NZ.Region
         {
             get
             {
-                return RainSeasonalityEnum.Spring;
+                return RainSeasonalityEnum.Low;
             }
         }
 
@@ -103,7 +103,7 @@ namespace TalbeVio.Farm.Geographic.NZ.Region
         {
             get
             {
-                return PETSeasonalityEnum.Summer;
+                return PETSeasonalityEnum.Moderate;
             }
         }
 
@@ -111,7 +111,7 @@ namespace TalbeVio.Farm.Geographic.NZ.Region
         {
             get
             {
-                return PETEnum.KingCountryTaihape;
+                return PETEnum.Item651800mmyr;
             }
         }
 
@@ -150,11 +150,11 @@ namespace TalbeVio.Farm.Geographic.NZ.Region
             MonthData<bool> highRiskmonths = base.GetPLossHighRiskMonths(rain, topography, runoff);
 
             highRiskmonths[MonthEnum.May] = true;
-            highRiskmonths[MonthEnum.Jun] = true;
-            highRiskmonths[MonthEnum.Jul] = true;
-            highRiskmonths[MonthEnum.Aug] = true;
-            highRiskmonths[MonthEnum.Sep] = true;
-            highRiskmonths[MonthEnum.Oct] = true;
+            highRiskmonths[MonthEnum.June] = true;
+            highRiskmonths[MonthEnum.July] = true;
+            highRiskmonths[MonthEnum.August] = true;
+            highRiskmonths[MonthEnum.September] = true;
+            highRiskmonths[MonthEnum.October] = true;
 
             return highRiskmonths;
         }

@@ -90,7 +90,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
         public override void SetIncorporated(FertiliserApplicationMonthType application)
         {
             var cropApplication = application as FertiliserCropApplicationMonthType;
-            _isIncorporated = cropApplication.NFertAppMethod == NitrogenFertAppMethodEnum.INCORPORATED;
+            _isIncorporated = cropApplication.NFertAppMethod == NitrogenFertAppMethodEnum.Incorporated;
         }
 
         /// <summary>

@@ -82,7 +82,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
 
                     // Grazing of the initial pasture counts only while the assessment year has no
                     // crop detail months. Any detail month clears it.
-                    bool isInitialGrazed = this._block.PreCrop == PreCropManagementEnum.Pasture && this._block.CropPriorGrazing.AnimalSource == AnimalSourceEnum.Farm;
+                    bool isInitialGrazed = this._block.PreCrop == PreCropManagementEnum.Pasture && this._block.CropPriorGrazing.AnimalSource == AnimalSourceEnum.Integratedwithpastoralblocks;
                     foreach (CropRotationManagementRuleType record in rules)
                     {
                         foreach (var item in record.ListOfCropDetailMonths)
@@ -164,7 +164,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
         {
             get
             {
-                return PastureTypeEnum.Pasture;
+                return PastureTypeEnum.Ryegrasswhiteclover;
             }
         }
 
@@ -240,7 +240,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                                             IrrigationManager.NutrientConcentrations[NutrientEnum.N].Value);
             }
 
-            MonthDataDouble pastureYield = CalculatePastureYield(PastureTypeEnum.Pasture, MEDemand,
+            MonthDataDouble pastureYield = CalculatePastureYield(PastureTypeEnum.Ryegrasswhiteclover, MEDemand,
                 _soilMoisture[CropYearData.BASE_YEAR], inOrganicNProduced, 0.15);
             this._estimatedPastureYield = pastureYield.Sum(p => p.Value);
 
@@ -316,11 +316,11 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                 // Irrigation energy counts only assessment-year water. Centre pivot and rotorainer
                 // amounts go to separate energy terms.
                 if (!CropManager.IsCurrentAssessmentYear(land.Year)) continue;
-                if (land.CropDetail.IrrigationMethod == IrrigationMethodEnum.CentrePivot)
+                if (land.CropDetail.IrrigationMethod == IrrigationMethodEnum.Centrepivotlateral)
                 {
                     ind += _waterIrrigation[land.Year][land.Month];
                 }
-                else if (land.CropDetail.IrrigationMethod == IrrigationMethodEnum.Rotorainer)
+                else if (land.CropDetail.IrrigationMethod == IrrigationMethodEnum.Biggunrotorainer)
                 {
                     dfc += _waterIrrigation[land.Year][land.Month];
                 }
@@ -449,7 +449,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
             if (!land.IsDefinedForPriorUsage)
             {
                 AnimalGrazingType animalGrazingPasture = null;
-                if (land.CropDetail.ManagementOption == CropManagementEnum.Crop)
+                if (land.CropDetail.ManagementOption == CropManagementEnum.Cropsown)
                 {
                     animalGrazingPasture = land.CropDetail.Crop.AnimalGrazingPasture;
                 }
@@ -457,13 +457,13 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                 {
                     animalGrazingPasture = land.CropDetail.CropDefoliationGrazing;
                 }
-                if (animalGrazingPasture.AnimalSource == AnimalSourceEnum.LocalSheep)
+                if (animalGrazingPasture.AnimalSource == AnimalSourceEnum.Standalonegeneralisedanimaltype)
                 {
-                    if (animalGrazingPasture.AnimalType == AnimalTypesEnum.Sheep)
+                    if (animalGrazingPasture.AnimalType == AnimalTypesEnum.Sheepandordeer)
                     {
                         result.Add(new SheepEnterpriseOnBlock() { Block = this, Enterprise = new SheepEnterprise(), PercentageOfPastureConsumed = 100 });
                     }
-                    else if (animalGrazingPasture.AnimalType == AnimalTypesEnum.Cow || animalGrazingPasture.AnimalType == AnimalTypesEnum.Bull)
+                    else if (animalGrazingPasture.AnimalType == AnimalTypesEnum.Femalecattle || animalGrazingPasture.AnimalType == AnimalTypesEnum.Malecattle)
                     {
                         result.Add(new BeefEnterpriseOnBlock() { Block = this, Enterprise = new BeefEnterprise(), PercentageOfPastureConsumed = 100 });
                     }
@@ -493,7 +493,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
 
         public virtual bool IsFarmAnimalsPriorGrazingPasture(CropLandUsage land)
         {
-            return land.CropUsed == CropSeqNumEnum.GrazingOfPrevGrassNoYld && ((ArableCropBlockType)this.Block).CropPriorGrazing.AnimalSource == AnimalSourceEnum.Farm;
+            return land.CropUsed == CropSeqNumEnum.Grazedpasture && ((ArableCropBlockType)this.Block).CropPriorGrazing.AnimalSource == AnimalSourceEnum.Integratedwithpastoralblocks;
         }
 
         public virtual bool IsFarmAnimalGrazingPasture(CropLandUsage land)
@@ -508,7 +508,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
 
         public virtual bool IsAnimalGrazingPasture(CropLandUsage land)
         {
-            return land.CropDetail.Crop.AnimalGrazingPasture.AnimalSource != AnimalSourceEnum.None;
+            return land.CropDetail.Crop.AnimalGrazingPasture.AnimalSource != AnimalSourceEnum.Undefined;
         }
 
         public override bool IsEntepriseOnBlockOnMonth(int enterpriseId, MonthEnum month)
@@ -522,9 +522,9 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
 
             // Cropping soils are capped at well-drained, so no drainage class poorer than that is
             // used here.
-            if (profileClass > DrainageClassEnum.WellDrained)
+            if (profileClass > DrainageClassEnum.Well)
             {
-                return DrainageClassEnum.WellDrained;
+                return DrainageClassEnum.Well;
             }
             else
             {
@@ -666,7 +666,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                 MonthEnum month = land.Month;
                 if (land.IsCropGrazed())
                 {
-                    if (land.CropDetail.ManagementOption == CropManagementEnum.Crop)
+                    if (land.CropDetail.ManagementOption == CropManagementEnum.Cropsown)
                     {
                         // The grazing set is only refreshed in sowing months and carries over into
                         // later grazed months.
@@ -843,31 +843,31 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
             CropLandUsage priorUse = CropManager.PriorUsageOfLand;
             if (_block.PreCrop != PreCropManagementEnum.Pasture)
             {
-                CropLandUsage firstSow = CropManager.FindFirstOccuranceOf(CropManagementEnum.Crop);
+                CropLandUsage firstSow = CropManager.FindFirstOccuranceOf(CropManagementEnum.Cropsown);
                 switch (_block.PreCrop)
                 {
-                    case PreCropManagementEnum.GrassClover:
-                        priorUse.CropUsed = CropSeqNumEnum.InitialPasture;
+                    case PreCropManagementEnum.Pasture:
+                        priorUse.CropUsed = CropSeqNumEnum.Bareground;
                         // Without a pasture pre-crop, the prior crop's age depends on where the
                         // first sowing falls. For example, a first crop at index 3 with a lucerne
                         // pre-crop gives 3 + 4 = 7 months. With no sowing in the rotation it stays
                         // 0 and is later raised to 24.
                         priorUse.MonthsAfterCropSowen = firstSow != null ? firstSow.Index + 2 : 0;
                         break;
-                    case PreCropManagementEnum.Lucerne:
-                        priorUse.CropUsed = CropSeqNumEnum.Lucerne;
+                    case PreCropManagementEnum.Firstyearofseedcrop:
+                        priorUse.CropUsed = CropSeqNumEnum.Regrowthseedclover;
                         priorUse.MonthsAfterCropSowen = firstSow != null ? firstSow.Index + 4 : 0;
                         break;
-                    case PreCropManagementEnum.Maize:
-                        priorUse.CropUsed = CropSeqNumEnum.Maize;
+                    case PreCropManagementEnum.Graincrop:
+                        priorUse.CropUsed = CropSeqNumEnum.Maizemedium;
                         priorUse.MonthsAfterCropSowen = firstSow != null ? firstSow.Index + 3 : 0;
                         break;
-                    case PreCropManagementEnum.Turnip:
-                        priorUse.CropUsed = CropSeqNumEnum.typTurnip;
+                    case PreCropManagementEnum.Vegetablecrop:
+                        priorUse.CropUsed = CropSeqNumEnum.TurnipsLeafy;
                         priorUse.MonthsAfterCropSowen = firstSow != null ? firstSow.Index + 9 : 0;
                         break;
-                    case PreCropManagementEnum.Swede:
-                        priorUse.CropUsed = CropSeqNumEnum.InitialPasture2nd;
+                    case PreCropManagementEnum.Secondyearofseedcrop:
+                        priorUse.CropUsed = CropSeqNumEnum.Regrowthseedryegrass;
                         priorUse.MonthsAfterCropSowen = firstSow != null ? firstSow.Index + 21 : 0;
                         break;
                     default:
@@ -876,7 +876,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
             }
             else
             {
-                priorUse.CropUsed = CropSeqNumEnum.GrazingOfPrevGrassNoYld;
+                priorUse.CropUsed = CropSeqNumEnum.Grazedpasture;
                 // Established prior pasture is treated as 50 months old, so it is well past early
                 // growth stages.
                 priorUse.MonthsAfterCropSowen = 50;
@@ -905,7 +905,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
             priorUse.ThermalTime = priorUse.MonthsAfterCropSowen * Climate.MeanAnnualTemperature;
             priorUse.ProportionOfTotalUptake = CropManager.GetProportionOfUptakeDemand(priorUse);
             // Prior land used for off-farm beef feed takes up no nutrients.
-            priorUse.NoUptake = priorUse.CropUsed == CropSeqNumEnum.OffFarmBeefFeed;
+            priorUse.NoUptake = priorUse.CropUsed == CropSeqNumEnum.Nocropuptake;
         }
 
         protected void ApplyNitrogenModel(double yearsInPasture, DepthLayersEnum stoneDepth, bool lowNitrogenLevels)
@@ -957,7 +957,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
             double effectOfCultivation = GetPotasiumIncorporated(this.CropManager.PriorUsageOfLand.CultivationPractice);
             double irrigationConcentration = IrrigationManager.GetNitrogenConcentration();
             int yearNum = 0;
-            MonthEnum monthNum = MonthEnum.Jan;
+            MonthEnum monthNum = MonthEnum.January;
             CropLandUsage previousLand = CropManager.PriorUsageOfLand;
             CropFertiliserManagement fertiliserManager = FertiliserManager as CropFertiliserManagement;
             YearDataNutrient effluentSolidWastesOverMonth = new YearDataNutrient(CropYearData.CROP_YEARS);
@@ -1007,11 +1007,11 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                 // Grazed prior pasture gets its fixation from the estimated yearly pasture yield,
                 // with mineralised N counted as an input that suppresses fixation. Other crops use
                 // the step in their share of total uptake since the previous month.
-                if (land.CropUsed == CropSeqNumEnum.GrazingOfPrevGrassNoYld)
+                if (land.CropUsed == CropSeqNumEnum.Grazedpasture)
                 {
                     nfixation = CalculateNitrogenFixation(land.CropUsed, monthNum, fertiliserN, irrigationInNitrogen + fn, 0, _estimatedPastureYield);
                 }
-                else if (land.CropUsed == CropSeqNumEnum.Turnip || land.CropUsed == CropSeqNumEnum.InitialPasture1st)
+                else if (land.CropUsed == CropSeqNumEnum.TurnipsBulb || land.CropUsed == CropSeqNumEnum.Regrowthseedclover)
                 {
                     // For these crops fixation is a fixed 80% of this month's uptake and does not
                     // depend on inputs.
@@ -1208,7 +1208,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
         {
             CalculatePreCropUsage();
             CropLandUsage prevLand = CropManager.PriorUsageOfLand;
-            MonthEnum month = MonthEnum.Jan;
+            MonthEnum month = MonthEnum.January;
             foreach (CropLandUsage land in this.CropManager.LandManagement)
             {
                 month = land.Month;
@@ -1221,15 +1221,15 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                 {
                     // After hogget winter feeding, turnip crops move to the matching pasture
                     // regrowth stage.
-                    if (prevLand.CropDetail.ManagementOption == CropManagementEnum.winterFeedHoggets)
+                    if (prevLand.CropDetail.ManagementOption == CropManagementEnum.Defoliation)
                     {
-                        if (land.CropUsed == CropSeqNumEnum.Turnip)
+                        if (land.CropUsed == CropSeqNumEnum.TurnipsBulb)
                         {
-                            land.CropUsed = CropSeqNumEnum.InitialPasture1st;
+                            land.CropUsed = CropSeqNumEnum.Regrowthseedclover;
                         }
-                        else if (land.CropUsed == CropSeqNumEnum.typTurnip)
+                        else if (land.CropUsed == CropSeqNumEnum.TurnipsLeafy)
                         {
-                            land.CropUsed = CropSeqNumEnum.InitialPasture2nd;
+                            land.CropUsed = CropSeqNumEnum.Regrowthseedryegrass;
                         }
 
                         // A harvest of the hogget-fed crop resets the age and stops uptake. Turnip
@@ -1241,14 +1241,14 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                             land.NoUptake = true;
                             switch (land.CropUsed)
                             {
-                                case CropSeqNumEnum.Turnip:
-                                case CropSeqNumEnum.typTurnip:
-                                case CropSeqNumEnum.InitialPasture1st:
-                                case CropSeqNumEnum.InitialPasture2nd:
+                                case CropSeqNumEnum.TurnipsBulb:
+                                case CropSeqNumEnum.TurnipsLeafy:
+                                case CropSeqNumEnum.Regrowthseedclover:
+                                case CropSeqNumEnum.Regrowthseedryegrass:
                                     //No Change
                                     break;
                                 default:
-                                    land.CropUsed = CropSeqNumEnum.OnFarmIndFeed;
+                                    land.CropUsed = CropSeqNumEnum.Nocropuptake;
                                     break;
                             }
                         }
@@ -1256,14 +1256,14 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                     // A final defoliation or a harvest in the previous month ends the crop. The
                     // land then carries on as on-farm feed with no uptake until the next sowing.
                     if (prevLand.CropDetail.CropDefoliationGrazing.FinalHarvest ||
-                        prevLand.CropDetail.ManagementOption == CropManagementEnum.Harvest)
+                        prevLand.CropDetail.ManagementOption == CropManagementEnum.Cropharvest)
                     {
-                        land.CropUsed = CropSeqNumEnum.OnFarmIndFeed;
+                        land.CropUsed = CropSeqNumEnum.Nocropuptake;
                         land.MonthsAfterCropSowen = 0;
                         land.NoUptake = true;
                     }
                 }
-                if (land.CropDetail.ManagementOption == CropManagementEnum.Crop)
+                if (land.CropDetail.ManagementOption == CropManagementEnum.Cropsown)
                 {
                     // Sowing restarts the age counts at 1 rather than 0, so the first growing
                     // month is month one.
@@ -1272,8 +1272,8 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                     land.CropUsed = land.CropDetail.Crop.CropSeqNumber;
                     // Off-farm feed crops are always treated as rotavated, whatever cultivation
                     // the crop record gives.
-                    if (land.CropUsed == CropSeqNumEnum.OffFarmIndFeed || land.CropUsed == CropSeqNumEnum.OffFarmBeefFeed ||
-                        land.CropUsed == CropSeqNumEnum.OffFarmSheepFeed)
+                    if (land.CropUsed == CropSeqNumEnum.Nocropuptake || land.CropUsed == CropSeqNumEnum.Nocropuptake ||
+                        land.CropUsed == CropSeqNumEnum.Nocropuptake)
                     {
                         land.CultivationPractice = TillagesEnum.Rotavated;
                     }
@@ -1283,15 +1283,15 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                     }
                     land.NoUptake = false;
                 }
-                else if (land.CropDetail.ManagementOption == CropManagementEnum.CropGrowthOnly)
+                else if (land.CropDetail.ManagementOption == CropManagementEnum.Cultivation)
                 {
                     land.MonthsAfterCropSowen = 0;
                     land.MonthsAfterCropCultivation = 1;
-                    land.CropUsed = CropSeqNumEnum.InitialPasture;
+                    land.CropUsed = CropSeqNumEnum.Bareground;
                     land.CultivationPractice = TillagesEnum.Rotavated;
                     land.NoUptake = true;
                 }
-                if (land.CropDetail.ManagementOption != CropManagementEnum.None)
+                if (land.CropDetail.ManagementOption != CropManagementEnum.Undefined)
                 {
                     land.IsFarmAnimalGrazed = IsFarmAnimalGrazingPasture(land);
                 }
@@ -1309,9 +1309,9 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
 
                 land.CalculateThermalTime(this.Climate.MonthlyTemperature[month], prevLand);
 
-                if (land.CropUsed != CropSeqNumEnum.None)
+                if (land.CropUsed != CropSeqNumEnum.Undefined)
                 {
-                    if (land.CropDetail.ManagementOption == CropManagementEnum.AnnualWinterGraze)
+                    if (land.CropDetail.ManagementOption == CropManagementEnum.Defoliation)
                     {
                         // Winter grazing only starts a defoliation clock for crops the crop table
                         // allows to be defoliated, in the pasture category or turnips.
@@ -1320,8 +1320,8 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                         {
                             CropCategoriesEnum category = Utils.GetEnum<CropCategoriesEnum>(
                                 CropData.GetCropData(land.CropUsed, CropDataEnum.Crop_Category).Round());
-                            if (category == CropCategoriesEnum.Pasture || land.CropUsed == CropSeqNumEnum.Turnip ||
-                                land.CropUsed == CropSeqNumEnum.typTurnip)
+                            if (category == CropCategoriesEnum.Pasture || land.CropUsed == CropSeqNumEnum.TurnipsBulb ||
+                                land.CropUsed == CropSeqNumEnum.TurnipsLeafy)
                             {
                                 land.DefoliationThermalTime = this.Climate.MonthlyTemperature[month];
                                 // The share of canopy left after grazing is measured against 70%
@@ -1335,17 +1335,17 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                     }
                     else if (land.CropDetail.CropDefoliationGrazing.FinalHarvest ||
                         new CropManagementEnum[] {
-                            CropManagementEnum.Crop,
-                            CropManagementEnum.CropGrowthOnly,
-                            CropManagementEnum.Harvest,
-                            CropManagementEnum.winterFeedHoggets}.Contains(land.CropDetail.ManagementOption))
+                            CropManagementEnum.Cropsown,
+                            CropManagementEnum.Cultivation,
+                            CropManagementEnum.Cropharvest,
+                            CropManagementEnum.Defoliation}.Contains(land.CropDetail.ManagementOption))
                     {
                         // Sowing, harvest, final graze or hogget feeding clears any defoliation
                         // clock.
                         land.DefoliationThermalTime = 0;
                         land.DefoliationProportionLeft = 0;
                     }
-                    else if (land.CropDetail.ManagementOption != CropManagementEnum.None &&
+                    else if (land.CropDetail.ManagementOption != CropManagementEnum.Undefined &&
                         prevLand.DefoliationThermalTime > 0)
                     {
                         // Other managed months keep an open defoliation clock running by adding
@@ -1355,8 +1355,8 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                     }
                 }
 
-                bool isWinter = (land.CropDetail.ManagementOption == CropManagementEnum.AnnualWinterGraze
-                    || land.CropDetail.ManagementOption == CropManagementEnum.winterFeedHoggets);
+                bool isWinter = (land.CropDetail.ManagementOption == CropManagementEnum.Defoliation
+                    || land.CropDetail.ManagementOption == CropManagementEnum.Defoliation);
 
                 if (land.CropDetail.CropDefoliationGrazing.FinalHarvest)
                 {
@@ -1371,12 +1371,12 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                     // Within winter grazing, the month before a sowing or hogget feeding is marked
                     // as the final defoliation.
                     CropLandUsage nextLand = CropManager.LandManagement.Next(land);
-                    bool isFinalGraze = (nextLand.CropDetail.ManagementOption == CropManagementEnum.Crop
-                        || land.CropDetail.ManagementOption == CropManagementEnum.winterFeedHoggets);
+                    bool isFinalGraze = (nextLand.CropDetail.ManagementOption == CropManagementEnum.Cropsown
+                        || land.CropDetail.ManagementOption == CropManagementEnum.Defoliation);
                     if (isFinalGraze)
                     {
-                        land.IsFinalDefoliation = (nextLand.CropDetail.ManagementOption == CropManagementEnum.Crop
-                            || nextLand.CropDetail.ManagementOption == CropManagementEnum.winterFeedHoggets);
+                        land.IsFinalDefoliation = (nextLand.CropDetail.ManagementOption == CropManagementEnum.Cropsown
+                            || nextLand.CropDetail.ManagementOption == CropManagementEnum.Defoliation);
                     }
                 }
                 prevLand = land;
@@ -1401,7 +1401,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
 
         protected override void ApplyIrrigationIn()
         {
-            if (IrrigationManager.Source == IrrSourceEnum.Well || IrrigationManager.Source == IrrSourceEnum.Stream)
+            if (IrrigationManager.Source == IrrSourceEnum.Blockspecific || IrrigationManager.Source == IrrSourceEnum.Computerdefault)
             {
                 this.Budget.IrrigationConcentration.Copy(IrrigationManager.NutrientConcentrations);
             }
@@ -1450,13 +1450,13 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
         {
             // Ground cover is taken from fixed stages for young or grazed stands: 0.3 in the first
             // month, 0.7 in the second or under winter grazing, then full cover.
-            if (land.CropUsed == CropSeqNumEnum.Lucerne1Yr)
+            if (land.CropUsed == CropSeqNumEnum.Cutandcarry)
             {
                 if (land.MonthsAfterCropSowen == 1)
                 {
                     return 0.3;
                 }
-                else if (land.MonthsAfterCropSowen == 2 || land.CropDetail.ManagementOption == CropManagementEnum.AnnualWinterGraze)
+                else if (land.MonthsAfterCropSowen == 2 || land.CropDetail.ManagementOption == CropManagementEnum.Defoliation)
                 {
                     return 0.7;
                 }
@@ -1465,10 +1465,10 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                     return 1;
                 }
             }
-            else if (land.CropUsed == CropSeqNumEnum.Turnip || land.CropUsed == CropSeqNumEnum.typTurnip ||
-                land.CropUsed == CropSeqNumEnum.InitialPasture1st || land.CropUsed == CropSeqNumEnum.InitialPasture2nd)
+            else if (land.CropUsed == CropSeqNumEnum.TurnipsBulb || land.CropUsed == CropSeqNumEnum.TurnipsLeafy ||
+                land.CropUsed == CropSeqNumEnum.Regrowthseedclover || land.CropUsed == CropSeqNumEnum.Regrowthseedryegrass)
             {
-                if (land.CropDetail.ManagementOption == CropManagementEnum.AnnualWinterGraze)
+                if (land.CropDetail.ManagementOption == CropManagementEnum.Defoliation)
                 {
                     return 0.7;
                 }
@@ -1477,12 +1477,12 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                     return 1;
                 }
             }
-            else if (land.CropUsed == CropSeqNumEnum.GrazingOfPrevGrassNoYld)
+            else if (land.CropUsed == CropSeqNumEnum.Grazedpasture)
             {
                 return 1;
             }
-            else if (land.CropUsed == CropSeqNumEnum.OffFarmIndFeed ||
-                land.CropUsed == CropSeqNumEnum.OffFarmBeefFeed || land.CropUsed == CropSeqNumEnum.OffFarmSheepFeed)
+            else if (land.CropUsed == CropSeqNumEnum.Nocropuptake ||
+                land.CropUsed == CropSeqNumEnum.Nocropuptake || land.CropUsed == CropSeqNumEnum.Nocropuptake)
             {
                 if (land.MonthsAfterCropSowen == 1)
                 {
@@ -1552,7 +1552,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
         {
             // A missing depth to stones is set on the soil description to 150, so later readers
             // also see the filled value.
-            this.Soil.Description.DepthToStones = this.Soil.Description.DepthToStones == DepthLayersEnum.None ? DepthLayersEnum.HundredFifty : this.Soil.Description.DepthToStones;
+            this.Soil.Description.DepthToStones = this.Soil.Description.DepthToStones == DepthLayersEnum.Undefined ? DepthLayersEnum.Item13m : this.Soil.Description.DepthToStones;
             depth = this.Soil.Description.DepthToStones;
             // The crop water model always uses 15 layers. This matches the layer cap in the water
             // balance.
@@ -1562,7 +1562,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
         protected override bool IsBorderDykeApplied(MonthEnum month)
         {
             CropLandUsage land = CropManager.LandManagement.Get(CropManager.IndexOfAssessmentYear, month);
-            return (land.CropDetail.IrrigationMethod == IrrigationMethodEnum.BorderDyke)
+            return (land.CropDetail.IrrigationMethod == IrrigationMethodEnum.Floodborderdyke)
                 ? true : false;
         }
 
@@ -1585,7 +1585,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                 }
                 CalculateFertiliserNutrients(item, year, 1);
             }
-            Budget.FertiliserNutrients[NutrientEnum.AcidEquiv].Value += FertiliserManager.FactorImportedFertiliserAndGetAcidity();
+            Budget.FertiliserNutrients[NutrientEnum.H].Value += FertiliserManager.FactorImportedFertiliserAndGetAcidity();
             double orgN;
             for (year = 0; year < CropYearData.CROP_YEARS; year++)
             {
@@ -1625,9 +1625,9 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                 else
                 {
                     _kCover[land.Year][land.Month] = GetKCover(land);
-                    if (land.CropUsed == CropSeqNumEnum.GrazingOfPrevGrassNoYld ||
-                    land.CropUsed == CropSeqNumEnum.InitialPasture1st || land.CropUsed == CropSeqNumEnum.InitialPasture2nd ||
-                    land.CropUsed == CropSeqNumEnum.Lucerne1Yr)
+                    if (land.CropUsed == CropSeqNumEnum.Grazedpasture ||
+                    land.CropUsed == CropSeqNumEnum.Regrowthseedclover || land.CropUsed == CropSeqNumEnum.Regrowthseedryegrass ||
+                    land.CropUsed == CropSeqNumEnum.Cutandcarry)
                     {
                         // Pasture and first-year lucerne roots grow in fixed steps: 0.18 m, 0.42
                         // m, then 0.6 m.
@@ -1694,7 +1694,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
             // A fifth of fertiliser and irrigation N is taken as suppressing fixation.
             double totalInputs = 0.2 * (fertiliser + irrigation);
             double nAccumulated = 0;
-            if (cropIndex == CropSeqNumEnum.GrazingOfPrevGrassNoYld)
+            if (cropIndex == CropSeqNumEnum.Grazedpasture)
             {
                 // Pasture fixation is worked out from yearly yield × 0.15 × 0.065 and the month's
                 // share of fixation for the year. For example, 10000 kg DM gives 97.5 kg N a year
@@ -1729,7 +1729,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
 
         protected void GetSoilTest(SoilTestsType test, AnimalTypesEnum animal)
         {
-            CompositeNutrient test1 = GetDefaultSoilTestNutrients(animal == AnimalTypesEnum.Cow);
+            CompositeNutrient test1 = GetDefaultSoilTestNutrients(animal == AnimalTypesEnum.Femalecattle);
             test.OlsenP = Convert.ToInt32(test1[NutrientEnum.P].Value);
             test.QTCa = Convert.ToInt32(test1[NutrientEnum.Ca].Value);
             test.QTK = Convert.ToInt32(test1[NutrientEnum.K].Value);
@@ -1799,7 +1799,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
             {
                 return onBlockFunction(land.CropDetail.Crop.AnimalGrazingPasture.ListOfCropGrazedByEnterprises);
             }
-            else if (land.CropDetail.ManagementOption == CropManagementEnum.AnnualWinterGraze)
+            else if (land.CropDetail.ManagementOption == CropManagementEnum.Defoliation)
             {
                 return onBlockFunction(land.CropDetail.CropDefoliationGrazing.ListOfCropGrazedByEnterprises);
             }
@@ -1878,12 +1878,12 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
         protected virtual double GetNitrogenModelInitialMineralisation()
         {
             CropLandUsage land = CropManager.PriorUsageOfLand;
-            if (land.CropUsed == CropSeqNumEnum.GrazingOfPrevGrassNoYld || land.CropUsed == CropSeqNumEnum.InitialPasture1st ||
-                land.CropUsed == CropSeqNumEnum.InitialPasture2nd)
+            if (land.CropUsed == CropSeqNumEnum.Grazedpasture || land.CropUsed == CropSeqNumEnum.Regrowthseedclover ||
+                land.CropUsed == CropSeqNumEnum.Regrowthseedryegrass)
                 return 10;
-            else if (land.CropUsed == CropSeqNumEnum.Maize)
+            else if (land.CropUsed == CropSeqNumEnum.Maizemedium)
                 return 30;
-            else if (land.CropUsed == CropSeqNumEnum.Lucerne)
+            else if (land.CropUsed == CropSeqNumEnum.Regrowthseedclover)
                 return 20;
             else
                 return 15;
@@ -1956,7 +1956,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
             {
                 fromYear = CropManager.IsCurrentAssessmentYear(land.Year);
                 // The latest sown crop drives the soil test defaults until the next sowing.
-                if (land.CropDetail.ManagementOption == CropManagementEnum.Crop)
+                if (land.CropDetail.ManagementOption == CropManagementEnum.Cropsown)
                     lastActiveCrop = land.CropUsed;
                 if (fromYear)
                 {
@@ -1964,8 +1964,8 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                     // Non-pasture crops use the crop's own tests where they are non-zero, and
                     // otherwise the crop table's typical values. Na defaults to 8 and SO4 is fixed
                     // at 15.
-                    if (lastActiveCrop > 0 && lastActiveCrop != CropSeqNumEnum.GrazingOfPrevGrassNoYld &&
-                        lastActiveCrop != CropSeqNumEnum.InitialPasture)
+                    if (lastActiveCrop > 0 && lastActiveCrop != CropSeqNumEnum.Grazedpasture &&
+                        lastActiveCrop != CropSeqNumEnum.Bareground)
                     {
                         test.OlsenP = (land.CropDetail.Crop.OlsenP == 0) ? Convert.ToInt32(CropData.GetCropData(lastActiveCrop,
                             CropDataEnum.Crop_typOlsenP)) : land.CropDetail.Crop.OlsenP;
@@ -2053,7 +2053,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                 fTemp[month] = Climate.GetFTemp(Climate.MonthlyTemperature[month]);
                 if (!CropManager.IsCropFromPasture(land))
                 {
-                    if (!new CropSeqNumEnum[] { CropSeqNumEnum.GrazingOfPrevGrassNoYld, CropSeqNumEnum.Lucerne1Yr, CropSeqNumEnum.InitialPasture1st, CropSeqNumEnum.InitialPasture2nd }.Contains(land.CropUsed))
+                    if (!new CropSeqNumEnum[] { CropSeqNumEnum.Grazedpasture, CropSeqNumEnum.Cutandcarry, CropSeqNumEnum.Regrowthseedclover, CropSeqNumEnum.Regrowthseedryegrass }.Contains(land.CropUsed))
                     {
                         // For sown crops that are not pasture, the urine uptake factor comes from
                         // crop N uptake × 1.4 over a holding capacity of 110. For example, 55 kg N
@@ -2155,15 +2155,15 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                 if (monUrineN[land.Month] > 0)
                 {
                     var totalN = 0.0;
-                    var type = AnimalTypesEnum.None;
+                    var type = AnimalTypesEnum.Undefined;
                     // Land following grazed prior pasture uses the prior grazing animal, unless
                     // the land is on-farm feed.
-                    if ((this.CropManager.LandManagement.Previous(land).CropUsed == CropSeqNumEnum.GrazingOfPrevGrassNoYld) &&
-                        (land.CropUsed != CropSeqNumEnum.OffFarmIndFeed))
+                    if ((this.CropManager.LandManagement.Previous(land).CropUsed == CropSeqNumEnum.Grazedpasture) &&
+                        (land.CropUsed != CropSeqNumEnum.Nocropuptake))
                     {
                         type = ((ArableCropBlockType)this.Block).CropPriorGrazing.AnimalType;
                     }
-                    else if (land.CropDetail.ManagementOption == CropManagementEnum.Crop)
+                    else if (land.CropDetail.ManagementOption == CropManagementEnum.Cropsown)
                     {
                         type = land.CropDetail.Crop.AnimalGrazingPasture.AnimalType;
                     }
@@ -2173,12 +2173,12 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                     }
 
                     LivestockEnterprise enterpriseBase = null;
-                    if (type == AnimalTypesEnum.Bull)
+                    if (type == AnimalTypesEnum.Malecattle)
                     {
                         totalN = 100;
                         enterpriseBase = new BeefEnterprise(new BeefEnterpriseType { MalePercentage = (int)totalN });
                     }
-                    else if (type == AnimalTypesEnum.Cow)
+                    else if (type == AnimalTypesEnum.Femalecattle)
                     {
                         enterpriseBase = new BeefEnterprise();
                     }
@@ -2353,8 +2353,8 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
             {
                 if (CropManager.IsCurrentAssessmentYear(land.Year))
                 {
-                    isDormant = new CropSeqNumEnum[] { CropSeqNumEnum.OffFarmIndFeed, CropSeqNumEnum.GrazingOfPrevGrassNoYld, CropSeqNumEnum.Lucerne1Yr,
-                        CropSeqNumEnum.Turnip, CropSeqNumEnum.typTurnip, CropSeqNumEnum.InitialPasture1st, CropSeqNumEnum.InitialPasture2nd }.Contains(land.CropUsed);
+                    isDormant = new CropSeqNumEnum[] { CropSeqNumEnum.Nocropuptake, CropSeqNumEnum.Grazedpasture, CropSeqNumEnum.Cutandcarry,
+                        CropSeqNumEnum.TurnipsBulb, CropSeqNumEnum.TurnipsLeafy, CropSeqNumEnum.Regrowthseedclover, CropSeqNumEnum.Regrowthseedryegrass }.Contains(land.CropUsed);
                     if (isDormant)
                     {
                         // Dormant or pasture-like crops take a twelfth of the crop's spray
@@ -2362,7 +2362,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                         // month.
                         this.GreenhouseGasEmissions.ChemSpray += CropData.GetCropData(land.CropUsed, CropDataEnum.Crop_CO2Spray) * Area / 12;
                     }
-                    else if (land.CropDetail.ManagementOption == CropManagementEnum.Crop)
+                    else if (land.CropDetail.ManagementOption == CropManagementEnum.Cropsown)
                     {
                         this.GreenhouseGasEmissions.ChemSpray += CropData.GetCropData(land.CropUsed, CropDataEnum.Crop_CO2Spray) * Area;
                     }
@@ -2392,7 +2392,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
             {
                 if (CropManager.IsCurrentAssessmentYear(land.Year))
                 {
-                    if (land.CropDetail.ManagementOption == CropManagementEnum.Crop)
+                    if (land.CropDetail.ManagementOption == CropManagementEnum.Cropsown)
                     {
                         // Each sowing month in the assessment year adds 35 to diesel use. A
                         // following winter-graze or hogget month cultivated for defoliation adds
@@ -2402,10 +2402,10 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                     }
                     if (dieselUsed != 0)
                     {
-                        if (land.CropDetail.ManagementOption == CropManagementEnum.winterFeedHoggets ||
-                            land.CropDetail.ManagementOption == CropManagementEnum.AnnualWinterGraze)
+                        if (land.CropDetail.ManagementOption == CropManagementEnum.Defoliation ||
+                            land.CropDetail.ManagementOption == CropManagementEnum.Defoliation)
                         {
-                            if (land.CropDetail.CropDefoliationGrazing.DefoliationMethod == DefoliationMethodEnum.Cultivation)
+                            if (land.CropDetail.CropDefoliationGrazing.DefoliationMethod == DefoliationMethodEnum.Undefined)
                             {
                                 this.GreenhouseGasEmissions.DieselUsage += 25;
                             }
@@ -2436,7 +2436,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
         protected virtual bool CanApplyGreenHouseGasOrganic(int year, MonthEnum month)
         {
             CropLandUsage land = CropManager.LandManagement.Get(year, month);
-            return (land.CropUsed == CropSeqNumEnum.GrazingOfPrevGrassNoYld);
+            return (land.CropUsed == CropSeqNumEnum.Grazedpasture);
         }
 
         protected double CalculateWaterRunOff()
@@ -2563,7 +2563,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                     var waterRunOff = 0.0;
                     var drainageRunOff = 0.0;
                     MetOfficeData.GetDailyWater(dayWaterIn, pet, ksat, fcb, this._soilWater.FieldCapacity,
-                        this._soilWater.WiltingPoint, fieldCapacity150Cm, K0 * 1000, PugOccurenceEnum.None, land.Month, totalCalculatedRain,
+                        this._soilWater.WiltingPoint, fieldCapacity150Cm, K0 * 1000, PugOccurenceEnum.Rare, land.Month, totalCalculatedRain,
                         ref waterRunOff, ref drainageRunOff, ref AWCD);
 
                     // Transpiration draws on the surface layer in proportion to root-zone water
@@ -2615,7 +2615,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
             Budget.TotalDrainage = drainageLoss;
             double rate;
             double waterMaxYear = 0;
-            MonthEnum irrigationMonthNum = MonthEnum.Jan;
+            MonthEnum irrigationMonthNum = MonthEnum.January;
             int irrigationYearNum = 0;
 
             foreach (CropLandUsage land in this.CropManager.LandManagement)

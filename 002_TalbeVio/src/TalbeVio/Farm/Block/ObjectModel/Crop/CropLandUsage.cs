@@ -65,8 +65,8 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
         public bool IsFarmAnimalGrazed { get; set; }
         public bool IsCropGrazed()
         {
-            return CropUsed == CropSeqNumEnum.FodderCropPriorGrazing || 
-                   CropUsed == CropSeqNumEnum.FodderCropResowingGrazing;
+            return CropUsed == CropSeqNumEnum.Grazedpasture || 
+                   CropUsed == CropSeqNumEnum.Fallow;
         }
 
         // the cultivation type
@@ -131,13 +131,13 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
             {
                 // Fodder, forage, fallow and similar uses never accumulate thermal time, so they
                 // stay at 0.
-                if (new[] { CropSeqNumEnum.FodderCropPriorGrazing,        CropSeqNumEnum.JETabletBrassica,
-                            CropSeqNumEnum.VegetableFruitNonBearing,      CropSeqNumEnum.ForageResidual,
-                            CropSeqNumEnum.ForageCrop,                    CropSeqNumEnum.Fallow,
-                            CropSeqNumEnum.FodderCropResowingGrazing,     CropSeqNumEnum.FodderCropSwitchToCash,
-                            CropSeqNumEnum.FodderCropResowingCutting}.Contains(CropUsed))
+                if (new[] { CropSeqNumEnum.Grazedpasture,        CropSeqNumEnum.Nocropuptake,
+                            CropSeqNumEnum.Bareground,      CropSeqNumEnum.Grazed,
+                            CropSeqNumEnum.Cultivatedfallow,                    CropSeqNumEnum.Fallow,
+                            CropSeqNumEnum.Fallow,     CropSeqNumEnum.Cultivatedfallow,
+                            CropSeqNumEnum.Fallow}.Contains(CropUsed))
                     ThermalTime = 0;
-                else if (option == CropManagementEnum.YieldTarget)
+                else if (option == CropManagementEnum.Defoliation)
                     ThermalTime = temperature;
                 else
                     ThermalTime = previousUsage.ThermalTime + temperature;

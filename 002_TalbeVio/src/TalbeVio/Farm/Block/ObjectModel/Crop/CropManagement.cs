@@ -199,7 +199,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
         /// </summary>
         /// <param name="blockOfLand">Block on which the crop data are attached</param>
         public CropManagement(CropBlock blockOfLand)
-            : this( blockOfLand, new List<CropRotationManagementRuleType>(), MonthEnum.Dec )
+            : this( blockOfLand, new List<CropRotationManagementRuleType>(), MonthEnum.December )
         {
         }
 
@@ -363,12 +363,12 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
         {
             // Swede is checked before the category lookup, so it may always be harvested whatever
             // its category in the crop table.
-            if (usage.CropUsed == CropSeqNumEnum.Swede)
+            if (usage.CropUsed == CropSeqNumEnum.Swedes)
             {
                 return true;
             }
 
-            if (usage.CropUsed == CropSeqNumEnum.Fallow_pasture || usage.CropUsed == CropSeqNumEnum.Grazed_Pasture || usage.CropUsed == CropSeqNumEnum.Fallow_Product)
+            if (usage.CropUsed == CropSeqNumEnum.Fallow || usage.CropUsed == CropSeqNumEnum.Grazed || usage.CropUsed == CropSeqNumEnum.Cultivatedfallow)
             {
                 return false;
             }
@@ -376,7 +376,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
             // The crop table returns a number that is cast to the category enum. Feed, fodder,
             // nitrogen-fixer and pure pasture categories cannot be harvested.
             CropCategoriesEnum reference = (CropCategoriesEnum)CropData.GetCropData(usage.CropUsed, CropDataEnum.Crop_Category);
-            return reference != CropCategoriesEnum.Animal_Feed && reference != CropCategoriesEnum.Pasture_Fodder && reference != CropCategoriesEnum.Nitrogen_Fixer && !(reference == CropCategoriesEnum.Pure_Pasture);
+            return reference != CropCategoriesEnum.Fodder && reference != CropCategoriesEnum.Forages && reference != CropCategoriesEnum.GreenManure && !(reference == CropCategoriesEnum.Pasture);
         }
 
         /// <summary>
@@ -390,10 +390,10 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
             errorMessage = string.Empty;
             bool isAllowed = true;
 
-            if (land.CropDetail.ManagementOption == CropManagementEnum.Sow)
+            if (land.CropDetail.ManagementOption == CropManagementEnum.Cropsown)
             {
                 // Only sowing initial pasture is checked against the month before it.
-                bool isInitialCrop = land.CropUsed == CropSeqNumEnum.initial_pasture;
+                bool isInitialCrop = land.CropUsed == CropSeqNumEnum.Grazedpasture;
 
                 if (isInitialCrop)
                 {
@@ -441,7 +441,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                     }
                 }
             }
-            else if (land.CropDetail.ManagementOption == CropManagementEnum.Harvest)
+            else if (land.CropDetail.ManagementOption == CropManagementEnum.Cropharvest)
             {
                 isAllowed = this.IsCropHarvestAllowed(land);
 
@@ -450,11 +450,11 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                     errorMessage = string.Format("Crop harvest is not allowed for {0}", land.Month); //#13521
                 }
             }
-            else if (land.CropDetail.ManagementOption == CropManagementEnum.End_Crop && !this.IsEndCropAllowed(land, out errorMessage))
+            else if (land.CropDetail.ManagementOption == CropManagementEnum.Endcrop && !this.IsEndCropAllowed(land, out errorMessage))
             {
                 isAllowed = false;
             }
-            else if (land.CropDetail.ManagementOption == CropManagementEnum.End_Uptake && !this.IsEndUptakeAllowed(land, out errorMessage))
+            else if (land.CropDetail.ManagementOption == CropManagementEnum.Enduptake && !this.IsEndUptakeAllowed(land, out errorMessage))
             {
                 isAllowed = false;
             }
@@ -473,7 +473,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
             errorMessage = string.Empty;
 
             // Fallow periods have no crop to end.
-            if (usage.CropUsed == CropSeqNumEnum.Fallow_Product || usage.CropUsed == CropSeqNumEnum.Grazed_Pasture)
+            if (usage.CropUsed == CropSeqNumEnum.Cultivatedfallow || usage.CropUsed == CropSeqNumEnum.Grazed)
             {
                 errorMessage = string.Format("End crop can not occur during a fallow period in {0}", usage.Month); //#13638 #13606
             }
@@ -491,15 +491,15 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
         {
             errorMessage = string.Empty;
 
-            if (usage.CropUsed == CropSeqNumEnum.Fallow_Product || usage.CropUsed == CropSeqNumEnum.Grazed_Pasture)
+            if (usage.CropUsed == CropSeqNumEnum.Cultivatedfallow || usage.CropUsed == CropSeqNumEnum.Grazed)
             {
                 errorMessage = string.Format("End uptake can not occur during a fallow period in {0}", usage.Month); //#13638 #13606
             }
-            else if (usage.CropUsed == CropSeqNumEnum.initial_pasture || usage.CropUsed == CropSeqNumEnum.Fallow_pasture || usage.CropUsed == CropSeqNumEnum.Annual_medic || usage.CropUsed == CropSeqNumEnum.Lotus_pasture) //#13638 //#13703 //#13708
+            else if (usage.CropUsed == CropSeqNumEnum.Grazedpasture || usage.CropUsed == CropSeqNumEnum.Fallow || usage.CropUsed == CropSeqNumEnum.Regrowthseedclover || usage.CropUsed == CropSeqNumEnum.Regrowthseedryegrass) //#13638 //#13703 //#13708
             {
                 errorMessage = string.Format("End uptake can not occur during a pasture phase in {0}", usage.Month);
             }
-            else if (usage.CropUsed == CropSeqNumEnum.Lucerne_Stand_Year_2 || usage.CropUsed == CropSeqNumEnum.Lucerne_Stand_Year_1) //#13638
+            else if (usage.CropUsed == CropSeqNumEnum.Cutandcarry || usage.CropUsed == CropSeqNumEnum.Cutandcarry) //#13638
             {
                 errorMessage = string.Format("End uptake can not occur during a seed crop re-growth in {0}", usage.Month);
             }
@@ -563,7 +563,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                             for (CropLandUsage tempCalc = current; !tempCalc.IsDefinedForPriorUsage; tempCalc = this.LandManagement.Previous(tempCalc))
                             {
                                 tempCalc.ProportionOfTotalUptake /= temporaryUptake;
-                                if (current.Index != tempCalc.Index && tempCalc.CropDetail.ManagementOption == CropManagementEnum.Sow) //#6107
+                                if (current.Index != tempCalc.Index && tempCalc.CropDetail.ManagementOption == CropManagementEnum.Cropsown) //#6107
                                 {
                                     break;
                                 }
@@ -581,7 +581,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                         if (current.Index < years - 2)
                         {
                             monthFindPostDefol = 2;
-                            isPostDefolEndUptake = this.LandManagement.Get(current.Index + monthFindPostDefol).CropDetail.ManagementOption == CropManagementEnum.End_Uptake;
+                            isPostDefolEndUptake = this.LandManagement.Get(current.Index + monthFindPostDefol).CropDetail.ManagementOption == CropManagementEnum.Enduptake;
                             monthToLookFrom = current.Index + monthFindPostDefol;
                         }
 
@@ -590,7 +590,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                         if (!isPostDefolEndUptake && current.Index < years - 1)
                         {
                             monthFindPostDefol = 1;
-                            isPostDefolEndUptake = this.LandManagement.Get(current.Index + monthFindPostDefol).CropDetail.ManagementOption == CropManagementEnum.End_Uptake;
+                            isPostDefolEndUptake = this.LandManagement.Get(current.Index + monthFindPostDefol).CropDetail.ManagementOption == CropManagementEnum.Enduptake;
                             monthToLookFrom = current.Index + monthFindPostDefol;
                         }
 
@@ -607,7 +607,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                             {
                                 if (land.Index >= current.Index)
                                 {
-                                    if (land.CropDetail.ManagementOption != CropManagementEnum.None)
+                                    if (land.CropDetail.ManagementOption != CropManagementEnum.Undefined)
                                     {
                                         break;
                                     }
@@ -729,8 +729,8 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
         {
             // Pasture, fallow and regrowth phases have no crop uptake curve. This check comes
             // before NoUptake, so these crops stay at 0 even when NoUptake is set.
-            if (new CropSeqNumEnum[]{ CropSeqNumEnum.Fallow_Product , CropSeqNumEnum.Fallow_pasture, CropSeqNumEnum.Grazed_Pasture, CropSeqNumEnum.Lucerne_Stand_Year_2,
-                CropSeqNumEnum.Lucerne_Stand_Year_1, CropSeqNumEnum.Ryegrass, CropSeqNumEnum.initial_pasture, CropSeqNumEnum.Annual_medic, CropSeqNumEnum.Lotus_pasture }.Contains( usage.CropUsed )) //#6022 #13675 #13708
+            if (new CropSeqNumEnum[]{ CropSeqNumEnum.Cultivatedfallow , CropSeqNumEnum.Fallow, CropSeqNumEnum.Grazed, CropSeqNumEnum.Cutandcarry,
+                CropSeqNumEnum.Cutandcarry, CropSeqNumEnum.Annualryegrass, CropSeqNumEnum.Grazedpasture, CropSeqNumEnum.Regrowthseedclover, CropSeqNumEnum.Regrowthseedryegrass }.Contains( usage.CropUsed )) //#6022 #13675 #13708
             {
                 return 0;
             }
@@ -741,7 +741,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                 return 1;
             }
 
-            if (usage.CropUsed != CropSeqNumEnum.None)
+            if (usage.CropUsed != CropSeqNumEnum.Undefined)
             {
                 double a = CropData.GetCropData(usage.CropUsed, CropDataEnum.Crop_Xo_Biomass);
                 double b = CropData.GetCropData(usage.CropUsed, CropDataEnum.Crop_b_Biomass);
@@ -771,7 +771,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
         /// <returns>True if it is or false if it is not a typeof fodder</returns>
         public static bool IsTypeOfFodderCrop(CropSeqNumEnum cropType)
         {
-            return cropType == CropSeqNumEnum.Forage_Oats || cropType == CropSeqNumEnum.Kale || cropType == CropSeqNumEnum.MaizeSilage || cropType == CropSeqNumEnum.Millet || cropType == CropSeqNumEnum.Sudan_Grass;
+            return cropType == CropSeqNumEnum.Forageoatsautumn || cropType == CropSeqNumEnum.Kale || cropType == CropSeqNumEnum.Maizesilage || cropType == CropSeqNumEnum.Forageoatsspring || cropType == CropSeqNumEnum.Foragebarleyspring;
         }
 
         /// <summary>
@@ -781,7 +781,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
         /// <returns>True if crop from pasture; otherwise false</returns>
         public bool IsCropFromPasture(CropLandUsage land)
         {
-            return land.CropUsed == CropSeqNumEnum.initial_pasture || land.CropUsed == CropSeqNumEnum.Annual_medic || land.CropUsed == CropSeqNumEnum.Lotus_pasture;
+            return land.CropUsed == CropSeqNumEnum.Grazedpasture || land.CropUsed == CropSeqNumEnum.Regrowthseedclover || land.CropUsed == CropSeqNumEnum.Regrowthseedryegrass;
         }
 
         /// <summary>
@@ -811,7 +811,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
             double fMoisture = 0;
             // The prior crop's residues start as incorporated. The treatment changes only at a
             // later sowing and is reset to NoTreatment after each crop end.
-            CropResiduesEnum residualTreatment = CropResiduesEnum.Incorported;
+            CropResiduesEnum residualTreatment = CropResiduesEnum.Retained;
             PastureNutrients pasture = new PastureNutrients();
             CompositeNutrient nutrientConcentration = new CompositeNutrient(); //'#8913
             MonthDataDouble assessmentMonthlyNitrogen = new MonthDataDouble();
@@ -826,8 +826,8 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
             double nitrogenPrevious = 0.0;
             double cropWetWeight = 0.0;
             double waterLoss = 0.0;
-            DefoliationMethodEnum defoliationMethod = DefoliationMethodEnum.None;
-            DefoliationFateEnum defoliationFate = DefoliationFateEnum.Export;
+            DefoliationMethodEnum defoliationMethod = DefoliationMethodEnum.Undefined;
+            DefoliationFateEnum defoliationFate = DefoliationFateEnum.Exported;
 
             // Soil and fertiliser concentrations are worked out once and reused for every pasture
             // growth step below.
@@ -837,7 +837,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
 
             #region "Starting Crop/Pasture Setup"
 
-            if (this.PriorUsageOfLand.CropUsed == CropSeqNumEnum.Fallow_pasture)
+            if (this.PriorUsageOfLand.CropUsed == CropSeqNumEnum.Fallow)
             {
                 // A fallow pasture prior use starts with 1000 kg of residue and no standing top.
                 wetWeight = 1000;
@@ -869,10 +869,10 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
 
                 // Prior pasture is grazed and cut and carried. This method and fate carry into the
                 // loop until a defoliation or a pasture sowing changes them.
-                defoliationMethod = DefoliationMethodEnum.Grazing;
-                defoliationFate = DefoliationFateEnum.Cut_Carry;
+                defoliationMethod = DefoliationMethodEnum.Grazedinsitu;
+                defoliationFate = DefoliationFateEnum.Onpastoralblocks;
             }
-            else if (this.PriorUsageOfLand.CropUsed == CropSeqNumEnum.Lucerne_Stand_Year_1)
+            else if (this.PriorUsageOfLand.CropUsed == CropSeqNumEnum.Cutandcarry)
             {
                 // The lucerne prior crop is set up with no yield adjustments, then treated as
                 // regrowth.
@@ -899,14 +899,14 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                 // setup, so the pasture state starts empty.
                 switch (this.PriorUsageOfLand.CropUsed)
                 {
-                    case CropSeqNumEnum.Wheat:
-                        cate = CropCategoriesEnum.Forage_Cereal;
+                    case CropSeqNumEnum.Wheatautumn:
+                        cate = CropCategoriesEnum.Grain;
                         break;
-                    case CropSeqNumEnum.Vegetable:
-                        cate = CropCategoriesEnum.Veeg_Feed;
+                    case CropSeqNumEnum.Vegescabbagewinter:
+                        cate = CropCategoriesEnum.VegGreen;
                         break;
-                    case CropSeqNumEnum.Seed_Crop:
-                        cate = CropCategoriesEnum.seedling_type;
+                    case CropSeqNumEnum.Ryegrassseed:
+                        cate = CropCategoriesEnum.Seed;
                         break;
                     default:
                         cate = CropCategoriesEnum.Undefined;
@@ -948,7 +948,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
 
                 // With no crop in the month, the category from the last crop month is kept, and
                 // later tests still use it.
-                if (cur.CropDetail.Crop.CropSeqNumber != CropSeqNumEnum.None)
+                if (cur.CropDetail.Crop.CropSeqNumber != CropSeqNumEnum.Undefined)
                 {
                     cate = (CropCategoriesEnum)CropData.GetCropData(cur.CropUsed, CropDataEnum.Crop_Category);
                 }
@@ -956,7 +956,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
 
                 // Sowing or cultivation first closes out whatever was growing: product is booked
                 // out, pasture-type crops are grazed off, and residues and roots are passed on.
-                if ( cropManagement == CropManagementEnum.Sow || cropManagement == CropManagementEnum.Cultivation)
+                if ( cropManagement == CropManagementEnum.Cropsown || cropManagement == CropManagementEnum.Cultivation)
                 {
                     if (isCurrentAssessmentYear)
                     {
@@ -970,7 +970,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                     pasture.Product.Yield = 0; // Deducting the sold/harvested Product
                     // Tests the previous month's crop. Only pasture and lucerne phases are grazed
                     // off in full at sowing.
-                    if( new CropSeqNumEnum[] { CropSeqNumEnum.initial_pasture, CropSeqNumEnum.Fallow_pasture, CropSeqNumEnum.Lucerne_Stand_Year_2, CropSeqNumEnum.Lucerne_Stand_Year_1 }.Contains( land.CropUsed ) ) //#8750
+                    if( new CropSeqNumEnum[] { CropSeqNumEnum.Grazedpasture, CropSeqNumEnum.Fallow, CropSeqNumEnum.Cutandcarry, CropSeqNumEnum.Cutandcarry }.Contains( land.CropUsed ) ) //#8750
                     {
                         proportionRemoved = 1; //#8918
                         // The grazing works on a copy, so pasture.Top.Nutrients is not changed by
@@ -983,7 +983,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                     this.AddResidualRoots(cur, pasture.Root.Nutrients);
                     // The treatment is used once. Later residue handling for the next crop starts
                     // from no treatment until a sowing sets one.
-                    residualTreatment = CropResiduesEnum.NoTreatment;
+                    residualTreatment = CropResiduesEnum.Undefined;
 
                     pasture.Top.Yield = 0;
                     pasture.Residue.Yield = 0;
@@ -1028,7 +1028,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                     defoliationMethod = cur.CropDetail.CropDefoliationGrazing.DefoliationMethod;
                     defoliationFate = cur.CropDetail.CropDefoliationGrazing.DefoliationFate;
 
-                    if (cate == CropCategoriesEnum.Animal_Feed)    //#4007
+                    if (cate == CropCategoriesEnum.Fodder)    //#4007
                     {
                         // defoliationYield was set at sowing as maximum yield ÷ defoliations.
                         // Example: 12000 kg over 3 defoliations removes 1/3 each time.
@@ -1038,7 +1038,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                         defoliationUtilisation = this.GetFodderUtilisationProportion(cur.CropUsed, defoliationTopYield);
                         isFarmAnimalsGrazingPrior = UseFarmAnimalsOnDefoliation(cur.CropDetail.CropDefoliationGrazing);
                     }
-                    else if (cate == CropCategoriesEnum.Pasture_Fodder)   //#4007
+                    else if (cate == CropCategoriesEnum.Forages)   //#4007
                     {
                         proportionRemoved = defoliationYield / pasture.Top.MaxYield;
                         defoliationNutrients = pasture.Top.MaxNutrients.Clone();
@@ -1068,18 +1068,18 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
 
                     // Fodder and lucerne count down their remaining defoliations and restart the
                     // top from 0. Fodder ends the crop when the count reaches 0.
-                    if (cate == CropCategoriesEnum.Animal_Feed || cate == CropCategoriesEnum.Pasture_Fodder || cur.CropUsed == CropSeqNumEnum.Lucerne_Stand_Year_2 || cur.CropUsed ==  CropSeqNumEnum.Lucerne_Stand_Year_1)
+                    if (cate == CropCategoriesEnum.Fodder || cate == CropCategoriesEnum.Forages || cur.CropUsed == CropSeqNumEnum.Cutandcarry || cur.CropUsed ==  CropSeqNumEnum.Cutandcarry)
                     { //#7910
                         defoliationsLeft--;
                         pasture.Top.Yield = 0;
-                        if (cate == CropCategoriesEnum.Animal_Feed)
+                        if (cate == CropCategoriesEnum.Fodder)
                         { //#7926
                             // Feed crops lose a fixed share of their maximum product per
                             // defoliation, plus the nutrients actually removed.
                             pasture.Product.Yield -= proportionRemoved * pasture.Product.MaxYield;    //#7918
                             pasture.Product.Nutrients.MinusEquals( productRemoved );   //#7919
                         }
-                        else if (cate == CropCategoriesEnum.Pasture_Fodder)
+                        else if (cate == CropCategoriesEnum.Forages)
                         {
                             pasture.Top.Yield -= proportionRemoved * pasture.Top.MaxYield; //#7666
                             // Top yield is kept from going negative after the subtraction.
@@ -1089,7 +1089,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                             }
                             pasture.Top.Nutrients.MinusEquals( productRemoved );     //#7920
                         }
-                        else if (cur.CropUsed == CropSeqNumEnum.Lucerne_Stand_Year_2 || cur.CropUsed == CropSeqNumEnum.Lucerne_Stand_Year_1)
+                        else if (cur.CropUsed == CropSeqNumEnum.Cutandcarry || cur.CropUsed == CropSeqNumEnum.Cutandcarry)
                         {
                             pasture.Top.Nutrients.MinusEquals( productRemoved );     //#7935
                         }
@@ -1109,7 +1109,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
 
 #region "Sowing"
 
-                if (cropManagement == CropManagementEnum.Sow)
+                if (cropManagement == CropManagementEnum.Cropsown)
                 {
                     // A new sowing starts with no standing top and clears the per-defoliation
                     // yield.
@@ -1122,26 +1122,26 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                         pasture.Residue.Yield = 1000;
                         pasture = this.GrowingPasturePrepare(pasture, pasture.Top.Yield, pasture.Residue.Yield, nutrientConcentration);
 
-                        if (cur.CropUsed == CropSeqNumEnum.initial_pasture)
+                        if (cur.CropUsed == CropSeqNumEnum.Grazedpasture)
                         {
-                            defoliationMethod = DefoliationMethodEnum.Grazing;
-                            defoliationFate = DefoliationFateEnum.Cut_Carry;
+                            defoliationMethod = DefoliationMethodEnum.Grazedinsitu;
+                            defoliationFate = DefoliationFateEnum.Onpastoralblocks;
                             // Initial pasture takes stock numbers from the sowing month, for use
                             // in later grazing.
                             animals = this._block.GetPercentageOfStockUnits(cur);
                         }
-                        else if (cur.CropUsed == CropSeqNumEnum.Lotus_pasture)
+                        else if (cur.CropUsed == CropSeqNumEnum.Regrowthseedryegrass)
                         {
-                            defoliationMethod = DefoliationMethodEnum.Mechanical;
+                            defoliationMethod = DefoliationMethodEnum.CutandCarry;
                             defoliationFate = cur.CropDetail.CropDefoliationGrazing.DefoliationFate;
                         }
                         else
                         {
-                            defoliationMethod = DefoliationMethodEnum.None;
-                            defoliationFate = DefoliationFateEnum.Export;
+                            defoliationMethod = DefoliationMethodEnum.Undefined;
+                            defoliationFate = DefoliationFateEnum.Exported;
                         }
                     }
-                    else if (cur.CropUsed == CropSeqNumEnum.Ryegrass)
+                    else if (cur.CropUsed == CropSeqNumEnum.Annualryegrass)
                     {
                         pasture.Residue.Yield = 1000;
                         this.SetupAnnualRyeGrass(pasture);
@@ -1156,15 +1156,15 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                         this.SetupCrop(cur, cate, this.YieldAdjustments[cur.Year][cur.Month], this.SeedlingAdjustments[cur.Year][cur.Month], ref cropWetWeight, pasture);
                         this._block.FarmManager.GreenhouseGas.BlockGreenhouseEmissionsCropNitrogenFixing(pasture.Product.MaxYield, CropData.GetCropData(cur.CropUsed, CropDataEnum.Crop_Nfixation), this._block.Area);
 
-                        if (cate == CropCategoriesEnum.Nitrogen_Fixer)
+                        if (cate == CropCategoriesEnum.GreenManure)
                         {
-                            residualTreatment = CropResiduesEnum.Incorported;
+                            residualTreatment = CropResiduesEnum.Retained;
                         }
-                        else if (cate == CropCategoriesEnum.Animal_Feed || cate == CropCategoriesEnum.Pasture_Fodder)
+                        else if (cate == CropCategoriesEnum.Fodder || cate == CropCategoriesEnum.Forages)
                         {
-                            residualTreatment = CropResiduesEnum.Incorported;
+                            residualTreatment = CropResiduesEnum.Retained;
                             defoliationsLeft = this.SowFodderCrop(cur);
-                            if (cate == CropCategoriesEnum.Pasture_Fodder)
+                            if (cate == CropCategoriesEnum.Forages)
                             {
                                 // SowFodderCrop never returns less than 1, so this division is
                                 // always by at least 1.
@@ -1201,7 +1201,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
 
                 // Senescence runs before growth, so this month's growth is added on top of a
                 // trimmed pasture.
-                if (cur.CropUsed == CropSeqNumEnum.Ryegrass || cur.CropUsed == CropSeqNumEnum.Lucerne_Stand_Year_2 || cur.CropUsed == CropSeqNumEnum.Lucerne_Stand_Year_1 || cur.CropUsed == CropSeqNumEnum.Annual_medic || cur.CropUsed == CropSeqNumEnum.Lotus_pasture) //#8745 #8747 #8749 #8750
+                if (cur.CropUsed == CropSeqNumEnum.Annualryegrass || cur.CropUsed == CropSeqNumEnum.Cutandcarry || cur.CropUsed == CropSeqNumEnum.Cutandcarry || cur.CropUsed == CropSeqNumEnum.Regrowthseedclover || cur.CropUsed == CropSeqNumEnum.Regrowthseedryegrass) //#8745 #8747 #8749 #8750
                 {
                     SenescencePasture(cur, pasture);
                 }
@@ -1211,7 +1211,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
 
                 // Pasture-type crops grow from climate and fertiliser. All other crops follow
                 // their uptake curve in the else branch.
-                if (this.IsCropFromPasture(cur) || new CropSeqNumEnum[] { CropSeqNumEnum.Fallow_pasture, CropSeqNumEnum.Ryegrass, CropSeqNumEnum.Lucerne_Stand_Year_2, CropSeqNumEnum.Lucerne_Stand_Year_1 }.Contains(cur.CropUsed)) //#8756 #8757
+                if (this.IsCropFromPasture(cur) || new CropSeqNumEnum[] { CropSeqNumEnum.Fallow, CropSeqNumEnum.Annualryegrass, CropSeqNumEnum.Cutandcarry, CropSeqNumEnum.Cutandcarry }.Contains(cur.CropUsed)) //#8756 #8757
                 {
                     fTemp = this._block.Climate.GetFTemp(this._block.Climate.MonthlyTemperature[cur.Month]);
                     waterLoss = waterEvaporationLoss[cur.Year][cur.Month] + waterTranspirationLoss[cur.Year][cur.Month];
@@ -1252,7 +1252,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                             rootUptake = pasture.Root.MaxNutrients[nutrient].Value * monthlyUptake;
                             pasture.Root.Nutrients[nutrient].Value += rootUptake;      //#6091
                             residueUptake = 0;
-                            if (!this.IsCropFromPasture(cur) && !new CropSeqNumEnum[] { CropSeqNumEnum.Fallow_pasture, CropSeqNumEnum.Ryegrass, CropSeqNumEnum.Lucerne_Stand_Year_2, CropSeqNumEnum.Lucerne_Stand_Year_1 }.Contains(cur.CropUsed))
+                            if (!this.IsCropFromPasture(cur) && !new CropSeqNumEnum[] { CropSeqNumEnum.Fallow, CropSeqNumEnum.Annualryegrass, CropSeqNumEnum.Cutandcarry, CropSeqNumEnum.Cutandcarry }.Contains(cur.CropUsed))
                             {
                                 residueUptake = pasture.Residue.MaxNutrients[nutrient].Value * monthlyUptake;
                                 pasture.Residue.Nutrients[nutrient].Value += residueUptake;
@@ -1268,12 +1268,12 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
 
                 // Any of these ends the crop: an explicit end or harvest, a harvest flag, a
                 // final-harvest defoliation, or fodder with no defoliations left.
-                if (cropManagement == CropManagementEnum.End_Crop
-                    || cropManagement == CropManagementEnum.Harvest
+                if (cropManagement == CropManagementEnum.Endcrop
+                    || cropManagement == CropManagementEnum.Cropharvest
                     || cur.HarvestOccured
                     || (cropManagement == CropManagementEnum.Defoliation && cur.CropDetail.CropDefoliationGrazing.FinalHarvest)
-                    || (cate == CropCategoriesEnum.Animal_Feed && defoliationsLeft == 0)
-                    || (cate == CropCategoriesEnum.Pasture_Fodder && defoliationsLeft == 0))
+                    || (cate == CropCategoriesEnum.Fodder && defoliationsLeft == 0)
+                    || (cate == CropCategoriesEnum.Forages && defoliationsLeft == 0))
                 {
                     if (isCurrentAssessmentYear)
                     {
@@ -1285,11 +1285,11 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
 
                     // Barley, wheat and lucerne harvests treat only the top as residue. Residue
                     // and roots stay for regrowth.
-                    if (cropManagement == CropManagementEnum.Harvest && new CropSeqNumEnum[]{ CropSeqNumEnum.Barley, CropSeqNumEnum.Wheat, CropSeqNumEnum.Lucerne_Stand_Year_2, CropSeqNumEnum.Lucerne_Stand_Year_1 }.Contains( cur.CropUsed ) )
+                    if (cropManagement == CropManagementEnum.Cropharvest && new CropSeqNumEnum[]{ CropSeqNumEnum.Barleyspring, CropSeqNumEnum.Wheatautumn, CropSeqNumEnum.Cutandcarry, CropSeqNumEnum.Cutandcarry }.Contains( cur.CropUsed ) )
                     {
                         this.BlockResidueEmissions(cur.CropUsed, residualTreatment, pasture.Top);//#6907
                         this.ManagementResiduals(cur, residualTreatment, metabolicEnergy, utilisation, pasture.Top);// #6906
-                        if (cur.CropUsed == CropSeqNumEnum.Wheat || cur.CropUsed == CropSeqNumEnum.Barley)
+                        if (cur.CropUsed == CropSeqNumEnum.Wheatautumn || cur.CropUsed == CropSeqNumEnum.Barleyspring)
                         {
                             // Barley and wheat are set up again as a regrowth seed crop after
                             // harvest.
@@ -1306,7 +1306,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                         this.BlockResidueEmissions(cur.CropUsed, residualTreatment, pasture.Top);               //#6108
                         this.ManagementResiduals(cur, residualTreatment, metabolicEnergy, utilisation, pasture.Top);       //#6108
                         this.AddResidualRoots(cur, pasture.Root.Nutrients);
-                        residualTreatment = CropResiduesEnum.NoTreatment;
+                        residualTreatment = CropResiduesEnum.Undefined;
                         pasture.Top.Yield = 0;
                         pasture.Residue.Yield = 0;
                         metabolicEnergy = 0;
@@ -1323,7 +1323,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                 { //#6869
                     if (cur.CultivationPractice == TillagesEnum.Pasture)
                     {
-                        cur.CultivationPractice = TillagesEnum.ConventionalTillage;    //&H6870
+                        cur.CultivationPractice = TillagesEnum.Ploughed;    //&H6870
                     }
                 }
 #endregion
@@ -1332,7 +1332,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
 
                 // Pasture crops are excluded because ApplyMonthlyEndUptake has already recorded
                 // their uptake.
-                if (!new CropSeqNumEnum[]{CropSeqNumEnum.Fallow_pasture, CropSeqNumEnum.Annual_medic, CropSeqNumEnum.Ryegrass, CropSeqNumEnum.Lucerne_Stand_Year_2, CropSeqNumEnum.Lucerne_Stand_Year_1 }.Contains(cur.CropUsed)) //#6686 #8746 #8747 #8749 #8750
+                if (!new CropSeqNumEnum[]{CropSeqNumEnum.Fallow, CropSeqNumEnum.Regrowthseedclover, CropSeqNumEnum.Annualryegrass, CropSeqNumEnum.Cutandcarry, CropSeqNumEnum.Cutandcarry }.Contains(cur.CropUsed)) //#6686 #8746 #8747 #8749 #8750
                 {
                     if (cur.Month == this.LandManagement.FinalMonth)
                     {
@@ -1356,7 +1356,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
 
         protected bool UseFarmAnimalsOnDefoliation(CropDefoliationGrazingType defoliation)
         {
-            return defoliation.AnimalSource == AnimalSourceEnum.FarmAnimals;
+            return defoliation.AnimalSource == AnimalSourceEnum.Integratedwithpastoralblocks;
         }
 
         protected bool UseFarmAnimalsOnPastureGrazed(CropLandUsage land)
@@ -1378,7 +1378,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
             };
 
             // A root yield of 0 leaves live roots with no nutrients. Only the maximums are set.
-            CompositeNutrient ryegrasses = this.PrepareCropForGrowing( CropSeqNumEnum.Ryegrass, getRootFactor, 0, pastureNutrients );
+            CompositeNutrient ryegrasses = this.PrepareCropForGrowing( CropSeqNumEnum.Annualryegrass, getRootFactor, 0, pastureNutrients );
             double nutrientYield = 0;
             foreach (NutrientEnum nutrient in Enum.GetValues(typeof(NutrientEnum)))
             {
@@ -1401,7 +1401,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
         {
             Func<NutrientEnum, double> getRootFactor = (NutrientEnum nutrient) =>
             {
-                return cropType == CropSeqNumEnum.Lucerne_Stand_Year_2 ? BlockModelHelper.GetLegumesRootNutrientFactor(nutrient) : BlockModelHelper.GetOtherRootNutrientFactor(nutrient); //#8750 #8752
+                return cropType == CropSeqNumEnum.Cutandcarry ? BlockModelHelper.GetLegumesRootNutrientFactor(nutrient) : BlockModelHelper.GetOtherRootNutrientFactor(nutrient); //#8750 #8752
             };
 
             // Root yield is (top + residue) ÷ 0.3, capped at 6000 kg. Example: 900 kg gives 3000
@@ -1426,7 +1426,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
         {
             // Lucerne year 2 and barley are capped at 3500 kg top. Everything else is capped at
             // 5000 kg.
-            if (cropType == CropSeqNumEnum.Lucerne_Stand_Year_2 || cropType == CropSeqNumEnum.Barley) //#3608 #8745 #8750 #8752
+            if (cropType == CropSeqNumEnum.Cutandcarry || cropType == CropSeqNumEnum.Barleyspring) //#3608 #8745 #8750 #8752
             {
                 pastureNutrients.Top.MaxYield = 3500;
             }
@@ -1506,7 +1506,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
             double rootYield = 0;
             double residualStover = 0;
 
-            if ( category == CropCategoriesEnum.Nitrogen_Fixer)
+            if ( category == CropCategoriesEnum.GreenManure)
             {
                 // Nitrogen fixers use the table default yield ×1000 and put all of it into
                 // residual stover.
@@ -1529,7 +1529,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
 
                 totalCropDM *= 1000;
 
-                if (category == CropCategoriesEnum.Animal_Feed || category == CropCategoriesEnum.Pasture_Fodder) //#6275 #6276
+                if (category == CropCategoriesEnum.Fodder || category == CropCategoriesEnum.Forages) //#6275 #6276
                 {
                     // Fodder input is dry matter, and wet weight is worked back from it. Other
                     // crops are entered wet and converted to dry matter.
@@ -1543,7 +1543,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
 
                 double dmHarvest;
 
-                if (category == (CropCategoriesEnum.Animal_Feed))
+                if (category == (CropCategoriesEnum.Fodder))
                 {
                     // Feed crops use a fixed harvest index of 0.95. Others use a linear index in
                     // dry matter.
@@ -1554,7 +1554,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                     dmHarvest = CropData.GetCropData(land.CropUsed, CropDataEnum.Crop_a_Harvest) + CropData.GetCropData(land.CropUsed, CropDataEnum.Crop_b_harvest) * totalCropDM;
                 }
 
-                if (land.CropUsed == CropSeqNumEnum.Tutu || land.CropUsed == CropSeqNumEnum.Tree_Lucerne)
+                if (land.CropUsed == CropSeqNumEnum.Cutandcarry || land.CropUsed == CropSeqNumEnum.Cutandcarry)
                 {
                     if (land.CropDetail.Crop.ChineseCut)//#3948 #3954
                     {
@@ -1575,7 +1575,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                 // Example: 10000 kg dry product at a 0.5 index gives 20000 kg total, so 10000 kg
                 // is residual stover.
                 double totalCropYield = totalCropDM / dmHarvest;  // Total Crop Yield (Product + defoliation + remainder)
-                if (category == CropCategoriesEnum.Pasture_Fodder) //#8819
+                if (category == CropCategoriesEnum.Forages) //#8819
                 {
                     dmTop = totalCropDM;
                     dmProduct = 0;
@@ -1610,7 +1610,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
 
             this.SetupCropMaxNutrientUptake(land.CropUsed, dmProduct, dmTop, rootYield, residualStover, pastureNutrients);
 
-            if (category == CropCategoriesEnum.Pasture_Fodder) //#8819
+            if (category == CropCategoriesEnum.Forages) //#8819
             {
                 pastureNutrients.Top.Yield = dmTop;
             } else {
@@ -1754,7 +1754,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
         private void AddResidualStoverTreatment(CropResiduesEnum residual, double metabolisableEnergyIn, double utilisation, CompositeNutrient residualStover, CompositeNutrient topNutrients, CompositeNutrient urine, CompositeNutrient dung, CompositeNutrient product, CompositeNutrient eaten, CompositeNutrient removed, CompositeNutrient toSoil, ref double dryMatter, ref double metabolisableEnergy, ref double topYield)
         {
             // Grazed residue is fully grazed, and nothing goes to soil.
-            if (residual == CropResiduesEnum.Grazed_Remain)
+            if (residual == CropResiduesEnum.Grazed)
             {
                 this.GrazingRemoval( 1.0, metabolisableEnergyIn, utilisation, ref dryMatter, ref metabolisableEnergy, residualStover, urine, dung, product, eaten, removed, topNutrients, ref topYield ); //#7530
                 toSoil.Zero();  //#7529
@@ -1828,7 +1828,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
         {
             // The first test uses the crop passed in and the others use the land's crop. Regional
             // monthly energy applies to fallow pasture, ryegrass and lucerne.
-            if (cropUsed == CropSeqNumEnum.Fallow_pasture || land.CropUsed == CropSeqNumEnum.Ryegrass || land.CropUsed == CropSeqNumEnum.Lucerne_Stand_Year_2 || land.CropUsed == CropSeqNumEnum.Lucerne_Stand_Year_1) //#8745 #8746 #8752
+            if (cropUsed == CropSeqNumEnum.Fallow || land.CropUsed == CropSeqNumEnum.Annualryegrass || land.CropUsed == CropSeqNumEnum.Cutandcarry || land.CropUsed == CropSeqNumEnum.Cutandcarry) //#8745 #8746 #8752
             {
                 return this._block.Region.GetMetabolicEnergyByCode(land.Month);
             }
@@ -2019,7 +2019,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
             double dryMatter = 0;
             double metebolicEnergy = 0;
             double nutrientYield = topNutrientYield;
-            if (defoliationMethod == DefoliationMethodEnum.Grazing)
+            if (defoliationMethod == DefoliationMethodEnum.Grazedinsitu)
             {
                 CompositeNutrient urine = new CompositeNutrient();
                 CompositeNutrient dung = new CompositeNutrient();
@@ -2111,7 +2111,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
             {
                 double export = 0;
 
-                if (destination == DefoliationFateEnum.Feedpad || destination == DefoliationFateEnum.Paddock_Transfer || destination == DefoliationFateEnum.Cut_Carry || destination == DefoliationFateEnum.WinteringPad) //#4889
+                if (destination == DefoliationFateEnum.Feedpad || destination == DefoliationFateEnum.Multiple || destination == DefoliationFateEnum.Onpastoralblocks || destination == DefoliationFateEnum.Winteringpadbarn) //#4889
                 {
                     foreach (CropGrazedByEnterpriseType grazedAnimals in land.CropDetail.CropDefoliationGrazing.ListOfCropGrazedByEnterprises)
                     {
@@ -2119,7 +2119,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                             grazedAnimals, metabolicEnergy, digestability, dryMatterRemoved, wetWeight, nutrientsRemoved);
                     }
                 }
-                else if (destination == DefoliationFateEnum.Export || destination == DefoliationFateEnum.Burn)
+                else if (destination == DefoliationFateEnum.Exported || destination == DefoliationFateEnum.Undefined)
                 {
                     // Export and burn send all removed nutrients to DefoliationExported. Every
                     // other fate counts them in SupplementRemoved.
@@ -2178,15 +2178,15 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                 { //#4889
                     percentageOnStructures = this.GetPercentageOnStructure<Feedpad>(animalsGrazing.EnterpriseID);
                 }
-                else if (destination == DefoliationFateEnum.Paddock_Transfer)
+                else if (destination == DefoliationFateEnum.Multiple)
                 {
                     percentageOnStructures = this.GetPercentageOnStructure<InShedFeed>(animalsGrazing.EnterpriseID);
                 }
-                else if (destination == DefoliationFateEnum.WinteringPad)
+                else if (destination == DefoliationFateEnum.Winteringpadbarn)
                 {
                     percentageOnStructures = this.GetPercentageOnStructure<WinteringPad>(animalsGrazing.EnterpriseID);
                 }
-                else if (destination == DefoliationFateEnum.Cut_Carry)
+                else if (destination == DefoliationFateEnum.Onpastoralblocks)
                 {
                     // Cut and carry counts 100 in any month where the enterprise grazes pasture on
                     // any block.
@@ -2277,7 +2277,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                 }
             };
 
-            if (destination == DefoliationFateEnum.Cut_Carry) //#5907
+            if (destination == DefoliationFateEnum.Onpastoralblocks) //#5907
             {
                 MonthData<SupplementComponent> components = getProportionedStoredFeeding.Invoke();
                 foreach( KeyValuePair<MonthEnum, SupplementComponent> component in components )
@@ -2376,7 +2376,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
             double c = 0;
 
             // creating growth potential wrt water and temperature
-            if (land.CropUsed == CropSeqNumEnum.Ryegrass )  // Annual Ryegrass //#8750
+            if (land.CropUsed == CropSeqNumEnum.Annualryegrass )  // Annual Ryegrass //#8750
             {
                 // Ryegrass growth is driven by temperature, capped at 1.6, times moisture. It
                 // ramps up at 0.3 and 0.7 in its first two months.
@@ -2392,13 +2392,13 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
             }
             else
             {
-                if (land.CropUsed == CropSeqNumEnum.Lucerne_Stand_Year_2) //#13674
+                if (land.CropUsed == CropSeqNumEnum.Cutandcarry) //#13674
                 {
                     // a weights temperature-driven growth against the nitrogen factor. Lucerne
                     // year 2 uses temperature alone and year 1 uses nitrogen alone.
                     a = 1;  //Nitrogen factor
                 }
-                else if (land.CropUsed == CropSeqNumEnum.Lucerne_Stand_Year_1)
+                else if (land.CropUsed == CropSeqNumEnum.Cutandcarry)
                 {
                     a = 0; //Nitrogen Factor
                 }
@@ -2489,16 +2489,16 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
             {
                 switch (cropCategory)
                 {
-                    case CropCategoriesEnum.Forage_Cereal:
+                    case CropCategoriesEnum.Grain:
                         rootFactor = BlockModelHelper.GetCerealsRootNutrientFactor(nutrient);
                         break;
-                    case CropCategoriesEnum.Nifix_PasFod:
+                    case CropCategoriesEnum.VegLegumes:
                         rootFactor = BlockModelHelper.GetLegumesRootNutrientFactor(nutrient);
                         break;
-                    case CropCategoriesEnum.root_crop:
+                    case CropCategoriesEnum.VegRoot:
                         rootFactor = BlockModelHelper.GetRootNutrientFactor(nutrient);
                         break;
-                    case CropCategoriesEnum.seedling_type:
+                    case CropCategoriesEnum.Seed:
                         rootFactor = BlockModelHelper.GetSeedRootNutrientFactor(nutrient);
                         break;
                     default:
@@ -2508,7 +2508,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
 
                 if (nutrient == NutrientEnum.N)
                 {
-                    if (cropCategory == CropCategoriesEnum.Nitrogen_Fixer)
+                    if (cropCategory == CropCategoriesEnum.GreenManure)
                     {
                         residualNutrient = residualYield * CropData.GetCropData(cropType, CropDataEnum.Crop_Nconc_Tops) / 100;
                         productNutrient = 0;
@@ -2563,7 +2563,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                             residuePercent = CropData.GetCropData(cropType, CropDataEnum.Crop_Na_res) * totalRatio;
                             productPercent = CropData.GetCropData(cropType, CropDataEnum.Crop_Na_prod) * totalRatio;
                             break;
-                        case NutrientEnum.Cl:
+                        case NutrientEnum.H:
                             // Cl is worked out from the percentages already stored for the other
                             // nutrients in this loop.
                             residuePercent = this.CalculateEC(residuePercentages, CropData.GetCropData(cropType, CropDataEnum.Crop_Cl_res));
@@ -2581,7 +2581,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                     productNutrient = productYield * productPercent;
                     topNutrients = topYield * productPercent;
 
-                    if (cropCategory == CropCategoriesEnum.Nitrogen_Fixer)
+                    if (cropCategory == CropCategoriesEnum.GreenManure)
                     {
                         residualNutrient = residualYield * productPercent;   //&H9082
                     }
@@ -2641,7 +2641,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
         /// <returns>Monthly uptake for NPKS</returns>
         private double CalculateMonthlyUptake(CropLandUsage current, CropLandUsage previous)
         {
-            if (current.CropUsed == CropSeqNumEnum.Fallow_Product || current.CropUsed == CropSeqNumEnum.Grazed_Pasture) //#6683
+            if (current.CropUsed == CropSeqNumEnum.Cultivatedfallow || current.CropUsed == CropSeqNumEnum.Grazed) //#6683
             {
                 return 0;
             }
@@ -2652,7 +2652,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
             }
 
             // Initial pasture and lucerne take up their full amount every month.
-            if (new CropSeqNumEnum[] { CropSeqNumEnum.initial_pasture, CropSeqNumEnum.Lucerne_Stand_Year_1, CropSeqNumEnum.Lucerne_Stand_Year_2 }.Contains(current.CropUsed)) //#8746 #8747 #8750 #8852
+            if (new CropSeqNumEnum[] { CropSeqNumEnum.Grazedpasture, CropSeqNumEnum.Cutandcarry, CropSeqNumEnum.Cutandcarry }.Contains(current.CropUsed)) //#8746 #8747 #8750 #8852
             {
                 return 1;
             }
@@ -2741,15 +2741,15 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
         {
             switch (cropIndex)
             {
-                case CropSeqNumEnum.Forage_Oats:
+                case CropSeqNumEnum.Forageoatsautumn:
                     return 5;
                 case CropSeqNumEnum.Kale:
                     return 3;
-                case CropSeqNumEnum.MaizeSilage:
+                case CropSeqNumEnum.Maizesilage:
                     return 4;
-                case CropSeqNumEnum.Millet:
+                case CropSeqNumEnum.Forageoatsspring:
                     return 3;
-                case CropSeqNumEnum.Sudan_Grass:
+                case CropSeqNumEnum.Foragebarleyspring:
                     return 3;
                 default:
                     return 4;
@@ -2835,11 +2835,11 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                     {
                         swedesHarvested++;
                     }
-                    else if (check.CropDetail.ManagementOption == CropManagementEnum.End_Uptake)
+                    else if (check.CropDetail.ManagementOption == CropManagementEnum.Enduptake)
                     {
                         swedesHarvested++;
                     }
-                    else if (check.CropDetail.ManagementOption != CropManagementEnum.None) //#8045
+                    else if (check.CropDetail.ManagementOption != CropManagementEnum.Undefined) //#8045
                     {
                         break;
                     }

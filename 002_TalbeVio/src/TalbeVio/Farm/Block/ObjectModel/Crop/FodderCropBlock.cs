@@ -31,7 +31,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
         }
         public override BlockTypeEnum TypeOfBlock
         {
-            get { return BlockTypeEnum.FodderCrop; }
+            get { return BlockTypeEnum.Fodder; }
         }
         public override bool HasAnimalsEatingPasture
         {
@@ -96,7 +96,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
         protected override void SetInitialSowenCultivationMonths()
         {
             var priorUsage = CropManager.PriorUsageOfLand;
-            priorUsage.CropUsed = CropSeqNumEnum.FodderCropPriorGrazing;
+            priorUsage.CropUsed = CropSeqNumEnum.Grazedpasture;
             priorUsage.IsFarmAnimalGrazed = IsFarmAnimalGrazingPasture(priorUsage);
 
             // Without pastoral fodder area there is no ratio to take, so a fixed 8 years is used.
@@ -126,7 +126,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                 underlyingPastureCover = 8;
             var fodder = (Block as FodderCropBlockType);
 
-            ApplyNitrogenModel(underlyingPastureCover, DepthLayersEnum.D3060, fodder.LowNMinPasture);
+            ApplyNitrogenModel(underlyingPastureCover, DepthLayersEnum.Item0406m, fodder.LowNMinPasture);
         }
         protected override void ApplyCropManagement()
         {
@@ -134,9 +134,9 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
             var myLand = CropManager.LandManagement.Last();
             // Any final crop other than a resowing adds one resowing seed rate and the whole block
             // area to the regrass totals.
-            if (myLand.CropUsed != CropSeqNumEnum.FodderCropResowingGrazing && myLand.CropUsed != CropSeqNumEnum.FodderCropResowingCutting)
+            if (myLand.CropUsed != CropSeqNumEnum.Fallow && myLand.CropUsed != CropSeqNumEnum.Fallow)
             {
-                SeedWeightDefault += CropData.GetCropData(CropSeqNumEnum.FodderCropResowingGrazing, CropDataEnum.Crop_SeedRate);
+                SeedWeightDefault += CropData.GetCropData(CropSeqNumEnum.Fallow, CropDataEnum.Crop_SeedRate);
                 RegrassArea           += Area;
             }
         }
@@ -284,7 +284,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                     }
                     else if (soilOrder == 0)
                     {
-                        if (pastoral.Soil.Description.SoilOrder == SoilOrderEnum.NotDefined)
+                        if (pastoral.Soil.Description.SoilOrder == SoilOrderEnum.NotSet)
                             soilOrder = -1;
                         else
                         {
@@ -315,11 +315,11 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                     // Parent material is coded 1 for consolidated, 2 for unconsolidated and 3 for
                     // not defined. Any other material adds 0 and drags the average down toward
                     // peat.
-                    if (pastoral.Soil.Description.ParentMaterial == ParentMaterialEnum.Unconsolidated)
+                    if (pastoral.Soil.Description.ParentMaterial == ParentMaterialEnum.Sandy)
                         parent += 2 * pastoral.Area;
-                    else if(pastoral.Soil.Description.ParentMaterial == ParentMaterialEnum.NotDefined)
+                    else if(pastoral.Soil.Description.ParentMaterial == ParentMaterialEnum.Undefined)
                         parent += 3 * pastoral.Area;
-                    else if (pastoral.Soil.Description.ParentMaterial == ParentMaterialEnum.Consolidated)
+                    else if (pastoral.Soil.Description.ParentMaterial == ParentMaterialEnum.StonyMatrix)
                         parent += 1 * pastoral.Area;
                     seasonality += (int)pastoral.Climate.RainfallSeasonalVariation * pastoral.Area;
                     pettype     += (int)pastoral.Climate.AnnualPET * pastoral.Area;
@@ -329,7 +329,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
 
             if (area > 0)
             {
-                fodder.PreCrop               = PreCropManagementEnum.PastureConventional;
+                fodder.PreCrop               = PreCropManagementEnum.Pasture;
                 fodder.DistanceFromCoast_km = (coast / area).Round();
                 fodder.Climate.MeanAnnualRainfall_mm = (rain / area).Round();
                 fodder.Climate.MeanAnnualTemp_C = (temp / area).Round(1);
@@ -361,13 +361,13 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                 // to 1 for consolidated. A mean below 0.5 rounds to 0 and maps to peat.
                 parent = (parent/ area).Round();
                 if (parent == 1)
-                    fodder.Soil.SoilDescription.ParentMaterial = ParentMaterialEnum.Consolidated;
+                    fodder.Soil.SoilDescription.ParentMaterial = ParentMaterialEnum.StonyMatrix;
                 else if (parent == 2)
-                    fodder.Soil.SoilDescription.ParentMaterial = ParentMaterialEnum.Unconsolidated;
+                    fodder.Soil.SoilDescription.ParentMaterial = ParentMaterialEnum.Sandy;
                 else if (parent == 3)
-                    fodder.Soil.SoilDescription.ParentMaterial = ParentMaterialEnum.NotDefined;
+                    fodder.Soil.SoilDescription.ParentMaterial = ParentMaterialEnum.Undefined;
                 else
-                    fodder.Soil.SoilDescription.ParentMaterial = ParentMaterialEnum.PeatOrganic;
+                    fodder.Soil.SoilDescription.ParentMaterial = ParentMaterialEnum.Undefined;
                 // A zero clay total, meaning no block reported clay, falls back to 20.
                 if (clay > 0)
                     clay = ((clay / area)).Round();

@@ -32,7 +32,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.CutAndCarry
 
         public override SlopeEnum Topography
         {
-            get { return SlopeEnum.None; }
+            get { return SlopeEnum.Flat; }
         }
 
         public override PastureTypeEnum TypeOfPastureApplied
@@ -190,16 +190,16 @@ namespace TalbeVio.Farm.Block.ObjectModel.CutAndCarry
         {
             // Ryegrass-clover uses 15 soil layers and other pastures use 6. No stones maps to
             // MostlyExtra, and with 6 layers, depths beyond MostlyExtra are capped to it.
-            soilLayers = this.TypeOfPastureApplied == PastureTypeEnum.RyegrassClover ? 15 : 6;
-            if (this.Soil.Description.DepthToStones == DepthLayersEnum.NoStones)
+            soilLayers = this.TypeOfPastureApplied == PastureTypeEnum.Ryegrasswhiteclover ? 15 : 6;
+            if (this.Soil.Description.DepthToStones == DepthLayersEnum.Undefined)
             {
-                depth = DepthLayersEnum.MostlyExtra;
+                depth = DepthLayersEnum.Item0608m;
                 return;
             }
-            if (soilLayers == 6 && this.Soil.Description.DepthToStones > DepthLayersEnum.MostlyExtra ||
-                this.Soil.Description.DepthToStones == DepthLayersEnum.NoStones)
+            if (soilLayers == 6 && this.Soil.Description.DepthToStones > DepthLayersEnum.Item0608m ||
+                this.Soil.Description.DepthToStones == DepthLayersEnum.Undefined)
             {
-                depth = DepthLayersEnum.MostlyExtra;
+                depth = DepthLayersEnum.Item0608m;
                 return;
             }
             depth = this.Soil.Description.DepthToStones;
@@ -222,7 +222,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.CutAndCarry
             var effluentimportedliquid = 10.0 * this._effluent.LiquidImportedConcentration;
             var effluentimportedsolid = 10.0 * this._effluent.SolidImportedConcentration;
 
-            DepthLayersEnum depth = DepthLayersEnum.NoStones;
+            DepthLayersEnum depth = DepthLayersEnum.Undefined;
             int soilLayers = 0;
             this.GetStoneDepthAndLayers(ref depth, ref soilLayers);
 
@@ -522,8 +522,8 @@ namespace TalbeVio.Farm.Block.ObjectModel.CutAndCarry
             }
             // Effluent and split wastewater sources use the block's own concentrations. Other
             // sources use the default for their source.
-            if (this.IrrigationManager.Source == IrrSourceEnum.FarmDairyEffluent ||
-                this.IrrigationManager.Source == IrrSourceEnum.WastewaterFromSplit)
+            if (this.IrrigationManager.Source == IrrSourceEnum.Blockspecific ||
+                this.IrrigationManager.Source == IrrSourceEnum.Computerdefault)
             {
                 this.Budget.IrrigationConcentration.Copy(this.IrrigationManager.NutrientConcentrations);
             }
@@ -632,11 +632,11 @@ namespace TalbeVio.Farm.Block.ObjectModel.CutAndCarry
                     // The cast assumes monthly irrigation is block irrigation data. Border dyke
                     // depth counts as winter flood and central as flood.
                     var blockIrr = (BlockIrrigationData)this.IrrigationManager.GetIrrigation(month);
-                    if (blockIrr.Method == IrrigationMethodEnum.BorderDyke)
+                    if (blockIrr.Method == IrrigationMethodEnum.Floodborderdyke)
                     {
                         winterFlood += this.kp[month];
                     }
-                    else if (blockIrr.Method == IrrigationMethodEnum.Central)
+                    else if (blockIrr.Method == IrrigationMethodEnum.Centrepivotlateral)
                     {
                         flood += this.kp[month];
                     }

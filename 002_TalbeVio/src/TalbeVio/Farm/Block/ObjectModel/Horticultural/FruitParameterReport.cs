@@ -51,7 +51,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural
       // fixed text instead of a source and type.
       if(fruit.HortAnimals)
       {
-        if(fruit.HortAnimalSource == AnimalSourceEnum.OnFarm)
+        if(fruit.HortAnimalSource == AnimalSourceEnum.Integratedwithpastoralblocks)
         {
           section.Add(builder.CreateNamedItem( "Grazed using on-farm animals"));
         }
@@ -81,7 +81,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural
 
             // A month is listed if it has either a rate or a method, so frost irrigation with a
             // zero rate is still shown.
-            if (irr.Rate > 0.0 || irr.Method != HortIrrigationMethodEnum.None)
+            if (irr.Rate > 0.0 || irr.Method != HortIrrigationMethodEnum.Undefined)
             {   
               CreateIrrigationDataSection(irr);
               missedIrrigation = true;
@@ -121,7 +121,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural
 
       // Only frost protection has the extra sub-section with temperature, duration and number of
       // days.
-      if (data.Method == HortIrrigationMethodEnum.Frost)
+      if (data.Method == HortIrrigationMethodEnum.Frostprotection)
       {
         ParameterReportBuilder builder = NewSubSection(GetXmlEnumAttributeValue(data.Method));
         builder.CreateItem("Average frost", "°C", data.FrostDegrees);

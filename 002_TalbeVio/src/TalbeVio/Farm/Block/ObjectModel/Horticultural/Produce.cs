@@ -61,7 +61,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural
         public virtual double GetKCover(MonthEnum month)
         {
             // N_A is not a real month, so it gives zero instead of indexing the monthly table.
-            if (month == MonthEnum.N_A) { return 0; }
+            if (month == MonthEnum.Undefined) { return 0; }
 
             return _coverDatabase[month];
         }
@@ -74,7 +74,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural
         public virtual double GetPropNUptake(MonthEnum month)
         {
             // N_A gives zero uptake, matching the other monthly getters.
-            if (month == MonthEnum.N_A) { return 0; }
+            if (month == MonthEnum.Undefined) { return 0; }
             return _nPropUpTakeDatabase[month];
         }
 
@@ -85,7 +85,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural
         /// <returns></returns>
         public virtual double GetNRelease(MonthEnum month)
         {
-            if (month == MonthEnum.N_A) { return 0; }
+            if (month == MonthEnum.Undefined) { return 0; }
 
             return _nReleaseDatabase[month];
         }

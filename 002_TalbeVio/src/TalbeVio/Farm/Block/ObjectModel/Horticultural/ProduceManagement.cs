@@ -11,7 +11,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural
         public double PercentRejected { get { return _management.RejectPercentage; } }
         public int TreeAge { get { return _management.AgeOfTrees_yrs; } }
         //this is optional in the schema
-        public UnderStoreyEnum UnderStorey { get { return !_management.UnderstoreySpecified ? UnderStoreyEnum.NONE : _management.Understorey; } }
+        public UnderStoreyEnum UnderStorey { get { return !_management.UnderstoreySpecified ? UnderStoreyEnum.None : _management.Understorey; } }
         public bool Cult_Est { get { return _management.IsCultivatedAtEstablishment; } }
 
         public double ProductYield { get { return _management.ProductYield; } }
@@ -54,11 +54,11 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural
 
             switch (UnderStorey)
             {
-                case UnderStoreyEnum.DENSE:
+                case UnderStoreyEnum.Fullpasture:
                     return 1.0;
-                case UnderStoreyEnum.MODERATE:
+                case UnderStoreyEnum.Mixed:
                     return 0.75;
-                case UnderStoreyEnum.NONE:
+                case UnderStoreyEnum.None:
                     return 0.3;
                 default:
                     throw new TalbeVioInvalidDataException(string.Format("Unrecognised understorey {0}", UnderStorey));

@@ -38,7 +38,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Other {
             }
         }
 
-        public override SlopeEnum Topography { get { return SlopeEnum.None; } }
+        public override SlopeEnum Topography { get { return SlopeEnum.Flat; } }
 
 
         #endregion
@@ -52,7 +52,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Other {
             this.FarmManager = farmManager;
             if (block.Soil != null)
                 this.Soil = new TalbeVio.Farm.Block.Soil.SoilData(block.Soil);
-            this.Climate = new TalbeVio.Farm.Geographic.ClimateData(_block.Climate, farmManager.Region, _block.DistanceFromCoast_km, SlopeEnum.None);
+            this.Climate = new TalbeVio.Farm.Geographic.ClimateData(_block.Climate, farmManager.Region, _block.DistanceFromCoast_km, SlopeEnum.Flat);
 
             this._riparian = new RiparianModel(_block.RiparianStrip);
         }

@@ -24,7 +24,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Other
         /// </summary>
         public override BlockTypeEnum TypeOfBlock
         {
-            get { return BlockTypeEnum.Wetlands; }
+            get { return BlockTypeEnum.Wetland; }
         }
 
         /// <summary>
@@ -43,7 +43,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Other
         {
             get
             {
-                return SlopeEnum.LessThanOrEqual3;
+                return SlopeEnum.Flat;
             }
         }
 
@@ -73,7 +73,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Other
             }
             // Climate always uses the flat slope class, matching Topography, whatever the block's
             // real ground.
-            this.Climate = new TalbeVio.Farm.Geographic.ClimateData(block.Climate, farmManager.Region, block.DistanceFromCoast_km, SlopeEnum.LessThanOrEqual3);
+            this.Climate = new TalbeVio.Farm.Geographic.ClimateData(block.Climate, farmManager.Region, block.DistanceFromCoast_km, SlopeEnum.Flat);
         }
 
 

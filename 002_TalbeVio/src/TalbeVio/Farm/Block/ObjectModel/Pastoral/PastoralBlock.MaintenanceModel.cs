@@ -74,7 +74,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Pastoral
                 foreach (NutrientEnum nutrient in Enum.GetValues(typeof(NutrientEnum)))
                 {
                     _errorHandle.SetCurrentNutrientCalculation(nutrient);
-                    if (nutrient == NutrientEnum.pH)
+                    if (nutrient == NutrientEnum.H)
                     {
                         // Maintenance lime from the pH change, rounded to tens. For example, a
                         // change of 0.6 gives 0.6 / 20 × 1000 = 30.
@@ -257,7 +257,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Pastoral
                 {
                     b = 400;
                 }
-                else if (nutrient == NutrientEnum.pH)
+                else if (nutrient == NutrientEnum.H)
                 {
                     b = 20;
                 }

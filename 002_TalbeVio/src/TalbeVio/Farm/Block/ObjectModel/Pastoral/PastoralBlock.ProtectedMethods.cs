@@ -67,13 +67,13 @@ namespace TalbeVio.Farm.Block.ObjectModel.Pastoral
         /// </summary>
         protected override void BalanceNitrogen(double balance)
         {
-            if (Soil.Settings.NImmobilisationPotential == NImmobPotentialEnum.High)
+            if (Soil.Settings.NImmobilisationPotential == NImmobPotentialEnum.Higher)
             {
                 Budget.UrineLeachOut[NutrientEnum.N].Value *= 0.8;
                 Budget.UrineDenitrification[NutrientEnum.N].Value *= 0.8;
                 balance = CalculateBalanceOfNutrient(NutrientEnum.N);
             }
-            if (Soil.Settings.NImmobilisationPotential == NImmobPotentialEnum.Zero)
+            if (Soil.Settings.NImmobilisationPotential == NImmobPotentialEnum.None)
             {
                 ZeroImmobilisationForNitrogenPasture();
             }
@@ -138,7 +138,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Pastoral
             // evaporation factor for the first month.
             double sit = _soilWater.WiltingPoint / 2;
             double sf = _soilWater.FieldCapacity / 2;
-            double rate = GetEvaportationFactor(MonthEnum.Dec);
+            double rate = GetEvaportationFactor(MonthEnum.December);
             double ase = sit + rate * (sf - sit);
             double mvar = 0;
             double asmc = 0;
@@ -232,7 +232,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Pastoral
             double conLiqImp = 10 * _effluent.LiquidImportedConcentration;
             double conSolImp = 10 * _effluent.SolidImportedConcentration;
 
-            DepthLayersEnum stoneDepth = DepthLayersEnum.NotChecked;
+            DepthLayersEnum stoneDepth = DepthLayersEnum.Undefined;
             int soilLayers = 0;
             GetStoneDepthAndLayers(ref stoneDepth, ref soilLayers);
 
@@ -254,12 +254,12 @@ namespace TalbeVio.Farm.Block.ObjectModel.Pastoral
             // example, 10000 kg DM gives 0.333. It is 0 when immobilisation potential is Zero, and
             // 0.2 is added when it is High.
             double rratio = 1 - (DryMatterPastureProduction / 15000);
-            if (rratio < 0 || this.Soil.Settings.NImmobilisationPotential == NImmobPotentialEnum.Zero)
+            if (rratio < 0 || this.Soil.Settings.NImmobilisationPotential == NImmobPotentialEnum.None)
             {
                 rratio = 0;
             }
 
-            if (this.Soil.Settings.NImmobilisationPotential == NImmobPotentialEnum.High)
+            if (this.Soil.Settings.NImmobilisationPotential == NImmobPotentialEnum.Higher)
             {
                 rratio = rratio + 0.2;
             }
@@ -267,7 +267,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Pastoral
             // One slot for dung carried in plus one per month over every model year.
             var dung = new double[(CropYearData.CROP_YEARS * 12) + 1];
 
-            dung[0] = EnterpriseMovement.Sum(p => p.DungDeposited[MonthEnum.Jan][NutrientEnum.N].Value);
+            dung[0] = EnterpriseMovement.Sum(p => p.DungDeposited[MonthEnum.January][NutrientEnum.N].Value);
 
             double somN = 0, dis = 0, dri = 0, counini = 0, ws = 0, kl = 0, km = 0, deficit = 0, leach = 0, denit = 0, volatilised = 0, immobilised = 0,
                  ps = 0, ra = 0, sc = 0, vm = 0, cca = 0, ccl = 0, cant = 0, bfm = _soilWater.PotentialAvailableWater, bir = 0, dcdSaved = 0,
@@ -547,7 +547,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Pastoral
             {
                 // Well and pond water use measured concentrations. Other sources use default
                 // concentrations.
-                if (IrrigationManager.Source == IrrSourceEnum.Well || IrrigationManager.Source == IrrSourceEnum.Pond)
+                if (IrrigationManager.Source == IrrSourceEnum.Blockspecific || IrrigationManager.Source == IrrSourceEnum.Computerdefault)
                 {
                     Budget.IrrigationConcentration.Copy(IrrigationManager.NutrientConcentrations);
                 }
@@ -655,9 +655,9 @@ namespace TalbeVio.Farm.Block.ObjectModel.Pastoral
             {
                 outs += Budget.UrineLeachOut[NutrientEnum.Ca].Value;
             }
-            else if (nutrient == NutrientEnum.pH)
+            else if (nutrient == NutrientEnum.H)
             {
-                outs += Budget.UrineLeachOut[NutrientEnum.pH].Value;
+                outs += Budget.UrineLeachOut[NutrientEnum.H].Value;
             }
 
             return (availablePool - outs);
@@ -669,13 +669,13 @@ namespace TalbeVio.Farm.Block.ObjectModel.Pastoral
             // When clover differs from standard, N concentration rises with the change in clover
             // share. The rise is weighted by each enterprise's pasture consumption and by how far
             // N is below 5 %.
-            if (TypeOfPastureApplied != PastureTypeEnum.CropAndPasture && CloverLevel != CloverLevelsEnum.Standard)
+            if (TypeOfPastureApplied != PastureTypeEnum.Lucerne && CloverLevel != CloverLevelsEnum.Medium)
             {
                 double nitrogen = 0;
                 double cloverIncrease = 0;
                 foreach (EnterpriseOnBlock enterprise in EnterpriseManager)
                 {
-                    cloverIncrease = enterprise.Enterprise.GetCloverProportion(CloverLevel) - enterprise.Enterprise.GetCloverProportion(CloverLevelsEnum.Standard);
+                    cloverIncrease = enterprise.Enterprise.GetCloverProportion(CloverLevel) - enterprise.Enterprise.GetCloverProportion(CloverLevelsEnum.Medium);
                     cloverIncrease *= enterprise.PercentageOfPastureConsumed / 100 * (5 - result[NutrientEnum.N].Value);
                     nitrogen += cloverIncrease;
                 }
@@ -697,7 +697,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Pastoral
         /// </summary>
         protected override void GetStoneDepthAndLayers(ref DepthLayersEnum depth, ref int soilLayers)
         {
-            if (this.TypeOfPastureApplied == PastureTypeEnum.CropAndPasture)
+            if (this.TypeOfPastureApplied == PastureTypeEnum.Lucerne)
             {
                 soilLayers = 15;
             }
@@ -706,13 +706,13 @@ namespace TalbeVio.Farm.Block.ObjectModel.Pastoral
                 soilLayers = 6;
             }
 
-            if (Soil.Description.DepthToStones == DepthLayersEnum.NotChecked)
+            if (Soil.Description.DepthToStones == DepthLayersEnum.Undefined)
             {
-                depth = DepthLayersEnum.Quarter;
+                depth = DepthLayersEnum.Item0608m;
             }
             else if (soilLayers == 6 && ((int)Soil.Description.DepthToStones) > 4)
             {
-                depth = DepthLayersEnum.Quarter;
+                depth = DepthLayersEnum.Item0608m;
             }
             else
             {

@@ -50,7 +50,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Pastoral
         /// measured carbon change or rate of change is given. Average maps to 0, so it adds nothing
         /// over the default.
         /// </summary>
-        private Dictionary<OMStatusEnum, double> _changeOM = new Dictionary<OMStatusEnum, double>() { { OMStatusEnum.Low, -500 }, { OMStatusEnum.BelowAverage, -250 }, { OMStatusEnum.Average, 0 }, { OMStatusEnum.Above, 250 }, { OMStatusEnum.High, 500 } };
+        private Dictionary<OMStatusEnum, double> _changeOM = new Dictionary<OMStatusEnum, double>() { { OMStatusEnum.Largedecrease, -500 }, { OMStatusEnum.Smalldecrease, -250 }, { OMStatusEnum.Nochange, 0 }, { OMStatusEnum.Smallincrease, 250 }, { OMStatusEnum.Largeincrease, 500 } };
 
         /// <summary>
         /// Nutrients in supplements left over and brought onto this block.
@@ -132,7 +132,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Pastoral
             // when the block is built.
             CloverLevel = _block.Pasture.CloverLevelsSpecified ?
                 _block.Pasture.CloverLevels : 
-                CloverLevelsEnum.Standard;
+                CloverLevelsEnum.Medium;
         }
         #endregion
 
@@ -162,7 +162,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Pastoral
         {
             get
             {
-                return TalbeVio.Schema.BlockTypeEnum.PastoralBlockType;
+                return TalbeVio.Schema.BlockTypeEnum.Pastoral;
             }
         }
 
@@ -222,7 +222,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Pastoral
             {
                 // Only the rotated-with-crop type counts. PastureCultivated on its own does not
                 // make this true.
-                return _block.PastureBlockType == PastureBlockTypeEnum.RotatedWithCrop;
+                return _block.PastureBlockType == PastureBlockTypeEnum.Foddercropfallowarearotatesthroughthisblock;
             }
         }
 
@@ -293,7 +293,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Pastoral
                     double cumulativeProduction = 0;
                     // Production accumulates from September, so the months that make up the cut
                     // supplement are the first ones in that year.
-                    MonthEnum month = MonthEnum.Sep;
+                    MonthEnum month = MonthEnum.September;
                     double totalYield = pastureYield.Sum();
                     foreach (object value in MonthEnumEnumerator.GetValues())
                     {
@@ -355,7 +355,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Pastoral
             {
                 return Pasture.AdvPastureQuality.ListOfMonths.SingleOrDefault(p => p.Month == month) ?? new PastureQualMonthType();
             }
-            if (Pasture.PastureCategory == PastureTypeEnum.Unspecified)
+            if (Pasture.PastureCategory == PastureTypeEnum.Undefined)
             {
                 return base.GetPastureQuality(month);
             }
@@ -461,7 +461,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Pastoral
             Budget.EffluentLiquid[nutrient].Value = currentEffluent;
             // The pH balance depends on N losses changed above, so acidity is recalculated only
             // for pH.
-            if (nutrient == NutrientEnum.pH)
+            if (nutrient == NutrientEnum.H)
             {
                 ApplyAcidityLosses();
             }
@@ -702,7 +702,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Pastoral
         /// </summary>
         private void CalculateMinChangeC()
         {
-            if (Soil.AdvancedSoilType.CMeasurementMethod != CMeasurementMethodEnum.Unspecified && Soil.AdvancedSoilType.OMStatus != OMStatusEnum.NotSpecified && Soil.AdvancedSoilType.NumYearsChange > 0)
+            if (Soil.AdvancedSoilType.CMeasurementMethod != CMeasurementMethodEnum.None && Soil.AdvancedSoilType.OMStatus != OMStatusEnum.None && Soil.AdvancedSoilType.NumYearsChange > 0)
             {
                 _minChangeC = GetChangeInC();
             }
@@ -710,21 +710,21 @@ namespace TalbeVio.Farm.Block.ObjectModel.Pastoral
             {
                 _minChangeC = Soil.AdvancedSoilType.ROCOfC;
             }
-            else if (Soil.AdvancedSoilType.OMStatus != OMStatusEnum.NotSpecified && Soil.AdvancedSoilType.OMStatus != OMStatusEnum.Average)
+            else if (Soil.AdvancedSoilType.OMStatus != OMStatusEnum.None && Soil.AdvancedSoilType.OMStatus != OMStatusEnum.Nochange)
             {
                 // Average status has already been excluded, so this always reads a non-zero entry
                 // from _changeOM.
                 _minChangeC = _changeOM[Soil.AdvancedSoilType.OMStatus];
             }
-            else if (Soil.Settings.NImmobilisationPotential == NImmobPotentialEnum.Zero)
+            else if (Soil.Settings.NImmobilisationPotential == NImmobPotentialEnum.None)
             {
                 _minChangeC = 0;
             }
-            else if (Soil.Settings.NImmobilisationPotential == NImmobPotentialEnum.High)
+            else if (Soil.Settings.NImmobilisationPotential == NImmobPotentialEnum.Higher)
             {
                 _minChangeC = 250;
             }
-            else if (Soil.Settings.NImmobilisationPotential == NImmobPotentialEnum.Low)
+            else if (Soil.Settings.NImmobilisationPotential == NImmobPotentialEnum.Standard)
             {
                 _minChangeC = 100;
             }
@@ -750,24 +750,24 @@ namespace TalbeVio.Farm.Block.ObjectModel.Pastoral
                 // For example, a bulk density of 1.0 gives 750.
                 double bd = (0.075 * Math.Pow(10, 4) * Soil.BulkDensity);
                 double change = ((Soil.AdvancedSoilType.FinalCContent - Soil.AdvancedSoilType.InitialCContent) / Soil.AdvancedSoilType.NumYearsChange);
-                if (Soil.AdvancedSoilType.CMeasurementMethod == CMeasurementMethodEnum.PercentDryMatter)
+                if (Soil.AdvancedSoilType.CMeasurementMethod == CMeasurementMethodEnum.TotalC)
                 {
                     // For example, carbon content going from 3 to 4 over 2 years gives 0.5 × 750 =
                     // 375 at a bulk density of 1.0.
                     return change * bd;
                 }
-                if (Soil.AdvancedSoilType.CMeasurementMethod == CMeasurementMethodEnum.PercentMineral)
+                if (Soil.AdvancedSoilType.CMeasurementMethod == CMeasurementMethodEnum.TotalCkgkgsoil)
                 {
                     return change / 100 * bd;
                 }
 
                 // When no method is given, the change is scaled by a factor for the soil group:
                 // 0.0021 for D3, 0.00135 for F, SR and UPF, and 0.0027 for all others.
-                if (Soil.Description.SoilGroup == SoilGroupEnum.D3)
+                if (Soil.Description.SoilGroup == SoilGroupEnum.Volcanic)
                 {
                     return (0.0021 * (Soil.AdvancedSoilType.FinalCContent - Soil.AdvancedSoilType.InitialCContent) / 100) * bd;
                 }
-                if (Soil.Description.SoilGroup == SoilGroupEnum.F || Soil.Description.SoilGroup == SoilGroupEnum.SR || Soil.Description.SoilGroup == SoilGroupEnum.UPF)
+                if (Soil.Description.SoilGroup == SoilGroupEnum.Pumice || Soil.Description.SoilGroup == SoilGroupEnum.Podzol || Soil.Description.SoilGroup == SoilGroupEnum.Peat)
                 {
                     return (0.00135 * (Soil.AdvancedSoilType.FinalCContent - Soil.AdvancedSoilType.InitialCContent) / 100) * bd;
                 }
@@ -801,7 +801,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Pastoral
             double result = uptake;
             double hardGrazing = 0;
             double totalGrazing = 0;
-            if (month == MonthEnum.Apr || month == MonthEnum.May || month == MonthEnum.Jun || month == MonthEnum.Jul)
+            if (month == MonthEnum.April || month == MonthEnum.May || month == MonthEnum.June || month == MonthEnum.July)
             {
                 foreach (EnterpriseOnBlock enterpriseInBlock in EnterpriseManager)
                 {
@@ -819,7 +819,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Pastoral
                     // For example, hard grazing on half of what is consumed gives a change of
                     // 0.05.
                     double factor = 0.1 * hardGrazing / totalGrazing;
-                    result += (month == MonthEnum.Apr || month == MonthEnum.May) ? -factor : factor;
+                    result += (month == MonthEnum.April || month == MonthEnum.May) ? -factor : factor;
                 }
             }
             return result;
@@ -832,7 +832,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Pastoral
         /// </summary>
         private void AdjustForFodderCrop(NutrientEnum nutrient)
         {
-            bool hasFodderCrop = FarmManager.IsBlockOnFarm(BlockTypeEnum.FodderCrop) || _block.PastureCultivated;
+            bool hasFodderCrop = FarmManager.IsBlockOnFarm(BlockTypeEnum.Fodder) || _block.PastureCultivated;
             if (hasFodderCrop)
             {
                 if (nutrient == NutrientEnum.N)
@@ -960,12 +960,12 @@ namespace TalbeVio.Farm.Block.ObjectModel.Pastoral
 
             // Immobilisation potential scales all urine losses: up 20 % when it is explicitly
             // Zero, down 15 % when it is High.
-            if (Soil.Settings.NImmobilisationPotentialSpecified && Soil.Settings.NImmobilisationPotential == NImmobPotentialEnum.Zero)
+            if (Soil.Settings.NImmobilisationPotentialSpecified && Soil.Settings.NImmobilisationPotential == NImmobPotentialEnum.None)
             {
                 Budget.UrineLeachOut[NutrientEnum.N].Value *= 1.2;
                 Budget.UrineDenitrification[NutrientEnum.N].Value *= 1.2;
             }
-            else if (Soil.Settings.NImmobilisationPotential == NImmobPotentialEnum.High)
+            else if (Soil.Settings.NImmobilisationPotential == NImmobPotentialEnum.Higher)
             {
                 Budget.UrineLeachOut[NutrientEnum.N].Value *= 0.85;
                 Budget.UrineDenitrification[NutrientEnum.N].Value *= 0.85;
@@ -1036,24 +1036,24 @@ namespace TalbeVio.Farm.Block.ObjectModel.Pastoral
                  0.007 * nitrogenImportedDairy +
                  0.3 * nitrogenImportedPig +
                  0.5 * Budget.IrrigationIn[NutrientEnum.N].Value + 2;
-            Budget.Denitrification[NutrientEnum.pH].Value = -0.07 * Budget.Denitrification[NutrientEnum.N].Value * inputsAcidity / manleInput +
+            Budget.Denitrification[NutrientEnum.H].Value = -0.07 * Budget.Denitrification[NutrientEnum.N].Value * inputsAcidity / manleInput +
                                                               -0.07 * Budget.Denitrification[NutrientEnum.N].Value * fertiliserAcidity / manleInput +
                                                               0.07 * Budget.Denitrification[NutrientEnum.N].Value * outputsAcidity / manleInput;
-            Budget.LeachOut[NutrientEnum.pH].Value = -0.07 * Budget.LeachOut[NutrientEnum.N].Value * inputsAcidity / manleInput +
+            Budget.LeachOut[NutrientEnum.H].Value = -0.07 * Budget.LeachOut[NutrientEnum.N].Value * inputsAcidity / manleInput +
                                                        -0.14 * Budget.LeachOut[NutrientEnum.N].Value * fertiliserAcidity / manleInput;
-            Budget.UrineLeachOut[NutrientEnum.pH].Value = -0.07 * Budget.UrineLeachOut[NutrientEnum.N].Value;
-            Budget.NitrogenFixation[NutrientEnum.pH].Value = 0.07 * Budget.NitrogenFixation[NutrientEnum.N].Value * Budget.LeachOut[NutrientEnum.N].Value / manleInput;
+            Budget.UrineLeachOut[NutrientEnum.H].Value = -0.07 * Budget.UrineLeachOut[NutrientEnum.N].Value;
+            Budget.NitrogenFixation[NutrientEnum.H].Value = 0.07 * Budget.NitrogenFixation[NutrientEnum.N].Value * Budget.LeachOut[NutrientEnum.N].Value / manleInput;
             if (this.Budget.Immobilisation[NutrientEnum.N].Value < 0)
             {
-                Budget.LeachOut[NutrientEnum.pH].Value = Budget.LeachOut[NutrientEnum.pH].Value - 0.7 * Budget.LeachOut[NutrientEnum.N].Value * this.Budget.Immobilisation[NutrientEnum.N].Value / manleInput;
+                Budget.LeachOut[NutrientEnum.H].Value = Budget.LeachOut[NutrientEnum.H].Value - 0.7 * Budget.LeachOut[NutrientEnum.N].Value * this.Budget.Immobilisation[NutrientEnum.N].Value / manleInput;
             }
             else if (this.Budget.Immobilisation[NutrientEnum.N].Value > 0)
             {
-                Budget.Immobilisation[NutrientEnum.pH].Value = -0.07 * this.Budget.Immobilisation[NutrientEnum.N].Value * inputsAcidity / manleInput + 0.07 * this.Budget.Immobilisation[NutrientEnum.N].Value * outputsAcidity / manleInput;
+                Budget.Immobilisation[NutrientEnum.H].Value = -0.07 * this.Budget.Immobilisation[NutrientEnum.N].Value * inputsAcidity / manleInput + 0.07 * this.Budget.Immobilisation[NutrientEnum.N].Value * outputsAcidity / manleInput;
             }
 
             // Carbon build-up takes up acidity in proportion to how far soil pH is above 3.
-            Budget.Immobilisation[NutrientEnum.pH].Value -= _minChangeC * 0.00035 * (GetSoilpH() - 3);
+            Budget.Immobilisation[NutrientEnum.H].Value -= _minChangeC * 0.00035 * (GetSoilpH() - 3);
         }
 
         private void SetDrainageSystem()
@@ -1113,7 +1113,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Pastoral
                 AddAndRemoveNutrients(this.Budget.Drainage, this.Budget.UrineLeachOut, NutrientEnum.N, proportion);
                 AddAndRemoveNutrients(this.Budget.Drainage, this.Budget.UrineLeachOut, NutrientEnum.K, proportion);
                 AddAndRemoveNutrients(this.Budget.Drainage, this.Budget.UrineLeachOut, NutrientEnum.Ca, proportion);
-                AddAndRemoveNutrients(this.Budget.Drainage, this.Budget.UrineLeachOut, NutrientEnum.pH, proportion);
+                AddAndRemoveNutrients(this.Budget.Drainage, this.Budget.UrineLeachOut, NutrientEnum.H, proportion);
             }
         }
 
@@ -1163,11 +1163,11 @@ namespace TalbeVio.Farm.Block.ObjectModel.Pastoral
                 if (IrrigationManager.IsIrrigationAppliedOnMonth(month))
                 {
                     var irrigation = (BlockIrrigationData)IrrigationManager.GetIrrigation(month);
-                    if (irrigation.Method == IrrigationMethodEnum.Surface)
+                    if (irrigation.Method == IrrigationMethodEnum.Floodborderdyke)
                     {
                         tca += kp[month];
                     }
-                    else if (irrigation.Method == IrrigationMethodEnum.Sprinkler)
+                    else if (irrigation.Method == IrrigationMethodEnum.Biggunrotorainer)
                     {
                         sprinkler += kp[month];
                     }
@@ -1201,7 +1201,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Pastoral
         private void ApplySupplementBudgetAdjustments()
         {
             // Flips the sign of pH removed by supplements so it is counted as an outgoing amount.
-            Budget.SupplementRemoved[NutrientEnum.pH].Value = -(Budget.SupplementRemoved[NutrientEnum.pH].Value);
+            Budget.SupplementRemoved[NutrientEnum.H].Value = -(Budget.SupplementRemoved[NutrientEnum.H].Value);
             Budget.SupplementAdded.PlusEquals(Budget.SupplementAddedFromCrop);
             // PlusEquals is chained, which means it returns a composite that can be added to
             // again.
@@ -1323,7 +1323,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Pastoral
 
             // The scenario reports need the soil order or group for their soil data. Without
             // either, only the current and specified fertiliser lines are produced.
-            if (this.Soil.Description.SoilOrder != SoilOrderEnum.Unspecified || this.Soil.Description.SoilGroup != SoilGroupEnum.Unspecified)
+            if (this.Soil.Description.SoilOrder != SoilOrderEnum.NotSet || this.Soil.Description.SoilGroup != SoilGroupEnum.NotSet)
             {
                 SoilTestsType soilTest = new SoilTestsType();
                 soilTest.Copy(Soil.Tests);
@@ -1376,7 +1376,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Pastoral
         private void AddCommentsReport()
         {
             double influenceDraiange = 0;
-            if (this.Topography == SlopeEnum.Flat || this.Topography == SlopeEnum.VeryFlat)
+            if (this.Topography == SlopeEnum.Flat || this.Topography == SlopeEnum.Flat)
             {
                 influenceDraiange = 0;
             }
@@ -1451,7 +1451,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Pastoral
 
                 // Rates P loss from effluent, including mole-drain loss.
                 var rating = GetPhosphorusLossEffluentRating(Budget.PhosphorusEffluentLoss + Budget.PhosphorusEffluentMoleLoss);
-                if (rating == RunOffStatusEnum.High || rating == RunOffStatusEnum.VeryHigh)
+                if (rating == RunOffStatusEnum.High || rating == RunOffStatusEnum.Extreme)
                 {
                     AddComment(comments, "Potential P loss from effluent is high.  Check effluent area is large enough. Consider reducing the rate at which effluent is applied or applying effluent in safer months.");
                 }
@@ -1505,15 +1505,15 @@ namespace TalbeVio.Farm.Block.ObjectModel.Pastoral
                 AddComment(report, "Soil Na status is slowly declining.  Check pasture Na status, especially on pumice soil, to ascertain need for Na supplementation.");
             }
             // The acidifying comment is given only when no lime is applied.
-            if (Budget.InOrganicChanged[NutrientEnum.pH].Value > 0.2 && Budget.FertiliserNutrientsLime[NutrientEnum.Ca].Value == 0)
+            if (Budget.InOrganicChanged[NutrientEnum.H].Value > 0.2 && Budget.FertiliserNutrientsLime[NutrientEnum.Ca].Value == 0)
             {
-                string lime = this._maintenanceModel.Budget.Fertiliser[NutrientEnum.pH].Value.ToString();
+                string lime = this._maintenanceModel.Budget.Fertiliser[NutrientEnum.H].Value.ToString();
                 string message = string.Format("Soil is slowly acidifying and would be neutralised by a maintenance lime application of {0} kg/ha/yr pure lime.  Review soil pH and lime requirement.", lime);
                 AddComment(report, message);
             }
 
 
-            if (Soil.GetSoilpH(isDairyOnBlock) > 6 && _maintenanceModel.Budget.Fertiliser[NutrientEnum.pH].Value > 100)
+            if (Soil.GetSoilpH(isDairyOnBlock) > 6 && _maintenanceModel.Budget.Fertiliser[NutrientEnum.H].Value > 100)
             {
                 AddComment(report, "Applying maintenance lime to soils with pH > 6.0 can lead to trace element deficiencies.  Please check with a consultant first");
             }
@@ -1562,7 +1562,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Pastoral
 
             // Uses the same rating as effluent, but applied to soil P loss.
             var rating = GetPhosphorusLossEffluentRating(Budget.PhosphorusSoilLoss + Budget.PhosphorusSoilMoleLoss);
-            bool inClorose = rating == RunOffStatusEnum.High || rating == RunOffStatusEnum.VeryHigh;
+            bool inClorose = rating == RunOffStatusEnum.High || rating == RunOffStatusEnum.Extreme;
             if (inClorose)
             {
                 AddComment(report, "Soil P loss status is high. Check Olsen P levels are within economic optimum levels.  ");
@@ -1612,7 +1612,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Pastoral
         {
             CreateAndAddNitrogenRootLossesComments(report, drainageConcentration);
             // Clover below standard with soil N being drawn down gives a comment.
-            if (this.CloverLevel < CloverLevelsEnum.Standard && Budget.Immobilisation[NutrientEnum.N].Value < 0)
+            if (this.CloverLevel < CloverLevelsEnum.Medium && Budget.Immobilisation[NutrientEnum.N].Value < 0)
             {
                 report.Comments.Add(new CommentType()
                     { Comment =
@@ -1621,7 +1621,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Pastoral
             }
             // A drainage value above 9 is the one worked out in AddCommentsReport. Only soils with
             // High immobilisation potential are flagged.
-            if (this.Soil.Settings.NImmobilisationPotential == NImmobPotentialEnum.High && drainageConcentration > 9)
+            if (this.Soil.Settings.NImmobilisationPotential == NImmobPotentialEnum.Higher && drainageConcentration > 9)
             {
                 report.Comments.Add(new CommentType()
                     { Comment =

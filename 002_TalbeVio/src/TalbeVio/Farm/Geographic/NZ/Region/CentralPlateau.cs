@@ -31,19 +31,19 @@ namespace TalbeVio.Farm.Geographic.NZ.Region {
 
         public override TalbeVio.Schema.PETSeasonalityEnum SeasonalPET {
             get {
-                return TalbeVio.Schema.PETSeasonalityEnum.DryWinter;
+                return TalbeVio.Schema.PETSeasonalityEnum.High;
             }
         }
 
         public override TalbeVio.Schema.RainSeasonalityEnum SeasonalRain {
             get {
-                return TalbeVio.Schema.RainSeasonalityEnum.DryWinter;
+                return TalbeVio.Schema.RainSeasonalityEnum.Winterdrier;
             }
         }
 
         public override TalbeVio.Schema.PETEnum PET {
             get {
-                return TalbeVio.Schema.PETEnum.Mid_PET;
+                return TalbeVio.Schema.PETEnum.Item500650mmyr;
             }
         }
 
@@ -67,11 +67,11 @@ namespace TalbeVio.Farm.Geographic.NZ.Region {
         public override MonthData<bool> GetPLossHighRiskMonths(double rain, SlopeEnum topography, MonthDataDouble runoff) {
             var months = base.GetPLossHighRiskMonths(rain, topography, runoff);
 
-            months[MonthEnum.Jun] = true;
-            months[MonthEnum.Jul] = true;
-            months[MonthEnum.Aug] = true;
-            months[MonthEnum.Sep] = true;
-            months[MonthEnum.Oct] = true;
+            months[MonthEnum.June] = true;
+            months[MonthEnum.July] = true;
+            months[MonthEnum.August] = true;
+            months[MonthEnum.September] = true;
+            months[MonthEnum.October] = true;
 
             return months;
         }

@@ -34,7 +34,7 @@ namespace TalbeVio.Farm.Block.Soil
         /// </summary>
         public static double CalculatePotassiumLeachPotential(double rain, SoilData soil)
         {
-            if ((rain - 400d > 0) && soil.Description.SoilGroup != SoilGroupEnum.none)
+            if ((rain - 400d > 0) && soil.Description.SoilGroup != SoilGroupEnum.NotSet)
             {
                 double maxK = soil.ReadSoilData(SoilDataEnum.soiKmaxlevel);
                 double curveK = soil.ReadSoilData(SoilDataEnum.soiKcurvature);
@@ -91,28 +91,28 @@ namespace TalbeVio.Farm.Block.Soil
             double k = 0.0;
 
             // If the top 200mm of the soil is the same the profile, the soil will dry faster as a result
-            if (soil.Description.SoilGroup == SoilGroupEnum.SEDIMENTARY 
-                    || soil.Description.TopSoilTexture == SoilTextureEnum.SAND)
+            if (soil.Description.SoilGroup == SoilGroupEnum.Sedimentary 
+                    || soil.Description.TopSoilTexture == SoilTextureEnum.Sandy_loam_Intermediate_hydrophobicity_13)
             {
                 // The group-specific k values are only considered for anion storage capacity below
                 // 20; otherwise k stays 0 and the fallback below decides.
                 if (soil.AnionStorageCapcity < 20)
                 {
                     // FOr these soil grous the K is set at different values, (40, 60 and 50% respectively of the overal value)
-                    if (soil.Description.SoilGroup == SoilGroupEnum.WET)
+                    if (soil.Description.SoilGroup == SoilGroupEnum.Podzol)
                         k = 0.4;
-                    else if (soil.Description.SoilGroup == SoilGroupEnum.RECENT)
+                    else if (soil.Description.SoilGroup == SoilGroupEnum.RecentYGEBGE)
                         k = 0.6;
-                    else if (soil.Description.SoilGroup == SoilGroupEnum.SEDIMENTARY ||
-                             soil.Description.SoilGroup == SoilGroupEnum.RECENT ||
-                             soil.Description.SoilOrder == SoilOrderEnum.RECENT)
+                    else if (soil.Description.SoilGroup == SoilGroupEnum.Sedimentary ||
+                             soil.Description.SoilGroup == SoilGroupEnum.RecentYGEBGE ||
+                             soil.Description.SoilOrder == SoilOrderEnum.Recent)
                     {
                         // K curve index is halved but dries out faster depending on the level of drainage
                         if (artificialDrainageClass > 2)
                         {
                             // Here proportionDrained is treated as a percentage: 100 gives k 0.5,
                             // 0 gives k 1.0.
-                            if (soil.Drainage.DrainageMethod != DrainageMethodEnum.NONE)
+                            if (soil.Drainage.DrainageMethod != DrainageMethodEnum.None)
                                 k = 0.5 + 0.5 * (1 - proportionDrained / 100);
                             else
                                 k = 0.5;
@@ -176,7 +176,7 @@ namespace TalbeVio.Farm.Block.Soil
                 drainageClass = SoilData.GetRunOffPropensity((DrainageClassEnum)drainage, runOffPropen);
             }
             else
-                drainageClass = SoilData.GetRunOffPropensity(DrainageClassEnum.WellDrained, 1);
+                drainageClass = SoilData.GetRunOffPropensity(DrainageClassEnum.Well, 1);
         }
 
         #endregion Runoff
@@ -223,7 +223,7 @@ namespace TalbeVio.Farm.Block.Soil
             if (surplusrain < 0.1) surplusrain = 0.1;
 
             // Set only for tile drains, e.g. drainageProportion 0.8 gives 0.25.
-            soilMole = drainageMethod == DrainageMethodEnum.TileDrain ? 0.3125 * drainageProportion : 0d;
+            soilMole = drainageMethod == DrainageMethodEnum.Moletilesystem ? 0.3125 * drainageProportion : 0d;
 
             var deerFactor = hasDeerEnterprise && hasWallows ? 1 : 0;
 
@@ -333,38 +333,38 @@ namespace TalbeVio.Farm.Block.Soil
 
         static Dictionary<SoilGroupEnum, CompositeNutrient> _soilTestDairy = new Dictionary<SoilGroupEnum, CompositeNutrient>
         {
-            {SoilGroupEnum.PGRAVELLY, CompositeNutrient.Create(0, 30, 7, 8, 9, 21, 8, 0)},
-            {SoilGroupEnum.PGREYWACKE, CompositeNutrient.Create(0, 32, 7, 11, 8, 20, 7, 0)},
-            {SoilGroupEnum.PPUMICE, CompositeNutrient.Create(0, 38, 5, 6, 6, 16, 5, 0)},
-            {SoilGroupEnum.RECENT, CompositeNutrient.Create(0, 30, 7, 8, 9, 23, 8, 0)},
-            {SoilGroupEnum.SEDIMENTARY, CompositeNutrient.Create(0, 30, 7, 8, 9, 23, 8, 0)},
-            {SoilGroupEnum.WET, CompositeNutrient.Create(0, 36, 5, 13, 10, 23, 8, 0)},
-            {SoilGroupEnum.ORGANIC, CompositeNutrient.Create(0, 30, 7, 8, 9, 21, 8, 0)},
+            {SoilGroupEnum.Sand, CompositeNutrient.Create(0, 30, 7, 8, 9, 21, 8, 0)},
+            {SoilGroupEnum.Volcanic, CompositeNutrient.Create(0, 32, 7, 11, 8, 20, 7, 0)},
+            {SoilGroupEnum.Pumice, CompositeNutrient.Create(0, 38, 5, 6, 6, 16, 5, 0)},
+            {SoilGroupEnum.RecentYGEBGE, CompositeNutrient.Create(0, 30, 7, 8, 9, 23, 8, 0)},
+            {SoilGroupEnum.Sedimentary, CompositeNutrient.Create(0, 30, 7, 8, 9, 23, 8, 0)},
+            {SoilGroupEnum.Podzol, CompositeNutrient.Create(0, 36, 5, 13, 10, 23, 8, 0)},
+            {SoilGroupEnum.Peat, CompositeNutrient.Create(0, 30, 7, 8, 9, 21, 8, 0)},
         };
 
         static Dictionary<SoilGroupEnum, CompositeNutrient> _soilTestNonDairy = new Dictionary<SoilGroupEnum, CompositeNutrient>
         {
-            {SoilGroupEnum.PGRAVELLY, CompositeNutrient.Create(0, 16, 7, 6, 7, 21, 8, 0)},
-            {SoilGroupEnum.PGREYWACKE, CompositeNutrient.Create(0, 16, 7, 8, 6, 20, 7, 0)},
-            {SoilGroupEnum.PPUMICE, CompositeNutrient.Create(0, 17, 5, 4, 5, 16, 5, 0)},
-            {SoilGroupEnum.RECENT, CompositeNutrient.Create(0, 16, 7, 6, 7, 23, 8, 0)},
-            {SoilGroupEnum.SEDIMENTARY, CompositeNutrient.Create(0, 16, 7, 6, 7, 23, 8, 0)},
-            {SoilGroupEnum.WET, CompositeNutrient.Create(0, 18, 5, 9, 8, 23, 8, 0)},
-            {SoilGroupEnum.ORGANIC, CompositeNutrient.Create(0, 16, 7, 6, 7, 21, 8, 0)},
+            {SoilGroupEnum.Sand, CompositeNutrient.Create(0, 16, 7, 6, 7, 21, 8, 0)},
+            {SoilGroupEnum.Volcanic, CompositeNutrient.Create(0, 16, 7, 8, 6, 20, 7, 0)},
+            {SoilGroupEnum.Pumice, CompositeNutrient.Create(0, 17, 5, 4, 5, 16, 5, 0)},
+            {SoilGroupEnum.RecentYGEBGE, CompositeNutrient.Create(0, 16, 7, 6, 7, 23, 8, 0)},
+            {SoilGroupEnum.Sedimentary, CompositeNutrient.Create(0, 16, 7, 6, 7, 23, 8, 0)},
+            {SoilGroupEnum.Podzol, CompositeNutrient.Create(0, 18, 5, 9, 8, 23, 8, 0)},
+            {SoilGroupEnum.Peat, CompositeNutrient.Create(0, 16, 7, 6, 7, 21, 8, 0)},
         };
 
         static Dictionary<SoilGroupEnum, int> _sodiumSoilTest = new Dictionary<SoilGroupEnum, int>
         {
-            {SoilGroupEnum.PGRAVELLY, 8}, {SoilGroupEnum.PGREYWACKE, 7}, {SoilGroupEnum.PPUMICE, 5},
-            {SoilGroupEnum.RECENT, 8}, {SoilGroupEnum.SEDIMENTARY, 8}, {SoilGroupEnum.WET, 8},
-            {SoilGroupEnum.ORGANIC, 8},
+            {SoilGroupEnum.Sand, 8}, {SoilGroupEnum.Volcanic, 7}, {SoilGroupEnum.Pumice, 5},
+            {SoilGroupEnum.RecentYGEBGE, 8}, {SoilGroupEnum.Sedimentary, 8}, {SoilGroupEnum.Podzol, 8},
+            {SoilGroupEnum.Peat, 8},
         };
 
         static Dictionary<SoilGroupEnum, int> _sulphateSoilTest = new Dictionary<SoilGroupEnum, int>
         {
-           {SoilGroupEnum.PGRAVELLY, 8}, {SoilGroupEnum.PGREYWACKE, 11}, {SoilGroupEnum.PPUMICE, 6},
-            {SoilGroupEnum.RECENT, 13},  {SoilGroupEnum.SEDIMENTARY, 13}, {SoilGroupEnum.WET, 13},
-            {SoilGroupEnum.ORGANIC, 8},
+           {SoilGroupEnum.Sand, 8}, {SoilGroupEnum.Volcanic, 11}, {SoilGroupEnum.Pumice, 6},
+            {SoilGroupEnum.RecentYGEBGE, 13},  {SoilGroupEnum.Sedimentary, 13}, {SoilGroupEnum.Podzol, 13},
+            {SoilGroupEnum.Peat, 8},
         };
 
         /// <summary>
@@ -376,16 +376,16 @@ namespace TalbeVio.Farm.Block.Soil
         {
            // A group of none falls back to the gravelly defaults; any other group missing from the
            // table throws.
-           if (group == SoilGroupEnum.none)
-                return _soilTestDairy[SoilGroupEnum.PGRAVELLY].Clone();
+           if (group == SoilGroupEnum.NotSet)
+                return _soilTestDairy[SoilGroupEnum.Sand].Clone();
             
             return _soilTestDairy[group].Clone();
         }
 
         public static CompositeNutrient GetSoilTestForNonDairy(SoilGroupEnum group)
         {
-           if (group == SoilGroupEnum.none)
-                return _soilTestNonDairy[SoilGroupEnum.PGRAVELLY].Clone();            
+           if (group == SoilGroupEnum.NotSet)
+                return _soilTestNonDairy[SoilGroupEnum.Sand].Clone();            
 
             return _soilTestNonDairy[group].Clone();
         }

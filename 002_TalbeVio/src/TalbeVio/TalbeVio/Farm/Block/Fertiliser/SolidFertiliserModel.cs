@@ -101,7 +101,7 @@ namespace TalbeVio.Farm.Block.Fertiliser
            Nutrients[NutrientEnum.Mg].Value += analysis.MgAnalysis.Serpentine + analysis.MgAnalysis.Oxide +
                                                analysis.MgAnalysis.Other;
 
-           Nutrients[NutrientEnum.Dol].Value += total[NutrientEnum.Dol].Value;
+           Nutrients[NutrientEnum.Na].Value += total[NutrientEnum.Na].Value;
            Nutrients[NutrientEnum.K].Value += total[NutrientEnum.K].Value;
            Nutrients[NutrientEnum.Ca].Value += total[NutrientEnum.Ca].Value;
 
@@ -111,7 +111,7 @@ namespace TalbeVio.Farm.Block.Fertiliser
                              analysis.PAnalysis.P_Rock_Conc * -0.064 +
                              analysis.SAnalysis.S_Elemental_Conc * 0.063;
 
-           Nutrients[NutrientEnum.AlPO4].Value += Utils.SpecialDelphiRound(AlPO4_kg);
+           Nutrients[NutrientEnum.H].Value += Utils.SpecialDelphiRound(AlPO4_kg);
 
            return Nutrients;
        }
@@ -144,7 +144,7 @@ namespace TalbeVio.Farm.Block.Fertiliser
                 element.Add(GetXmlEnumAttributeValue(NutrientEnum.Ca), _fertiliser.NutrientAnalysis.ListOfNutrients.Get(NutrientEnum.Ca).Value);
                 element.Add("Sulphate S", _fertiliser.NutrientAnalysis.SAnalysis.S_Sulphate_Conc);
                 element.Add("Elemental S", _fertiliser.NutrientAnalysis.SAnalysis.S_Elemental_Conc);
-                element.Add(GetXmlEnumAttributeValue(NutrientEnum.Dol),_fertiliser.NutrientAnalysis.ListOfNutrients.Get(NutrientEnum.Dol).Value);
+                element.Add(GetXmlEnumAttributeValue(NutrientEnum.Na),_fertiliser.NutrientAnalysis.ListOfNutrients.Get(NutrientEnum.Na).Value);
 
                 element = container.NewRow();
 

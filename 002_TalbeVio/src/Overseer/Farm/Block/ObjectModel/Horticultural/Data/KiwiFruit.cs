@@ -8,7 +8,7 @@ public override HortSystemEnum TypeOfSystem
 {
 get
 {
-return HortSystemEnum.Orchards;
+return HortSystemEnum.Kiwifruit;
 }
 }
 public KiwiFruit()
@@ -29,7 +29,7 @@ Leafdrop = 4726;
 Framesize = 15000;
 TimeMat = 5;
 DMcontent = 0.169;
-ProductUnits = HortProductYieldEnum.KgDM_Ha;
+ProductUnits = HortProductYieldEnum.trayssold;
 // Nutrient concentrations in CompositeNutrient's element order; the last element is zero for every
 // part.
 Products = CompositeNutrient.Create(new[]

@@ -6,7 +6,7 @@ namespace TalbeVio.Farm.Block.Soil
     public enum SoilDataEnum
     {
         /// <summary>
-        /// The numbers are fixed keys into soil data from 1 to 45, and soiBlank still holds 33.
+        /// The numbers are fixed keys into soil data from 1 to 47, and soiBlank still holds 33.
         /// </summary>
         soiSlowP=1,
         soiPloss=2,
@@ -52,6 +52,8 @@ namespace TalbeVio.Farm.Block.Soil
         soiRunoffCa = 42,
         soiRunoffMg = 43,
         soiRunoffNa = 44,
-        soiGroup = 45
+        soiGroup = 45,
+        soiPorosity = 46,
+        soiRunoffCl = 47
     };
 }

@@ -147,7 +147,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural
             List<EnterpriseUrine> depositedUrine = new List<EnterpriseUrine>();
 
             // Determine what is the source of animals
-            if (_parent.HortAnimalsSource == AnimalSourceEnum.GeneralisedAnimals)
+            if (_parent.HortAnimalsSource == AnimalSourceEnum.Standalonegeneralisedanimaltype)
             {
                 // Generalised animals get urine derived from pasture dry matter. Otherwise urine
                 // comes from the parent's per-enterprise movement records.
@@ -166,7 +166,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural
         // Static Methods
         private static Dictionary<UnderStoreyEnum, double> _underStoreyCover = new Dictionary<UnderStoreyEnum, double>()
         {
-            {UnderStoreyEnum.None, 0}, {UnderStoreyEnum.Mixed, 0.50}, {UnderStoreyEnum.Clover, 0.75}
+            {UnderStoreyEnum.None, 0}, {UnderStoreyEnum.Mixed, 0.50}, {UnderStoreyEnum.Fullpasture, 0.75}
         };
 
         private const double AnnualCloverContent = .15; // to be safe!
@@ -215,11 +215,11 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural
             // in.
             soilLayers = 15;
 
-            if (depth == DepthLayersEnum.Inherited)
+            if (depth == DepthLayersEnum.Undefined)
             {
                 // An inherited stone depth is overwritten on the shared Soil description, which is
                 // the parent's soil object. The parent also sees the change.
-                Soil.Description.DepthToStones = DepthLayersEnum.Area_PostOct2018;
+                Soil.Description.DepthToStones = DepthLayersEnum.Item13m;
             }
 
             depth = Soil.Description.DepthToStones;
@@ -288,7 +288,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural
             double nitrogenMineralisationKG = 50;
 
             // Denitrification N loss
-            double waterN1 = 0.2 * BlockModelHelper.GetOtherRootNutrientFactor(NutrientEnum.Nitrogen);
+            double waterN1 = 0.2 * BlockModelHelper.GetOtherRootNutrientFactor(NutrientEnum.N);
             double waterN2 = 0.2;
 
             // loss from residue
@@ -636,7 +636,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural
 
                 foreach (MonthEnum month in MonthEnumEnumerator.GetValues())
                 {
-                    double urineNitrogen = enterpriseUrine.Nutrients[month][NutrientEnum.Nitrogen].Value;
+                    double urineNitrogen = enterpriseUrine.Nutrients[month][NutrientEnum.N].Value;
                     // Months with no urine N skip the model and leave the parent totals unchanged.
                     // The ref outputs are reused from the previous call, so they are only read
                     // right after a call.
@@ -648,9 +648,9 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural
                             _waterTranspirationLoss, Climate.MonthlyPET, ref savedVolatisation, ref savedDenitrification, ref savedLeaching,
                             ref urineVolatisation, ref urineDenitrification, ref urineLeachOut);
 
-                        _parent.Budget.UrineVolatisation[NutrientEnum.Nitrogen].Value += urineVolatisation;
-                        _parent.Budget.UrineDenitrification[NutrientEnum.Nitrogen].Value += urineDenitrification;
-                        _parent.Budget.UrineLeachOut[NutrientEnum.Nitrogen].Value += urineLeachOut;
+                        _parent.Budget.UrineVolatisation[NutrientEnum.N].Value += urineVolatisation;
+                        _parent.Budget.UrineDenitrification[NutrientEnum.N].Value += urineDenitrification;
+                        _parent.Budget.UrineLeachOut[NutrientEnum.N].Value += urineLeachOut;
 
                         _parent.NitrogenSaved.Volatisation += savedVolatisation;
                         _parent.NitrogenSaved.Dentrification += savedDenitrification;
@@ -665,8 +665,8 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural
 
             // Calcium urine leaching is assigned, not added, as 0.786 of the cumulative nitrogen
             // urine leaching. Any earlier calcium value is replaced.
-            _parent.Budget.UrineLeachOut[NutrientEnum.Calcium].Value = _parent.Budget.UrineLeachOut[NutrientEnum.Nitrogen].Value * 0.786;
-            _parent.Budget.UrineLeachOut[NutrientEnum.Potassium].Value += CalculateLeachingPotassium(urineDeposited, hasBorderDyke);
+            _parent.Budget.UrineLeachOut[NutrientEnum.Ca].Value = _parent.Budget.UrineLeachOut[NutrientEnum.N].Value * 0.786;
+            _parent.Budget.UrineLeachOut[NutrientEnum.K].Value += CalculateLeachingPotassium(urineDeposited, hasBorderDyke);
 
             return urineModel;
         }
@@ -681,7 +681,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural
                 double potassiumLeached = 0;
                 // The soil QTK test is scaled by 27 and added to potassium fertiliser to give the
                 // available potassium pool.
-                double potassiumAvailable = _parent.Soil.Tests.QTK * 27.0 + _parent.Budget.FertiliserNutrients[NutrientEnum.Potassium].Value;
+                double potassiumAvailable = _parent.Soil.Tests.QTK * 27.0 + _parent.Budget.FertiliserNutrients[NutrientEnum.K].Value;
                 double leachPotential = CalculatePotassiumLeachPotential();
                 double lossFactor = BlockModelHelper.CalculatePotassiumLossFactor(Soil, leachPotential, potassiumAvailable, hasBorderDyke);
 
@@ -689,7 +689,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural
                 {
                     foreach (MonthEnum month in MonthEnumEnumerator.GetValues())
                     {
-                        double urinePotassium = enterpriseUrine.Nutrients[month][NutrientEnum.Potassium].Value;
+                        double urinePotassium = enterpriseUrine.Nutrients[month][NutrientEnum.K].Value;
                         if (urinePotassium > 0)
                         {
                             // Each month's urine K is weighted by that month's share of annual
@@ -716,8 +716,8 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural
                 EnterpriseUrine enterpriseUrine = new EnterpriseUrine(blockEnterprise.Enterprise);
                 foreach (MonthEnum month in MonthEnumEnumerator.GetValues())
                 {
-                    enterpriseUrine.Nutrients[month][NutrientEnum.Nitrogen].Value = blockEnterprise.UrineDeposited[month][NutrientEnum.Nitrogen].Value;
-                    enterpriseUrine.Nutrients[month][NutrientEnum.Potassium].Value = blockEnterprise.UrineDeposited[month][NutrientEnum.Potassium].Value;
+                    enterpriseUrine.Nutrients[month][NutrientEnum.N].Value = blockEnterprise.UrineDeposited[month][NutrientEnum.N].Value;
+                    enterpriseUrine.Nutrients[month][NutrientEnum.K].Value = blockEnterprise.UrineDeposited[month][NutrientEnum.K].Value;
                 }
                 depositedUrine.Add(enterpriseUrine);
             }
@@ -768,8 +768,8 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural
                 // Eaten N is scaled by 0.7 and then 0.73. Example: 1000 kg DM at 4% N gives 40 *
                 // 0.511 = 20.44 kg urine N. Potassium uses only the 0.7 factor and one annual
                 // concentration.
-                enterpriseUrine.Nutrients[month][NutrientEnum.Nitrogen].Value = dryMatterEaten * _parent.PastureNitrogenConcentration[month] / 100 * 0.7 * 0.73;
-                enterpriseUrine.Nutrients[month][NutrientEnum.Potassium].Value = dryMatterEaten * _parent.PastureNutrientConcentration[NutrientEnum.Potassium].Value / 100 * 0.7;
+                enterpriseUrine.Nutrients[month][NutrientEnum.N].Value = dryMatterEaten * _parent.PastureNitrogenConcentration[month] / 100 * 0.7 * 0.73;
+                enterpriseUrine.Nutrients[month][NutrientEnum.K].Value = dryMatterEaten * _parent.PastureNutrientConcentration[NutrientEnum.K].Value / 100 * 0.7;
             }
 
             return new List<EnterpriseUrine>() { enterpriseUrine };

@@ -33,7 +33,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Other
       var houseBlock = block.Block as HouseBlockType;
 
       CreateItem("Annual average rainfall", "mm/yr", houseBlock.Climate.MeanAnnualRainfall_mm);
-      CreateItem("Distance from coast", DistanceUnitEnum.km, Block.DistanceFromCoast);
+      CreateItem("Distance from coast", DistanceUnitEnum.Kilometres, Block.DistanceFromCoast);
       CreateItem("Number of people living on property", houseBlock.CountOfResidents);
       CreateItem("Sewage disposal method", houseBlock.SewageDisposalMethod);
       CreateItem("Percentage of area under cultivation", "%", houseBlock.CultivatedAreaPercent.ToString());

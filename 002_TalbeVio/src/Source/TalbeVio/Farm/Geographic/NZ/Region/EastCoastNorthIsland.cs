@@ -45,11 +45,11 @@ namespace TalbeVio.Farm.Geographic.NZ.Region
 
         public override string PhosphorousRiskMonths => "(Typically Feb, Mar, May-Sept)";
 
-        public override RainSeasonalityEnum SeasonalRain => RainSeasonalityEnum.autumn_peak;
+        public override RainSeasonalityEnum SeasonalRain => RainSeasonalityEnum.Moderate;
 
-        public override PETSeasonalityEnum SeasonalPET => PETSeasonalityEnum.max_spring;
+        public override PETSeasonalityEnum SeasonalPET => PETSeasonalityEnum.High;
 
-        public override PETEnum PET => PETEnum.Malfroy;
+        public override PETEnum PET => PETEnum.Item801950mmyr;
 
         public override MonthData<bool> GetPLossHighRiskMonths(double rain, SlopeEnum topography,
                                                                MonthDataDouble runoff)
@@ -60,23 +60,23 @@ namespace TalbeVio.Farm.Geographic.NZ.Region
             // window; flat or wetter land gets May to September only.
             if (rain < 1000 && topography != SlopeEnum.Flat)
             {
-                result[MonthEnum.february] = true;
-                result[MonthEnum.march] = true;
+                result[MonthEnum.February] = true;
+                result[MonthEnum.March] = true;
 
-                result[MonthEnum.may] = true;
-                result[MonthEnum.june] = true;
-                result[MonthEnum.july] = true;
-                result[MonthEnum.august] = true;
-                result[MonthEnum.september] = true;
+                result[MonthEnum.May] = true;
+                result[MonthEnum.June] = true;
+                result[MonthEnum.July] = true;
+                result[MonthEnum.August] = true;
+                result[MonthEnum.September] = true;
 
             }
             else
             {
-                result[MonthEnum.may] = true;
-                result[MonthEnum.june] = true;
-                result[MonthEnum.july] = true;
-                result[MonthEnum.august] = true;
-                result[MonthEnum.september] = true;
+                result[MonthEnum.May] = true;
+                result[MonthEnum.June] = true;
+                result[MonthEnum.July] = true;
+                result[MonthEnum.August] = true;
+                result[MonthEnum.September] = true;
 
             }
 
@@ -111,12 +111,12 @@ namespace TalbeVio.Farm.Geographic.NZ.Region
         public override void ApplyClimateSeasonal(ClimateData climate, SlopeEnum slope, int distanceFromCoast)
         {
             // Only a Default seasonality is replaced, so a value already set by the user is kept.
-            if (climate.RainfallSeasonalVariation == RainSeasonalityEnum.Default)
+            if (climate.RainfallSeasonalVariation == RainSeasonalityEnum.Usedefault)
             {
                 // Relies on enum ordering: any slope more than one step above Flat is treated as
                 // winter-peak rain; Flat and the next step use the region's autumn peak.
                 if (slope > SlopeEnum.Flat + 1)
-                    climate.RainfallSeasonalVariation = RainSeasonalityEnum.winter_peak;
+                    climate.RainfallSeasonalVariation = RainSeasonalityEnum.Moderate;
                 else
                     climate.RainfallSeasonalVariation = SeasonalRain;
             }

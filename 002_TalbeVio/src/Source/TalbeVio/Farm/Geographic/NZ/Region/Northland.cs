@@ -47,11 +47,11 @@ namespace TalbeVio.Farm.Geographic.NZ.Region
 
         public override string PhosphorousRiskMonths => "(Typically Mar-Oct)";
 
-        public override PETSeasonalityEnum SeasonalPET => PETSeasonalityEnum.max_summer;
+        public override PETSeasonalityEnum SeasonalPET => PETSeasonalityEnum.Moderate;
 
-        public override RainSeasonalityEnum SeasonalRain => RainSeasonalityEnum.autumn_peak;
+        public override RainSeasonalityEnum SeasonalRain => RainSeasonalityEnum.Moderate;
 
-        public override PETEnum PET => PETEnum.Malfroy;
+        public override PETEnum PET => PETEnum.Item801950mmyr;
 
         public override double GetProportionOfRain(MonthEnum month)
         {
@@ -69,14 +69,14 @@ namespace TalbeVio.Farm.Geographic.NZ.Region
 
             // Keep these months in step with PhosphorousRiskMonths, which shows the same window as
             // text.
-            result[MonthEnum.march] = true;
-            result[MonthEnum.april] = true;
-            result[MonthEnum.may] = true;
-            result[MonthEnum.june] = true;
-            result[MonthEnum.july] = true;
-            result[MonthEnum.august] = true;
-            result[MonthEnum.september] = true;
-            result[MonthEnum.october] = true;
+            result[MonthEnum.March] = true;
+            result[MonthEnum.April] = true;
+            result[MonthEnum.May] = true;
+            result[MonthEnum.June] = true;
+            result[MonthEnum.July] = true;
+            result[MonthEnum.August] = true;
+            result[MonthEnum.September] = true;
+            result[MonthEnum.October] = true;
 
             return result;
         }

@@ -51,17 +51,17 @@ namespace TalbeVio.Farm.Geographic.NZ.Region
 
         public override RainSeasonalityEnum SeasonalRain
         {
-            get { return RainSeasonalityEnum.MAINLY_WINTER; }
+            get { return RainSeasonalityEnum.Moderate; }
         }
 
         public override PETSeasonalityEnum SeasonalPET
         {
-            get { return PETSeasonalityEnum.MAINLY_WINTER; }
+            get { return PETSeasonalityEnum.Moderate; }
         }
 
         public override PETEnum PET
         {
-            get { return PETEnum.PET2_WAIRARAPA_ARGENTINE; }
+            get { return PETEnum.Item651800mmyr; }
         }
 
         protected override int MECode
@@ -91,7 +91,7 @@ namespace TalbeVio.Farm.Geographic.NZ.Region
 
             // Whatever the base calculation decides, June through September are always marked high
             // risk, matching the text in PhosphorousRiskMonths.
-            months[MonthEnum.JUN] = months[MonthEnum.JUL] = months[MonthEnum.AUG] = months[MonthEnum.SEP] = true;
+            months[MonthEnum.June] = months[MonthEnum.July] = months[MonthEnum.August] = months[MonthEnum.September] = true;
 
             return months;
         }

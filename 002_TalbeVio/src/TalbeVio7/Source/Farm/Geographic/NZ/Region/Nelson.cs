@@ -64,19 +64,19 @@ namespace TalbeVio.Farm.Geographic.NZ.Region
 
         public override RainSeasonalityEnum SeasonalRain
         {
-            get { return RainSeasonalityEnum.Sheltered; }
+            get { return RainSeasonalityEnum.Low; }
         }
 
         public override PETSeasonalityEnum SeasonalPET
         {
-            get { return PETSeasonalityEnum.HighElevation; }
+            get { return PETSeasonalityEnum.High; }
         }
 
         public override PETEnum PET
         {
             get
             {
-                return PETEnum.Second;
+                return PETEnum.Item801950mmyr;
             }
         }
 
@@ -112,13 +112,13 @@ namespace TalbeVio.Farm.Geographic.NZ.Region
         public override void ApplyClimateSeasonal(ClimateData climate, SlopeEnum slope, int distanceFromCoast)
         {
             // Only a Default setting is replaced, so a value the user already chose is kept.
-            if (climate.RainfallSeasonalVariation == RainSeasonalityEnum.Default)
+            if (climate.RainfallSeasonalVariation == RainSeasonalityEnum.Usedefault)
             {
                 // Under 30 from the coast uses the Island50K2800_SW pattern; 30 and over uses
                 // SeasonalRain (Sheltered).
                 if (distanceFromCoast < 30)
                 {
-                    climate.RainfallSeasonalVariation = RainSeasonalityEnum.Island50K2800_SW;
+                    climate.RainfallSeasonalVariation = RainSeasonalityEnum.Moderate;
                 }
                 else
                 {

@@ -52,11 +52,11 @@ namespace TalbeVio.Farm.Block.Fertiliser
         public ImportedEffluentPiggeryLoss(CompositeNutrient nutrients, EffluentFormEnum form)
             : base(nutrients, form)
         {
-            if (form == EffluentFormEnum.effLiquids)
+            if (form == EffluentFormEnum.Liquids)
             {
                 _source = ImportedPiggerySourceEnum.Liquids;
             }
-            else if (form == EffluentFormEnum.effScreen)
+            else if (form == EffluentFormEnum.Solids)
             {
                 _source = ImportedPiggerySourceEnum.Screen;
             }

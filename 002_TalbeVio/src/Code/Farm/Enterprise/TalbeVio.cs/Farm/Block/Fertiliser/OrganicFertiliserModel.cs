@@ -89,20 +89,20 @@ namespace TalbeVio.Farm.Block.Fertiliser
 
             switch (_fertiliser.OtherType)
             {
-                case OtherFertEnum.compost:
-                case OtherFertEnum.other:
+                case OtherFertEnum.CompostMulches:
+                case OtherFertEnum.Otherorganicmaterial:
                     CalculateCompostAndOtherEffluent();
                     break;
 
-                case OtherFertEnum.dairyFactoryEffluent:
+                case OtherFertEnum.Dairyfactory:
                     CalculateDairyFactory();
                     break;
 
-                case OtherFertEnum.importedPiggeryEffluent:
+                case OtherFertEnum.Piggeryeffluent:
                     CalculatePiggeryEffluent();
                     break;
 
-                case OtherFertEnum.importedDairyEffluent:
+                case OtherFertEnum.Importeddairyeffluent:
                     CalculateImportedDairyEffluent();
                     break;
 
@@ -128,19 +128,19 @@ namespace TalbeVio.Farm.Block.Fertiliser
             {
                 // The analysis is a percentage of dry matter, for example 40 x 2.5 / 100 = 1.
                 // Substitute nitrogen is always zeroed here.
-                if (nutrient.Nutrient != NutrientEnum.subsNitrogen)
+                if (nutrient.Nutrient != NutrientEnum.N)
                     Nutrients[nutrient.Nutrient].Value = (double)(DMContent * nutrient.Value / 100D);
                 else
                     Nutrients[nutrient.Nutrient].Value = 0D;
             }
 
-            OrganicConcentrationNitrogen = _fertiliser.NutrientAnalysis.ListOfNutrients.Get(NutrientEnum.nitrogen).Value;
+            OrganicConcentrationNitrogen = _fertiliser.NutrientAnalysis.ListOfNutrients.Get(NutrientEnum.N).Value;
 
             // Compost keeps InOrganicNitrogen at zero; only "other" takes its inorganic share from
             // the InorganicN percentage.
-            if (_fertiliser.OtherType == OtherFertEnum.other)
+            if (_fertiliser.OtherType == OtherFertEnum.Otherorganicmaterial)
             {
-                InOrganicNitrogen = (double)Nutrients[NutrientEnum.nitrogen].Value * (double)_fertiliser.InorganicN / 100D;
+                InOrganicNitrogen = (double)Nutrients[NutrientEnum.N].Value * (double)_fertiliser.InorganicN / 100D;
             }
 
             // Throws when the listed nutrient percentages add up to more than 90.
@@ -153,13 +153,13 @@ namespace TalbeVio.Farm.Block.Fertiliser
         {
             // For the listed sources the rate drives both the weighted rate (5.6 % of the rate)
             // and the nutrient loading (rate x concentration / 100).
-            if (_fertiliser.Source != FactoryEffluentEnum.user)
+            if (_fertiliser.Source != FactoryEffluentEnum.Userdefined)
             {
                 _otherRateWeighted = _fertiliser.Rate * 5.6D / 100D;
 
                 CompositeNutrient source = null;
 
-                if (_fertiliser.Source == FactoryEffluentEnum.other)
+                if (_fertiliser.Source == FactoryEffluentEnum.Userdefined)
                 {
                     source = new CompositeNutrient(_fertiliser.NutrientAnalysis.ListOfNutrients);
                 }
@@ -179,11 +179,11 @@ namespace TalbeVio.Farm.Block.Fertiliser
             {
                 // A user-defined source takes its weighted rate back from nitrogen, for example 14
                 // / 0.0014 = 10000. This throws if the analysis has no nitrogen entry.
-                _otherRateWeighted = _fertiliser.NutrientAnalysis.ListOfNutrients.Find(p => p.Nutrient == NutrientEnum.nitrogen).Value / 0.0014D;
+                _otherRateWeighted = _fertiliser.NutrientAnalysis.ListOfNutrients.Find(p => p.Nutrient == NutrientEnum.N).Value / 0.0014D;
 
                 foreach (var nutrient in _fertiliser.NutrientAnalysis.ListOfNutrients)
                 {
-                    if (nutrient.Nutrient != NutrientEnum.subsNitrogen)
+                    if (nutrient.Nutrient != NutrientEnum.N)
                         Nutrients[nutrient.Nutrient].Value = nutrient.Value / Area;
                     else
                         Nutrients[nutrient.Nutrient].Value = 0D;
@@ -193,7 +193,7 @@ namespace TalbeVio.Farm.Block.Fertiliser
             EffluentLosses = new ImportedEffluentOtherLoss(Nutrients);
             OrganicConcentrationNitrogen = 2.5D;
             // 80 % of the nitrogen counts as inorganic, for every source.
-            InOrganicNitrogen = (double)Nutrients[NutrientEnum.nitrogen].Value * 0.8D;
+            InOrganicNitrogen = (double)Nutrients[NutrientEnum.N].Value * 0.8D;
         }
 
         /// <summary>
@@ -204,38 +204,38 @@ namespace TalbeVio.Farm.Block.Fertiliser
         {
             foreach (var nutrient in _fertiliser.NutrientAnalysis.ListOfNutrients)
             {
-                if (nutrient.Nutrient != NutrientEnum.subsNitrogen)
+                if (nutrient.Nutrient != NutrientEnum.N)
                     Nutrients[nutrient.Nutrient].Value = nutrient.Value / Area;
                 else
                     Nutrients[nutrient.Nutrient].Value = 0D;
             }
 
             //Adjust for liquids OR inorganic N
-            if (_fertiliser.EffForm == EffluentFormEnum.effLiquids)
+            if (_fertiliser.EffForm == EffluentFormEnum.Liquids)
             {
                 OrganicConcentrationNitrogen = 2.5D;
                 InOrganicNitrogen
-                = (double)Nutrients[NutrientEnum.nitrogen].Value * 0.68D;
+                = (double)Nutrients[NutrientEnum.N].Value * 0.68D;
                 // Liquid and screened effluent use phosphorus x -0.69; for example P = 10 gives
                 // -6.9.
-                Nutrients[NutrientEnum.subsNitrogen].Value
-                = (double)Nutrients[NutrientEnum.phosphorus].Value * -0.23D * 3D;
+                Nutrients[NutrientEnum.N].Value
+                = (double)Nutrients[NutrientEnum.P].Value * -0.23D * 3D;
             }
-            else if (_fertiliser.EffForm == EffluentFormEnum.effPond)
+            else if (_fertiliser.EffForm == EffluentFormEnum.Untreated)
             {
                 OrganicConcentrationNitrogen = 0.5D;
                 InOrganicNitrogen
-                = (double)Nutrients[NutrientEnum.nitrogen].Value * 0.12D;
-                Nutrients[NutrientEnum.subsNitrogen].Value
-                = (double)Nutrients[NutrientEnum.phosphorus].Value * -0.105D;
+                = (double)Nutrients[NutrientEnum.N].Value * 0.12D;
+                Nutrients[NutrientEnum.N].Value
+                = (double)Nutrients[NutrientEnum.P].Value * -0.105D;
             }
             else // Default to screened effluent
             {
                 OrganicConcentrationNitrogen = 2.5D;
                 InOrganicNitrogen
-                = (double)Nutrients[NutrientEnum.nitrogen].Value * 0.56D;
-                Nutrients[NutrientEnum.subsNitrogen].Value
-                = (double)Nutrients[NutrientEnum.phosphorus].Value * -0.23D * 3D;
+                = (double)Nutrients[NutrientEnum.N].Value * 0.56D;
+                Nutrients[NutrientEnum.N].Value
+                = (double)Nutrients[NutrientEnum.P].Value * -0.23D * 3D;
             }
 
             EffluentLosses = new ImportedEffluentPiggeryLoss(Nutrients, _fertiliser.EffForm);
@@ -245,7 +245,7 @@ namespace TalbeVio.Farm.Block.Fertiliser
         {
             foreach (var nutrient in _fertiliser.NutrientAnalysis.ListOfNutrients)
             {
-                if (nutrient.Nutrient != NutrientEnum.subsNitrogen)
+                if (nutrient.Nutrient != NutrientEnum.N)
                     Nutrients[nutrient.Nutrient].Value = nutrient.Value / Area;
                 else
                     Nutrients[nutrient.Nutrient].Value = 0D;
@@ -254,19 +254,19 @@ namespace TalbeVio.Farm.Block.Fertiliser
             // Dairy effluent uses the same organic N concentration for both raw and settled forms.
             OrganicConcentrationNitrogen = 2.5D;
             //Adjust for either raw or settled
-            if (_fertiliser.EffForm == EffluentFormEnum.dairyRaw)
+            if (_fertiliser.EffForm == EffluentFormEnum.Untreated)
             {
                 InOrganicNitrogen
-                = (double)Nutrients[NutrientEnum.nitrogen].Value * 0.25D;
-                Nutrients[NutrientEnum.subsNitrogen].Value
-                = (double)Nutrients[NutrientEnum.phosphorus].Value * -0.23D;
+                = (double)Nutrients[NutrientEnum.N].Value * 0.25D;
+                Nutrients[NutrientEnum.N].Value
+                = (double)Nutrients[NutrientEnum.P].Value * -0.23D;
             }
-            else if (_fertiliser.EffForm == EffluentFormEnum.dairySettled)
+            else if (_fertiliser.EffForm == EffluentFormEnum.Liquids)
             {
                 InOrganicNitrogen
-                = (double)Nutrients[NutrientEnum.nitrogen].Value * 0.1D;
-                Nutrients[NutrientEnum.subsNitrogen].Value
-                = (double)Nutrients[NutrientEnum.phosphorus].Value * -0.105D;
+                = (double)Nutrients[NutrientEnum.N].Value * 0.1D;
+                Nutrients[NutrientEnum.N].Value
+                = (double)Nutrients[NutrientEnum.P].Value * -0.105D;
             }
             else
             {
@@ -314,22 +314,22 @@ namespace TalbeVio.Farm.Block.Fertiliser
 
                 switch (_fertiliser.OtherType)
                 {
-                    case OtherFertEnum.compost:
+                    case OtherFertEnum.CompostMulches:
                         AddCompostSection();
                         break;
-                    case OtherFertEnum.other:
+                    case OtherFertEnum.Otherorganicmaterial:
                         AddOtherSection();
                         break;
 
-                    case OtherFertEnum.dairyFactoryEffluent:
+                    case OtherFertEnum.Dairyfactory:
                         AddDairyFactorySection();
                         break;
 
-                    case OtherFertEnum.importedPiggeryEffluent:
+                    case OtherFertEnum.Piggeryeffluent:
                         AddEffluentSection("Nutrients added as a loading (kg/month) applied to pasture");
                         break;
 
-                    case OtherFertEnum.importedDairyEffluent:
+                    case OtherFertEnum.Importeddairyeffluent:
                         AddEffluentSection("Nutrients added as a loading (kg/month) applied to pasture");
                         break;
 

@@ -53,9 +53,9 @@ namespace TalbeVio.Farm.Block.Irrigation
             _units = irrigationNutrients.IrrUnits;
             // Only the automated sources take concentrations from the input list. Every other
             // source uses the built-in defaults, so any values supplied for them are ignored here.
-            if (_source == TalbeVio.Schema.IrrSourceEnum.Automated_Humatec ||
-                _source == TalbeVio.Schema.IrrSourceEnum.Automated_IrricaN ||
-                _source == TalbeVio.Schema.IrrSourceEnum.Automated_user_supplied
+            if (_source == TalbeVio.Schema.IrrSourceEnum.Computerdefault ||
+                _source == TalbeVio.Schema.IrrSourceEnum.Blockspecific ||
+                _source == TalbeVio.Schema.IrrSourceEnum.Blockspecific
                 )
             {
                 _nutrientConcentration = new Nutrients.CompositeNutrient(irrigationNutrients.ListOfNutrients);
@@ -70,7 +70,7 @@ namespace TalbeVio.Farm.Block.Irrigation
             _nitrogenConcentraion = TalbeVio.Schema.TalbeVioSchemaExtension.Get(irrigationNutrients.ListOfNutrients, TalbeVio.Schema.NutrientEnum.N).Value;
             if(_nitrogenConcentraion == 0)
             {
-                _nitrogenConcentraion = IrrigationData.GetDefaultConcentration(TalbeVio.Schema.IrrSourceEnum.DAIRY_FARM_EFFLUENT)
+                _nitrogenConcentraion = IrrigationData.GetDefaultConcentration(TalbeVio.Schema.IrrSourceEnum.Overseerdefaultfixed)
                     [TalbeVio.Schema.NutrientEnum.N].Value;
             }
         }
@@ -187,9 +187,9 @@ namespace TalbeVio.Farm.Block.Irrigation
         private static Dictionary<TalbeVio.Schema.IrrSourceEnum, Nutrients.CompositeNutrient> _defaultConcentration =
             new Dictionary<TalbeVio.Schema.IrrSourceEnum, Nutrients.CompositeNutrient>()
                 {
-                    {TalbeVio.Schema.IrrSourceEnum.DAIRYFLECK_EFFLUENT, Nutrients.CompositeNutrient.Create(11, 2.1, 13.1, 10, 26.9, 9.5, 37.5, 0)},
-                    {TalbeVio.Schema.IrrSourceEnum.APPLIED_DIRECTLY, Nutrients.CompositeNutrient.Create(11, 2.1, 13.1, 10, 26.9, 9.5, 37.5, 0)},
-                    {TalbeVio.Schema.IrrSourceEnum.DAIRY_FARM_EFFLUENT, Nutrients.CompositeNutrient.Create(2.5, 0.1, 1.6, 2.5, 9.3, 2.2, 9.5, 0)}
+                    {TalbeVio.Schema.IrrSourceEnum.Borderdykeoutwash, Nutrients.CompositeNutrient.Create(11, 2.1, 13.1, 10, 26.9, 9.5, 37.5, 0)},
+                    {TalbeVio.Schema.IrrSourceEnum.Recycledborderdykeoutwash, Nutrients.CompositeNutrient.Create(11, 2.1, 13.1, 10, 26.9, 9.5, 37.5, 0)},
+                    {TalbeVio.Schema.IrrSourceEnum.Overseerdefaultfixed, Nutrients.CompositeNutrient.Create(2.5, 0.1, 1.6, 2.5, 9.3, 2.2, 9.5, 0)}
                 };
 
         private static Nutrients.CompositeNutrient _outwashIrrConcDef = Nutrients.CompositeNutrient.Create(11, 2.1, 13.1, 10, 26.9, 9.5, 37.5, 0);
@@ -236,9 +236,9 @@ namespace TalbeVio.Farm.Block.Irrigation
         {
             // Automated_Humatec has no table entry of its own and borrows the dairy farm effluent
             // defaults.
-            if (source == TalbeVio.Schema.IrrSourceEnum.Automated_Humatec)
+            if (source == TalbeVio.Schema.IrrSourceEnum.Computerdefault)
             {
-                return _defaultConcentration[TalbeVio.Schema.IrrSourceEnum.DAIRY_FARM_EFFLUENT].Clone();
+                return _defaultConcentration[TalbeVio.Schema.IrrSourceEnum.Overseerdefaultfixed].Clone();
             }
 
             // Throws KeyNotFoundException for any source missing from the table. Clone keeps

@@ -9,7 +9,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural.Data
     /// </summary>
     internal class Peaches : Produce
     {
-        public override HortSystemEnum TypeOfSystem => HortSystemEnum.SummerDeciduousFruitCrop;
+        public override HortSystemEnum TypeOfSystem => HortSystemEnum.Peaches;
 
         public Peaches()
         {
@@ -26,7 +26,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural.Data
             Framesize = 10000;
             TimeMat = 10;
             DMcontent = 0.123;
-            ProductUnits = HortProductYieldEnum.NutKgHa;
+            ProductUnits = HortProductYieldEnum.tonnespicked;
             // Eight nutrient concentrations per tissue; Frame and Pruned share the same values.
             Products = new[] { 0.908, 0.097, 1.596, 0.14, 0.041, 0.057, 0.03, 0.00 }.Create();
             Frame = new[] { 1.4, 0.13, 0.51, 0.13, 0.48, 0.26, 0.02, 0.00 }.Create();

@@ -32,7 +32,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural.Data
             Framesize = 30000;
             TimeMat = 10;
             DMcontent = 0.161;
-            ProductUnits = Schema.HortProductYieldEnum.Area;
+            ProductUnits = Schema.HortProductYieldEnum.trayssold;
 
             Products = CompositeNutrient.Create
                 (new double[] { 0.189, 0.044, 0.716, 0.004, 0.044, 0.031, 0.03, 0 });

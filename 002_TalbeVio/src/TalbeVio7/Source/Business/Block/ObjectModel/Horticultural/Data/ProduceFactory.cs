@@ -17,7 +17,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural.Data
                     return new Avocados();
                 case Schema.HortSystemEnum.Grapes:
                     return new Grapes();
-                case Schema.HortSystemEnum.KiwiFruit:
+                case Schema.HortSystemEnum.Kiwifruit:
                     return new KiwiFruit();
                 case Schema.HortSystemEnum.Peaches:
                     return new Peaches();

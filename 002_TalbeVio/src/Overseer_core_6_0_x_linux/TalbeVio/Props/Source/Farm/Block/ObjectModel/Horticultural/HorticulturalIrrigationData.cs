@@ -34,7 +34,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural
             {
                 // Frost protection with no amount entered derives the rate from the frost inputs.
                 // For example, 2 degrees times 3 hours times 5 days times 3 gives 90.
-                if (_irrigation.Amount_mm == 0 && Method == TalbeVio.Schema.HortIrrigationMethodEnum.Frost_protection) return (FrostDegrees * FrostHours * FrostDays * 3).Round();
+                if (_irrigation.Amount_mm == 0 && Method == TalbeVio.Schema.HortIrrigationMethodEnum.Frostprotection) return (FrostDegrees * FrostHours * FrostDays * 3).Round();
                 return _irrigation.Amount_mm;
             }
         }
@@ -49,11 +49,11 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural
             {
                 switch (this.Method)
                 {
-                    case Schema.HortIrrigationMethodEnum.No_irrigation: return 0;
-                    case Schema.HortIrrigationMethodEnum.Pretty_wet: return 0.05;
-                    case Schema.HortIrrigationMethodEnum.About_average: return 0.05;
-                    case Schema.HortIrrigationMethodEnum.Pretty_dry: return 0.05;
-                    case Schema.HortIrrigationMethodEnum.Frost_protection: return 0.1;
+                    case Schema.HortIrrigationMethodEnum.Undefined: return 0;
+                    case Schema.HortIrrigationMethodEnum.Overhead: return 0.05;
+                    case Schema.HortIrrigationMethodEnum.Undercanopy: return 0.05;
+                    case Schema.HortIrrigationMethodEnum.Dripirrigation: return 0.05;
+                    case Schema.HortIrrigationMethodEnum.Frostprotection: return 0.1;
                     default: throw new System.NotFiniteNumberException(string.Format("Unsupported IrrigationAddedDrainageFactor enum {0}", this.Method));
                 }
             }
@@ -66,7 +66,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural
 
         public bool FrostProtectionUsed()
         {
-            if (Method == TalbeVio.Schema.HortIrrigationMethodEnum.Frost_protection)
+            if (Method == TalbeVio.Schema.HortIrrigationMethodEnum.Frostprotection)
             {
                 // Frost protection counts as used only when the amount was left at zero, which is
                 // the case where Rate is derived.
@@ -78,7 +78,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural
         public override bool IsCalculated()
         {
             // A zero amount on any method other than No_irrigation marks the entry as calculated.
-            return Method != TalbeVio.Schema.HortIrrigationMethodEnum.No_irrigation && _irrigation.Amount_mm.Equals(0);
+            return Method != TalbeVio.Schema.HortIrrigationMethodEnum.Undefined && _irrigation.Amount_mm.Equals(0);
         }
 
         public override double CalculateExtraDrainage(double rate, ref double outWashLoss)
@@ -86,7 +86,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural
             // Horticultural irrigation never produces out-wash loss. The reference value is always
             // reset to zero.
             outWashLoss = 0;
-            if (Method == TalbeVio.Schema.HortIrrigationMethodEnum.No_irrigation) return 0;
+            if (Method == TalbeVio.Schema.HortIrrigationMethodEnum.Undefined) return 0;
             // For example, a rate of 100 with Frost_protection's factor of 0.1 gives 10 extra.
             return rate * IrrigationAddedDrainageFactor;
         }

@@ -38,15 +38,15 @@ namespace TalbeVio.Farm.Geographic.NZ.Region
         }
         public override TalbeVio.Schema.RainSeasonalityEnum SeasonalRain
         {
-            get { return TalbeVio.Schema.RainSeasonalityEnum.Summer_wet; }
+            get { return TalbeVio.Schema.RainSeasonalityEnum.Low; }
         }
         public override TalbeVio.Schema.PETSeasonalityEnum SeasonalPET
         {
-            get { return TalbeVio.Schema.PETSeasonalityEnum.Summer_peak__winter_trough; }
+            get { return TalbeVio.Schema.PETSeasonalityEnum.High; }
         }
         public override TalbeVio.Schema.PETEnum PET
         {
-            get { return TalbeVio.Schema.PETEnum.More_than_800mm; }
+            get { return TalbeVio.Schema.PETEnum.Item801950mmyr; }
         }
 
         protected override bool InSouthIsland
@@ -74,8 +74,8 @@ namespace TalbeVio.Farm.Geographic.NZ.Region
             TalbeVio.Generic.Calendar.MonthData<bool> ret = base.GetPLossHighRiskMonths(rain, topography, runoff);
             // Aug and Sep are always forced to high risk on top of whatever the base rules give.
             // The PhosphorousRiskMonths text names different months.
-            ret[TalbeVio.Schema.MonthEnum.Aug] = true;
-            ret[TalbeVio.Schema.MonthEnum.Sep] = true;
+            ret[TalbeVio.Schema.MonthEnum.August] = true;
+            ret[TalbeVio.Schema.MonthEnum.September] = true;
             return ret;
         }
         public override double GetProportionOfRain(TalbeVio.Schema.MonthEnum month)
@@ -105,18 +105,18 @@ namespace TalbeVio.Farm.Geographic.NZ.Region
             {
                 base.ApplyClimatePET(climate, slope);
             }
-            else if (climate.AnnualPET == Schema.PETEnum.Unknown)
+            else if (climate.AnnualPET == Schema.PETEnum.Usedefault)
             {
                 climate.AnnualPET = PET;
                 // Any slope steeper than Flat_1 lowers the category to More_than_750mm. This
                 // relies on the order of the enum values.
-                if (slope > Schema.SlopeEnum.Flat_1)
+                if (slope > Schema.SlopeEnum.Flat)
                 {
-                    climate.AnnualPET = Schema.PETEnum.More_than_750mm;
+                    climate.AnnualPET = Schema.PETEnum.Item651800mmyr;
                 }
             }
 
-            if (climate.PETSeasonalVariation == Schema.PETSeasonalityEnum.Undefined)
+            if (climate.PETSeasonalVariation == Schema.PETSeasonalityEnum.Usedefault)
             {
                 climate.PETSeasonalVariation = SeasonalPET;
             }
