@@ -153,6 +153,19 @@ namespace TalbeVio
     }
 
     /// <summary>
+    /// The one item of type T in the list, or default(T) when there is none.
+    /// </summary>
+    public static T SingleOrDefaultCast<T>(this System.Collections.IEnumerable list)
+    {
+      return list.OfType<T>().SingleOrDefault();
+    }
+
+    public static T GetEnum<T>(this int number)
+    {
+      return Utils.GetEnum<T>(number);
+    }
+
+    /// <summary>
     /// Eight values in CompositeNutrient.Create order (N, P, K, S, Ca, Mg, Na, H).
     /// </summary>
     public static CompositeNutrient Create(this double[] arrayOfNutrients)
