@@ -64,7 +64,7 @@ namespace TalbeVio.Schema
         }
 
         public virtual bool HasData() {
-            return (AnimalSource != AnimalSourceEnum._) || (AnimalType != AnimalTypesEnum._) || ListOfCropGrazedByEnterprises.Any();
+            return (AnimalSource != AnimalSourceEnum.Undefined) || (AnimalType != AnimalTypesEnum.Undefined) || ListOfCropGrazedByEnterprises.Any();
         }
 
         public virtual void ValidateGrazing(OverseerAnalysisTypeScenario scenario, IErrorContainer errorHandler, ErrorValueDictionary errorKeys) {
@@ -73,14 +73,14 @@ namespace TalbeVio.Schema
                 if (grazedPercent != 100) {
                     SchemaValidationHelper.AddError(errorHandler, errorKeys, "AnimalGrazingType.PastureConsumed", "The percentage of crop grazed must equal 100%");
                     return;
-                } else if (AnimalType != AnimalTypesEnum._) {
+                } else if (AnimalType != AnimalTypesEnum.Undefined) {
                     SchemaValidationHelper.AddError(errorHandler
                             , errorKeys
                             , "AnimalGrazingType.FarmAnimalsWithGeneralised"
                             , string.Format("Farm animals are specified as grazing a crop month however the AnimalType is also set to {0}.  Please specify one or the other.", AnimalType));
                 }
             } else if (AnimalSource == AnimalSourceEnum.Standalonegeneralisedanimaltype) {
-                if (AnimalTypeSpecified && AnimalType == AnimalTypesEnum._) {
+                if (AnimalTypeSpecified && AnimalType == AnimalTypesEnum.Undefined) {
                     SchemaValidationHelper.AddError(errorHandler, errorKeys, "AnimalGrazingType.GeneralizedAnimal", "A type of animal is required for Animals grazing pasture on a Crop Block");
                     return;
                 } else if (ListOfCropGrazedByEnterprises.Any()) {

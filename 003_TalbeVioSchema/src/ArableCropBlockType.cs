@@ -357,7 +357,7 @@ namespace TalbeVio.Schema
         [ValidationRequired]
         public virtual void ValidatePriorLandUsageGrazing(OverseerAnalysisTypeScenario scenario, IErrorContainer errorHandler, ErrorValueDictionary errorKeys)
         {
-            if (this.CropPriorGrazing.AnimalSource == AnimalSourceEnum.None && this.PreCrop == PreCropManagementEnum.Pasture)
+            if (this.CropPriorGrazing.AnimalSource == AnimalSourceEnum.Undefined && this.PreCrop == PreCropManagementEnum.Pasture)
             {
                 var otherRules = scenario.Management.
                     ListOfOtherManagementRules.OfType<CropRotationManagementRuleType>().Where(d => d.BlockID == this.ID);
@@ -438,7 +438,7 @@ namespace TalbeVio.Schema
         [ValidationRequired]
         public virtual void ValidateFinalMonth(IErrorContainer errorHandler, ErrorValueDictionary errorKeys)
         {
-            if (this.FinalMonth == MonthEnum.None)
+            if (this.FinalMonth == MonthEnum.Undefined)
             {
                 SchemaValidationHelper.AddError(errorHandler, errorKeys, "ArableCropBlockType.FinalMonth", string.Format("Final month is required for Crop {0} block with ID {1}", this.Name, this.ID));
             }

@@ -126,8 +126,8 @@ namespace TalbeVio.Schema
         }
 
         public override bool HasData() {
-            return base.HasData() || DefoliationFate != DefoliationFateEnum.NotSet ||
-                DefoliationMethod != DefoliationMethodEnum.NotSet || FinalHarvest || HoursCropGrazed > default(int);
+            return base.HasData() || DefoliationFate != DefoliationFateEnum.Undefined ||
+                DefoliationMethod != DefoliationMethodEnum.Undefined || FinalHarvest || HoursCropGrazed > default(int);
         }
 
         [ValidationRequired()]
@@ -152,7 +152,7 @@ namespace TalbeVio.Schema
         {
             var enterpriseTotal = ListOfCropGrazedByEnterprises.Sum(p => p.GrazedPercentage);
 
-            if (DefoliationFateSpecified && DefoliationFate == DefoliationFateEnum.NotSet)
+            if (DefoliationFateSpecified && DefoliationFate == DefoliationFateEnum.Undefined)
             {
                 SchemaValidationHelper.AddError(errorHandler, errorKeys, "CropDefoliationGrazingType.DefoliationFate",
                                                 "Destination fate is required on Crop block that are defoliated using the Cut and Carry method");

@@ -383,7 +383,7 @@ namespace TalbeVio.Schema
                             string.Format("{0} has been entered but no CropSeqNumber defined for crop detail with ID {1}", prefix, cropDetails.ID));
                 };
 
-            if (this.CropSeqNumber == CropSeqNumEnum.None)
+            if (this.CropSeqNumber == CropSeqNumEnum.Undefined)
             {
                 var productYield = this.ProductYield;
                 if (productYield > 0)
@@ -407,7 +407,7 @@ namespace TalbeVio.Schema
                 }
 
                 var residualDisposalMethod = this.ResidualDisposalMethod;
-                if (residualDisposalMethod != CropResiduesEnum.None)
+                if (residualDisposalMethod != CropResiduesEnum.Undefined)
                 {
                     addError("CropType.NoCropSequenceCultivation", string.Format("Residual disposal method [{0}]", this.ResidualDisposalMethod));
                     return;
@@ -453,16 +453,16 @@ namespace TalbeVio.Schema
         
         public void Validate(OverseerAnalysisTypeScenario scenario, IErrorContainer errorHandler, ErrorValueDictionary errorKeys)
         {
-            if (this.Category == CropCategoriesEnum.None || this.CropSeqNumber == CropSeqNumEnum.None)
+            if (this.Category == CropCategoriesEnum.Undefined || this.CropSeqNumber == CropSeqNumEnum.Undefined)
             {
-                if (this.Category == CropCategoriesEnum.None)
+                if (this.Category == CropCategoriesEnum.Undefined)
                 {
                     SchemaValidationHelper.AddError(errorHandler, errorKeys,
                         "CropType.Category",
                         string.Format("Crop sowen items must have a category"));
                     return;
                 }
-                if (this.CropSeqNumber == CropSeqNumEnum.None)
+                if (this.CropSeqNumber == CropSeqNumEnum.Undefined)
                 {
                     SchemaValidationHelper.AddError(errorHandler, errorKeys,
                         "CropType.TypeOfCrop",
@@ -491,7 +491,7 @@ namespace TalbeVio.Schema
                             string.Format("Crop sowen items must have a Product yield for {0} category", this.Category));
                     }
 
-                    if (Category != CropCategoriesEnum.Fodder && Category != CropCategoriesEnum.Forages && ResidualDisposalMethod == CropResiduesEnum.None)
+                    if (Category != CropCategoriesEnum.Fodder && Category != CropCategoriesEnum.Forages && ResidualDisposalMethod == CropResiduesEnum.Undefined)
                     {
                         SchemaValidationHelper.AddError(errorHandler, errorKeys,
                             "CropType.ResidualDisposal",

@@ -199,7 +199,7 @@ namespace TalbeVio.Schema
 
         [ValidationRequired]
         public void Validate(IErrorContainer errorHandler, ErrorValueDictionary errorKeys) {
-            if (MgMaterial != MgSourceEnum._) {
+            if (MgMaterial != MgSourceEnum.None) {
                 if (MgRate_gCowDay == 0) {
                     SchemaValidationHelper.AddError(errorHandler, errorKeys, "DrenchProductType.MgRate", string.Format("The rate that Mg material is used required"));
                 }

@@ -286,7 +286,7 @@ namespace TalbeVio.Schema
         {
             if (this.HasNumbers())
             {
-                if (this.PigTreatmentMethod == PigTreatmentMethodEnum.None)
+                if (this.PigTreatmentMethod == PigTreatmentMethodEnum.Undefined)
                 {
                     SchemaValidationHelper.AddError(errorHandler, errorKeys, "EffluentFromPiggeryRuleType.TreatmentMethod",
                         "Treatment method is required when pig numbers have been entered");
@@ -308,7 +308,7 @@ namespace TalbeVio.Schema
                             "Pond slurry application can only be selected when treatment method of imported piggery effluent is Screened + pond");
                 }
             }
-            else if (this.PigTreatmentMethod != PigTreatmentMethodEnum.None)
+            else if (this.PigTreatmentMethod != PigTreatmentMethodEnum.Undefined)
             {
                 SchemaValidationHelper.AddError(errorHandler, errorKeys, "EffluentFromPiggeryRuleType.TreatmentMethod",
                     "Treatment method should be undefined when piggery numbers have not been entered");

@@ -183,7 +183,7 @@ namespace TalbeVio.Schema {
 
         [ValidationRequired]
         public void ValidateFeedPadConstruction(IErrorContainer errorHandler, ErrorValueDictionary errorKeys) {
-            if (ManureMethod == ManureRemovalMethodEnum.NotSet) {
+            if (ManureMethod == ManureRemovalMethodEnum.Undefined) {
                 SchemaValidationHelper.AddError(errorHandler, errorKeys, "FeedPadStructureType.EffluentRemoval.Method", "You must specify a value for the manure removal method.");
             } else
                 if ((ManureMethod == ManureRemovalMethodEnum.Scrapingnowater && FeedPadScrapToFDE == false) || (ManureMethod == ManureRemovalMethodEnum.Flushingwithwater && FeedPadSolidSeparation == true)) {
@@ -780,7 +780,7 @@ namespace TalbeVio.Schema {
             if (TimeApronSpecified && TimeApron < 1 || TimeApron > 15) {
                 SchemaValidationHelper.AddError(errorHandler, errorKeys, "WinteringPadStructreType.TimeOnConcrete", "Time spent on concrete feeding apron must be between 1 and 15 hours");
             }else if (TimeApronSpecified && TimeApron == 0) {
-                if (ManureApron != ManureRemovalMethodEnum.NotSet) {
+                if (ManureApron != ManureRemovalMethodEnum.Undefined) {
                     SchemaValidationHelper.AddError(errorHandler, errorKeys, "WinteringPadStructureType.ManureNoTimeApron", "Manure removal method selected but time on concrete feeding apron is zero");
                 }else if(SolidSepApron){
                     SchemaValidationHelper.AddError(errorHandler, errorKeys, "WinteringPadStructureType.TimeApronSolidSeperated", "Solids separated selected time on concrete feeding apron is zero");
@@ -825,7 +825,7 @@ namespace TalbeVio.Schema {
             }
             bool drained = LiquidDrained;
 
-            if (unLined && UnLinedCleaning == ManureRemovalMethodEnum.NotSet) {
+            if (unLined && UnLinedCleaning == ManureRemovalMethodEnum.Undefined) {
                 SchemaValidationHelper.AddError(errorHandler, errorKeys, "WinteringPadStructureType.UnLinedCleaning", "You must specify a value for manure removal.");
             }
 
@@ -855,7 +855,7 @@ namespace TalbeVio.Schema {
                 }
             }
             bool hasApronTime = TimeApronSpecified && TimeApron > 0;
-            if (hasApronTime && ManureApron == ManureRemovalMethodEnum.NotSet)
+            if (hasApronTime && ManureApron == ManureRemovalMethodEnum.Undefined)
                 SchemaValidationHelper.AddError(errorHandler, errorKeys, "WinteringPadStructureType.ManureApron", "You must specify a value for the concrete apron manure removal method.");
             if (!AddedFDE) {
                 bool drainedLiquid = covered && !unLined && drained;

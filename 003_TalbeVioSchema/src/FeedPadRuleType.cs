@@ -58,7 +58,7 @@ namespace TalbeVio.Schema
 			var timeOnFeedPad = false;
 			foreach (var item in ListOfFeedPadMonths)
 			{
-			    if (item.Month == MonthEnum.None)
+			    if (item.Month == MonthEnum.Undefined)
 			    {
 			        SchemaValidationHelper.AddError(errorHandler, errorKeys,
 			            "FeedPadRuleType.InvalidMonth",

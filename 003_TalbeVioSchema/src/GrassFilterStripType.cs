@@ -254,7 +254,7 @@ namespace TalbeVio.Schema {
         {
             return Area_ha > 0 ||
                    ConditionByPass ||
-                   DryChannels != RiparianDryChannelsEnum.Undefined ||
+                   DryChannels != RiparianDryChannelsEnum.Notused ||
                    EntryConditionSpecified ||
                    PathLength > 0 ||
                    PondWaterUpslopePercentage > 0 ||
@@ -306,7 +306,7 @@ namespace TalbeVio.Schema {
         {
             if (RunoffPassPercentage <= 0 &&
                 RunoffChannels  == RiparianRunoffEnum.Undefined &&
-                DryChannels == RiparianDryChannelsEnum.Undefined &&
+                DryChannels == RiparianDryChannelsEnum.Notused &&
                 !ConditionByPass
                 )
             {

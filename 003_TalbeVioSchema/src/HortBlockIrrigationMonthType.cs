@@ -9,7 +9,7 @@ namespace TalbeVio.Schema
 		[ValidationRequired]
 		public virtual void ValidateIrrigationMethod(IErrorContainer errorHandler, ErrorValueDictionary errorKeys)
 		{
-			if (IrrigationMethod == HortIrrigationMethodEnum.None)
+			if (IrrigationMethod == HortIrrigationMethodEnum.Undefined)
 			{
 				SchemaValidationHelper.AddError(errorHandler, errorKeys, "HortBlockIrrigationMonthType.IrrigationMethod", string.Format("Fruit block irrigation method is required for the month of {0} is required", Month));
 			}

@@ -145,7 +145,7 @@ namespace TalbeVio.Schema
             // required. For any other fate, both must be left empty.
             if (this.Fate == LeftOverFateEnum.FedToEnterprises)
             {
-                if (this.Place == LeftOverPlaceEnum.None)
+                if (this.Place == LeftOverPlaceEnum.Undefined)
                 {
                     SchemaValidationHelper.AddError(errorHandler, errorKeys, "LeftOverFeedingWinteringPadRuleType.Place", string.Format("The feeding destination is required when feeding wintering pad supplement left overs to enterprises"
                         , this.Fate.ToString()));
@@ -179,7 +179,7 @@ namespace TalbeVio.Schema
             }
             else
             {
-                if (this.Place != LeftOverPlaceEnum.None)
+                if (this.Place != LeftOverPlaceEnum.Undefined)
                 {
                     SchemaValidationHelper.AddError(errorHandler, errorKeys, "LeftOverFeedingWinteringPadRuleType.Place", string.Format("The feeding destination is not required when the fate is [{0}] for Left over feeding"
                         , this.Fate.ToString()));

@@ -173,7 +173,7 @@ namespace TalbeVio.Schema {
             string blocks = string.Empty;
             foreach (var type in Enum.GetValues(typeof(BlockTypeEnum))) {
                 if (BlockType.IsBlockStandaloneAllowed((BlockTypeEnum)type)) {
-                    blocks += ((BlockTypeEnum)type).ToString<BlockTypeEnum>() + ", ";
+                    blocks += ((BlockTypeEnum)type).ToString() + ", ";
                 }
             }
             // Strips the trailing ", ". This relies on at least one block type being

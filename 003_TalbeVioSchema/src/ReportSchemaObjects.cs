@@ -395,7 +395,7 @@ namespace TalbeVio.Schema
                         // pastoral blocks are checked against the relative productivity method of the scenario
                         if (block.TypeOfBlock == BlockTypeEnum.Pastoral)
                         {
-                            if (RelProdMethod == InterAssessEnum.Nodifference)
+                            if (RelProdMethod == InterAssessEnum.Nodifferencebetweenblocks)
                             {
                                 // When Relative Productivity is No difference Then Block Relative Productivity must be 1
                                 if (block.RelativeProductivity != 1.0)

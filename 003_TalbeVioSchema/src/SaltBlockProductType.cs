@@ -81,12 +81,12 @@ namespace TalbeVio.Schema
 
         [ValidationRequired]
         public void Validate(IErrorContainer errorHandler, ErrorValueDictionary errorKeys) {
-            if (Type != SaltBlockTypeEnum._) {
+            if (Type != SaltBlockTypeEnum.None) {
                 if (NumberPerYear <= 0) {
                     SchemaValidationHelper.AddError(errorHandler, errorKeys, "SaltBlockProductType.Number", string.Format("The number per year of salt product {0} is required", Name));
                 }
             } else {
-                if (NumberPerYear > 0 && Type == SaltBlockTypeEnum._) {
+                if (NumberPerYear > 0 && Type == SaltBlockTypeEnum.None) {
                     SchemaValidationHelper.AddError(errorHandler, errorKeys, "SaltBlockProductType.Type", string.Format("The Salt block type of salt product {0} is required", Name));
                 }
             }

@@ -242,6 +242,9 @@ namespace TalbeVio.Schema {
         
         [System.Xml.Serialization.XmlEnumAttribute("On farm permanently")]
         OnFarmPermanently,
+        
+        [System.Xml.Serialization.XmlEnumAttribute("Not defined")]
+        NotDefined,
     }
     
     public enum DairyReplacementStockClassEnum {

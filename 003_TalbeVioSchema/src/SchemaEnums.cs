@@ -145,6 +145,10 @@ namespace TalbeVio.Schema {
         /// <remarks/>
         [System.Xml.Serialization.XmlEnumAttribute("Liquid exported")]
         Liquidexported,
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlEnumAttribute("Ponds discharged")]
+        Pondsdischarged,
     }
     
     /// <remarks/>

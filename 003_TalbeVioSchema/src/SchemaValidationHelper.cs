@@ -21,7 +21,7 @@ namespace TalbeVio.Schema
 		/// <param name="key">Key related to the field being tested</param>
 		/// <param name="message">Message associated for this error</param>
 		/// <param name="type">Type of serverity of the error</param>
-		public static void AddError(IErrorContainer errorHandler, ErrorValueDictionary errorKeys, string key, string message, ErrorTypeEnum type)
+		public static void AddError(this IErrorContainer errorHandler, ErrorValueDictionary errorKeys, string key, string message, ErrorTypeEnum type)
 		{
 			// Starts from the null key value so that the mapping lookups below still work when no
 			// dictionary is given.
@@ -49,7 +49,7 @@ namespace TalbeVio.Schema
 		/// <param name="errorKeys">The key mapping error container</param>
 		/// <param name="key">The erroneous key for the validation</param>
 		/// <param name="message">The message for the validation</param>
-		public static void AddError(IErrorContainer errorHandler, ErrorValueDictionary errorKeys, string key, string message)
+		public static void AddError(this IErrorContainer errorHandler, ErrorValueDictionary errorKeys, string key, string message)
 		{
 			AddError(errorHandler, errorKeys, key, message, ErrorTypeEnum.Error);
 		}

@@ -292,7 +292,7 @@ namespace TalbeVio.Schema
                 SchemaValidationHelper.AddError(errorHandler, errorKeys, "SoilDescriptionType.Profile", "Soil texture is required for this block");
             }
 
-            if (ParentMaterial != ParentMaterialEnum.NotSet && DepthToStones == DepthLayersEnum.NotSet)
+            if (ParentMaterial != ParentMaterialEnum.Undefined && DepthToStones == DepthLayersEnum.Undefined)
             {
                 SchemaValidationHelper.AddError(errorHandler, errorKeys, "SoilDescriptionType.DepthToStones", "Depth to stones must be provided if a non-standard layer has been selected");
             }

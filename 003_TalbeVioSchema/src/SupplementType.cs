@@ -880,7 +880,7 @@ namespace TalbeVio.Schema
         [ValidationRequired]
         public void ValidateSilageCuttingMethod(IErrorContainer errorHandler, ErrorValueDictionary errorKeys)
         {
-            if (!this.IsSilageCuttingMethodAllowed() && (this.Wilted != SilageCuttingMethodEnum.None))
+            if (!this.IsSilageCuttingMethodAllowed() && (this.Wilted != SilageCuttingMethodEnum.Undefined))
             {
                 SchemaValidationHelper.AddError(errorHandler, errorKeys, "SupplementType.WiltedNotAllowed",
                         string.Format("Wilted silage cutting method is not allowed for Supplement with ID {0} and name {1}",

@@ -77,13 +77,13 @@ namespace TalbeVio.Schema {
 
                 if (DrainSpace > 0)
                 {
-                    if (DepthToDrain == DepthLayersEnum.Unset)
+                    if (DepthToDrain == DepthLayersEnum.Undefined)
                     {
                         SchemaValidationHelper.AddError(errorHandler, errorKeys, "SoilDrainageType.DrainageDepth",
                                                         "Depth is required if spacing is specified for drainage placements");
                     }
                 }
-                else if (DrainSpace == 0 && DepthToDrain != DepthLayersEnum.Unset)
+                else if (DrainSpace == 0 && DepthToDrain != DepthLayersEnum.Undefined)
                 {
                     SchemaValidationHelper.AddError(errorHandler, errorKeys, "SoilDrainageType.DrainageSpace",
                                                     "Spacing is required if depth is specified for drainage placements");
@@ -95,13 +95,13 @@ namespace TalbeVio.Schema {
         public void ValidateArtificialWetland(IErrorContainer errorHandler, ErrorValueDictionary errorKeys)
         {
             if (ArtificialWetlandArea > 0
-                && ArtificialWetlandCondition == ArtificialWetlandConditionEnum.Unset)
+                && ArtificialWetlandCondition == ArtificialWetlandConditionEnum.Undefined)
             {
                 SchemaValidationHelper.AddError(errorHandler, errorKeys, "SoilDrainageType.WetlandCondition",
                                 "Wetland condition must be selected when specifying the area covered");
             }
             else if (ArtificialWetlandArea <= 0
-                     && ArtificialWetlandCondition != ArtificialWetlandConditionEnum.Unset)
+                     && ArtificialWetlandCondition != ArtificialWetlandConditionEnum.Undefined)
             {
                 SchemaValidationHelper.AddError(errorHandler, errorKeys, "SoilDrainageType.WetlandArea",
                                                 "Wetland area must be selected when specifying the area covered");

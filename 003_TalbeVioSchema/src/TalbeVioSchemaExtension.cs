@@ -285,7 +285,7 @@ namespace TalbeVio.Schema
     private void ValidateImportedDairy(IErrorContainer errorHandler, ErrorValueDictionary errorKeys)
     {
       // None means no form was chosen, whether Slurry/Liquids or Solids.
-      if (this.EffForm == EffluentFormEnum.None)
+      if (this.EffForm == EffluentFormEnum.Untreated)
         SchemaValidationHelper.AddError
           (errorHandler, errorKeys, "OrganicFertiliserType.ImportedDairy.Form",
             "Imported dairy effluent fertiliser must be one of Slurry/Liquids or Solids");

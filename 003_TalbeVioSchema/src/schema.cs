@@ -273,7 +273,7 @@ public class LimeType : NutrientProductType {
     public void ValidateUnits(IErrorContainer errorHandler, 
         ErrorValueDictionary errorKeys)
     {
-        if (Units == FertiliserUnitsEnum.none)
+        if (Units == FertiliserUnitsEnum.Undefined)
         {
             SchemaValidationHelper.AddError(errorHandler, errorKeys,
                 "LimeType.Units", 
@@ -566,7 +566,7 @@ public class FertiliserProductType : NutrientProductType {
                 "Fertiliser product amount must be greater than 0");
         }
 
-        if (Units == FertiliserUnitsEnum.none)
+        if (Units == FertiliserUnitsEnum.Undefined)
         {
             SchemaValidationHelper.AddError(errorHandler, errorKeys,
                 "FertiliserProductType.Units", 
@@ -600,7 +600,7 @@ public class FertiliserProductType : NutrientProductType {
             var nitrogen = 
                 NutrientAnalysis.ListOfNutrients.Get(NutrientEnum.N);
             
-            if (NType == NutrientNTypeEnum.none && 
+            if (NType == NutrientNTypeEnum.None && 
                 nitrogen.Value > 0.0)
             {
                 SchemaValidationHelper.AddError(errorHandler, errorKeys,
@@ -609,7 +609,7 @@ public class FertiliserProductType : NutrientProductType {
                         "NType is not defined for fertiliser product {0}", 
                         ProductName));
             }
-            else if (NType != NutrientNTypeEnum.none &&
+            else if (NType != NutrientNTypeEnum.None &&
                      nitrogen.Value <= 0.0)
             {
                 SchemaValidationHelper.AddError(errorHandler, errorKeys,
@@ -622,7 +622,7 @@ public class FertiliserProductType : NutrientProductType {
             var phosporus = 
                 NutrientAnalysis.ListOfNutrients.Get(NutrientEnum.P);
             
-            if (PType == NutrientPTypeEnum.none &&
+            if (PType == NutrientPTypeEnum.None &&
                 phosporus.Value > 0.0)
             {
                 SchemaValidationHelper.AddError(errorHandler, errorKeys,
@@ -631,7 +631,7 @@ public class FertiliserProductType : NutrientProductType {
                         "PType is not defined for fertiliser product {0}", 
                         ProductName));
             }
-            else if (PType != NutrientPTypeEnum.none &&
+            else if (PType != NutrientPTypeEnum.None &&
                      phosporus.Value <= 0.0)
             {
                 SchemaValidationHelper.AddError(errorHandler, errorKeys,
@@ -644,7 +644,7 @@ public class FertiliserProductType : NutrientProductType {
             var magnesium = 
                 NutrientAnalysis.ListOfNutrients.Get(NutrientEnum.Mg);
             
-            if (MgType == NutrientMgTypeEnum.none &&
+            if (MgType == NutrientMgTypeEnum.None &&
                 magnesium.Value > 0.0)
             {
                 SchemaValidationHelper.AddError(errorHandler, errorKeys,
@@ -653,7 +653,7 @@ public class FertiliserProductType : NutrientProductType {
                         "MgType is not defined for product {0}", 
                         ProductName));
             }
-            else if (MgType != NutrientMgTypeEnum.none &&
+            else if (MgType != NutrientMgTypeEnum.None &&
                      magnesium.Value <= 0.0)
             {
                 SchemaValidationHelper.AddError(errorHandler, errorKeys,
@@ -927,7 +927,7 @@ public class NonDairyEnterpriseType : LivestockEnterpriseType {
         string errorKey, IErrorContainer errorHandler,
         ErrorValueDictionary errorKeys)
     {
-        if (month != MonthEnum.none)
+        if (month != MonthEnum.Undefined)
         {
             if (MonthEnumEnumerator.DayIsNotValid(month, dayOfMonth))
             {

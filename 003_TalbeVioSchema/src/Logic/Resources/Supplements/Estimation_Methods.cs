@@ -38,7 +38,7 @@ namespace TalbeVio.Schema.Logic.Resources.Supplements
                         , Supplement.ID));
             }
 
-            if(Supplement.PackagingMethod == PackagingMethodEnum.Unknown)
+            if(Supplement.PackagingMethod == PackagingMethodEnum.None)
             {                
                 SchemaValidationHelper.AddError(errorHandler, errorKeys, "Bales.Packaging"
                     , string.Format("A packaging method is required for Supplement {0}", Supplement.ID));
