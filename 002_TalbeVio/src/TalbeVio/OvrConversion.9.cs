@@ -259,15 +259,15 @@ namespace TalbeVio{
 			// Any destination not listed here adds no rule at all.
 			switch (destination){
 				case SupplementDestinationEnum.WinteringPad:
-					FindStructure<WinteringPadStructureType, WinteringPadRuleType>(animalType, out structureID);
+					FindStructure<WinteringPadStructureType, WinteringPadRuleType>(animalType, ref structureID);
 					_management.ListOfSupplementManagementRules.Add(new FeedSupplementOnStructureRuleType() { SupplementID = supplement.ID, StructureID = structureID, Utilisation = utilisation });
 					break;
 				case SupplementDestinationEnum.FeedPad:
-					FindStructure<FeedPadStructureType, FeedPadRuleType>(animalType, out structureID);
+					FindStructure<FeedPadStructureType, FeedPadRuleType>(animalType, ref structureID);
 					_management.ListOfSupplementManagementRules.Add(new FeedSupplementOnStructureRuleType() { SupplementID = supplement.ID, StructureID = structureID, Utilisation = utilisation });
 					break;
 				case SupplementDestinationEnum.MilkingShed:
-					FindStructure<InShedFeedingSystemType, InShedFeedingRuleType>(animalType, out structureID);
+					FindStructure<InShedFeedingSystemType, InShedFeedingRuleType>(animalType, ref structureID);
 					_management.ListOfSupplementManagementRules.Add(new FeedSupplementOnStructureRuleType() { SupplementID = supplement.ID, StructureID = structureID, Utilisation = utilisation });
 					break;
 
@@ -303,7 +303,7 @@ namespace TalbeVio{
 					rule.ResourceID = getID(itemNumber);
 					rule.SupplementID = supplementID;
 					// The monthly values run from July onwards, advancing one month per value.
-					MonthEnum month = MonthEnum.Jul;
+					MonthEnum month = MonthEnum.July;
 					foreach (string value in supplementMonths){
 						// Convert.ToInt32 throws on any value that is not an integer string.
 						int conv = Convert.ToInt32(value);
@@ -354,7 +354,7 @@ namespace TalbeVio{
 				}
 
 				SupplementType supplement = new SupplementType(){
-					Category = suppType, Weight_t = supStored.Amount, EstimationMethod = EstimationMethodEnum.Amount
+					Category = suppType, Weight_t = supStored.Amount, EstimationMethod = EstimationMethodEnum.Usedryweight
 				};
 				_resources.ListOfSupplements.Add(supplement);
 

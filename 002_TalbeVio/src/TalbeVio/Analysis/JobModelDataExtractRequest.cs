@@ -4,9 +4,7 @@ using System.Linq;
 using System.Text;
 using TalbeVio.Enterprise;
 using TalbeVio.Farm;
-using TalbeVio.Generic.Description;
 using TalbeVio.Generic.ErrorHandling;
-using TalbeVio.Generic.Extension;
 using TalbeVio.Reports;
 using TalbeVio.Reports.Extraction;
 using TalbeVio.Reports.Schema;
@@ -267,7 +265,7 @@ namespace TalbeVio.Analysis
                     return obj;
                 }));
 
-            var formatter = new SchemaRequestValueFormatter(provider, TypeCode.Double);
+            var formatter = new SchemaRequestValueFormatter(provider, new[] { TypeCode.Double });
             var request = new TalbeVioRequest();
             // The formatter walks a request, so the scenario is wrapped in a new one just so it
             // gets formatted.
