@@ -28,6 +28,16 @@ namespace TalbeVio.Schema
         {
             get { return true; }
         } 
+
+        /// <summary>
+        /// Index of the assessment year in the block's yearly data: year 0, with earlier years at
+        /// higher indexes.
+        /// </summary>
+        [XmlIgnore]
+        public int IndexOfAssessmentYear
+        {
+            get { return 0; }
+        }
         
         #endregion
         #region Methods

@@ -314,10 +314,10 @@ namespace TalbeVio.Schema {
         {
             // An error is added for every drench record whose enterprise also has a bulk health
             // product.
-            var drenches = Management.ListOfOtherManagementRules.OfType<DrenchProductType>();
+            var drenches = Resources.AnimalHealth.ListOfAnimalHealthProducts.OfType<DrenchProductType>();
             foreach(var drenchRecord in drenches) {
                 var entID = drenchRecord.EnterpriseID;
-                bool found = Management.ListOfOtherManagementRules.OfType<BulkProductApplicationProductType>().Any(p => p.EnterpriseID == entID);
+                bool found = Resources.AnimalHealth.ListOfAnimalHealthProducts.OfType<BulkProductApplicationProductType>().Any(p => p.EnterpriseID == entID);
                 if (found) {
                     SchemaValidationHelper.AddError(errorHandler, errorKeys, "OverseerAnalysisTypeScenario.DrenchOrBulkProduct", string.Format("You cannot have both Drenching and Bulk products applied as health supplements for {0} enterprise", drenchRecord.Enterprise));
                 }
