@@ -24,6 +24,9 @@ namespace TalbeVio.Schema {
         
         /// <remarks/>
         ppm,
+        
+        /// <remarks/>
+        PerHa,
     }
     
     /// <remarks/>

@@ -229,13 +229,13 @@ namespace TalbeVio.Analysis
 
             public void AddError(string key, string errorMessage)
             {
-                AddError(key, errorMessage, ErrorTypeEnum.etError);
+                AddError(key, errorMessage, ErrorTypeEnum.Error);
             }
 
             public void AddWarning(string warningMessage)
             {
                 // A warning is reported with an empty key and still marks the handler invalid.
-                AddError(String.Empty, warningMessage, ErrorTypeEnum.etWarning);
+                AddError(String.Empty, warningMessage, ErrorTypeEnum.Warning);
             }
 
             public bool IsValid

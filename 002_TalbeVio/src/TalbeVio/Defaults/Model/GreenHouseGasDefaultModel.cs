@@ -102,16 +102,16 @@ namespace TalbeVio.Defaults.Model
             {
                 // Every enterprise is set to per-head-over-100-head first. Dairy and dairy
                 // replacements are then switched to per-head.
-                lt.SpecificationMethod = SpecificationMethodEnum.PerHeadOver100Head;
+                lt.SpecificationMethod = SpecificationMethodEnum.RSU;
             }
 
             // Single throws unless exactly one such enterprise is in the supported list, and the
             // catch then reports the failure.
             scenario.Resources.ListOfEnterprises.OfType<DairyReplacementEnterpriseType>().Single().
-                SpecificationMethod = SpecificationMethodEnum.PerHead;
+                SpecificationMethod = SpecificationMethodEnum.DairyPeakCowNumbers;
 
             scenario.Resources.ListOfEnterprises.OfType<DairyEnterpriseType>().Single().
-                SpecificationMethod = SpecificationMethodEnum.PerHead;
+                SpecificationMethod = SpecificationMethodEnum.DairyPeakCowNumbers;
         }
     }
 }

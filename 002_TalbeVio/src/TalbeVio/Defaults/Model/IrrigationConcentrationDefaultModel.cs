@@ -1,5 +1,6 @@
 using TalbeVio.Farm.Block.Irrigation;
 using TalbeVio.Generic;
+using TalbeVio.Generic.ErrorHandling;
 using TalbeVio.Generic.ErrorHandling.Exceptions;
 using TalbeVio.Schema;
 using System;
@@ -29,7 +30,7 @@ namespace TalbeVio.Defaults.Model
             }
             catch (Exception e)
             {
-                _request.Result.Success = OverseeerEngineModelResult.SuccessEnum.@false;
+                _request.Result.Success = (int)ErrorLevel.Failed;
                 _request.Result.ErrorMessage = e.Message;
                 throw new TalbeVioComputationalException(nameof(IrrigationConcentrationDefaultModel), e.Message, e);
             }

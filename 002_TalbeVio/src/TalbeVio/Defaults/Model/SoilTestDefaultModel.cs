@@ -42,7 +42,7 @@ namespace TalbeVio.Defaults.Model {
                 var manager = new FarmManagement();
                 // A fixed nearest town is used, so defaults do not depend on where the requesting
                 // farm is.
-                manager.Region = Farm.Geographic.NZ.GeographicFactory.Create(NearestTownEnum.Taihape); 
+                manager.Region = Farm.Geographic.NZ.GeographicFactory.Create(NearestTownEnum.KingCountryTaihape); 
 
                 var block = this.CreateBlock(manager, _typeOfBlock);
 
@@ -54,10 +54,10 @@ namespace TalbeVio.Defaults.Model {
                 //PEK should be estimated after QTSO4 is determined, so you can take into account
                 //the S staus of the soil
                 var data = new SoilTestsType();
-                data.QTSO4 = typicalValues[NutrientEnum.QTSO4].Value;
+                data.QTSO4 = typicalValues[NutrientEnum.S].Value;
                 // Replaces the QTSO4 value with the estimate from GetPESo, computed from the
                 // default QTSO4 already placed in data.
-                typicalValues[NutrientEnum.QTSO4].Value = (double)block.Soil.GetPESo(data);
+                typicalValues[NutrientEnum.S].Value = (double)block.Soil.GetPESo(data);
 
                 Request.Result.TypicalValues = typicalValues.Values.ToList();
                 Request.Result.TypicalValues.ForEach(p => {
