@@ -24,6 +24,9 @@ namespace TalbeVio.Schema {
         
         /// <remarks/>
         ppm,
+        
+        /// <remarks/>
+        PerHa,
     }
     
     /// <remarks/>
@@ -145,6 +148,10 @@ namespace TalbeVio.Schema {
         /// <remarks/>
         [System.Xml.Serialization.XmlEnumAttribute("Liquid exported")]
         Liquidexported,
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlEnumAttribute("Ponds discharged")]
+        Pondsdischarged,
     }
     
     /// <remarks/>
