@@ -59,10 +59,6 @@ namespace TalbeVio.Farm.Block
         protected MonthDataDouble _monthlyIrrigation = new MonthDataDouble();
         protected MonthDataDouble _soilMoisture = new MonthDataDouble();
         protected MonthDataDouble _monthlyDrainage = new MonthDataDouble();
-        // Monthly irrigation, soil moisture and drainage under the short names the block models read.
-        protected MonthDataDouble kp { get { return _monthlyIrrigation; } }
-        protected MonthDataDouble kq { get { return _soilMoisture; } }
-        protected MonthDataDouble kr { get { return _monthlyDrainage; } }
         protected EffluentOutputDataArgs _effluent = new EffluentOutputDataArgs();
         private string _name = string.Empty;
         private NitrogenSavings _nitrogenSaved = new NitrogenSavings();

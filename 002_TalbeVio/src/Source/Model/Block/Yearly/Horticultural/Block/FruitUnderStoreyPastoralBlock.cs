@@ -67,7 +67,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural
 
         public MonthDataDouble GetWaterIrrigation()
         {
-            return _monthlyIrrigation;
+            return Irrigation;
         }
 
         // INITALISATION
@@ -248,8 +248,8 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural
 
             // Temperature and moisture
             MonthDataDouble temperatureByMonth = Climate.MonthlyTemperature;
-            MonthDataDouble soilWaterContentByMonth = _soilMoisture;
-            MonthDataDouble drainageByMonth = _monthlyDrainage;
+            MonthDataDouble soilWaterContentByMonth = SoilWaterContent;
+            MonthDataDouble drainageByMonth = Drainage;
 
             MonthDataDouble fertiliserApplied = GetNitrogenFertiliser();
 
@@ -567,7 +567,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural
             double concIrrigation = IrrigationManager.GetNitrogenConcentration();
             foreach (MonthEnum monthCycle in MonthEnumEnumerator.GetValues())
             {
-                irrigationApplied[monthCycle] = TalbeVio.Farm.Block.Irrigation.IrrigationManagement.GetConcentration(_monthlyIrrigation[monthCycle], concIrrigation);
+                irrigationApplied[monthCycle] = TalbeVio.Farm.Block.Irrigation.IrrigationManagement.GetConcentration(Irrigation[monthCycle], concIrrigation);
             }
             return irrigationApplied;
         }
@@ -579,7 +579,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural
             foreach (MonthEnum month in MonthEnumEnumerator.GetValues())
             {
                 fertiliserVolatisation[month] = FertiliserManager.CalculateNitrogenVolatility(FertiliserManager.AnalysisOfNitrogen.Get(month), Climate.MonthlyTemperature[month], 
-                    GetSoilData(SoilDataEnum.soiSand), _soilMoisture[month], _soilWater.FieldCapacity, 
+                    GetSoilData(SoilDataEnum.soiSand), SoilWaterContent[month], _soilWater.FieldCapacity, 
                         Climate.MonthlyRainFall[month] / CalendarHelper.DaysInMonth(month), _parent.HorticulturalSystem.GetKCover(month), false);
             }
             return fertiliserVolatisation;
@@ -642,9 +642,9 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural
                     // right after a call.
                     if (urineNitrogen > 0)
                     {
-                        urineModel.GetMonthUrineNitrogenLosses(month, Climate, _soilWater, _soilMoisture, urineNitrogen, 0, 0, lossFactorArgs, (Budget.TotalIrrigation > 0),
+                        urineModel.GetMonthUrineNitrogenLosses(month, Climate, _soilWater, SoilWaterContent, urineNitrogen, 0, 0, lossFactorArgs, (Budget.TotalIrrigation > 0),
                             BlockModelHelper.CalculateDenitrificationPuggingFactorTime(this, month, _isAnimalGrazig[month]), Soil.Settings.NImmobilisationPotential,
-                            GreenhouseGasEmissions.EmissionFactors.Denitrication[month], pastureAddedNitrogen, temperatureFactor, urineUptakeFactors, _monthlyDrainage,
+                            GreenhouseGasEmissions.EmissionFactors.Denitrication[month], pastureAddedNitrogen, temperatureFactor, urineUptakeFactors, Drainage,
                             _waterTranspirationLoss, Climate.MonthlyPET, ref savedVolatisation, ref savedDenitrification, ref savedLeaching,
                             ref urineVolatisation, ref urineDenitrification, ref urineLeachOut);
 
@@ -675,7 +675,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural
         {
             // With no drainage there is no leaching, and returning early avoids dividing by a zero
             // total.
-            double totalDrainage = _monthlyDrainage.Sum();
+            double totalDrainage = Drainage.Sum();
             if (totalDrainage > 0)
             {
                 double potassiumLeached = 0;
@@ -695,7 +695,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural
                             // Each month's urine K is weighted by that month's share of annual
                             // drainage. Example: a month draining 20 of 200 mm takes 10% of its
                             // urine K times the loss factors.
-                            potassiumLeached += urinePotassium * lossFactor * enterpriseUrine.Enterprise.PotassiumLossFactorFromUrine * _monthlyDrainage[month] / totalDrainage;
+                            potassiumLeached += urinePotassium * lossFactor * enterpriseUrine.Enterprise.PotassiumLossFactorFromUrine * Drainage[month] / totalDrainage;
                         }
                     }
                 }
