@@ -172,22 +172,5 @@ namespace TalbeVio
     {
       return CompositeNutrient.Create(arrayOfNutrients);
     }
-
-    /// <summary>
-    /// Puts a new item with the source's value in place of each nutrient the source holds (added
-    /// if missing), so the two lists share no items.
-    /// </summary>
-    public static void Copy(this List<NutrientItemType> target, List<NutrientItemType> source)
-    {
-      foreach (NutrientItemType item in source)
-      {
-        var copy = new NutrientItemType() { Nutrient = item.Nutrient, Value = item.Value };
-        int index = target.FindIndex(p => p.Nutrient == item.Nutrient);
-        if (index < 0)
-          target.Add(copy);
-        else
-          target[index] = copy;
-      }
-    }
   }
 }
