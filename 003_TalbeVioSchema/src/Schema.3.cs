@@ -340,6 +340,9 @@ namespace TalbeVio.Schema {
         
         [System.Xml.Serialization.XmlEnumAttribute("Stored then fed")]
         StoredThenFedOut,
+        
+        [System.Xml.Serialization.XmlEnumAttribute("Cut and Carry")]
+        CutandCarry,
     }
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "2.0.50727.3082")]
@@ -847,6 +850,8 @@ namespace TalbeVio.Schema {
         
         [System.Xml.Serialization.XmlEnumAttribute("tonnes picked/ha")]
         tonnespicked,
+        
+        YieldKgDS,
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "2.0.50727.3082")]
@@ -862,6 +867,8 @@ namespace TalbeVio.Schema {
         Avocados,
         
         Peaches,
+        
+        Nuts,
     }
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "2.0.50727.3082")]

@@ -109,11 +109,11 @@ namespace TalbeVio
 
             };
             var sex = getNumbers(22, column);
-            // Sex codes: 1 is male, 2 is female, and anything above 2 is not set. Values of 0 or
+            // Sex codes: 1 is male, 2 is female, and anything above 2 is mixed sex. Values of 0 or
             // below leave Sex at its default.
             if (sex > 2)
             {
-                result.Sex = SexEnum.Sex_notset;
+                result.Sex = SexEnum.MixedSex;
             }
             else
             {
@@ -408,7 +408,7 @@ namespace TalbeVio
             // Stays -1 when no dairy enterprise exists. Products below are still added with that
             // id in that case.
             var dairyId = -1;
-            var first = _resources.ListOfEnterprises.Where(p => p.Species == SpeciesEnum.Species_dairy);
+            var first = _resources.ListOfEnterprises.Where(p => p.Species == SpeciesEnum.Dairy);
             var enumerable = first as IList<LivestockEnterpriseType> ?? first.ToList();
             if (enumerable.Any())
             {

@@ -85,7 +85,7 @@ namespace TalbeVio
             var enterprise = new BeefEnterpriseType()
             {
                 Species = SpeciesEnum.Beef,
-                 SpecificationMethod = SpecificationMethodEnum.NumberPerClass ,
+                 SpecificationMethod = SpecificationMethodEnum.MonthlyStockRec ,
                 ParturitionPercentage = _farmV6.StockRecon.calvingpercent,
                 WeaningWeight_kg = _farmV6.StockRecon.Beefweanwt ,
                 ParturitionDay = _farmV6.StockRecon.calvingday ,
@@ -111,9 +111,9 @@ namespace TalbeVio
                     var mob1 = new BeefMonthlyStockClassType();
                     enterprise.ListOfMonthlyStockRecs.Add(mob1);
                     int br=_farmV6.StockRecon.GetBeefNumbers(1, mob);
-                    // A breed code of 0 or less means crossbreed. Any other code is stored one
+                    // A breed code of 0 or less means crossbreed (Beef Type). Any other code is stored one
                     // higher than the enum value, so br = 3 becomes enum value 2.
-                    var breed = BeefBreedEnum.crossbreed;
+                    var breed = BeefBreedEnum.BeefType;
                     if (br > 0)
                         breed = GetEnum<BeefBreedEnum>(br - 1);
 

@@ -96,19 +96,19 @@ namespace TalbeVio
                 switch (suppV6.SuppType)
                 {
                     case 1:
-                        supplement.Category = SupplementCategoryEnum.GRAIN;
+                        supplement.Category = SupplementCategoryEnum.GrainsPulses;
                         break;
                     case 2:
-                        supplement.Category = SupplementCategoryEnum.SILAGE;
+                        supplement.Category = SupplementCategoryEnum.Silage;
                         break;
                     case 3:
-                        supplement.Category = SupplementCategoryEnum.HAY;
+                        supplement.Category = SupplementCategoryEnum.Hay;
                         break;
                     case 4:
-                        supplement.Category = SupplementCategoryEnum.PROTEIN;
+                        supplement.Category = SupplementCategoryEnum.Processbyproducts;
                         break;
                     default:
-                        supplement.Category = SupplementCategoryEnum.UNKNOWN;
+                        supplement.Category = SupplementCategoryEnum.None;
                         break;
                 }
                 
@@ -326,12 +326,12 @@ namespace TalbeVio
                 {
                     // Changes are applied only when an enterprise of that species already exists,
                     // and then only to the first one found.
-                    if (_resources.ListOfEnterprises.Where(p => p.Species == SpeciesEnum.DAIRY).Count() > 0)
+                    if (_resources.ListOfEnterprises.Where(p => p.Species == SpeciesEnum.Dairy).Count() > 0)
                     {
                         var dairy = new DairyEnterpriseType();
                         dairy = (DairyEnterpriseType)
                                 _resources.ListOfEnterprises
-                                    .Where(p => p.Species == SpeciesEnum.DAIRY).First();
+                                    .Where(p => p.Species == SpeciesEnum.Dairy).First();
 
                         // ColumnNumber is 1-based in the source, hence the -1. First() throws if
                         // that stock record has no entry for the month, so the monthly records
@@ -344,12 +344,12 @@ namespace TalbeVio
                 // sheep
                 if (monthlyChange.Ansys == 3)
                 {
-                    if (_resources.ListOfEnterprises.Where(p => p.Species == SpeciesEnum.SHEEP).Any())
+                    if (_resources.ListOfEnterprises.Where(p => p.Species == SpeciesEnum.Sheep).Any())
                     {
                         var sheep = new SheepEnterpriseType();
                         sheep = (SheepEnterpriseType)
                                 _resources.ListOfEnterprises
-                                    .Where(p => p.Species == SpeciesEnum.SHEEP).First();
+                                    .Where(p => p.Species == SpeciesEnum.Sheep).First();
 
                         var month = sheep.ListOfMonthlyStockRecs[monthlyChange.ColumnNumber - 1].ListOfMonthNumbers
                             .Where(p => isMonth(p)).First();
@@ -359,12 +359,12 @@ namespace TalbeVio
                 // beef
                 if (monthlyChange.Ansys == 4)
                 {
-                    if (_resources.ListOfEnterprises.Where(p => p.Species == SpeciesEnum.BEEF).Count() > 0)
+                    if (_resources.ListOfEnterprises.Where(p => p.Species == SpeciesEnum.Beef).Count() > 0)
                     {
                         var beef = new BeefEnterpriseType();
                         beef = (BeefEnterpriseType)
                                 _resources.ListOfEnterprises
-                                    .Where(p => p.Species == SpeciesEnum.BEEF).First();
+                                    .Where(p => p.Species == SpeciesEnum.Beef).First();
 
                         var month = beef.ListOfMonthlyStockRecs[monthlyChange.ColumnNumber - 1].ListOfMonthNumbers
                             .Where(p => p.Month == GetEnum<MonthEnum>(monthlyChange.Month)).First();
@@ -375,12 +375,12 @@ namespace TalbeVio
                 // deer
                 if (monthlyChange.Ansys == 5)
                 {
-                    if (_resources.ListOfEnterprises.Where(p => p.Species == SpeciesEnum.DEER).Count() > 0)
+                    if (_resources.ListOfEnterprises.Where(p => p.Species == SpeciesEnum.Deer).Count() > 0)
                     {
                         var deer = new DeerEnterpriseType();
                         deer = (DeerEnterpriseType)
                                 _resources.ListOfEnterprises
-                                    .Where(p => p.Species == SpeciesEnum.DEER).First();
+                                    .Where(p => p.Species == SpeciesEnum.Deer).First();
 
                         var month = deer.ListOfMonthlyStockRecs[monthlyChange.ColumnNumber - 1].ListOfMonthNumbers
                             .Where(p => p.Month == GetEnum<MonthEnum>(monthlyChange.Month)).First();
@@ -391,12 +391,12 @@ namespace TalbeVio
                 // goats
                 if (monthlyChange.Ansys == 6)
                 {
-                    if (_resources.ListOfEnterprises.Where(p => p.Species == SpeciesEnum.GOAT).Any())
+                    if (_resources.ListOfEnterprises.Where(p => p.Species == SpeciesEnum.DairyGoat).Any())
                     {
                         var goat = new DairyGoatEnterpriseType();
                         goat = (DairyGoatEnterpriseType)
                                 _resources.ListOfEnterprises
-                                    .Where(p => p.Species == SpeciesEnum.GOAT).First();
+                                    .Where(p => p.Species == SpeciesEnum.DairyGoat).First();
 
                         var month = goat.ListOfMonthlyStockRecs[monthlyChange.ColumnNumber - 1].ListOfMonthNumbers
                             .Where(p => p.Month == GetEnum<MonthEnum>(monthlyChange.Month)).First();

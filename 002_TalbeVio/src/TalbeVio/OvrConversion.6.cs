@@ -352,8 +352,8 @@ namespace TalbeVio
         {
             var entrepriseObj = new DairyGoatEnterpriseType
             {
-                Species = SpeciesEnum.DairyGoats,
-                SpecificationMethod = SpecificationMethodEnum.MonthlyStockRecord,
+                Species = SpeciesEnum.DairyGoat,
+                SpecificationMethod = SpecificationMethodEnum.MonthlyStockRec,
                 ParturitionPercentage = _farmV6.StockRecon.GoatReplacements,
                 ParturitionDay = _farmV6.StockRecon.kiddingday,
                 ParturitionMonth = GetEnum<MonthEnum>(_farmV6.StockRecon.kiddingmonth),
@@ -375,10 +375,10 @@ namespace TalbeVio
                 {
                     var dairyMonthStockClass = new DairyGoatMonthlyStockClassType();
                     entrepriseObj.ListOfMonthlyStockRecs.Add(dairyMonthStockClass);
-                    var breedEnum = DairyGoatBreedEnum.Undefined;
+                    var breedEnum = DairyGoatBreedEnum.Other;
                     var breedNumber = _farmV6.StockRecon.GetDairyGoatNumbers(1, i);
                     // The breed is stored as a 1-based number, so it is shifted down by one to
-                    // give the enum value. A value of zero or less leaves the breed Undefined.
+                    // give the enum value. A value of zero or less leaves the breed Other.
                     if (breedNumber > 0)
                     {
                         breedEnum = GetEnum<DairyGoatBreedEnum>(breedNumber - 1);
@@ -495,8 +495,8 @@ namespace TalbeVio
         {
             var entrepriseObj = new DairyEnterpriseType
             {
-                Species = SpeciesEnum.DairyCattle,
-                SpecificationMethod = SpecificationMethodEnum.MonthlyStockRecord,
+                Species = SpeciesEnum.Dairy,
+                SpecificationMethod = SpecificationMethodEnum.MonthlyStockRec,
                 AnnualMilkSolidsYield_kgyr = _farmV6.MilkSolids,
                 AnnualMilkVolumeYield_ltyr = _farmV6.MilkYield,
                 AnnualMilkFatYield_kgyr = _farmV6.Fat,
@@ -537,8 +537,8 @@ namespace TalbeVio
                         {
                             calvByReplacementEnterprise = new DairyReplacementEnterpriseType
                             {
-                                Species = SpeciesEnum.DairyCattle,
-                                SpecificationMethod = SpecificationMethodEnum.MonthlyStockRecord
+                                Species = SpeciesEnum.Dairy,
+                                SpecificationMethod = SpecificationMethodEnum.MonthlyStockRec
                             };
                             _resources.ListOfEnterprises.Add(calvByReplacementEnterprise);
                         }

@@ -13,7 +13,7 @@ namespace TalbeVio
         {
             var deerEnt = new DeerEnterpriseType();
             deerEnt.Species = SpeciesEnum.Deer;
-            deerEnt.SpecificationMethod = SpecificationMethodEnum.DirectlyInputTheAnnualOutputs;
+            deerEnt.SpecificationMethod = SpecificationMethodEnum.MonthlyStockRec;
             deerEnt.ParturitionPercentage = _farmV6.StockRecon.fawningpercent;
             deerEnt.WeaningWeight_kg = _farmV6.StockRecon.Deerweanwt;
 
@@ -227,7 +227,7 @@ namespace TalbeVio
                                   ProductYield = block.ProductYield,
                                   ProductYieldUnit = (hortSystem == HortSystemEnum.Nuts
                                                           ? HortProductYieldEnum.YieldKgDS
-                                                          : HortProductYieldEnum.YieldTDM),
+                                                          : HortProductYieldEnum.tonnespicked),
                                   RejectPercentage = block.Reject,
                                   AgeOfTrees_yrs = block.FruitAge,
                                   IsCultivatedAtEstablishment = block.Cult_Est,

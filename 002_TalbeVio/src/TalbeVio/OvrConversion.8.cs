@@ -19,7 +19,7 @@ namespace TalbeVio
                 // Items whose category converts to Notused are dropped before anything is created,
                 // so they get no resource, no import rule and no destination.
                 SupplementCategoryEnum suppCat = ConvertImportedSupplementCateory(farmSuppItem.SuppCat);
-                if (suppCat == SupplementCategoryEnum.Notused)
+                if (suppCat == SupplementCategoryEnum.None)
                 {
                     continue;
                 }
@@ -84,11 +84,11 @@ namespace TalbeVio
                             // Any block category other than Evenly or Selected leaves the paddock
                             // category as Notused.
                             SuppOutBlockCategoryEnum newCategory = SuppOutBlockCategoryEnum.Notused;
-                            if(blockCategory == SuppBlockCategoryEnum.Evenly)
+                            if(blockCategory == SuppBlockCategoryEnum.AllPastoral)
                             {
                                 newCategory = SuppOutBlockCategoryEnum.EvenlyApplied;
                             }
-                            else if(blockCategory == SuppBlockCategoryEnum.Selected)
+                            else if(blockCategory == SuppBlockCategoryEnum.SpecificBlocks)
                             {
                                 newCategory = SuppOutBlockCategoryEnum.SpecificBlocks;
                             }
@@ -142,7 +142,7 @@ namespace TalbeVio
         private SuppStorageConditionsEnum GetSupplementStorageLoss(int generalType)
         {
             // General types outside 1 to 5 keep this default.
-            SuppStorageConditionsEnum condition = SuppStorageConditionsEnum.ProtectedOutside;
+            SuppStorageConditionsEnum condition = SuppStorageConditionsEnum.GoodShelteredCover;
             switch (generalType)
             {
                 case 1:
@@ -170,7 +170,7 @@ namespace TalbeVio
         /// </summary>
         private SuppUtilBinEnum GetSupplementUtilisationInBin(int generalType)
         {
-            SuppUtilBinEnum condition = SuppUtilBinEnum.UnContained5;
+            SuppUtilBinEnum condition = SuppUtilBinEnum.WireFeeder;
             switch (generalType)
             {
                 case 1:
@@ -196,7 +196,7 @@ namespace TalbeVio
         /// </summary>
         private SuppUtilPaddockEnum GetSupplementUtilisationInPaddock(int generalType)
         {
-            SuppUtilPaddockEnum condition = SuppUtilPaddockEnum.UnContained5;
+            SuppUtilPaddockEnum condition = SuppUtilPaddockEnum.WireHopper;
             switch (generalType)
             {
                 case 1:
@@ -336,7 +336,7 @@ namespace TalbeVio
                     continue;
                 }
 
-                WetlandConditionTypeEnum c = WetlandConditionTypeEnum.Natural;
+                WetlandConditionTypeEnum c = WetlandConditionTypeEnum.Excellent;
                 // Stored condition codes up to 5 are 1-based and are shifted down by one. Codes
                 // above 5 are used as they stand. For example, 3 becomes enum value 2, and 6 stays
                 // 6.
@@ -550,7 +550,7 @@ namespace TalbeVio
             OtherStockEnterpriseType stock = new OtherStockEnterpriseType
             {
                 Species = SpeciesEnum.Other,
-                SpecificationMethod = SpecificationMethodEnum.RatesofPregnancyandCalving
+                SpecificationMethod = SpecificationMethodEnum.RSU
             };
             _resources.ListOfEnterprises.Add(stock);
             OvrOtherStockV6 otherStock = _farmV6.OtherStock;
@@ -647,7 +647,7 @@ namespace TalbeVio
                     AnnualMilkFatYield_kgyr = _farmV6.Fat,
                     LactationLength_days =  _farmV6.LactLen,
                     OnceADayMilking = this.GetEnum<OnceADayMilkingEnum>(_farmV6.OADmilk - 1),
-                    SpecificationMethod = SpecificationMethodEnum.User_defined,
+                    SpecificationMethod = SpecificationMethodEnum.DairyPeakCowNumbers,
                 };
                 if(_farmV6.DairyWeight > 0)
                     dairy.MatureCowWeight_kg = _farmV6.DairyWeight;
@@ -682,7 +682,7 @@ namespace TalbeVio
                     DairyReplacementEnterpriseType replacementEnterprise = new DairyReplacementEnterpriseType
                                                                         {
                                                                             Species = SpeciesEnum.Dairy,
-                                                                            SpecificationMethod = SpecificationMethodEnum.User_defined,
+                                                                            SpecificationMethod = SpecificationMethodEnum.DairyPeakCowNumbers,
                                                                         };
                     _resources.ListOfEnterprises.Add(replacementEnterprise);
                 }
@@ -696,7 +696,7 @@ namespace TalbeVio
                         Species = SpeciesEnum.Sheep,
                         NumberOfRSU = _farmV6.SRSheep,
                         AnnualWoolYield_kg = _farmV6.WoolIn,
-                        SpecificationMethod = SpecificationMethodEnum.RatesofPregnancyandCalving
+                        SpecificationMethod = SpecificationMethodEnum.RSU
                     };
                     _resources.ListOfEnterprises.Add(enterprise);
                 }
@@ -709,7 +709,7 @@ namespace TalbeVio
                         Species = SpeciesEnum.Beef,
                         NumberOfRSU = _farmV6.SRBeef,
                         MalePercentage = _farmV6.propmale,
-                        SpecificationMethod = SpecificationMethodEnum.RatesofPregnancyandCalving
+                        SpecificationMethod = SpecificationMethodEnum.RSU
                     };
                     _resources.ListOfEnterprises.Add(enterprise);
                 }
@@ -723,7 +723,7 @@ namespace TalbeVio
                         NumberOfRSU = _farmV6.SRDeer,
                         AnnualVelvetYield_kg = _farmV6.VelvetIn,
                         AnnualAntlerYield_kg = _farmV6.AntlerIn,
-                        SpecificationMethod = SpecificationMethodEnum.RatesofPregnancyandCalving
+                        SpecificationMethod = SpecificationMethodEnum.RSU
                     };
                     _resources.ListOfEnterprises.Add(enterprise);
                 }                

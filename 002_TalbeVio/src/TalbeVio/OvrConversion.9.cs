@@ -91,8 +91,8 @@ namespace TalbeVio{
 
 		void LoadSheepStockRec(){
 			SheepEnterpriseType sheepEnt = new SheepEnterpriseType();
-			sheepEnt.Species = SpeciesEnum.sheep;
-			sheepEnt.SpecificationMethod = SpecificationMethodEnum.ByStockClasses;
+			sheepEnt.Species = SpeciesEnum.Sheep;
+			sheepEnt.SpecificationMethod = SpecificationMethodEnum.MonthlyStockRec;
 			sheepEnt.AnnualWoolYield_kg = _farmV6.WoolIn;
 			sheepEnt.ParturitionPercentage = _farmV6.StockRecon.lambingpercent;
 			sheepEnt.WeaningWeight_kg = _farmV6.StockRecon.Sheepweanwt;
@@ -116,7 +116,7 @@ namespace TalbeVio{
 				if (number > 0){
 					SheepMonthlyStockClassType sheepMonth = new SheepMonthlyStockClassType();
 					sheepEnt.ListOfMonthlyStockRecs.Add(sheepMonth);
-					sheepMonth.ReproStatus = ReproStatusEnum.DryMixed;
+					sheepMonth.ReproStatus = ReproStatusEnum.None;
 					// Column 1 is the breed as a 1-based code. A value of 0 or less keeps Merino.
 					int val = _farmV6.StockRecon.GetSheepNumbers(1, i);
 					SheepBreedEnum enumBreed = SheepBreedEnum.Merino;
@@ -219,7 +219,7 @@ namespace TalbeVio{
 				// Which blocks are chosen is not set here.
 				switch (blockCategory){
 					case SuppOutBlockCategoryEnum.EvenlyApplied:
-						rule.BlockCategory = SuppBlockCategoryEnum.AllPastBlocks;
+						rule.BlockCategory = SuppBlockCategoryEnum.AllPastoral;
 						break;
 
 					case SuppOutBlockCategoryEnum.AllPastoralBlocksButThisBlock:
@@ -341,15 +341,15 @@ namespace TalbeVio{
 				// Codes outside 1 to 3 leave the category at the enum default.
 				switch (supStored.SupType){
 					case 1:
-						suppType = SupplementCategoryEnum.silage;
+						suppType = SupplementCategoryEnum.Silage;
 						break;
 
 					case 2:
-						suppType = SupplementCategoryEnum.turnips;
+						suppType = SupplementCategoryEnum.Greenfeeds;
 						break;
 
 					case 3:
-						suppType = SupplementCategoryEnum.hay;
+						suppType = SupplementCategoryEnum.Hay;
 						break;
 				}
 
@@ -368,7 +368,7 @@ namespace TalbeVio{
 				// shed.
 				if (supStored.Destination == 1){
 					SuppOutBlockCategoryEnum supplCat = SuppOutBlockCategoryEnum.Notused;
-					if (blockCategory == SuppBlockCategoryEnum.AllPastBlocks){
+					if (blockCategory == SuppBlockCategoryEnum.AllPastoral){
 						supplCat = SuppOutBlockCategoryEnum.EvenlyApplied;
 					}
 					else if (blockCategory == SuppBlockCategoryEnum.SpecificBlocks){
@@ -487,7 +487,7 @@ namespace TalbeVio{
 			}
 
 			LoadWinterPadCommon(w, rule, winterPad);
-			if (winterPad.PadConstruction == WinPadConstructionEnum.Covered){
+			if (winterPad.PadConstruction == WinPadConstructionEnum.Coveredwinteringpadoranimalshelter){
 				LoadCoveredWinterPad(w, winterPad);
 			}
 			else{

@@ -350,15 +350,15 @@ namespace TalbeVio {
         /// </summary>
         private SupplementCategoryEnum ConvertImportedSupplementCateory(int category) {
             switch ((OvrOldFertilisersV6.OvrOldMajorNutrientType)category) {
-                case OvrOldFertilisersV6.OvrOldMajorNutrientType.Dry_Matter: return SupplementCategoryEnum.Dry_Matter;
-                case OvrOldFertilisersV6.OvrOldMajorNutrientType.Maize_Silage: return SupplementCategoryEnum.Maize_Silage;
-                case OvrOldFertilisersV6.OvrOldMajorNutrientType.Energy: return SupplementCategoryEnum.Energy;
-                case OvrOldFertilisersV6.OvrOldMajorNutrientType.Potassium: return SupplementCategoryEnum.Potassium;
-                case OvrOldFertilisersV6.OvrOldMajorNutrientType.Sodium: return SupplementCategoryEnum.Sodium;
-                case OvrOldFertilisersV6.OvrOldMajorNutrientType.Sulphur: return SupplementCategoryEnum.Sulphur;
-                case OvrOldFertilisersV6.OvrOldMajorNutrientType.Magnesium: return SupplementCategoryEnum.Magnesium;
-                case OvrOldFertilisersV6.OvrOldMajorNutrientType.Calcium: return SupplementCategoryEnum.Calcium;
-                default: return SupplementCategoryEnum.Use_Other;
+                case OvrOldFertilisersV6.OvrOldMajorNutrientType.Dry_Matter: return SupplementCategoryEnum.Userdefined;
+                case OvrOldFertilisersV6.OvrOldMajorNutrientType.Maize_Silage: return SupplementCategoryEnum.Silage;
+                case OvrOldFertilisersV6.OvrOldMajorNutrientType.Energy: return SupplementCategoryEnum.Processbyproducts;
+                case OvrOldFertilisersV6.OvrOldMajorNutrientType.Potassium: return SupplementCategoryEnum.Nutritional;
+                case OvrOldFertilisersV6.OvrOldMajorNutrientType.Sodium: return SupplementCategoryEnum.Nutritional;
+                case OvrOldFertilisersV6.OvrOldMajorNutrientType.Sulphur: return SupplementCategoryEnum.Nutritional;
+                case OvrOldFertilisersV6.OvrOldMajorNutrientType.Magnesium: return SupplementCategoryEnum.Nutritional;
+                case OvrOldFertilisersV6.OvrOldMajorNutrientType.Calcium: return SupplementCategoryEnum.Nutritional;
+                default: return SupplementCategoryEnum.Userdefined;
             }
         }
 
@@ -367,32 +367,32 @@ namespace TalbeVio {
         /// </summary>
         private SupplementGeneralTypeEnum ConvertSupplementGeneralType(int generalType) {
             switch (generalType) {
-                case 1: return SupplementGeneralTypeEnum.Supplementary_Feed;
-                case 2: return SupplementGeneralTypeEnum.Hay;
-                case 3: return SupplementGeneralTypeEnum.Silage;
+                case 1: return SupplementGeneralTypeEnum.Other;
+                case 2: return SupplementGeneralTypeEnum.HaySilage;
+                case 3: return SupplementGeneralTypeEnum.Maizecerealsilage;
                 case 4: return SupplementGeneralTypeEnum.Baleage;
-                default: return SupplementGeneralTypeEnum.Use_Other;
+                default: return SupplementGeneralTypeEnum.Other;
             }
         }
 
         private SupplementCategoryEnum ConvertRemovedSupplementCateory(int category) {
             switch ((OvrOldOutputsSuppRemovedV6.OvrOldItemIndex)category) {
-                case OvrOldOutputsSuppRemovedV6.OvrOldItemIndex.DryMatterItem: return SupplementCategoryEnum.Dry_Matter;
-                case OvrOldOutputsSuppRemovedV6.OvrOldItemIndex.EnergyItem: return SupplementCategoryEnum.Energy;
-                case OvrOldOutputsSuppRemovedV6.OvrOldItemIndex.MaizeItem: return SupplementCategoryEnum.Maize_Silage;
-                case OvrOldOutputsSuppRemovedV6.OvrOldItemIndex.Magnesiumitem: return SupplementCategoryEnum.Magnesium;
-                case OvrOldOutputsSuppRemovedV6.OvrOldItemIndex.Potassiumitem: return SupplementCategoryEnum.Potassium;
-                default: return SupplementCategoryEnum.Use_Other;
+                case OvrOldOutputsSuppRemovedV6.OvrOldItemIndex.DryMatterItem: return SupplementCategoryEnum.Userdefined;
+                case OvrOldOutputsSuppRemovedV6.OvrOldItemIndex.EnergyItem: return SupplementCategoryEnum.Processbyproducts;
+                case OvrOldOutputsSuppRemovedV6.OvrOldItemIndex.MaizeItem: return SupplementCategoryEnum.Silage;
+                case OvrOldOutputsSuppRemovedV6.OvrOldItemIndex.Magnesiumitem: return SupplementCategoryEnum.Nutritional;
+                case OvrOldOutputsSuppRemovedV6.OvrOldItemIndex.Potassiumitem: return SupplementCategoryEnum.Nutritional;
+                default: return SupplementCategoryEnum.Userdefined;
             }
         }
 
         private SupplementCategoryEnum ConvertSupplementFromStorage(int index) {
             switch ((OvrOldSupplementStorageV6.OvrOldSuppStorageItemEnum)index) {
-                case OvrOldSupplementStorageV6.OvrOldSuppStorageItemEnum.Dry_matter: return SupplementCategoryEnum.Dry_Matter;
-                case OvrOldSupplementStorageV6.OvrOldSuppStorageItemEnum.Energy: return SupplementCategoryEnum.Energy;
-                case OvrOldSupplementStorageV6.OvrOldSuppStorageItemEnum.Maize_Silage: return SupplementCategoryEnum.Maize_Silage;
-                case OvrOldSupplementStorageV6.OvrOldSuppStorageItemEnum.Magnesium: return SupplementCategoryEnum.Magnesium;
-                default: return SupplementCategoryEnum.Use_Other;
+                case OvrOldSupplementStorageV6.OvrOldSuppStorageItemEnum.Dry_matter: return SupplementCategoryEnum.Userdefined;
+                case OvrOldSupplementStorageV6.OvrOldSuppStorageItemEnum.Energy: return SupplementCategoryEnum.Processbyproducts;
+                case OvrOldSupplementStorageV6.OvrOldSuppStorageItemEnum.Maize_Silage: return SupplementCategoryEnum.Silage;
+                case OvrOldSupplementStorageV6.OvrOldSuppStorageItemEnum.Magnesium: return SupplementCategoryEnum.Nutritional;
+                default: return SupplementCategoryEnum.Userdefined;
             }
         }
 
@@ -423,7 +423,7 @@ namespace TalbeVio {
             // Only young or pregnant mobs get calving times. The shared index moves on with each
             // such mob, so the first, second and later mobs take the first, second and third
             // calving sets.
-            if (newDairyMob.ReproStatus == ReproStatusEnum.Young_or_Pregnant) {
+            if (newDairyMob.ReproStatus == ReproStatusEnum.Pregnant) {
                 ((DairyStockClassType)newDairyMob).CalvingTimes = GetCalvingTime(calvingTimesMobIndex++);
             }
 
@@ -573,7 +573,7 @@ namespace TalbeVio {
                         break;
 
                     case AnimalSystemsEnum.Othernondairy:
-                        if (ent.Species == SpeciesEnum.NonDairyEngterprise) {
+                        if (ent.Species == SpeciesEnum.Other) {
                             id = ent.ID;
 
                             found = true;

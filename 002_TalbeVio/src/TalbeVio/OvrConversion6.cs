@@ -173,9 +173,9 @@ namespace TalbeVio
                 // down by one. For example, a stored 2 maps to offset 2 for Effluent and 1 for
                 // Factory. Any other type keeps the unshifted value set on this line.
                 int offset = orgFert55.EffForm;
-                if (orgFert.OtherType == OtherFertEnum.Effluent)
+                if (orgFert.OtherType == OtherFertEnum.Importeddairyeffluent)
                     offset = orgFert55.EffForm;
-                else if (orgFert.OtherType == OtherFertEnum.Factory)
+                else if (orgFert.OtherType == OtherFertEnum.Dairyfactory)
                     offset = orgFert55.EffForm - 1;
                 orgFert.EffForm = GetEnum<EffluentFormEnum>(offset);
 
@@ -187,7 +187,7 @@ namespace TalbeVio
 
             // Factory sources take the plain N..Na fields, and every other source takes the
             // *effluent fields, so only one of the two sets is carried over.
-            if (orgFert.Source == FactoryEffluentEnum.Factory)
+            if (orgFert.Source == FactoryEffluentEnum.Userdefined)
             {
                 orgFert.NutrientAnalysis.ListOfNutrients.Add(new NutrientItemType() { Nutrient = NutrientEnum.N, Value = orgFert55.N });
                 orgFert.NutrientAnalysis.ListOfNutrients.Add(new NutrientItemType() { Nutrient = NutrientEnum.P, Value = orgFert55.P });
@@ -354,9 +354,9 @@ namespace TalbeVio
                 // snow add no entry.
                 if (item55.Snow > 0)
                 {
-                    // A SnowType of zero or below falls back to Partial coverage. Otherwise the
+                    // A SnowType of zero or below falls back to Light coverage. Otherwise the
                     // stored value is shifted down by one, so a stored 1 maps to enum value 0.
-                    var snowType = item55.SnowType > 0 ? GetEnum<SnowFallConditionEnum>(item55.SnowType - 1) : SnowFallConditionEnum.Partial;
+                    var snowType = item55.SnowType > 0 ? GetEnum<SnowFallConditionEnum>(item55.SnowType - 1) : SnowFallConditionEnum.Light;
                     destBlock.Climate.ListOfSnowFall.Add(new SnowFallType { Month = month, Amount = item55.Snow, Coverage = snowType });
                 }
 
