@@ -2,7 +2,8 @@
  * OvrFileImport: a small stand-in for OvrFileImport.dll, the native converter of older farm files.
  * That library is outside code that can't be had; this replacement converts nothing. It hands back
  * farm files that are already in the object text form Parsers.DfmParser reads
- * ("object Farm: FarmDataV6" ... "end") and refuses anything else with an error message.
+ * ("object Farm: FarmDataV6" ... "end", without the blank lines around it) and refuses anything
+ * else with an error message.
  *
  * The build compiles it into libOvrFileImport.so, the name Mono resolves for "OvrFileImport.dll".
  * Caller: OvrConversion.ConvertString ([DllImport], CharSet.Ansi, ref string / ref int), used by
@@ -21,8 +22,9 @@ static int is_blank(char c)
     return c == ' ' || c == '\t' || c == '\r' || c == '\n';
 }
 
-/* First line "object <Name>: FarmDataV6", last non-blank line "end". */
-static int is_farm_text(const char *text)
+/* First line "object <Name>: FarmDataV6", last non-blank line "end"; *start and *end bound that
+   text without the blank lines around it. */
+static int is_farm_text(const char *text, const char **start, const char **stop)
 {
     const char *s = text, *end = text + strlen(text), *line, *colon, *cls;
     size_t n;
@@ -45,17 +47,22 @@ static int is_farm_text(const char *text)
         ;
     while (is_blank(*line))
         line++;
+    *start = s;
+    *stop = end;
     return line > s && end - line == 3 && memcmp(line, "end", 3) == 0;
 }
 
-/* Sets *size to what text needs; copies it when buffer holds that much. */
-static int hand_back(const char *text, char **buffer, int *size)
+/* Sets *size to what the length bytes of text need with their NUL; copies them when the buffer
+   holds that much. No text (NULL) needs 0. */
+static int hand_back(const char *text, size_t length, char **buffer, int *size)
 {
-    int need = text ? (int)strlen(text) + 1 : 0;
+    int need = text ? (int)length + 1 : 0;
     int fits = need > 0 && buffer != NULL && *buffer != NULL && *size >= need;
 
-    if (fits)
-        memcpy(*buffer, text, (size_t)need);
+    if (fits) {
+        memcpy(*buffer, text, length);
+        (*buffer)[length] = '\0';
+    }
     *size = need;
     return fits;
 }
@@ -65,16 +72,17 @@ int ConvertString(const char *fileContents, const char *fileExt,
                   char **errorBuffer, int *errorSize)
 {
     char message[256];
+    const char *start, *stop;
 
-    if (fileContents != NULL && is_farm_text(fileContents)) {
-        hand_back(NULL, errorBuffer, errorSize);
-        return hand_back(fileContents, outputBuffer, outputSize);
+    if (fileContents != NULL && is_farm_text(fileContents, &start, &stop)) {
+        hand_back(NULL, 0, errorBuffer, errorSize);
+        return hand_back(start, (size_t)(stop - start), outputBuffer, outputSize);
     }
     snprintf(message, sizeof message,
              "The %s file is not a farm file in object text form (object Farm: FarmDataV6 ... end); "
              "older farm files in other forms can't be converted here.",
              fileExt != NULL && *fileExt != '\0' ? fileExt : "input");
-    hand_back(NULL, outputBuffer, outputSize);
-    hand_back(message, errorBuffer, errorSize);
+    hand_back(NULL, 0, outputBuffer, outputSize);
+    hand_back(message, strlen(message), errorBuffer, errorSize);
     return 0;
 }
