@@ -842,7 +842,11 @@ namespace TalbeVio.Schema {
         Lucerne,
         /// <remarks/>
         [System.Xml.Serialization.XmlEnum("Grass only")]
-        GrassOnly
+        GrassOnly,
+        /// <remarks/>
+        CroppingManaged,
+        /// <remarks/>
+        Vineyard
     }
     
     /// <remarks/>

@@ -97,9 +97,9 @@ namespace TalbeVio.Enterprise
             // kg to CropWeightDigested.
             double proportionEnterpriseUsesCrop = .85;
 
-            if (destination == DefoliationFateEnum.FeedPad) supps05 = supps10.OnFeedPad.FromCropCutAndCarry;
-            else if (destination == DefoliationFateEnum.Shed) supps05 = supps10.InShed.FromCropCutAndCarry; 
-            else if (destination == DefoliationFateEnum.WinteringPad) supps05 = supps10.OnWinteringPad.FromCropCutAndCarry;
+            if (destination == DefoliationFateEnum.Feedpad) supps05 = supps10.OnFeedPad.FromCropCutAndCarry;
+            else if (destination == DefoliationFateEnum.Inshed) supps05 = supps10.InShed.FromCropCutAndCarry; 
+            else if (destination == DefoliationFateEnum.Winteringpadbarn) supps05 = supps10.OnWinteringPad.FromCropCutAndCarry;
 
             supps05.Monthly[month].PlusEquals(supplement, proportionEnterpriseUsesCrop);
 

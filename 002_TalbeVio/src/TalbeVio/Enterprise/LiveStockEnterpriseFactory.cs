@@ -46,7 +46,7 @@ namespace TalbeVio.Enterprise
                         // grazing option cleared when the replacements are defaults.
                         if (dairyEnterpriseType.SpecificationMethod != default(SpecificationMethodEnum))
                         {
-                            dairyEnterpriseType.PeakCowNumbers.ReplacementGrazingOption = DairyReplacementGrazingEnum.NoOptionSelected;
+                            dairyEnterpriseType.PeakCowNumbers.ReplacementGrazingOption = DairyReplacementGrazingEnum.OffFarmFromWeaning;
                         }
                     }
                     

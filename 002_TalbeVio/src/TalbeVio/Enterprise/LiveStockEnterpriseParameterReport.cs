@@ -88,9 +88,9 @@ namespace TalbeVio.Enterprise
             // one fixed statement. The herd/latitude method lists the calculated RelativeYield of
             // each pastoral block. Any other method lists the RelativeProductivity stored on each
             // block.
-            if (res.RelProdMethod == InterAssessEnum.no_adjustment)
+            if (res.RelProdMethod == InterAssessEnum.Nodifferencebetweenblocks)
                 CreateNamedItem("All blocks have a relative productivity value of 1");
-            else if (res.RelProdMethod == InterAssessEnum.herd_latitude)
+            else if (res.RelProdMethod == InterAssessEnum.Relativeyieldfromsoilfertiliserinputs)
             {
                 ParameterReportBuilder subSection = NewSubSection("Relative productivity calculated for each Pastoral block");
                 foreach (PastoralBlock block in FarmManager.GetBlocksOnFarm(BlockTypeEnum.Pastoral))
@@ -219,7 +219,7 @@ namespace TalbeVio.Enterprise
                     // The per-enterprise breakdown and place of feeding are reported only when
                     // left-overs are added back to a supplement. For other fates, only the rate
                     // and fate are shown.
-                    if (rule.Fate == LeftOverFateEnum.added_back_to_a_supplement_added_during_the_period)
+                    if (rule.Fate == LeftOverFateEnum.FedToEnterprises)
                     {
                         ParameterReportBuilder enterpriseSection = AddLeftOversFedToEnterprisesSection(builder, rule.ListOfPercentageByEnterprise);
                         enterpriseSection.CreateItem("Place of feeding", rule.Place);

@@ -197,12 +197,12 @@ namespace TalbeVio.Enterprise
 
         protected virtual bool IsWeanedFromFarm()
         {
-            return StockClass.Source == EnterpriseMobSourceEnum.WeanedOnFarm;
+            return StockClass.Source == EnterpriseMobSourceEnum.WeanedFromFarm;
         }
 
         private double GetMatureWeight(double srw)
         {
-            if (StockClass.MaxWeight_kg.IsZero())
+            if (StockClass.MaxWeight_kg == 0)
                 return srw;
 
             return StockClass.MaxWeight_kg;

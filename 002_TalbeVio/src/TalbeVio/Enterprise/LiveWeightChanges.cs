@@ -57,7 +57,7 @@ namespace TalbeVio.Enterprise
                 // stock.
                 if (monthEnum == MonthEnum.January)
                 {
-                    if (this.StockClass.Source == EnterpriseMobSourceEnum.brought)
+                    if (this.StockClass.Source == EnterpriseMobSourceEnum.Purchased)
                     {
                         OnPurchaseInJanuary(numbers, weightKg, travelled);
                     }
@@ -74,7 +74,7 @@ namespace TalbeVio.Enterprise
                 }
                 else if (numbers > numbersLastMonth)
                 {
-                    if (this.StockClass.Source == EnterpriseMobSourceEnum.brought)
+                    if (this.StockClass.Source == EnterpriseMobSourceEnum.Purchased)
                     {
                         OnPurchaseDuringYear(numbers, numbersLastMonth, weightKg, travelled);
                     }
@@ -110,11 +110,11 @@ namespace TalbeVio.Enterprise
         protected virtual void OnSaleDuringDecember(EnterpriseMobFateEnum fate, double liveWeight, int numbersOnFarm, int liveWeightStartAge)
         {
             double liveWeightSold = liveWeight * numbersOnFarm;
-            if (fate == EnterpriseMobFateEnum.store)
+            if (fate == EnterpriseMobFateEnum.SoldStore)
             {
                 this.Enterprise.LiveWeightTransfered.SoldStore += liveWeightSold;
             }
-            else if (fate == EnterpriseMobFateEnum.works)
+            else if (fate == EnterpriseMobFateEnum.SoldWorks)
             {
                 this.Enterprise.LiveWeightTransfered.SoldWorks += liveWeightSold;
             }
@@ -123,12 +123,12 @@ namespace TalbeVio.Enterprise
         private void SetSoldWeight(EnterpriseMobFateEnum fate, double liveWeightSold, LiveStockEnterpriseDistanceTravelled travelled)
         {
             // Disease losses are recorded under store sales.
-            if (fate == EnterpriseMobFateEnum.disease || fate == EnterpriseMobFateEnum.store)
+            if (fate == EnterpriseMobFateEnum.disease || fate == EnterpriseMobFateEnum.SoldStore)
             {
                 this.Enterprise.LiveWeightTransfered.SoldStore += liveWeightSold;
                 this.Enterprise.LiveWeightDistance.SoldStore += liveWeightSold * travelled.ToStore;
             }
-            else if (fate == EnterpriseMobFateEnum.works)
+            else if (fate == EnterpriseMobFateEnum.SoldWorks)
             {
                 this.Enterprise.LiveWeightTransfered.SoldWorks += liveWeightSold;
                 this.Enterprise.LiveWeightDistance.SoldWorks += liveWeightSold * travelled.ToWorks;

@@ -68,16 +68,16 @@ namespace TalbeVio.Enterprise
         return;
       }
         
-      if (StockClass.Source == EnterpriseMobSourceEnum.Brought)
+      if (StockClass.Source == EnterpriseMobSourceEnum.Purchased)
       {
         SetReplacementsBought(numbersOnFarm, liveWeightStart, travelled);
       }
 
-      if (StockClass.Fate == EnterpriseMobFateEnum.Store || StockClass.Fate == EnterpriseMobFateEnum.Works)
+      if (StockClass.Fate == EnterpriseMobFateEnum.SoldStore || StockClass.Fate == EnterpriseMobFateEnum.SoldWorks)
       {
         double liveWeightTransferedOut = GetReplacementLiveWeightToWorksStore(numbersOnFarm, liveWeightStart, changeInLiveWeight);
 
-        if (StockClass.Fate == EnterpriseMobFateEnum.Store)
+        if (StockClass.Fate == EnterpriseMobFateEnum.SoldStore)
         {
           OnSetReplacementSoldToStore(Enterprise, liveWeightTransferedOut, travelled);
         }

@@ -21,8 +21,8 @@ namespace TalbeVio.Enterprise
                                {
                                    { SlopeEnum.Flat, 1},
                                    { SlopeEnum.Rolling, 1.5},
-                                   { SlopeEnum.Steep, 1.7 },
-                                   { SlopeEnum.Ultrasteep, 2}
+                                   { SlopeEnum.Easyhill, 1.7 },
+                                   { SlopeEnum.Steephill, 2}
                                };
             }
         }
@@ -135,7 +135,7 @@ namespace TalbeVio.Enterprise
                     startAgeMonth = MonthsUntilMaturity;
 
             // With no start month set, the run begins in July.
-            if (monthStart == MonthEnum.NONE)
+            if (monthStart == MonthEnum.Undefined)
                 monthStart = MonthEnum.July;
 
             if (IsDairy == false)

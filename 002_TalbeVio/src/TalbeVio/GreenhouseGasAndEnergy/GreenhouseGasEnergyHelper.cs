@@ -19,7 +19,7 @@ namespace TalbeVio.GreenhouseGasAndEnergy
 {
     internal static class GreenhouseGasEnergyHelper
     {
-        public static GhGSourceEnum EnterpriseToGhGSource(LivestockEnterprise enterprise)
+        public static GhGSourceEnum EnterpriseToGhGSource(this LivestockEnterprise enterprise)
         {
             // Dairy is tested before replacements, so a type that is both maps to Dairy.
             if (enterprise is Enterprise.Dairy.DairyEnterprise)

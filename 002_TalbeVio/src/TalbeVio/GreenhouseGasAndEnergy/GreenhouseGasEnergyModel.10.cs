@@ -96,10 +96,8 @@ namespace TalbeVio.GreenhouseGasAndEnergy
         }
         private void GetFertilserSpreadApplicationMethod(Farm.Block.BaseBlock block, ref TalbeVio.Schema.GHGFertiliserApplicationMethodEnum fertliserApplicationNMethod, ref TalbeVio.Schema.GHGFertiliserApplicationMethodEnum fertliserApplicationFertMethod, ref TalbeVio.Schema.GHGFertiliserApplicationMethodEnum fertliserApplicationLimeMethod)
         {
-            // FullIntensive blocks are looked up in the settings as Flat. The fallback below still
-            // tests the unmapped topography, so only SteepIntensive and SteepNative default to
-            // aerial.
-            TalbeVio.Schema.SlopeEnum blockTopography = block.Topography == TalbeVio.Schema.SlopeEnum.FullIntensive ? TalbeVio.Schema.SlopeEnum.Flat : block.Topography;
+            // Only steep hill blocks default to aerial.
+            TalbeVio.Schema.SlopeEnum blockTopography = block.Topography;
             Func<List<GHGFootprintFertiliserApplicationMethodType>, GHGFertiliserApplicationMethodEnum> getSpreadApplicationMethod = delegate(List<GHGFootprintFertiliserApplicationMethodType> source)
             {
                 // SingleOrDefault throws if the settings list holds more than one entry for the
@@ -109,7 +107,7 @@ namespace TalbeVio.GreenhouseGasAndEnergy
                 if (applicationType != null) return applicationType.Method;
                 // With no configured method, steep blocks are spread by aircraft and every other
                 // topography by ground machinery.
-                return block.Topography == SlopeEnum.SteepIntensive || block.Topography == SlopeEnum.SteepNative ? GHGFertiliserApplicationMethodEnum.Aerial : GHGFertiliserApplicationMethodEnum.Ground;
+                return block.Topography == SlopeEnum.Steephill ? GHGFertiliserApplicationMethodEnum.Aerial : GHGFertiliserApplicationMethodEnum.Ground;
             };
 
             GHGFootprintFertiliserApplicationType applicationSettings = this._farmManager.Scenario.Resources.GreenHouseGasEnergyFootprint.Fuel.FertiliserApplication;
@@ -151,7 +149,7 @@ namespace TalbeVio.GreenhouseGasAndEnergy
             {
                 coef_slope = 1.65;
             }
-            else if (block.TypeOfBlock == BlockTypeEnum.Forage || block.TypeOfBlock == BlockTypeEnum.IrrigatedBare)
+            else if (block.TypeOfBlock == BlockTypeEnum.Fodder || block.TypeOfBlock == BlockTypeEnum.Cropping)
             {
                 coef_slope = 1.98;
             }

@@ -141,7 +141,7 @@ namespace TalbeVio.GreenhouseGasAndEnergy
 
             // Hort blocks
             areaHort = _farmManager.Blocks
-                .Where(p => p.TypeOfBlock == BlockTypeEnum.Hort)
+                .Where(p => p.TypeOfBlock == BlockTypeEnum.FruitCrop)
                 .Sum(p => p.Area);
 
             // Hort uses the dairy plastic factor at 92 per hectare of hort block area. For
@@ -152,7 +152,7 @@ namespace TalbeVio.GreenhouseGasAndEnergy
             // Crop blocks
             areaCrop = _farmManager.Blocks
                 .OfType<CropBlock>()
-                .Where(p => p.TypeOfBlock == BlockTypeEnum.Crop)
+                .Where(p => p.TypeOfBlock == BlockTypeEnum.Cropping)
                 .Sum(p => p.AreaCropping);
 
             // Crop plastic uses each crop block's cropping area rather than its full area.
@@ -208,8 +208,8 @@ namespace TalbeVio.GreenhouseGasAndEnergy
             // Every milking and crop block is cast to CropBlock. A block of either type that is
             // not a CropBlock makes the cast throw InvalidCastException.
             Double areaRegrass = _farmManager.Blocks.Where(p => 
-                        p.TypeOfBlock == BlockTypeEnum.MilkingBlock
-                        || p.TypeOfBlock == BlockTypeEnum.Crop)
+                        p.TypeOfBlock == BlockTypeEnum.Fodder
+                        || p.TypeOfBlock == BlockTypeEnum.Cropping)
                         .Select(p => (CropBlock)p)
                         .Sum(p => p.RegrassArea);
             

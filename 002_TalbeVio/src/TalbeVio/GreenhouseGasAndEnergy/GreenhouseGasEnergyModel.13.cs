@@ -159,7 +159,7 @@ namespace TalbeVio.GreenhouseGasAndEnergy
                 bool isDryWeight = supplement.IsDryWeight;
                 
                 //Estimate the amount unless it was entered as a weight
-                if ( supplement.EstimationMethod != EstimationMethodEnum.None && supplement.EstimationMethod != EstimationMethodEnum.Weight )
+                if ( supplement.EstimationMethod != EstimationMethodEnum.None && supplement.EstimationMethod != EstimationMethodEnum.Usedryweight )
                 {
                     supplementDM = Supplements.Supplements.CalculateSupplementAmount( supplement, supplement.AreaCut );
                     isDryWeight = true;
@@ -254,7 +254,7 @@ namespace TalbeVio.GreenhouseGasAndEnergy
                     priceVenison = 4.5;
                 }
 
-                DeerEnterpriseType deerType = enterprise.UnderlyingType;
+                DeerEnterpriseType deerType = (DeerEnterpriseType)enterprise.UnderlyingType;
                 // Velvet and antler yields are both valued at the velvet price. Example: 100 kg at
                 // 70 is 7000. Against 2000 kg of venison at 4.5, worth 9000, the allocation is
                 // 7000 / 16000 = 0.4375.
@@ -539,7 +539,7 @@ namespace TalbeVio.GreenhouseGasAndEnergy
                         }
                         else if ( enterprise is DeerEnterprise )
                         {
-                            DeerEnterpriseType deerEnterprise = ( _farmManager.Enterprises.Where( p => p.Id == enterprise.Id ).Select( p => p as DeerEnterprise ) ).First().UnderlyingType;
+                            DeerEnterpriseType deerEnterprise = (DeerEnterpriseType)( _farmManager.Enterprises.Where( p => p.Id == enterprise.Id ).Select( p => p as DeerEnterprise ) ).First().UnderlyingType;
                             productCalc = deerEnterprise.AnnualVelvetYield_kg + deerEnterprise.AnnualAntlerYield_kg;
                         }
                         else if ( enterprise is DairyGoatEnterprise )

@@ -68,7 +68,7 @@ namespace TalbeVio.GreenhouseGasAndEnergy
         public void BlockGreenHouseEmissionsFertiliser(BaseBlock block)
         {
             var nitrogenFert = block.FertiliserManager.AnalysisOfNitrogen.SumRecentYear(p => p.Value.N_Urea_Conc);
-            var magnesiumAnalysis = block.FertiliserManager.AnalysisOfMagnesium.Get(NutrientMgTypeEnum.MgO);
+            var magnesiumAnalysis = block.FertiliserManager.AnalysisOfMagnesium.Get(NutrientMgTypeEnum.MgOxide);
             // Urea N is turned to urea mass by dividing by 0.46, its N fraction. Lime Ca is
             // divided by 0.40 and dolomite Mg by 0.277 to give product mass.
             block.GreenhouseGasEmissions.DissolutionCO2NFert = _farmManager.GreenHouseGasEmissionFactors.CO2DissolutionUrea * (nitrogenFert / 0.46);
@@ -137,7 +137,7 @@ namespace TalbeVio.GreenhouseGasAndEnergy
             foreach (NutrientMgTypeEnum nutrientMg in Enum.GetValues(typeof(NutrientMgTypeEnum)))
             {
                 // The MgO entry uses the lime factors instead of the per-type Mg tables.
-                if (nutrientMg == NutrientMgTypeEnum.MgO)
+                if (nutrientMg == NutrientMgTypeEnum.MgOxide)
                 {
                     block.GreenhouseGasEmissions.FertCO2 += block.FertiliserManager.AnalysisOfMagnesium.Get(nutrientMg) * _farmManager.GreenHouseGasEmissionFactors.LimeCO2;
                     block.GreenhouseGasEmissions.FertEnergy += block.FertiliserManager.AnalysisOfMagnesium.Get(nutrientMg) * _farmManager.GreenHouseGasEmissionFactors.LimeEnergy;
@@ -160,7 +160,7 @@ namespace TalbeVio.GreenhouseGasAndEnergy
             block.GreenhouseGasEmissions.FertNCO2 = block.GreenhouseGasEmissions.FertNCO2 * block.Area;
             // This dolomite dissolution term is added before the area scaling, so it ends up on
             // the same block basis as the rest of FertCO2.
-            block.GreenhouseGasEmissions.FertCO2 += (_farmManager.GreenHouseGasEmissionFactors.CO2DissolutionDolomite * block.FertiliserManager.AnalysisOfMagnesium.Get(NutrientMgTypeEnum.MgO) / 0.277);
+            block.GreenhouseGasEmissions.FertCO2 += (_farmManager.GreenHouseGasEmissionFactors.CO2DissolutionDolomite * block.FertiliserManager.AnalysisOfMagnesium.Get(NutrientMgTypeEnum.MgOxide) / 0.277);
             block.GreenhouseGasEmissions.FertCO2 = block.GreenhouseGasEmissions.FertCO2 * block.Area;
             //FertEnergy
             block.GreenhouseGasEmissions.FertEnergy += block.Budget.FertiliserNutrients[NutrientEnum.K].Value*_farmManager.GreenHouseGasEmissionFactors.EnergyFertK
@@ -225,24 +225,24 @@ namespace TalbeVio.GreenhouseGasAndEnergy
         /// </summary>
         public void BlockCropResidueEmissions(CropResiduesEnum residueTreatment, CropSeqNumEnum cropSequence, double residueYield, double residueN, ref double cropResidueN2O, ref double cropResiduemethane)
         {
-            if (residueTreatment == CropResiduesEnum.ploughedIN)
+            if (residueTreatment == CropResiduesEnum.Retained)
             {
                 cropResidueN2O = (residueN * 0.01);
             }
-            else if (residueTreatment == CropResiduesEnum.burntInField)
+            else if (residueTreatment == CropResiduesEnum.Burnt)
             {
                 var carbonResidue = 0.0;
-                if (cropSequence == CropSeqNumEnum.Single)
+                if (cropSequence == CropSeqNumEnum.Undefined)
                 {
                     carbonResidue = residueYield * 0.4567;
                 }
-                else if (cropSequence == CropSeqNumEnum.wheatBarley || cropSequence == CropSeqNumEnum.maizeSilage)
+                else if (cropSequence == CropSeqNumEnum.Wheatspring || cropSequence == CropSeqNumEnum.Wheatautumn || cropSequence == CropSeqNumEnum.Barleyspring || cropSequence == CropSeqNumEnum.Maizesilage)
                 {
                     // Wheat/barley and maize silage use 4.853, about ten times the carbon fraction
                     // used for the other sequences.
                     carbonResidue = residueYield * 4.853;
                 }
-                else if (cropSequence == CropSeqNumEnum.caBeetTurnips || cropSequence == CropSeqNumEnum.caLespedezaRye)
+                else if (cropSequence == CropSeqNumEnum.FodderBeets || cropSequence == CropSeqNumEnum.Ryecornspring)
                 {
                     carbonResidue = residueYield * 0.4567;
                 }
@@ -275,7 +275,7 @@ namespace TalbeVio.GreenhouseGasAndEnergy
 
             // Only pasture and crop blocks get a per-enterprise map for supplement dry matter
             // consumed.
-            foreach (var item in _farmManager.Blocks.Where(p => p.TypeOfBlock == BlockTypeEnum.Pasture || p.TypeOfBlock == BlockTypeEnum.Crop))
+            foreach (var item in _farmManager.Blocks.Where(p => p.TypeOfBlock == BlockTypeEnum.Pastoral || p.TypeOfBlock == BlockTypeEnum.Cropping))
             {
                 SupplementMadeDryMatterConsumed.Add(item, _farmManager.Enterprises.ToKeyValuePairEnterprise());
             }
@@ -462,7 +462,7 @@ namespace TalbeVio.GreenhouseGasAndEnergy
 
             foreach (var block in _farmManager.Blocks)
             {
-                if (block.TypeOfBlock == BlockTypeEnum.Crop)
+                if (block.TypeOfBlock == BlockTypeEnum.Cropping)
                 {
                     var cropBlock = (CropBlock) block;
                     var cropArea = cropBlock.AreaCropping;

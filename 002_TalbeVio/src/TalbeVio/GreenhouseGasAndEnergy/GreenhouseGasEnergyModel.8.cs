@@ -388,11 +388,11 @@ namespace TalbeVio.GreenhouseGasAndEnergy
 
             foreach (BaseBlock block in _farmManager.Blocks)
             {
-                if (block.TypeOfBlock == BlockTypeEnum.Horticulture)
+                if (block.TypeOfBlock == BlockTypeEnum.FruitCrop)
                 {
                     block.GreenhouseGasEmissions.Source[GhGSourceEnum.Hort] = 1; //Set to 100% Hort (from to Sustainable Winegrowing NZ)
                 }
-                else if (block.TypeOfBlock == BlockTypeEnum.Cropping || block.TypeOfBlock == BlockTypeEnum.ForageCrop)
+                else if (block.TypeOfBlock == BlockTypeEnum.Cropping || block.TypeOfBlock == BlockTypeEnum.Fodder)
                 {
                     // This cast assumes every Cropping or ForageCrop block is a CropBlock. Any
                     // other type throws InvalidCastException.
@@ -403,13 +403,13 @@ namespace TalbeVio.GreenhouseGasAndEnergy
                             block2.CropManager.YieldEmissionsGHG.GhGSource[source];
                     }
                 }
-                else if (block.TypeOfBlock == BlockTypeEnum.Supplement) //--Emission and energy of supplement block come from supplement consumed
+                else if (block.TypeOfBlock == BlockTypeEnum.CutAndCarry) //--Emission and energy of supplement block come from supplement consumed
                 {
                     // Passing zero pasture leaves proportionSupp at 1, so a supplement block's
                     // sources come wholly from its supplement.
                     SetBlockGhGSourcePastureSupplements(block, 0);
                 }
-                else if (block.TypeOfBlock == BlockTypeEnum.Pasture) //--Emission and energy of pasture block come from pasture consumption and supplement consumed by the enterprises
+                else if (block.TypeOfBlock == BlockTypeEnum.Pastoral) //--Emission and energy of pasture block come from pasture consumption and supplement consumed by the enterprises
                 {
                     SetBlockGhGSourcePastureSupplements(block, block.DryMatterPastureProduction);
                 }
@@ -527,11 +527,11 @@ namespace TalbeVio.GreenhouseGasAndEnergy
             _ghgSourceFarm.Zero();
             _ghgSourceArea.Zero();
 
-            Func<BaseBlock, bool> predicateFunc = block => block.TypeOfBlock == BlockTypeEnum.Pasture ||
+            Func<BaseBlock, bool> predicateFunc = block => block.TypeOfBlock == BlockTypeEnum.Pastoral ||
                                                            block.TypeOfBlock == BlockTypeEnum.Cropping ||
-                                                           block.TypeOfBlock == BlockTypeEnum.Supplement ||
-                                                           block.TypeOfBlock == BlockTypeEnum.ForageCrop ||
-                                                           block.TypeOfBlock == BlockTypeEnum.Horticulture;
+                                                           block.TypeOfBlock == BlockTypeEnum.CutAndCarry ||
+                                                           block.TypeOfBlock == BlockTypeEnum.Fodder ||
+                                                           block.TypeOfBlock == BlockTypeEnum.FruitCrop;
 
             areaTotal = _farmManager.Blocks.Where(predicateFunc).Sum(pT => pT.Area);
 
@@ -585,7 +585,7 @@ namespace TalbeVio.GreenhouseGasAndEnergy
             _supplementGhGSource.Zero();
             foreach (BaseBlock block in _farmManager.Blocks)
             {
-                if (block.TypeOfBlock == BlockTypeEnum.Supplement || block.TypeOfBlock == BlockTypeEnum.Pasture)
+                if (block.TypeOfBlock == BlockTypeEnum.CutAndCarry || block.TypeOfBlock == BlockTypeEnum.Pastoral)
                 {
                     SetBlockGhGSourceSupplements(block);
                 }
@@ -610,7 +610,7 @@ namespace TalbeVio.GreenhouseGasAndEnergy
             _areaEnterprises = _farmManager.Enterprises.ToKeyValuePair();
             foreach (BaseBlock block in _farmManager.Blocks)
             {
-                if (block.TypeOfBlock == BlockTypeEnum.Pasture)
+                if (block.TypeOfBlock == BlockTypeEnum.Pastoral)
                 {
                     foreach (EnterpriseOnBlock enterpriseOnBlock in block.EnterpriseManager)
                     {
@@ -619,11 +619,11 @@ namespace TalbeVio.GreenhouseGasAndEnergy
 
                     areaPastureTotal += block.Area;
 
-                    if (block.Topography == SlopeEnum.EasyHill)
+                    if (block.Topography == SlopeEnum.Easyhill)
                     {
                         areaEasy += block.Area;
                     }
-                    else if (block.Topography == SlopeEnum.HardHill)
+                    else if (block.Topography == SlopeEnum.Steephill)
                     {
                         areaHard += block.Area;
                     }
@@ -632,9 +632,9 @@ namespace TalbeVio.GreenhouseGasAndEnergy
 
             // The non-pasture productive blocks are added to the total but to neither hill class.
             // Their area therefore falls into the flat proportion.
-            areaPastureTotal += _farmManager.GetBlocksOnFarm(BlockTypeEnum.Horticulture).Sum(p => p.Area)
-                                                + _farmManager.GetBlocksOnFarm(BlockTypeEnum.ForageCrop).Sum(p => p.Area)
-                                                + _farmManager.GetBlocksOnFarm(BlockTypeEnum.Supplement).Sum(p => p.Area)
+            areaPastureTotal += _farmManager.GetBlocksOnFarm(BlockTypeEnum.FruitCrop).Sum(p => p.Area)
+                                                + _farmManager.GetBlocksOnFarm(BlockTypeEnum.Fodder).Sum(p => p.Area)
+                                                + _farmManager.GetBlocksOnFarm(BlockTypeEnum.CutAndCarry).Sum(p => p.Area)
                                                 + _farmManager.GetBlocksOnFarm(BlockTypeEnum.Cropping).Sum(p => p.Area);
 
             if (areaPastureTotal > 0)

@@ -362,7 +362,7 @@ namespace TalbeVio.GreenhouseGasAndEnergy
             // When the entered usage covers pumping, a share is taken off before the usage is
             // used. That share is 25% for dairy area and 40% for other area, weighted by the dairy
             // proportion. For example, a dairy proportion of 0.5 removes 32.5%.
-            if (_farmManager.Scenario.Resources.GreenHouseGasEnergyFootprint.Electricity.UsageCoverage == TalbeVio.Schema.GHGElectricityUsageCoverageEnum.Pumping)
+            if (_farmManager.Scenario.Resources.GreenHouseGasEnergyFootprint.Electricity.UsageCoverage == TalbeVio.Schema.GHGElectricityUsageCoverageEnum.All)
             {
                 // (GHG Breakdown!DM55+GHG Breakdown!DN55)/SUM(GHG Breakdown!DM55:DN55)
                 double proportionDairy = (_ghgSourceArea[GhGSourceEnum.Dairy] + _ghgSourceArea[GhGSourceEnum.DairyGoats]) / _ghgSourceArea.Sum(p => p.Value);
@@ -540,7 +540,7 @@ namespace TalbeVio.GreenhouseGasAndEnergy
             {
                 // Regions up to and including Waikato in enum order take the first value in each
                 // pair. This depends on the order of the enum's members.
-                if (_farmManager.Scenario.Region <= TalbeVio.Schema.OverseerRegionEnum.Waikato)
+                if (_farmManager.Scenario.Region <= TalbeVio.Schema.RegionEnum.WaikatoCoromandel)
                 {
                     _fertDistance = 202D;
                     _limeDistance = 202D;
@@ -553,7 +553,7 @@ namespace TalbeVio.GreenhouseGasAndEnergy
             }
             else if (_proportionAreaEasyHill > 0.5)
             {
-                if (_farmManager.Scenario.Region <= TalbeVio.Schema.OverseerRegionEnum.Waikato)
+                if (_farmManager.Scenario.Region <= TalbeVio.Schema.RegionEnum.WaikatoCoromandel)
                 {
                     _fertDistance = 149D;
                     _limeDistance = 149D;
@@ -566,7 +566,7 @@ namespace TalbeVio.GreenhouseGasAndEnergy
             }
             else
             {
-                if (_farmManager.Scenario.Region <= TalbeVio.Schema.OverseerRegionEnum.Waikato)
+                if (_farmManager.Scenario.Region <= TalbeVio.Schema.RegionEnum.WaikatoCoromandel)
                 {
                     _fertDistance = 130D;
                     _limeDistance = 130D;
@@ -613,12 +613,12 @@ namespace TalbeVio.GreenhouseGasAndEnergy
                 // factor and the lime factor. The value is assigned rather than added, so
                 // enterprises that map to the same source overwrite each other.
                 _animalHealthCO2[GreenhouseGasEnergyHelper.EnterpriseToGhGSource(ent)] =
-                    ent.AnalysisDrench[NutrientEnum.Mg].Value * _farmManager.GreenHouseGasEmissionFactors.CO2FertMg[NutrientMgTypeEnum.Magnesia56]
+                    ent.AnalysisDrench[NutrientEnum.Mg].Value * _farmManager.GreenHouseGasEmissionFactors.CO2FertMg[NutrientMgTypeEnum.MgOxide]
                     + ent.AnalysisDrench[NutrientEnum.Na].Value * _farmManager.GreenHouseGasEmissionFactors.CO2FertNa
                     + ent.AnalysisDrench[NutrientEnum.Ca].Value * _farmManager.GreenHouseGasEmissionFactors.LimeCO2;
 
                 _animalHealthEnergy[GreenhouseGasEnergyHelper.EnterpriseToGhGSource(ent)] =
-                    ent.AnalysisDrench[NutrientEnum.Mg].Value * _farmManager.GreenHouseGasEmissionFactors.EnergyFertMg[NutrientMgTypeEnum.Magnesia56]
+                    ent.AnalysisDrench[NutrientEnum.Mg].Value * _farmManager.GreenHouseGasEmissionFactors.EnergyFertMg[NutrientMgTypeEnum.MgOxide]
                     + ent.AnalysisDrench[NutrientEnum.Na].Value * _farmManager.GreenHouseGasEmissionFactors.EnergyFertNa
                     + ent.AnalysisDrench[NutrientEnum.Ca].Value * _farmManager.GreenHouseGasEmissionFactors.LimeEnergy;
             }
@@ -708,13 +708,13 @@ namespace TalbeVio.GreenhouseGasAndEnergy
             _chemicalSpraysCO2.Zero();
             foreach (var block in _farmManager.Blocks)
             {
-                if (block.TypeOfBlock == TalbeVio.Schema.BlockTypeEnum.Arable || block.TypeOfBlock == TalbeVio.Schema.BlockTypeEnum.Pastoral
-                    || block.TypeOfBlock == TalbeVio.Schema.BlockTypeEnum.Crop)
+                if (block.TypeOfBlock == TalbeVio.Schema.BlockTypeEnum.Fodder || block.TypeOfBlock == TalbeVio.Schema.BlockTypeEnum.Pastoral
+                    || block.TypeOfBlock == TalbeVio.Schema.BlockTypeEnum.Cropping)
                 {
                     foreach (var source in (GhGSourceEnum[])Enum.GetValues(typeof(GhGSourceEnum)))
                         _chemicalSpraysCO2[source] += block.GreenhouseGasEmissions.ChemSpray * block.GreenhouseGasEmissions.Source[source];
                 }
-                else if (block.TypeOfBlock == TalbeVio.Schema.BlockTypeEnum.Horticulture)
+                else if (block.TypeOfBlock == TalbeVio.Schema.BlockTypeEnum.FruitCrop)
                 {
                     // Horticulture blocks are assumed to be FruitBlock. If they are not, the cast
                     // throws.

@@ -32,7 +32,7 @@ namespace TalbeVio.GreenhouseGasAndEnergy
                 isDryWeight = supplement.IsDryWeight;
                 // Only Manual and OfferedAmount keep the entered Weight_t. Any other method
                 // recalculates the amount from the area cut.
-                if ((supplement.EstimationMethod != EstimationMethodEnum.Manual) && (supplement.EstimationMethod != EstimationMethodEnum.OfferedAmount))
+                if ((supplement.EstimationMethod != EstimationMethodEnum.None) && (supplement.EstimationMethod != EstimationMethodEnum.Usedryweight))
                 {
                     //Automatically estimate the supplements fed
                     weight = Supplements.Supplements.CalculateSupplementAmount(supplement, supplement.AreaCut);
@@ -173,9 +173,9 @@ namespace TalbeVio.GreenhouseGasAndEnergy
                                             // supplement is spread over all pasture blocks by
                                             // area. A zero pasture area makes the percent NaN or
                                             // infinite.
-                                            area = _farmManager.Blocks.Where(p => p.TypeOfBlock == BlockTypeEnum.Pasture).Sum(p => p.Area);
+                                            area = _farmManager.Blocks.Where(p => p.TypeOfBlock == BlockTypeEnum.Pastoral).Sum(p => p.Area);
 
-                                            foreach (var block in _farmManager.Blocks.Where(p => p.TypeOfBlock == BlockTypeEnum.Pasture))
+                                            foreach (var block in _farmManager.Blocks.Where(p => p.TypeOfBlock == BlockTypeEnum.Pastoral))
                                             {
                                                 foreach (var ent in block.EnterpriseManager)
                                                 {
@@ -238,7 +238,7 @@ namespace TalbeVio.GreenhouseGasAndEnergy
             {
                 if (supplementTimingRule is SupplementFedEvenlyOnBlocksTimingRuleType)
                 {
-                    blockPastures = _farmManager.Blocks.Where(p => p.TypeOfBlock == BlockTypeEnum.Pasture);
+                    blockPastures = _farmManager.Blocks.Where(p => p.TypeOfBlock == BlockTypeEnum.Pastoral);
                     var rule = ((supplementTimingRule as SupplementFedEvenlyOnBlocksTimingRuleType)).Clone();
                     // The rule is cloned so that rewriting PastureSupplementMonth with the even
                     // pastoral proportions leaves the scenario's own rule unchanged.

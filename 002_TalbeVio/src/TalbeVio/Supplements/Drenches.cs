@@ -88,11 +88,11 @@ namespace TalbeVio.Supplements
 
                 foreach (var supp in items)
                 {
-                    bulkResult.CreateItem("Magnesium oxide", ReportUnitEnum.kgPerYear, supp.MgOxide_kgYr);
-                    bulkResult.CreateItem("Magnesium sulphate", ReportUnitEnum.kgPerYear, supp.MgSulphate_kgYr);
-                    bulkResult.CreateItem("Magnesium chloride", ReportUnitEnum.kgPerYear, supp.MgChloride_kgYr);
-                    bulkResult.CreateItem("Salt", ReportUnitEnum.kgPerYear, supp.Salt_kgYr);
-                    bulkResult.CreateItem("Lime flour", ReportUnitEnum.kgPerYear, supp.LimeFlour_kgYr);
+                    bulkResult.CreateItem("Magnesium oxide", ReportUnitEnum.KgYr, supp.MgOxide_kgYr);
+                    bulkResult.CreateItem("Magnesium sulphate", ReportUnitEnum.KgYr, supp.MgSulphate_kgYr);
+                    bulkResult.CreateItem("Magnesium chloride", ReportUnitEnum.KgYr, supp.MgChloride_kgYr);
+                    bulkResult.CreateItem("Salt", ReportUnitEnum.KgYr, supp.Salt_kgYr);
+                    bulkResult.CreateItem("Lime flour", ReportUnitEnum.KgYr, supp.LimeFlour_kgYr);
                 }
             }
         }
@@ -253,7 +253,7 @@ namespace TalbeVio.Supplements
                     {
                         // The Salt entry is skipped, so only the individual elements of the block
                         // are totalled.
-                        if (item.Nutrient != NutrientEnum.Salt)
+                        if (item.Nutrient != NutrientEnum.H)
                         {
                             result[item.Nutrient].Value += item.Value * amount;
                         }
@@ -296,14 +296,14 @@ namespace TalbeVio.Supplements
             // Mg sulphate also contributes S.
             switch (item.MgMaterial)
             {
-                case MgSourceEnum.MgSulphate:
+                case MgSourceEnum.EpsomsaltsMgsulphate:
                     mgConvert = 0.099;
                     mgOxideConvert = 0.13;
                     break;
-                case MgSourceEnum.MagnesiumChloride :
+                case MgSourceEnum.Magnesiumchloride :
                     mgConvert = 0.145;
                     break;
-                case MgSourceEnum.Mg54:
+                case MgSourceEnum.Magnesiumoxide:
                     mgConvert = 0.6;
                     break;
                 default:

@@ -66,11 +66,11 @@ namespace TalbeVio.Supplements
                     break;
                 case SupplementTypeDryMatterCalculationEnum.SilageWilted:
                     // Baled hay or haylage Routh (pg 45)
-                    kgpm3 = packaging == PackagingMethodEnum.Bale ? 155 : 133;
+                    kgpm3 = packaging == PackagingMethodEnum.Squarebales ? 155 : 133;
                     break;
                 case SupplementTypeDryMatterCalculationEnum.Summer:
                     // Baled hay or haylage(Routh pg 45)
-                    kgpm3 = packaging == PackagingMethodEnum.Bale ? 186 : 156;
+                    kgpm3 = packaging == PackagingMethodEnum.Squarebales ? 186 : 156;
                     break;
             }
             return kgpm3;
@@ -92,11 +92,11 @@ namespace TalbeVio.Supplements
                     case SupplementTypeDryMatterCalculationEnum.SilageWilted:
                         // kg DM per hectare per cut. Managed cropping pasture overrides these with
                         // 1500, or 3000 in autumn.
-                        kgpha = packaging == PackagingMethodEnum.Bale ? 2300 : 3600;
+                        kgpha = packaging == PackagingMethodEnum.Squarebales ? 2300 : 3600;
                         break;
                     case SupplementTypeDryMatterCalculationEnum.Summer:
                         // No value (use silage)
-                        kgpha = packaging == PackagingMethodEnum.Bale ? 3300 : 5100;
+                        kgpha = packaging == PackagingMethodEnum.Squarebales ? 3300 : 5100;
                         break;
                 }
             }
@@ -133,7 +133,7 @@ namespace TalbeVio.Supplements
             {
                 // Get bale volume
 
-                if (s.PackagingMethod == PackagingMethodEnum.Bale)
+                if (s.PackagingMethod == PackagingMethodEnum.Squarebales)
                     v_area = s.BaleHeight_cm / 100.0 * s.BaleWidth_cm / 100.0 * s.BaleDepth_cm / 100.0;
                 else
                 {

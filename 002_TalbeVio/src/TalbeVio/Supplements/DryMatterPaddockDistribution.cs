@@ -135,7 +135,7 @@ namespace TalbeVio.Supplements
             _areaConsumed = GetDistributionAreaOverPastoral();
             foreach( var blockOfLand in FarmManager.Blocks )
             {
-                if( blockOfLand.TypeOfBlock == BlockTypeEnum.Pasture )
+                if( blockOfLand.TypeOfBlock == BlockTypeEnum.Pastoral )
                 {
                     StoreAllocationAgainstBlock( rule, blockOfLand );
                 }
@@ -231,12 +231,12 @@ namespace TalbeVio.Supplements
 
         double GetDistributionAreaOverPastoral()
         {
-            return FarmManager.GetBlocksOnFarm( BlockTypeEnum.Pasture ).Sum( p => p.Area );
+            return FarmManager.GetBlocksOnFarm( BlockTypeEnum.Pastoral ).Sum( p => p.Area );
         }
 
         IEnumerable<EnterpriseOnBlock> FilterEnterprisesOnBlocks( IEnumerable<EnterpriseOnBlock> source )
         {
-            return source.Where( p => p.Block.TypeOfBlock == BlockTypeEnum.Pasture );
+            return source.Where( p => p.Block.TypeOfBlock == BlockTypeEnum.Pastoral );
         }
 
         double GetDistributionAreaToEnterprise( int enterpriseId )

@@ -110,8 +110,8 @@ namespace TalbeVio.Supplements
             // how well the goats used the feed.
             binUtilisation = Utilisation.GetBin(bin);
             double blocks = Utilisation.GetPaddock(SuppUtilPaddockEnum.Blocks);
-            SupplementCategoryGeneralType category = Rule.Supplement.CategoryGeneralType;            
-            if (leftOverFeedingWinteringPad.Fate == LeftOverFateEnum.Enterprise)
+            SupplementGeneralTypeEnum category = Rule.Supplement.CategoryGeneralType;            
+            if (leftOverFeedingWinteringPad.Fate == LeftOverFateEnum.FedToEnterprises)
             {
                 foreach (LivestockEnterprise enterprise in FarmManager.Enterprises)
                 {
@@ -123,7 +123,7 @@ namespace TalbeVio.Supplements
 
                     if (percentageShare > 0)
                     {
-                        if (leftOverFeedingWinteringPad.Place == LeftOverPlaceEnum.OnWinteringPad)
+                        if (leftOverFeedingWinteringPad.Place == LeftOverPlaceEnum.WinteringPadOrBarn)
                         {
                             utilizedDryMatter = dryMatterPossibility * binUtilisation * percentageShare;
                             utilizedMetabolicEnergy = metabolicEnergyPossibility * binUtilisation *  percentageShare;

@@ -53,7 +53,7 @@ namespace TalbeVio.Supplements
 				.DefaultIfEmpty(new LeftOverFeedingWinteringPadRuleType())
 				.First();
 
-			if (structRule.Fate == LeftOverFateEnum.LeftOnPasture)
+			if (structRule.Fate == LeftOverFateEnum.FedToEnterprises)
 			{
 				double storeUtilisedNutrients;
 				double storeUtilisedNutrientsWP;
@@ -79,7 +79,7 @@ namespace TalbeVio.Supplements
 
 						nutrients = (supplementNutrient * percentage);
 
-						if (structRule.Place == LeftOverPlaceEnum.OnWinteringPad)
+						if (structRule.Place == LeftOverPlaceEnum.WinteringPadOrBarn)
 						{
 							foreach (MonthEnum month in MonthEnumEnumerator.GetValues())
 							{
@@ -159,16 +159,16 @@ namespace TalbeVio.Supplements
 				var dairyGoat = FarmManager.GetEnterprise<DairyGoatEnterprise>();
 				// The OnFarm fate is recorded only when the farm has a dairy goat enterprise.
 				// Without one, the nutrient is dropped.
-				if (dairyGoat != null && structRule.Fate == LeftOverFateEnum.OnFarm)
+				if (dairyGoat != null && structRule.Fate == LeftOverFateEnum.AddedToEffluentSystem)
 				{
 					storeNutrientsAgainstWP(dairyGoat).UnUtilisedNutrients[nutrient].Value =
 						storeNutrientsAgainstWP(dairyGoat).UnUtilisedNutrients[nutrient].Value + supplementNutrient;
 				}
-				else if (structRule.Fate == LeftOverFateEnum.CompostedInFarm)
+				else if (structRule.Fate == LeftOverFateEnum.Composted)
 				{
 					composted.SupplementComposted[nutrient].Value = composted.SupplementComposted[nutrient].Value + supplementNutrient;
 				}
-				else if (structRule.Fate == LeftOverFateEnum.Reexported)
+				else if (structRule.Fate == LeftOverFateEnum.Exported)
 				{
 					composted.SupplementNutrientReexported[nutrient].Value = composted.SupplementNutrientReexported[nutrient].Value +
 					                                                         supplementNutrient;
@@ -782,7 +782,7 @@ namespace TalbeVio.Supplements
 			else
 			{
 				section.CreateItem("Number of cuts", supplement.NumberCuts);
-				if (supplement.PastureType == PastureTypeEnum.ryegrasswithmorethan10prwhiteclover)
+				if (supplement.PastureType == PastureTypeEnum.Ryegrasswhiteclover)
 				{
 					section.CreateItem("Number of cuts in autumn", supplement.NumberCutsAutumn);
 				}

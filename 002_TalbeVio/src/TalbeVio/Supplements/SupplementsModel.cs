@@ -188,7 +188,7 @@ namespace TalbeVio.Supplements
             // Any estimation method other than NotSpecified or ConsumptionRate derives the amount
             // from the area cut. That result is already dry weight, so the dry-matter conversion
             // below is skipped.
-            if (supplement.EstimationMethod != EstimationMethodEnum.NotSpecified && supplement.EstimationMethod != EstimationMethodEnum.ConsumptionRate)
+            if (supplement.EstimationMethod != EstimationMethodEnum.None && supplement.EstimationMethod != EstimationMethodEnum.Usedryweight)
             {
                 weightSupType = CalculateSupplementAmount(supplement, supplement.AreaCut);
                 isDryWeight = true;
@@ -244,7 +244,7 @@ namespace TalbeVio.Supplements
                     case NutrientEnum.Na:
                         nutrientConcentration = supplement.SupNa / 100.0;
                         break;
-                    case NutrientEnum.EC:
+                    case NutrientEnum.H:
                         // EC is scaled by 1/1000, whereas the other nutrients are percentages
                         // scaled by 1/100.
                         nutrientConcentration = CalculateEC(supplement.SupP, supplement.SupK, supplement.SupS, supplement.SupCa, supplement.SupMg, supplement.SupNa, supplement.SupCl) / 1000.0;
@@ -447,7 +447,7 @@ namespace TalbeVio.Supplements
 
             foreach (NutrientEnum nutrient in Enum.GetValues(typeof(NutrientEnum)))
             {
-                if (nutrient == NutrientEnum.EC)
+                if (nutrient == NutrientEnum.H)
                 {
                     nutrientConcentration = CalculateEC(nutrients[NutrientEnum.P].Value, nutrients[NutrientEnum.K].Value, nutrients[NutrientEnum.S].Value, nutrients[NutrientEnum.Ca].Value, nutrients[NutrientEnum.Mg].Value, nutrients[NutrientEnum.Na].Value, 0) / 1000.0;
 
@@ -620,7 +620,7 @@ namespace TalbeVio.Supplements
             1 * (k * 10 / _mW[NutrientEnum.K].Value) -
             1 * (p * 10 / _mW[NutrientEnum.P].Value) -
             2 * (s * 10 / _mW[NutrientEnum.S].Value) -
-            1 * (cl * 10 / _mW[NutrientEnum.EC].Value);
+            1 * (cl * 10 / _mW[NutrientEnum.H].Value);
         }
         #endregion
 
@@ -827,15 +827,15 @@ namespace TalbeVio.Supplements
                     block.SupplementRemoval.TotalSupplementDryMatterWrapped += drymatterRemovedModel.GetTotalWrapped();
                     _needToRedistributeSupplements |= drymatterRemovedModel.IsSupplementRedistributionRequired();
                 }
-                else if (block.TypeOfBlock == BlockTypeEnum.FodderCrop)
+                else if (block.TypeOfBlock == BlockTypeEnum.Fodder)
                 {
                     ((FodderCropBlock)block).CalculateDryMatterFromSupplementsProduced();
                 }
-                else if (block.TypeOfBlock == BlockTypeEnum.Crop)
+                else if (block.TypeOfBlock == BlockTypeEnum.Cropping)
                 {
                     ((CropBlock)block).CalculateDryMatterFromSupplementsProduced();
                 }
-                else if (block.TypeOfBlock == BlockTypeEnum.Fruit)
+                else if (block.TypeOfBlock == BlockTypeEnum.FruitCrop)
                 {
                     ((FruitBlock)block).CalculateDryMatterFromSupplementsProduced();
                 }

@@ -142,7 +142,7 @@ namespace TalbeVio.Supplements
                 // ME is skipped here because it is derived below from the other concentrations,
                 // not scaled from pasture. That calculation needs DM, CP, SU, NDF, FOM and ADF to
                 // be filled first.
-                if (nutrient != NutrientEnum.ME)
+                if (nutrient != NutrientEnum.H)
                 {
                     remNutrients[nutrient].Value = GetRemovalConcentrations(
                         pastureNutrientConcentration[nutrient].Value,
@@ -152,15 +152,15 @@ namespace TalbeVio.Supplements
 
             // The calculated energy is divided by 1000 and multiplied by 100, a net factor of one
             // tenth. For example, 110 becomes 11.
-            remNutrients[NutrientEnum.ME].Value = SupplementsModel.
+            remNutrients[NutrientEnum.H].Value = SupplementsModel.
                 CalculateEC(
 #region Arguments
-                    remNutrients[NutrientEnum.DM].Value,
-                    remNutrients[NutrientEnum.CP].Value,
-                    remNutrients[NutrientEnum.SU].Value,
-                    remNutrients[NutrientEnum.NDF].Value,
-                    remNutrients[NutrientEnum.FOM].Value,
-                    remNutrients[NutrientEnum.ADF].Value,
+                    remNutrients[NutrientEnum.P].Value,
+                    remNutrients[NutrientEnum.K].Value,
+                    remNutrients[NutrientEnum.S].Value,
+                    remNutrients[NutrientEnum.Ca].Value,
+                    remNutrients[NutrientEnum.Mg].Value,
+                    remNutrients[NutrientEnum.Na].Value,
                     pastureOut) / 1000 * 100;
 #endregion
 
@@ -193,15 +193,15 @@ namespace TalbeVio.Supplements
             // block's pasture concentration. Only ME is recalculated, with the potassium-dependent
             // pasture factor.
             var remNutrients = _supplementDatabase.GetSupplementNutrients(supplementCategoryType, supplementName);
-            remNutrients[NutrientEnum.ME].Value = SupplementsModel.
+            remNutrients[NutrientEnum.H].Value = SupplementsModel.
                 CalculateEC(
 #region Arguments
-                    remNutrients[NutrientEnum.DM].Value,
-                    remNutrients[NutrientEnum.CP].Value,
-                    remNutrients[NutrientEnum.SU].Value,
-                    remNutrients[NutrientEnum.NDF].Value,
-                    remNutrients[NutrientEnum.FOM].Value,
-                    remNutrients[NutrientEnum.ADF].Value,
+                    remNutrients[NutrientEnum.P].Value,
+                    remNutrients[NutrientEnum.K].Value,
+                    remNutrients[NutrientEnum.S].Value,
+                    remNutrients[NutrientEnum.Ca].Value,
+                    remNutrients[NutrientEnum.Mg].Value,
+                    remNutrients[NutrientEnum.Na].Value,
                     pastureOut) / 1000 * 100;
 #endregion
             return remNutrients;
@@ -450,7 +450,7 @@ namespace TalbeVio.Supplements
                         foreach (var enterpriseOnBlock in
                                 FarmManager.AnimalsOnBlock.Where(p => p.Enterprise.Id == feedSupplementOnBlocksRuleType.EnterpriseID))
                         {
-                            if (enterpriseOnBlock.Block.TypeOfBlock == BlockTypeEnum.Pasture)
+                            if (enterpriseOnBlock.Block.TypeOfBlock == BlockTypeEnum.Pastoral)
                             {
                                 enterpriseOnBlock.Block.Budget.SupplementAdded[nutrient].Value +=
                                     amountOfNutrient * (enterpriseOnBlock.Block.Area * enterpriseOnBlock.PercentageOfPastureConsumed / 100) / _areaCovered / enterpriseOnBlock.Block.Area;
@@ -482,7 +482,7 @@ namespace TalbeVio.Supplements
                     {
                         // With no enterprise or user block selection, every pasture block on the
                         // farm receives supplement in proportion to its area.
-                        foreach (var block in FarmManager.GetBlocksOnFarm(BlockTypeEnum.Pasture))
+                        foreach (var block in FarmManager.GetBlocksOnFarm(BlockTypeEnum.Pastoral))
                         {
                             totalUnutilisation +=
                                 SetSupplementAddedAndGetUnUtilised(block, nutrient, amountOfNutrient / _areaCovered, (amountOfNutrient - storageLoss) * block.Area / _areaCovered,

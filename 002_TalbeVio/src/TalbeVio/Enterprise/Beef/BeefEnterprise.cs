@@ -68,7 +68,7 @@ namespace TalbeVio.Enterprise.Beef
         /// <summary>
         /// Indexed by slope; a slope with no entry throws KeyNotFoundException in GetSlopeTransfer.
         /// </summary>
-        private static Dictionary<SlopeEnum, double> _slopeTransfer = new Dictionary<SlopeEnum, double>() { { SlopeEnum.Flat, 0.05 }, { SlopeEnum.Rolling, 0.15 }, { SlopeEnum.Strong_rolling, 0.24 }, { SlopeEnum.Steep, 0.48 } };
+        private static Dictionary<SlopeEnum, double> _slopeTransfer = new Dictionary<SlopeEnum, double>() { { SlopeEnum.Flat, 0.05 }, { SlopeEnum.Rolling, 0.15 }, { SlopeEnum.Easyhill, 0.24 }, { SlopeEnum.Steephill, 0.48 } };
 
         private static CompositeNutrient _animalNutrients = CompositeNutrient.Create(3.26,0.8,0.22,0.39,1.64,0.04,0.09,0);
 
@@ -206,15 +206,15 @@ namespace TalbeVio.Enterprise.Beef
         {
             switch (cloverLevel)
             {
-                case (CloverLevelsEnum.Low):
+                case (CloverLevelsEnum.Verylow):
                     return 0.04;
-                case (CloverLevelsEnum.Moderate):
+                case (CloverLevelsEnum.Low):
                     return 0.09;
-                case (CloverLevelsEnum.High):
+                case (CloverLevelsEnum.Medium):
                     return 0.145;
-                case (CloverLevelsEnum.Very_High):
+                case (CloverLevelsEnum.High):
                     return 0.225;
-                case (CloverLevelsEnum.Extreme):
+                case (CloverLevelsEnum.Veryhigh):
                     return 0.325;
             }
             // Any clover level not listed above is rejected instead of defaulting.

@@ -50,7 +50,7 @@ namespace TalbeVio.Enterprise.Beef
 
       var breed = Utils.GetEnum<TalbeVio.Schema.BeefBreedEnum>(Parameters.Breed);
       // The listed breeds use a KlBreedWeight of 16.5.
-      if (new[] { Schema.BeefBreedEnum.Blonde, Schema.BeefBreedEnum.Saler, Schema.BeefBreedEnum.Limousin, Schema.BeefBreedEnum.Simmetal, Schema.BeefBreedEnum.Charolais }.Contains(breed))
+      if (new[] { Schema.BeefBreedEnum.Blonde, Schema.BeefBreedEnum.Saler, Schema.BeefBreedEnum.Limousin, Schema.BeefBreedEnum.Simmental, Schema.BeefBreedEnum.Charolais }.Contains(breed))
         this.KlBreedWeight = 16.5;
 
       return result;

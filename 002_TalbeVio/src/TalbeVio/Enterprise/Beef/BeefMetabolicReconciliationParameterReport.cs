@@ -40,12 +40,12 @@ namespace TalbeVio.Enterprise.Beef
             section.CreateItem(@"Percent replacements", @"%", entType.ReplacementRate, ZeroOrMore);
 
             // An unset month marks the date as not entered, so the day is not shown on its own.
-            if (entType.ParturitionMonth != MonthEnum.NotDefined)
+            if (entType.ParturitionMonth != MonthEnum.Undefined)
                 section.CreateItem(@"Mean calving date", string.Format("{0} {1}", entType.ParturitionDay, entType.ParturitionMonth));
             else
                 section.CreateItem(@"Mean calving date", @"Not entered");
 
-            if (entType.WeaningMonth != MonthEnum.NotDefined)
+            if (entType.WeaningMonth != MonthEnum.Undefined)
                 section.CreateItem(@"Mean weaning date", string.Format("{0} {1}", entType.WeaningDay, entType.WeaningMonth));
             else
                 section.CreateItem(@"Mean weaning date", @"Not entered");
@@ -64,7 +64,7 @@ namespace TalbeVio.Enterprise.Beef
             var stockBeef = stock as BeefMonthlyStockClassType;
             var mobReport = base.NewInstanceOfMobReport(stock, breed);
             if (stock.Sex == SexEnum.Female && stock.Breeding)
-                mobReport.Mated = GetXmlEnumAttributeValue(stockBeef.Mated ? MatedEnum.Yes : MatedEnum.No);
+                mobReport.Mated = GetXmlEnumAttributeValue(stockBeef.Mated ? MatedEnum.Mated : MatedEnum.NotMated);
 
             return mobReport;
         }

@@ -68,7 +68,7 @@ namespace TalbeVio.Enterprise.Beef
                     if (HasNumber(item.ListOfMonthNumbers))
                     {
                         BeefBreedEnum breed = item.Breed;
-                        bool lactatingFemale = item.ReproStatus == ReproStatusEnum.SingleOrPlural && item.Sex == SexEnum.Female;
+                        bool lactatingFemale = item.ReproStatus == ReproStatusEnum.Lactating && item.Sex == SexEnum.Female;
                         bool mixedAge = item.MixedAge;
                         bool isBreding = item.Breeding;
                         bool isBreedingMob = IsBreeding(item);
@@ -193,7 +193,7 @@ namespace TalbeVio.Enterprise.Beef
                             parameters.MixedAge = mixedAge;
                             parameters.Male = item.Sex == SexEnum.Male;
                             parameters.MixedSex = item.Sex == SexEnum.MixedSex;
-                            parameters.OnceADayMilking = OnceADayMilkingEnum.No;
+                            parameters.OnceADayMilking = OnceADayMilkingEnum.Never;
                             parameters.PercentageBorn = birthPercentage;
                             parameters.ProportionOnPads = properationOfEnterpriseOnWinteringPad;
                             parameters.SRW = maxRelativeWeight;
@@ -346,8 +346,8 @@ namespace TalbeVio.Enterprise.Beef
                 // than 14 months at start.
                 if (lactatingFemale ||
                     (stockClass.Breeding && stockClass.Sex == SexEnum.Female && stockClass.Mated) ||
-                    (stockClass.ReproStatus == ReproStatusEnum.Hogget && stockClass.Source == EnterpriseMobSourceEnum.Born) ||
-                    (stockClass.ReproStatus == ReproStatusEnum.Hogget && stockClass.Source != EnterpriseMobSourceEnum.Born && lwtStartAge > 14))
+                    (stockClass.ReproStatus == ReproStatusEnum.Pregnant && stockClass.Source == EnterpriseMobSourceEnum.FromFarm) ||
+                    (stockClass.ReproStatus == ReproStatusEnum.Pregnant && stockClass.Source != EnterpriseMobSourceEnum.FromFarm && lwtStartAge > 14))
                 {
                     return true;
                 }
@@ -363,7 +363,7 @@ namespace TalbeVio.Enterprise.Beef
             /// </returns>
             private bool IsReplacementsMob(StockClassType stockClass)
             {
-                return stockClass.Fate == EnterpriseMobFateEnum.ReplacementInUse && stockClass.Sex == SexEnum.Female && !stockClass.MixedAge;
+                return stockClass.Fate == EnterpriseMobFateEnum.RemainOnFarm && stockClass.Sex == SexEnum.Female && !stockClass.MixedAge;
             }
 
             private bool IsWeanedFromFarm(StockClassType stockClass)
@@ -373,7 +373,7 @@ namespace TalbeVio.Enterprise.Beef
 
             private bool IsBreeding(StockClassType stockClass)
             {
-                return stockClass.ReproStatus == ReproStatusEnum.SingleOrPlural &&
+                return stockClass.ReproStatus == ReproStatusEnum.Lactating &&
                     stockClass.Mature &&
                     stockClass.Breeding;
             }
@@ -395,11 +395,11 @@ namespace TalbeVio.Enterprise.Beef
                 double result = 0;
 
                 // Mature hoggets are given a full 100 percent birth rate.
-                if (item.ReproStatus == ReproStatusEnum.Hogget && item.Mature)
+                if (item.ReproStatus == ReproStatusEnum.Pregnant && item.Mature)
                 {
                     result = 100;
                 }
-                else if (item.ReproStatus == ReproStatusEnum.SingleOrPlural)
+                else if (item.ReproStatus == ReproStatusEnum.Lactating)
                 {
                     result = _beefData.ParturitionPercentage;
                     // A zero parturition input falls back to the default birth percentage.
@@ -433,7 +433,7 @@ namespace TalbeVio.Enterprise.Beef
                     // Mixed-sex mobs count half their ME as male.
                     result = monthlyME * monthlyNumberAnimals * 0.5;
                 }
-                else if (sex == SexEnum.Male || sex == SexEnum.Neutered)
+                else if (sex == SexEnum.Male || sex == SexEnum.Castrated)
                 {
                     // Neutered stock count as male here.
                     result = monthlyME * monthlyNumberAnimals;
@@ -491,7 +491,7 @@ namespace TalbeVio.Enterprise.Beef
 
                 double maxWeight = weight.MaxWeight;
 
-                if (sex == SexEnum.Neutered)
+                if (sex == SexEnum.Castrated)
                 {
                     // Inverts a linear fit of mature weight from weaning weight, e.g. 400 kg gives
                     // (400 - 7.8505) / 1.1121 ≈ 352.6.

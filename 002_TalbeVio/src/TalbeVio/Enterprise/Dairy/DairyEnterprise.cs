@@ -84,7 +84,7 @@ namespace TalbeVio.Enterprise.Dairy
         /// </summary>
         private static Dictionary<SlopeEnum, double> _slopeTransfer = new Dictionary<SlopeEnum, double>()
         {
-            {SlopeEnum.Flat, 0.020} , {SlopeEnum.Rolling, 0.086} , {SlopeEnum.Steep, 0.10}, {SlopeEnum.VerySteep, 0.16}
+            {SlopeEnum.Flat, 0.020} , {SlopeEnum.Rolling, 0.086} , {SlopeEnum.Easyhill, 0.10}, {SlopeEnum.Steephill, 0.16}
         };
         /// <summary>
         /// Nutrient content of live weight, shared by every dairy enterprise because it is static
@@ -197,7 +197,7 @@ namespace TalbeVio.Enterprise.Dairy
             {
                 foreach (DairyMonthlyStockClassType item in _underlyingType.ListOfMonthlyStockRecs)
                 {
-                    if (item.ReproStatus == ReproStatusEnum.Breeding)
+                    if (item.ReproStatus == ReproStatusEnum.Lactating)
                     {
                         all.Add(item.CalvingTimes);
                     }
@@ -230,15 +230,15 @@ namespace TalbeVio.Enterprise.Dairy
         {
             switch (cloverLevel)
             {
-                case CloverLevelsEnum.None:
+                case CloverLevelsEnum.Verylow:
                     return 0.05;
-                case CloverLevelsEnum.Minor:
+                case CloverLevelsEnum.Low:
                     return 0.1;
-                case CloverLevelsEnum.Moderate:
+                case CloverLevelsEnum.Medium:
                     return 0.17;
-                case CloverLevelsEnum.Major:
+                case CloverLevelsEnum.High:
                     return 0.25;
-                case CloverLevelsEnum.Rotation:
+                case CloverLevelsEnum.Veryhigh:
                     return 0.35;
             }
             throw new NotSupportedException("The CloverLevel [" + cloverLevel + "] is not supported ");
@@ -250,7 +250,7 @@ namespace TalbeVio.Enterprise.Dairy
         {
             // Acidity removed is tied to milk volume. MilkYield is set during the metabolic
             // calculation, so this must run after it. Both arguments are ignored.
-            ProductNutrientsRemoved[NutrientEnum.Acidity].Value = MilkYield * -5.4e-05;
+            ProductNutrientsRemoved[NutrientEnum.H].Value = MilkYield * -5.4e-05;
         }
         #endregion
 
@@ -647,7 +647,7 @@ namespace TalbeVio.Enterprise.Dairy
 
                     DairyBreedEnum breed = type.Breed;
                     // Any female class counts as lactating, not only breeding classes.
-                    bool lactating = type.ReproStatus == ReproStatusEnum.Breeding || type.Sex == SexEnum.Female; // type of animal is lactating
+                    bool lactating = type.ReproStatus == ReproStatusEnum.Lactating || type.Sex == SexEnum.Female; // type of animal is lactating
                     bool gestatingFemale = lactating; // either for gestating or for lactating female
                     bool isTypeMixedAge = true; // see if the mob is popoulated by stock of different classes
                     bool includeInBreeding = true;
@@ -774,7 +774,7 @@ namespace TalbeVio.Enterprise.Dairy
                         MatureWeight = currentWeight,
                         MixedAge = isTypeMixedAge,
                         Male = type.Sex == SexEnum.Male,
-                        MixedSex = type.Sex == SexEnum.Mixed,
+                        MixedSex = type.Sex == SexEnum.MixedSex,
                         OnceADayMilking = _dairyData.OnceADayMilking,
                         ProportionOnPads = proportionOnPads,
                         PercentageBorn = 100,
@@ -925,7 +925,7 @@ namespace TalbeVio.Enterprise.Dairy
 
             private bool IsMilkingHerd(StockClassType stockClass)
             {
-                return stockClass.Sex == SexEnum.Female && stockClass.ReproStatus == ReproStatusEnum.Breeding;
+                return stockClass.Sex == SexEnum.Female && stockClass.ReproStatus == ReproStatusEnum.Lactating;
             }
 
             private TalbeVio.Generic.Calendar.MonthData<int> GetBreedingNumbers(StockClassType stockClass, int femaleBreedingNumbers, MonthEnum birthMonth, double replacementRate)

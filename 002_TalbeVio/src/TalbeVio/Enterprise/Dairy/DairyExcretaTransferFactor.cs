@@ -13,21 +13,21 @@ namespace TalbeVio.Enterprise.Dairy
         static Dictionary<OnceADayMilkingEnum, double> _onceADayShedFactor = new Dictionary<OnceADayMilkingEnum, double>()
             {
                 {OnceADayMilkingEnum.Never, 1.0},
-                {OnceADayMilkingEnum.Daily, 0.8},
-                {OnceADayMilkingEnum.weekdays, 0.97},
-                {OnceADayMilkingEnum.Weekends, 0.97},
-                {OnceADayMilkingEnum.Evening, 0.93},
-                {OnceADayMilkingEnum.Morning, 0.9}
+                {OnceADayMilkingEnum.Allseason, 0.8},
+                {OnceADayMilkingEnum.Duringcalving, 0.97},
+                {OnceADayMilkingEnum.Duringdryingoff, 0.97},
+                {OnceADayMilkingEnum.Duringcalvinganddryingoff, 0.93},
+                {OnceADayMilkingEnum.Halfofseason, 0.9}
             };
 
         static Dictionary<OnceADayMilkingEnum, double> _onceADayRaceFactor = new Dictionary<OnceADayMilkingEnum, double>()
             {
                 {OnceADayMilkingEnum.Never, 1.0},
-                {OnceADayMilkingEnum.Daily, 0.7},
-                {OnceADayMilkingEnum.weekdays, 0.95},
-                {OnceADayMilkingEnum.Weekends, 0.95},
-                {OnceADayMilkingEnum.Evening, 0.9},
-                {OnceADayMilkingEnum.Morning, 0.85}
+                {OnceADayMilkingEnum.Allseason, 0.7},
+                {OnceADayMilkingEnum.Duringcalving, 0.95},
+                {OnceADayMilkingEnum.Duringdryingoff, 0.95},
+                {OnceADayMilkingEnum.Duringcalvinganddryingoff, 0.9},
+                {OnceADayMilkingEnum.Halfofseason, 0.85}
             };
 
         public DairyExcretaTransferFactor(TalbeVio.Schema.OnceADayMilkingEnum onceADayMilking)

@@ -184,11 +184,11 @@ namespace TalbeVio.Enterprise.Dairy
     {
       switch (onceMilk)
       {
-        case OnceADayMilkingEnum.None:
+        case OnceADayMilkingEnum.Never:
           return 1.0;
-        case OnceADayMilkingEnum.Full:
+        case OnceADayMilkingEnum.Allseason:
           return 0.50;
-        case OnceADayMilkingEnum.FirstQuarter:
+        case OnceADayMilkingEnum.Duringcalving:
           if (daysLactating < 30)
           {
             return 0.5;
@@ -198,7 +198,7 @@ namespace TalbeVio.Enterprise.Dairy
             return 1.0;
           }
 
-        case OnceADayMilkingEnum.LastQuarter:
+        case OnceADayMilkingEnum.Duringdryingoff:
           if (daysLactating > (lactationLength - 30))
           {
             return 0.5;
@@ -208,7 +208,7 @@ namespace TalbeVio.Enterprise.Dairy
             return 1.0;
           }
 
-        case OnceADayMilkingEnum.Ends:
+        case OnceADayMilkingEnum.Duringcalvinganddryingoff:
           if (daysLactating < 30)
           {
             return 0.5;
@@ -222,7 +222,7 @@ namespace TalbeVio.Enterprise.Dairy
             return 1.0;
           }
 
-        case OnceADayMilkingEnum.Seasonal:
+        case OnceADayMilkingEnum.Halfofseason:
           // Halves yield over the second half of lactation.
           if (daysLactating > (lactationLength / 2.0))
           {

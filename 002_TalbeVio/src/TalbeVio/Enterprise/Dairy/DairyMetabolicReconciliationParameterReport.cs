@@ -59,7 +59,7 @@ namespace TalbeVio.Enterprise.Dairy
             foreach (var stock in ent.ListOfMonthlyStockRecs)
             {
                 // Only female stock records get a calving times section, one section per record.
-                if (stock.ReproStatus == ReproStatusEnum.Female)
+                if (stock.ReproStatus == ReproStatusEnum.Lactating)
                 {
                     var list = new System.Collections.Generic.List<CalvingTimesType> { stock.CalvingTimes };
                     ParametersSectionReportType section = new DairyParameterReportSection().CreateCalvingTimesSection(list, true);

@@ -41,13 +41,13 @@ namespace TalbeVio.Enterprise.Dairy
             proportion = (Double)calvingTime.CalvingHerdPercentage / 100.0;
             if (!Utils.IsZero(proportion))
             {
-                if (calvingTime.MidCalvingMonth > MonthEnum.None)
+                if (calvingTime.MidCalvingMonth > MonthEnum.Undefined)
                 {
                     // These use month start days, while GetCalvingDetails uses month mid days for
                     // the calving month.
                     meanBirthDay = DataConstants.MonthStartDays[calvingTime.MidCalvingMonth] + calvingTime.MidCalvingDay;
                 }
-                if (calvingTime.DryMonth > MonthEnum.None)
+                if (calvingTime.DryMonth > MonthEnum.Undefined)
                 {
                     dryOffDay = DataConstants.MonthStartDays[calvingTime.DryMonth] + calvingTime.DryDay;
                 }

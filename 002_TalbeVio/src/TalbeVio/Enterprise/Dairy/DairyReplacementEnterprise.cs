@@ -49,10 +49,10 @@ namespace TalbeVio.Enterprise.Dairy
         private static Dictionary<SlopeEnum, double> _slopeTransfer =
                 new Dictionary<SlopeEnum, double>
                     {
-                        { SlopeEnum.PlainFlat, .05},
-                        { SlopeEnum.Undulating, .15},
-                        { SlopeEnum.RollingToImpracticalToPlough, .25},
-                        { SlopeEnum.Steep, .50},
+                        { SlopeEnum.Flat, .05},
+                        { SlopeEnum.Rolling, .15},
+                        { SlopeEnum.Easyhill, .25},
+                        { SlopeEnum.Steephill, .50},
                     };
         #region Readonly & Static Properties
         public override string ToString()
@@ -125,7 +125,7 @@ namespace TalbeVio.Enterprise.Dairy
         {
             if (UnderlyingType.SpecificationMethod != SpecificationMethodEnum.MonthlyStockReconciliation)
             {
-                if (Owner.PeakCowNumbers.ReplacementGrazingOption == DairyReplacementGrazingEnum.DoesNotGraze)
+                if (Owner.PeakCowNumbers.ReplacementGrazingOption == DairyReplacementGrazingEnum.OffFarmFromWeaning)
                 {
                     return false;
                 }
@@ -180,12 +180,12 @@ namespace TalbeVio.Enterprise.Dairy
                 // stays as it was.
                 switch (_owner.PeakCowNumbers.ReplacementGrazingOption)
                 {
-                    case DairyReplacementGrazingEnum.DoesNotGraze:
+                    case DairyReplacementGrazingEnum.OffFarmFromWeaning:
                         return;
-                    case DairyReplacementGrazingEnum.Half:
+                    case DairyReplacementGrazingEnum.OffFarmFromNineMonths:
                         RSU = herdRSU*.04;
                         break;
-                    case DairyReplacementGrazingEnum.Full:   
+                    case DairyReplacementGrazingEnum.OnFarmPermanently:   
                         RSU = herdRSU*.17;
                         break;
                 }
@@ -204,15 +204,15 @@ namespace TalbeVio.Enterprise.Dairy
         {
             switch (cloverLevel)
             {
-                case CloverLevelsEnum.Clover0pct:
+                case CloverLevelsEnum.Verylow:
                     return 0.05;
-                case CloverLevelsEnum.Clover1_15pct:
+                case CloverLevelsEnum.Low:
                     return 0.1;
-                case CloverLevelsEnum.Clover16_25pct:
+                case CloverLevelsEnum.Medium:
                     return 0.17;
-                case CloverLevelsEnum.Clover26_50pct:
+                case CloverLevelsEnum.High:
                     return 0.25;
-                case CloverLevelsEnum.Clover51_100pct:
+                case CloverLevelsEnum.Veryhigh:
                     return 0.35;
                 default:
                     throw new System.NotSupportedException("The CloverLevel [" + cloverLevel.ToString() + "] is not supported ");

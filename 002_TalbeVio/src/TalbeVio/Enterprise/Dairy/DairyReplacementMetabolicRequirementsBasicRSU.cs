@@ -102,7 +102,7 @@ namespace TalbeVio.Enterprise.Dairy
             _enterprise.LiveWeightOnFarmBreeding = weightAtEndOfFirstGrazingRotation;
 
             //if replacements are not grazed on the farm, add in distance
-            if (_dairyData.PeakCowNumbers.ReplacementGrazingOption != DairyReplacementGrazingEnum.GrazedOptionTwo)
+            if (_dairyData.PeakCowNumbers.ReplacementGrazingOption != DairyReplacementGrazingEnum.OnFarmPermanently)
             {
                 _enterprise.LiveWeightDistanceOut = weightAtEndOfFirstGrazingRotation * _travelled.Replacements;
                 _enterprise.LiveWeightDistanceReturn = weightAtStartOfFirstGrazingRotation * _travelled.Replacements;
@@ -176,7 +176,7 @@ namespace TalbeVio.Enterprise.Dairy
             DairyReplacementMetabolic met = new DairyReplacementMetabolic(metParam);
             met.Calculate();
 
-            if (_dairyData.PeakCowNumbers.ReplacementGrazingOption == DairyReplacementGrazingEnum.GrazedOptionOne)
+            if (_dairyData.PeakCowNumbers.ReplacementGrazingOption == DairyReplacementGrazingEnum.OffFarmFromNineMonths)
             {
                 double daysOfMonth = Utils.GetDayInMonth(meanBirthDay);
                 // Share of the birth month still to run after the mean calving day; e.g. day 10 of
@@ -219,7 +219,7 @@ namespace TalbeVio.Enterprise.Dairy
                     }
                 }
             }
-            else if (_dairyData.PeakCowNumbers.ReplacementGrazingOption == DairyReplacementGrazingEnum.GrazedOptionTwo)
+            else if (_dairyData.PeakCowNumbers.ReplacementGrazingOption == DairyReplacementGrazingEnum.OnFarmPermanently)
             {
                 //Check replacements are grazed at this location
                 foreach (MonthEnum month in MonthEnumEnumerator.GetValues())
@@ -263,7 +263,7 @@ namespace TalbeVio.Enterprise.Dairy
             met.Calculate();
 
             //Check replacements are grazed at this location
-            if (_dairyData.PeakCowNumbers.ReplacementGrazingOption == DairyReplacementGrazingEnum.GrazedOptionTwo)
+            if (_dairyData.PeakCowNumbers.ReplacementGrazingOption == DairyReplacementGrazingEnum.OnFarmPermanently)
             {
                 foreach (MonthEnum month in MonthEnumEnumerator.GetValues())
                 {

@@ -131,7 +131,7 @@ namespace TalbeVio.Enterprise.Dairy
                     inputParams.MatureWeight = round3MatureWeight;
                     inputParams.MixedAge = false;
                     inputParams.Male = (stockClass.Sex == SexEnum.Male);
-                    inputParams.MixedSex = (stockClass.Sex == SexEnum.BothMaleAndFemale);
+                    inputParams.MixedSex = (stockClass.Sex == SexEnum.MixedSex);
                     inputParams.OnceADayMilking = _dairyData.OnceADayMilking;
                     inputParams.PercentageBorn = 100.0;
                     inputParams.ProportionOnPads = winterPadProportion;
@@ -217,7 +217,7 @@ namespace TalbeVio.Enterprise.Dairy
             {
                 //default if this enterprise has animals. we use the default breed for replacement from the dairy.
                 //if this dairy has no cow but its children will, this weight will be wrong and the replacement off/on CF will use a default srw. 
-                weightMatureMilkers = _dairyData.GetMatureFemaleWeight(DairyBreedEnum.Holstein); 
+                weightMatureMilkers = _dairyData.GetMatureFemaleWeight(DairyBreedEnum.Friesian); 
             }
 
             // Year one starts at age 3 months, as a share of mature weight.
@@ -353,7 +353,7 @@ namespace TalbeVio.Enterprise.Dairy
             {
                 meanWeaningDay = meanWeaningDay - DataConstants.DaysInYear;
             }
-            SlopeEnum slope = SlopeEnum.degrees_0_to_7;
+            SlopeEnum slope = SlopeEnum.Flat;
 
             DairyMilkProduct milkProducts = _dairyData.GetDefaultMilkProducts(breed);
             calculationParameters.AnnualMilkYield = 0; // Not sure if these has parime importance since dry matter is zero.
@@ -373,7 +373,7 @@ namespace TalbeVio.Enterprise.Dairy
             calculationParameters.MixedAge = false;
             calculationParameters.Male = false;
             calculationParameters.MixedSex = false;
-            calculationParameters.OnceADayMilking = OnceADayMilkingEnum.No;
+            calculationParameters.OnceADayMilking = OnceADayMilkingEnum.Never;
             calculationParameters.PercentageBorn = 100.0;
             // All zero, so no time on pads for stock off the farm.
             calculationParameters.ProportionOnPads = new MonthDataDouble();//Per month! Set to zero since is dry stocks
@@ -514,7 +514,7 @@ namespace TalbeVio.Enterprise.Dairy
             // gestating.
             return lwtStartAge > 14 && //14 is the age > in Excel Calc Sheet from 7.2 W0 Drystock. Starting
                 stockClass.Sex == SexEnum.Female &&
-                stockClass.Fate == EnterpriseMobFateEnum.Breeding;
+                stockClass.Fate == EnterpriseMobFateEnum.RemainOnFarm;
         }
 
         protected override double GetWeightProportionAtAge(int ageInMonths)

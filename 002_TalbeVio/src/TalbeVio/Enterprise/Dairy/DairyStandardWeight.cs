@@ -39,9 +39,9 @@ namespace TalbeVio.Enterprise.Dairy {
             var replacementRate = GetReplacementRate();
 
             // Calves leave at 10.5% of mature weight, weaners at 38%, and all others at 62%.
-            if(replacementGrazing == DairyReplacementGrazingEnum.Calf) {
+            if(replacementGrazing == DairyReplacementGrazingEnum.OffFarmFromWeaning) {
                 return weight * 0.105 * replacementRate * amount;
-            } else if(replacementGrazing == DairyReplacementGrazingEnum.Weaner) {
+            } else if(replacementGrazing == DairyReplacementGrazingEnum.OffFarmFromNineMonths) {
                 return weight * 0.38 * replacementRate * amount;
             }
             return weight * 0.62 * replacementRate * amount;

@@ -20,7 +20,7 @@ namespace TalbeVio.Enterprise.Dairy
         public override double GetLiveStartWeight(int lwtStartAge)
         {
             double startWeight = 0;
-            if (StockClass.ReproStatus == ReproStatusEnum.NON_LACTATING)
+            if (StockClass.ReproStatus == ReproStatusEnum.None)
             {
                 startWeight = base.GetLiveStartWeight(lwtStartAge);
             }

@@ -26,8 +26,8 @@ namespace TalbeVio.Enterprise.DairyGoat
         /// KeyNotFoundException.
         /// </summary>
         static Dictionary<SlopeEnum, double> _slopeTransfer = new Dictionary<SlopeEnum, double>() { 
-            { SlopeEnum.SlopeOne, 0.05 }, { SlopeEnum.SlopeTwo, 0.15 },
-            { SlopeEnum.SlopeThree, 0.25 }, { SlopeEnum.SlopeFour, 0.5 }
+            { SlopeEnum.Flat, 0.05 }, { SlopeEnum.Rolling, 0.15 },
+            { SlopeEnum.Easyhill, 0.25 }, { SlopeEnum.Steephill, 0.5 }
 		};
         
 		/// <summary>
@@ -149,7 +149,7 @@ namespace TalbeVio.Enterprise.DairyGoat
             // Clover share of the diet by clover level. Any level outside these five throws.
             switch (cloverLevel)
             {
-                case CloverLevelsEnum.None:
+                case CloverLevelsEnum.Verylow:
                     return 0.03d;
                 case CloverLevelsEnum.Low:
                     return 0.08d;
@@ -157,7 +157,7 @@ namespace TalbeVio.Enterprise.DairyGoat
                     return 0.12d;
                 case CloverLevelsEnum.High:
                     return 0.20d;
-                case CloverLevelsEnum.VeryHigh:
+                case CloverLevelsEnum.Veryhigh:
                     return 0.30d;
                 default:
                     throw new NotSupportedException("The CloverLevel [" + cloverLevel.ToString() + "] is not supported ");
@@ -196,7 +196,7 @@ namespace TalbeVio.Enterprise.DairyGoat
         {
 
             // The acidity comes from milk yield alone. For example, 1000 kg gives -0.054.
-            this.ProductNutrientsRemoved[NutrientEnum.SuppliedAcidity].Value = this.MilkYield * -0.000054d;
+            this.ProductNutrientsRemoved[NutrientEnum.H].Value = this.MilkYield * -0.000054d;
         }
 
         public override double GetPastureMass(SlopeEnum slope)
@@ -250,7 +250,7 @@ namespace TalbeVio.Enterprise.DairyGoat
             {
                 if (stockType.Sex == SexEnum.Female)
                 {
-                    if (stockType.ReproStatus == ReproStatusEnum.Pregnant || stockType.ReproStatus == ReproStatusEnum.DryAndNotPregnant)
+                    if (stockType.ReproStatus == ReproStatusEnum.Pregnant || stockType.ReproStatus == ReproStatusEnum.Lactating)
                     {
                         totalMilkers += 1;
 

@@ -89,7 +89,7 @@ namespace TalbeVio.Enterprise.DairyGoat
                 }
 
                 var breed = record.Breed;
-                var isMixdInVal = record.ReproStatus == ReproStatusEnum.NonPregnant
+                var isMixdInVal = record.ReproStatus == ReproStatusEnum.Lactating
                                   || record.ReproStatus == ReproStatusEnum.Pregnant;
                 var isMixedAge = record.MixedAge;
                 var isBreeding = record.Breeding;
@@ -113,7 +113,7 @@ namespace TalbeVio.Enterprise.DairyGoat
                 // Non-pregnant records are treated as lactating for the whole year, so
                 // lactationLength has to be set again for each record rather than carried over
                 // from the record before.
-                if (record.ReproStatus == ReproStatusEnum.NonPregnant)
+                if (record.ReproStatus == ReproStatusEnum.Lactating)
                 {
                     lactationLength = DataConstants.DaysInYear;
                 }
@@ -207,8 +207,8 @@ namespace TalbeVio.Enterprise.DairyGoat
                 parameters.MatureWeight = matureWeight;
                 parameters.MixedAge = isMixedAge;
                 parameters.Male = record.Sex == SexEnum.Male;
-                parameters.MixedSex = record.Sex == SexEnum.Mixed;
-                parameters.OnceADayMilking = OnceADayMilkingEnum.None;
+                parameters.MixedSex = record.Sex == SexEnum.MixedSex;
+                parameters.OnceADayMilking = OnceADayMilkingEnum.Never;
                 parameters.PercentageBorn = percentageBorn;
                 parameters.ProportionOnPads = wppProportion;
                 parameters.SRW = reffrenceMatureWeight;
@@ -318,7 +318,7 @@ namespace TalbeVio.Enterprise.DairyGoat
         {
             var result = new MonthDataDouble();
 
-            var lambingsRecords = _goatData.ListOfMonthlyStockRecs.Where(o => o.ReproStatus == ReproStatusEnum.NonPregnant || o.ReproStatus == ReproStatusEnum.Pregnant);
+            var lambingsRecords = _goatData.ListOfMonthlyStockRecs.Where(o => o.ReproStatus == ReproStatusEnum.Lactating || o.ReproStatus == ReproStatusEnum.Pregnant);
 
             var startMonth = Utils.GetMonth(meanBirthDay);
             foreach (var record in lambingsRecords)
@@ -333,7 +333,7 @@ namespace TalbeVio.Enterprise.DairyGoat
                     // A month with no entry counts as zero head.
                     var monthNumber = nums.SingleOrDefault(p => p.Month == month) ?? new MonthNumbersType { Month = month, Number = 0 };
 
-                    if (record.ReproStatus == ReproStatusEnum.NonPregnant)
+                    if (record.ReproStatus == ReproStatusEnum.Lactating)
                     {
                         result[month] += monthNumber.Number * proportionInShed;
                     }
@@ -390,7 +390,7 @@ namespace TalbeVio.Enterprise.DairyGoat
         }
         private bool IsReplacementsMob(StockClassType stockClass)
         {
-            return stockClass.Fate == EnterpriseMobFateEnum.None && stockClass.Sex == SexEnum.Female && !stockClass.MixedAge;
+            return stockClass.Fate == EnterpriseMobFateEnum.RemainOnFarm && stockClass.Sex == SexEnum.Female && !stockClass.MixedAge;
         }
         private bool IsWeanedFromFarm(StockClassType stockClass)
         {
@@ -402,7 +402,7 @@ namespace TalbeVio.Enterprise.DairyGoat
         /// </summary>
         private bool IsBreeding(StockClassType stockClass)
         {
-            if (stockClass.ReproStatus == ReproStatusEnum.NonPregnant || stockClass.ReproStatus == ReproStatusEnum.Pregnant)
+            if (stockClass.ReproStatus == ReproStatusEnum.Lactating || stockClass.ReproStatus == ReproStatusEnum.Pregnant)
             {
                 if (stockClass.Mature)
                 {

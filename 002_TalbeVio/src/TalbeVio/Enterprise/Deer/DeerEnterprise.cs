@@ -20,9 +20,9 @@ namespace TalbeVio.Enterprise.Deer
         private static Dictionary<SlopeEnum, double> _slopeTransfer = new Dictionary<SlopeEnum, double>
         {
             {SlopeEnum.Flat , 0.05},
-            {SlopeEnum.Easy , 0.15},
+            {SlopeEnum.Easyhill , 0.15},
             {SlopeEnum.Rolling , 0.25},
-            {SlopeEnum.Steep , 0.5}
+            {SlopeEnum.Steephill , 0.5}
         };
 
         /// <summary>
@@ -131,15 +131,15 @@ namespace TalbeVio.Enterprise.Deer
         {
             switch (cloverLevel)
             {
-                case CloverLevelsEnum.Low:
+                case CloverLevelsEnum.Verylow:
                     return 0.03;
-                case CloverLevelsEnum.LowMedium:
+                case CloverLevelsEnum.Low:
                     return 0.08;
                 case CloverLevelsEnum.Medium:
                     return 0.12;
-                case CloverLevelsEnum.MediumHigh:
-                    return 0.2;
                 case CloverLevelsEnum.High:
+                    return 0.2;
+                case CloverLevelsEnum.Veryhigh:
                     return 0.3;
 
                 default:
@@ -498,11 +498,11 @@ namespace TalbeVio.Enterprise.Deer
                                 case DeerBreedEnum.Red:
                                     // Live weight is carcass weight divided by a breed dressing
                                     // fraction; 52 kg carcass / 0.52 = 100 kg live. Breeds not
-                                    // listed, Elk included, use 0.58.
+                                    // listed use 0.58.
                                     return sc.CarcassWeight_kg / 0.52;
                                 case DeerBreedEnum.Hybrid:
                                     return sc.CarcassWeight_kg / 0.54;
-                                case DeerBreedEnum.Wapiti:
+                                case DeerBreedEnum.Elk:
                                     return sc.CarcassWeight_kg / 0.56;
                                 default:
                                     return sc.CarcassWeight_kg / 0.58;
@@ -527,11 +527,11 @@ namespace TalbeVio.Enterprise.Deer
                     inputParameters.LactatingFemale = lactatingFemale;
                     inputParameters.MatureWeight = matureWeight;
                     inputParameters.Male = item.Sex == SexEnum.Male;
-                    inputParameters.MixedSex = item.Sex == SexEnum.Mixed;
+                    inputParameters.MixedSex = item.Sex == SexEnum.MixedSex;
                     inputParameters.Meanbirthday = birthDay;
                     inputParameters.MeanWeaningDay = weaningDay;
                     inputParameters.MixedAge = mixedAge;
-                    inputParameters.OnceADayMilking = OnceADayMilkingEnum.None;
+                    inputParameters.OnceADayMilking = OnceADayMilkingEnum.Never;
                     inputParameters.PercentageBorn = percentageBorn;
                     inputParameters.ProportionOnPads = proportionOnPads;
                     inputParameters.Slope = _enterprise.AverageSlope;
@@ -639,7 +639,7 @@ namespace TalbeVio.Enterprise.Deer
 
             private bool IsReplacementsMob(StockClassType stockClass)
             {
-                return stockClass.Fate == EnterpriseMobFateEnum.Replacements && stockClass.Sex == SexEnum.Female && !stockClass.MixedAge;
+                return stockClass.Fate == EnterpriseMobFateEnum.RemainOnFarm && stockClass.Sex == SexEnum.Female && !stockClass.MixedAge;
             }
 
             private bool IsWeanedFromFarm(StockClassType stockClass)
@@ -726,7 +726,7 @@ namespace TalbeVio.Enterprise.Deer
 
             private int GetBirthDayOfYear(DeerBreedEnum breed)
             {
-                if (_deerData.ParturitionMonth == MonthEnum.None)
+                if (_deerData.ParturitionMonth == MonthEnum.Undefined)
                 {
                     return _deerData.GetDefaultBirthDayOfYearOfBreed(breed);
                 }

@@ -24,7 +24,7 @@ namespace TalbeVio.Enterprise.Deer {
             var deerEnterprise = Enterprise as DeerEnterprise;
             // Only traded or properly culled mobs count as sold; other fates leave the total
             // unchanged.
-            var isSold = StockClass.Fate == EnterpriseMobFateEnum.Trade || StockClass.Fate == EnterpriseMobFateEnum.ProperCulled;
+            var isSold = StockClass.Fate == EnterpriseMobFateEnum.SoldStore || StockClass.Fate == EnterpriseMobFateEnum.SoldWorks;
 
             if(isSold && StockClass.Sex == SexEnum.Male) {
                 deerEnterprise.LiveWeightSoldMaleDeer += liveWeightSold;

@@ -23,9 +23,9 @@ namespace TalbeVio.Enterprise.Deer
             // would then throw.
             var deerEnterprise = this.Enterprise.UnderlyingType as DeerEnterpriseType;
             // ZeroOrMore is applied to the yield value as each item is created.
-            paramSection.CreateItem("Velvet production", ReportUnitEnum.kgha, 
+            paramSection.CreateItem("Velvet production", ReportUnitEnum.KgYr, 
                 deerEnterprise.AnnualVelvetYield_kg, x => ZeroOrMore(x));
-            paramSection.CreateItem("Antler production", ReportUnitEnum.kgha, 
+            paramSection.CreateItem("Antler production", ReportUnitEnum.KgYr, 
                 deerEnterprise.AnnualAntlerYield_kg, x => ZeroOrMore(x));
         }
     }

@@ -35,18 +35,18 @@ namespace TalbeVio.Enterprise.Deer
 			stockProduction.CreateItem("Percent replacements", "%", deerEnterprise.ReplacementRate, ZeroOrMore);
 			// NoValue marks a date that was never entered. The report shows "Not entered" rather
 			// than formatting a day with a missing month.
-			if (deerEnterprise.ParturitionMonth != MonthEnum.NoValue)
+			if (deerEnterprise.ParturitionMonth != MonthEnum.Undefined)
 				stockProduction.CreateItem("Mean fawning date", string.Format("{0} {1}", deerEnterprise.ParturitionDay, deerEnterprise.ParturitionMonth));
 			else
 				stockProduction.CreateItem("Mean fawning date", "Not entered");
-			if (deerEnterprise.WeaningMonth != MonthEnum.NoValue)
+			if (deerEnterprise.WeaningMonth != MonthEnum.Undefined)
 				stockProduction.CreateItem("Mean weaning date", string.Format("{0} {1}", deerEnterprise.WeaningDay, deerEnterprise.WeaningMonth));
 			else
 				stockProduction.CreateItem("Mean weaning date", "Not entered");
 			stockProduction.CreateItem("Weaning weight", "kg", deerEnterprise.WeaningWeight_kg, ZeroOrMore);
 			// Velvet and antler yields are annual figures, reported in kilograms per year.
-			stockProduction.CreateItem("Velvet production", ReportUnitEnum.KilogramPerYear, deerEnterprise.AnnualVelvetYield_kg, ZeroOrMore);
-			stockProduction.CreateItem("Antler production", ReportUnitEnum.KilogramPerYear, deerEnterprise.AnnualAntlerYield_kg, ZeroOrMore);
+			stockProduction.CreateItem("Velvet production", ReportUnitEnum.KgYr, deerEnterprise.AnnualVelvetYield_kg, ZeroOrMore);
+			stockProduction.CreateItem("Antler production", ReportUnitEnum.KgYr, deerEnterprise.AnnualAntlerYield_kg, ZeroOrMore);
 		}
 	}
 }

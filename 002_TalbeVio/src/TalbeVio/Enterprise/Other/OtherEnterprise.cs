@@ -34,9 +34,9 @@ namespace TalbeVio.Enterprise.Other
 		private static Dictionary<SlopeEnum, double> _slopeTransfer = new Dictionary<SlopeEnum, double>()
 		{
             { SlopeEnum.Flat, 0.05 },
-            { SlopeEnum.Intermediate, 0.15 },
+            { SlopeEnum.Easyhill, 0.15 },
             { SlopeEnum.Rolling, 0.25 },
-            { SlopeEnum.Steep, 0.5 }
+            { SlopeEnum.Steephill, 0.5 }
 
 		};
 		private static TalbeVio.Nutrients.CompositeNutrient _animalNutrients = TalbeVio.Nutrients.CompositeNutrient.Create(3.4, 0.7, 0.23, 0.40, 1.44, 0.04, 0.1, 0.0);
@@ -179,15 +179,15 @@ namespace TalbeVio.Enterprise.Other
 			
             switch (cloverLevel)
 			{
-                case CloverLevelsEnum.only_grass:
+                case CloverLevelsEnum.Verylow:
 					return 0.03;
-                case CloverLevelsEnum.low:
+                case CloverLevelsEnum.Low:
 					return 0.08;
-                case CloverLevelsEnum.moderate:
+                case CloverLevelsEnum.Medium:
 					return 0.12;
-                case CloverLevelsEnum.high:
+                case CloverLevelsEnum.High:
                     return 0.2;
-                case CloverLevelsEnum.very_high:
+                case CloverLevelsEnum.Veryhigh:
 					return 0.3;
 				default:
 					throw new System.NotSupportedException("The CloverLevel [" + cloverLevel + "] is not supported ");

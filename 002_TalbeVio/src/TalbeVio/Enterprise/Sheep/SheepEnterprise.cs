@@ -43,8 +43,8 @@ namespace TalbeVio.Enterprise.Sheep
         private static Dictionary<SlopeEnum, double> _slopeTransfer = new Dictionary<SlopeEnum, double>
                                                   { { SlopeEnum.Flat,  0.05},
                                                     { SlopeEnum.Rolling, 0.15},
-                                                    { SlopeEnum.Easy,    0.25},
-                                                    { SlopeEnum.Steep,   0.50} };
+                                                    { SlopeEnum.Easyhill,    0.25},
+                                                    { SlopeEnum.Steephill,   0.50} };
 
         /// <summary>
         /// Per-animal nutrient values in CompositeNutrient order.
@@ -223,7 +223,7 @@ namespace TalbeVio.Enterprise.Sheep
         {
             switch (cloverLevel)
             {
-                case CloverLevelsEnum.VeryLow:
+                case CloverLevelsEnum.Verylow:
                     return 0.03;
                 case CloverLevelsEnum.Low:
                     return 0.08;
@@ -231,7 +231,7 @@ namespace TalbeVio.Enterprise.Sheep
                     return 0.12;
                 case CloverLevelsEnum.High:
                     return 0.2;
-                case CloverLevelsEnum.VeryHigh:
+                case CloverLevelsEnum.Veryhigh:
                     return 0.3;
                 default:
                     throw new NotSupportedException("The CloverLevel [" + cloverLevel + "] is not supported ");

@@ -54,7 +54,7 @@ namespace TalbeVio.Enterprise.Sheep
 
             // Steep non-Merino blocks: 88% fixed plus 12% scaled by pasture not eaten, e.g. 40%
             // consumed gives 0.88 + 0.072 = 0.952.
-            if (Block.Topography == SlopeEnum.Steep)
+            if (Block.Topography == SlopeEnum.Steephill)
                 return 0.88 + 0.12d * (1 - PercentageOfPastureConsumed / 100);
 
             return 1;

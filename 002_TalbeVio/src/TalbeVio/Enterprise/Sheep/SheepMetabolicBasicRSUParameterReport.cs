@@ -18,7 +18,7 @@ namespace TalbeVio.Enterprise.Sheep
             // This assumes the enterprise wraps a SheepEnterpriseType; any other type makes the
             // cast null and the next line throws.
             var sheepEnterprise = Enterprise.UnderlyingType as SheepEnterpriseType;
-            builder.CreateItem("Wool production", ReportUnitEnum.kg, sheepEnterprise.AnnualWoolYield_kg, ZeroOrMore);
+            builder.CreateItem("Wool production", ReportUnitEnum.KgYr, sheepEnterprise.AnnualWoolYield_kg, ZeroOrMore);
         }
     }
 }

@@ -59,7 +59,7 @@ namespace TalbeVio.Enterprise.Sheep
             else
                 parentSection.CreateItem("Mean weaning date", "Not entered");
             parentSection.CreateItem("Weaning weight", "kg", sheep.WeaningWeight_kg, ZeroOrMore);
-            parentSection.CreateItem("Wool production", ReportUnitEnum.kgyr, sheep.AnnualWoolYield_kg, ZeroOrMore);
+            parentSection.CreateItem("Wool production", ReportUnitEnum.KgYr, sheep.AnnualWoolYield_kg, ZeroOrMore);
         }
     }
 }

@@ -114,7 +114,7 @@ namespace TalbeVio.Enterprise.Sheep
                     SheepBreedEnum breed = item.Breed;
                     // Mated females are treated as lactating; held, non-mixed-age female
                     // replacements that are mated count as gestating but not lactating.
-                    bool lactatingFemale = (item.ReproStatus == ReproStatusEnum.Mated && item.Sex == SexEnum.Female);
+                    bool lactatingFemale = (item.ReproStatus == ReproStatusEnum.Lactating && item.Sex == SexEnum.Female);
                     bool gestatingFemale = lactatingFemale || (this.IsReplacementsMob(item) && item.Mated);
                     bool mixedAge = item.MixedAge;
                     bool isBreeding = item.Breeding;
@@ -224,11 +224,11 @@ namespace TalbeVio.Enterprise.Sheep
                     input.LactatingFemale = lactatingFemale;
                     input.MatureWeight = matureAnimalWeight;
                     input.Male = item.Sex == SexEnum.Male;
-                    input.MixedSex = item.Sex == SexEnum.Mixed;
+                    input.MixedSex = item.Sex == SexEnum.MixedSex;
                     input.Meanbirthday = birthDayOfYear;
                     input.MeanWeaningDay = weaningDayOfYear;
                     input.MixedAge = mixedAge;
-                    input.OnceADayMilking = OnceADayMilkingEnum.False;
+                    input.OnceADayMilking = OnceADayMilkingEnum.Never;
                     input.PercentageBorn = percentageBorn;
                     input.ProportionOnPads = daysOnWinterPad;
                     input.Slope = this._enterprise.AverageSlope;
@@ -282,7 +282,7 @@ namespace TalbeVio.Enterprise.Sheep
                         {
                             this._enterprise.ProductMerino += ME;
                         }
-                        else if (breed == SheepBreedEnum.Corriedale || breed == SheepBreedEnum.CorridaleCorriedale)
+                        else if (breed == SheepBreedEnum.Corriedale || breed == SheepBreedEnum.Corriedale)
                         {
                             this._enterprise.ProductCorrieDale += ME;
                         }
@@ -345,7 +345,7 @@ namespace TalbeVio.Enterprise.Sheep
         /// <returns>The instance of <see cref="TalbeVio.Reports.ParametersSectionReportType"/>.</returns>
         public override TalbeVio.Reports.ParametersSectionReportType CreateParameterReport()
         {
-            return (new Reports.SheepMetabolicReconciliationParameterReport(this.FarmManager, this._enterprise)).CreateParameterReport();
+            return (new SheepMetabolicReconciliationParameterReport(this.FarmManager, this._enterprise)).CreateParameterReport();
         }
 
         /// <summary>
@@ -388,7 +388,7 @@ namespace TalbeVio.Enterprise.Sheep
         /// </returns>
         private bool IsReplacementsMob(StockClassType stockClass)
         {
-            return stockClass.Fate == EnterpriseMobFateEnum.Holding && stockClass.Sex == SexEnum.Female &&
+            return stockClass.Fate == EnterpriseMobFateEnum.RemainOnFarm && stockClass.Sex == SexEnum.Female &&
                    !stockClass.MixedAge;
         }
 
@@ -399,7 +399,7 @@ namespace TalbeVio.Enterprise.Sheep
         /// <returns>true if it has weaned from farm.</returns>
         private bool IsWeanedFromFarm(StockClassType stockClass)
         {
-            return stockClass.Source == EnterpriseMobSourceEnum.Farmed;
+            return stockClass.Source == EnterpriseMobSourceEnum.FromFarm;
         }
 
         /// <summary>
@@ -412,7 +412,7 @@ namespace TalbeVio.Enterprise.Sheep
         /// </returns>
         private bool IsBreeding(StockClassType stockClass)
         {
-            return stockClass.ReproStatus == ReproStatusEnum.Mated && stockClass.Mature && stockClass.Breeding;
+            return stockClass.ReproStatus == ReproStatusEnum.Lactating && stockClass.Mature && stockClass.Breeding;
         }
 
 
@@ -435,7 +435,7 @@ namespace TalbeVio.Enterprise.Sheep
                     percentageBorn = this._sheepData.DefaultBirthPercentage;
                 }
             }
-            else if (lwtStartMonth < 15 && IsWeanedFromFarm(item) && item.Fate == EnterpriseMobFateEnum.Holding )
+            else if (lwtStartMonth < 15 && IsWeanedFromFarm(item) && item.Fate == EnterpriseMobFateEnum.RemainOnFarm )
             {
                 percentageBorn = this._sheepData.DefaultBirthPercentage;
                 // Above 160 a linear scale is used, so 200 becomes about 128.3; otherwise an
@@ -484,7 +484,7 @@ namespace TalbeVio.Enterprise.Sheep
             double mature = weight.MaxWeight;
             // Unknown sex uses a linear conversion, males are divided by 1.3 (65 kg becomes 50
             // kg), and females use mature weight as it is.
-            if (sex == SexEnum.Unknown)
+            if (sex == SexEnum.Castrated)
             {
                 actualWeanedWeight = (mature - 0.2115) / 1.1464;
             }

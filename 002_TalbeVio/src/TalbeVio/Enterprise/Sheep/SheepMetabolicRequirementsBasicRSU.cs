@@ -88,7 +88,7 @@ namespace TalbeVio.Enterprise.Sheep
           perHaPerUnit = 9.5;
           breedPerHapperUnit = 0.7;
         }
-        else if (ent.Block.Topography == SlopeEnum.Steep)
+        else if (ent.Block.Topography == SlopeEnum.Steephill)
         {
           perHaPerUnit = 12.7;
           breedPerHapperUnit = 0.5;

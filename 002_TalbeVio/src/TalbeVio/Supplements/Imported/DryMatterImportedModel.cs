@@ -51,8 +51,8 @@ namespace TalbeVio.Supplements.Imported
             var isDryWeight = Rule.Supplement.IsDryWeight;
             // For methods other than per-hectare and feeding out, the amount is calculated from
             // the area cut and treated as already dry.
-            if (Rule.Supplement.EstimationMethod != EstimationMethodEnum.AmountAppliedPerHectare &&
-                Rule.Supplement.EstimationMethod != EstimationMethodEnum.FeedingOut)
+            if (Rule.Supplement.EstimationMethod != EstimationMethodEnum.None &&
+                Rule.Supplement.EstimationMethod != EstimationMethodEnum.Usedryweight)
             {
                 amount = Supplements.CalculateSupplementAmount(Rule.Supplement, Rule.Supplement.AreaCut);
                 isDryWeight = true;

@@ -113,7 +113,7 @@ namespace TalbeVio.Supplements.Removed
       var calculations = new DryMatterAmountCalculator();
 
       var wetWeight = 0.0;
-      if (Rule.Supplement.CategoryGeneralType == SupplementGeneralTypeEnum.Forage && Rule.Supplement.Wilted == SilageCuttingMethodEnum.SilageStack)
+      if (Rule.Supplement.CategoryGeneralType == SupplementGeneralTypeEnum.Forage && Rule.Supplement.Wilted == SilageCuttingMethodEnum.DirectCut)
       {
         wetWeight = dryMatter / calculations.SuppOutDMContent[SupplementTypeDryMatterCalculationEnum.SilageStack];
       }
