@@ -31,7 +31,7 @@ namespace TalbeVio.Enterprise.Dairy {
 
         public double GetReplacementRate() {
             // Turns a percentage into a fraction: 22 becomes 0.22.
-            return _enterprise.GetPercentageOfReplacements() / 100;
+            return _enterprise.GetPercentageOfReplacements() / 100.0;
         }
 
         public double GetLiveWeightEnd(int amount, DairyReplacementGrazingEnum replacementGrazing) {
