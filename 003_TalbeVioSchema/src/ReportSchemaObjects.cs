@@ -4,7 +4,6 @@ using System.Linq;
 using System.Xml.Serialization;
 using System.Xml.Schema;
 using TalbeVio.Schema.Logic;
-using TalbeVio.Schema.Validators;
 
 
 namespace TalbeVio.Schema
@@ -396,7 +395,7 @@ namespace TalbeVio.Schema
                         // pastoral blocks are checked against the relative productivity method of the scenario
                         if (block.TypeOfBlock == BlockTypeEnum.Pastoral)
                         {
-                            if (RelProdMethod == InterAssessEnum.Nodifference)
+                            if (RelProdMethod == InterAssessEnum.Nodifferencebetweenblocks)
                             {
                                 // When Relative Productivity is No difference Then Block Relative Productivity must be 1
                                 if (block.RelativeProductivity != 1.0)

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
-using TalbeVio.Parsers;
+using Parsers;
 using TalbeVio.Schema;
 namespace TalbeVio
 {
@@ -41,7 +41,7 @@ standoffRule = new WinterStandOffRuleType();
 int enterpriseId = 0;
 // If no dairy enterprise exists the rule keeps its default enterprise ID, so it is still added but
 // not linked to an enterprise.
-if (FindEnterprise(AnimalSystemsEnum.Dairy, ref enterpriseId))
+if (FindEnterprise(AnimalSystemsEnum.Dairy, out enterpriseId))
 {
 standoffRule.EnterpriseID = enterpriseId;
 }

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 
 using TalbeVio.Schema;
-using TalbeVio.Interface.Enterprise;
-using TalbeVio.Interface.Metabolic;
 using TalbeVio;
 using TalbeVio.Generic;
 using TalbeVio.Generic.Calendar;
@@ -12,6 +10,7 @@ using TalbeVio.Nutrients;
 using TalbeVio.Generic.ErrorHandling.Exceptions;
 using TalbeVio.Farm;
 using TalbeVio.Reports;
+using TalbeVio.Nutrients;
 
 namespace TalbeVio.Enterprise.Beef
 {
