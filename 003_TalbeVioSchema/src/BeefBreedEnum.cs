@@ -26,6 +26,7 @@ namespace TalbeVio.Schema
 		MaineAnjou,
 		Simmental,
 		[XmlEnumAttribute("South Devon")]
-		SouthDevon
+		SouthDevon,
+		Saler
 	}
 }

@@ -518,6 +518,9 @@ namespace TalbeVio.Schema {
         
         [System.ComponentModel.Description("Remain on-farm")]
         RemainOnFarm,
+        
+        [System.ComponentModel.Description("Disease")]
+        Disease,
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "2.0.50727.3082")]

@@ -178,7 +178,7 @@ namespace TalbeVio.Enterprise
             {
                 var winteringPad = winteringPadForEnterprise.Rule as WinteringPadRuleType;
 
-                if (winteringPad != null && winteringPad.FeedingRegime == WinPadFeedingRegimeEnum.Fed)
+                if (winteringPad != null && winteringPad.FeedingRegime == WinPadFeedingRegimeEnum.SupplementedOnPadsOnly)
                 {
                     result = true;
                     break;

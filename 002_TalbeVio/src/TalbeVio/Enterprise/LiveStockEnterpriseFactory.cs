@@ -39,13 +39,13 @@ namespace TalbeVio.Enterprise
                     if (dairyReplacementEnterpriseType == null)
                     {
                         dairyReplacementEnterpriseType = DairyReplacementEnterpriseType.Create<DairyReplacementEnterpriseType>(string.Empty);
-                        dairyReplacementEnterpriseType.SpecificationMethod = SpecificationMethodEnum.SpecifyRSU;
+                        dairyReplacementEnterpriseType.SpecificationMethod = SpecificationMethodEnum.RSU;
 
                         // A dairy herd with a non-default specification method has its replacement
                         // grazing option cleared when the replacements are defaults.
                         if (dairyEnterpriseType.SpecificationMethod != default(SpecificationMethodEnum))
                         {
-                            dairyEnterpriseType.PeakCowNumbers.ReplacementGrazingOption = DairyReplacementGrazingEnum.OffFarmFromWeaning;
+                            dairyEnterpriseType.PeakCowNumbers.ReplacementGrazingOption = DairyReplacementGrazingEnum.NotDefined;
                         }
                     }
                     

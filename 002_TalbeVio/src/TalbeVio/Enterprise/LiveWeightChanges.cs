@@ -123,7 +123,7 @@ namespace TalbeVio.Enterprise
         private void SetSoldWeight(EnterpriseMobFateEnum fate, double liveWeightSold, LiveStockEnterpriseDistanceTravelled travelled)
         {
             // Disease losses are recorded under store sales.
-            if (fate == EnterpriseMobFateEnum.disease || fate == EnterpriseMobFateEnum.SoldStore)
+            if (fate == EnterpriseMobFateEnum.Disease || fate == EnterpriseMobFateEnum.SoldStore)
             {
                 this.Enterprise.LiveWeightTransfered.SoldStore += liveWeightSold;
                 this.Enterprise.LiveWeightDistance.SoldStore += liveWeightSold * travelled.ToStore;

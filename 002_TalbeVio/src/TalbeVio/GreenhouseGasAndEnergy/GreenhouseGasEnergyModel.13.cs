@@ -171,7 +171,7 @@ namespace TalbeVio.GreenhouseGasAndEnergy
                     amount /= item.Supplement.SupDM / 100;
                 }
 
-                if ( supplement.CategoryGeneralType == SupplementGeneralTypeEnum.Hay || supplement.CategoryGeneralType == SupplementGeneralTypeEnum.Silage )
+                if ( supplement.CategoryGeneralType == SupplementGeneralTypeEnum.HaySilage || supplement.CategoryGeneralType == SupplementGeneralTypeEnum.Maizecerealsilage )
                 {
                     sumHaySilage += amount;
                 }

@@ -47,7 +47,7 @@ namespace TalbeVio.GreenhouseGasAndEnergy
 
                 // The Other category uses fixed per-type factors. Every other category looks up
                 // its factors in the supplement database by category and name.
-                if (rule.Supplement.Category == SupplementCategoryEnum.Other)
+                if (rule.Supplement.Category == SupplementCategoryEnum.Userdefined)
                 {
                     GetSupplementCO2Energy(rule.Supplement.CategoryGeneralType, supDryKgs, out co2, out energy);
                 }
@@ -123,7 +123,7 @@ namespace TalbeVio.GreenhouseGasAndEnergy
                                     // Off-farm feeding adds the whole amount to one enterprise.
                                     // With enterpriseId 0, it falls through to the pastoral split
                                     // instead.
-                                    if (suppBlock.BlockCategory == SuppBlockCategoryEnum.OffFarm && enterpriseId > 0)
+                                    if (suppBlock.BlockCategory == SuppBlockCategoryEnum.Animals && enterpriseId > 0)
                                     {
                                         _farmManager.Enterprises.First(p => p.Id == enterpriseId).GreenhouseGasEmissions.SupplementsImported.CO2 += co2;
                                         _farmManager.Enterprises.First(p => p.Id == enterpriseId).GreenhouseGasEmissions.SupplementsImported.Energy += energy;
@@ -199,23 +199,23 @@ namespace TalbeVio.GreenhouseGasAndEnergy
         {
             switch (generalType)
             {
-                case SupplementGeneralTypeEnum.Concentrate:
+                case SupplementGeneralTypeEnum.Other:
                     cO2 = dryMatter * 0.15;
                     energy = dryMatter * 1.781;
                     break;
-                case SupplementGeneralTypeEnum.Fodder:
+                case SupplementGeneralTypeEnum.Baleage:
                     energy = dryMatter * 1.564;
                     cO2 = dryMatter * 0.171;
                     break;
-                case SupplementGeneralTypeEnum.Grain:
+                case SupplementGeneralTypeEnum.Wholegrain:
                     energy = dryMatter * 1.8;
                     cO2 = dryMatter * 0.15;
                     break;
-                case SupplementGeneralTypeEnum.Hay:
+                case SupplementGeneralTypeEnum.HaySilage:
                     cO2 = dryMatter * 0.47;
                     energy = dryMatter * 3.905;
                     break;
-                case SupplementGeneralTypeEnum.Silage:
+                case SupplementGeneralTypeEnum.Maizecerealsilage:
                     cO2 = dryMatter * 0.3378;
                     energy = dryMatter * 2.513;
                     break;

@@ -14,10 +14,10 @@ namespace TalbeVio.Supplements
         /// Dry matter fraction of wet supplement by type.
         /// </summary>
         static Dictionary<SupplementTypeDryMatterCalculationEnum, double> _suppOutDMContent = new Dictionary<SupplementTypeDryMatterCalculationEnum, double>() {
-            { SupplementTypeDryMatterCalculationEnum.Summer, 0.85 },
-            { SupplementTypeDryMatterCalculationEnum.SilageWilted, 0.35 },
-            { SupplementTypeDryMatterCalculationEnum.SilageStandard, 0.25 },
-            { SupplementTypeDryMatterCalculationEnum.Autumn, 0.25 }
+            { SupplementTypeDryMatterCalculationEnum.Hay, 0.85 },
+            { SupplementTypeDryMatterCalculationEnum.Baleage, 0.35 },
+            { SupplementTypeDryMatterCalculationEnum.Silage, 0.25 },
+            { SupplementTypeDryMatterCalculationEnum.DirectFeeding, 0.25 }
         };
 
         public Dictionary<SupplementTypeDryMatterCalculationEnum, double> SuppOutDMContent { get { return _suppOutDMContent; } }
@@ -30,18 +30,18 @@ namespace TalbeVio.Supplements
             double suppInDmContnt = 0;
             switch (category)
             {
-                case SupplementCategoryEnum.SummerCereal:
-                    suppInDmContnt = _suppOutDMContent[SupplementTypeDryMatterCalculationEnum.Summer];
+                case SupplementCategoryEnum.Hay:
+                    suppInDmContnt = _suppOutDMContent[SupplementTypeDryMatterCalculationEnum.Hay];
                     break;
-                case SupplementCategoryEnum.WinterCereal:
-                    suppInDmContnt = _suppOutDMContent[SupplementTypeDryMatterCalculationEnum.SilageStandard];
+                case SupplementCategoryEnum.Silage:
+                    suppInDmContnt = _suppOutDMContent[SupplementTypeDryMatterCalculationEnum.Silage];
                     break;
-                case SupplementCategoryEnum.Pasture:
-                    suppInDmContnt = _suppOutDMContent[SupplementTypeDryMatterCalculationEnum.SilageWilted];
+                case SupplementCategoryEnum.Baleage:
+                    suppInDmContnt = _suppOutDMContent[SupplementTypeDryMatterCalculationEnum.Baleage];
                     break;
-                case SupplementCategoryEnum.Brassicas:
+                case SupplementCategoryEnum.DirectFeeding:
                     // Gets the Autumn fraction, which has the same value as standard silage.
-                    suppInDmContnt = _suppOutDMContent[SupplementTypeDryMatterCalculationEnum.Autumn];
+                    suppInDmContnt = _suppOutDMContent[SupplementTypeDryMatterCalculationEnum.DirectFeeding];
                     break;
                 default: break;
             }
@@ -59,16 +59,16 @@ namespace TalbeVio.Supplements
 
             switch (suppType)
             {
-                case SupplementTypeDryMatterCalculationEnum.SilageStandard:
-                case SupplementTypeDryMatterCalculationEnum.Autumn:
+                case SupplementTypeDryMatterCalculationEnum.Silage:
+                case SupplementTypeDryMatterCalculationEnum.DirectFeeding:
                     // homogeneous material in silo or stack (Routh pg 45) 0.85 - paper number used for both storage types
                     kgpm3 = 210;
                     break;
-                case SupplementTypeDryMatterCalculationEnum.SilageWilted:
+                case SupplementTypeDryMatterCalculationEnum.Baleage:
                     // Baled hay or haylage Routh (pg 45)
                     kgpm3 = packaging == PackagingMethodEnum.Squarebales ? 155 : 133;
                     break;
-                case SupplementTypeDryMatterCalculationEnum.Summer:
+                case SupplementTypeDryMatterCalculationEnum.Hay:
                     // Baled hay or haylage(Routh pg 45)
                     kgpm3 = packaging == PackagingMethodEnum.Squarebales ? 186 : 156;
                     break;
@@ -85,16 +85,16 @@ namespace TalbeVio.Supplements
             {
                 switch (suppType)
                 {
-                    case SupplementTypeDryMatterCalculationEnum.SilageStandard:
-                    case SupplementTypeDryMatterCalculationEnum.Autumn:
+                    case SupplementTypeDryMatterCalculationEnum.Silage:
+                    case SupplementTypeDryMatterCalculationEnum.DirectFeeding:
                         kgpha = 3300;
                         break;
-                    case SupplementTypeDryMatterCalculationEnum.SilageWilted:
+                    case SupplementTypeDryMatterCalculationEnum.Baleage:
                         // kg DM per hectare per cut. Managed cropping pasture overrides these with
                         // 1500, or 3000 in autumn.
                         kgpha = packaging == PackagingMethodEnum.Squarebales ? 2300 : 3600;
                         break;
-                    case SupplementTypeDryMatterCalculationEnum.Summer:
+                    case SupplementTypeDryMatterCalculationEnum.Hay:
                         // No value (use silage)
                         kgpha = packaging == PackagingMethodEnum.Squarebales ? 3300 : 5100;
                         break;
@@ -119,8 +119,8 @@ namespace TalbeVio.Supplements
                 // Wet
                 if (!s.IsDryWeight)
                 {
-                    if (s.TypeOfDryMatter == SupplementTypeDryMatterCalculationEnum.SilageStandard && s.Wilted == SilageCuttingMethodEnum.Wilted)
-                        supplementAmount *= _suppOutDMContent[SupplementTypeDryMatterCalculationEnum.SilageWilted];
+                    if (s.TypeOfDryMatter == SupplementTypeDryMatterCalculationEnum.Silage && s.Wilted == SilageCuttingMethodEnum.Wilted)
+                        supplementAmount *= _suppOutDMContent[SupplementTypeDryMatterCalculationEnum.Baleage];
                     else
                         supplementAmount *= _suppOutDMContent[s.TypeOfDryMatter];
                 }

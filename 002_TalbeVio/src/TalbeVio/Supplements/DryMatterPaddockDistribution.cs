@@ -283,14 +283,14 @@ namespace TalbeVio.Supplements
 
         bool IsFedOnSpecificBlock( FeedSupplementOnBlocksRuleType rule )
         {
-            return rule.BlockCategory == SuppBlockCategoryEnum.SpecifiedBlocks;
+            return rule.BlockCategory == SuppBlockCategoryEnum.SpecificBlocks;
         }
 
         bool IsFedToEnterprise( FeedSupplementOnBlocksRuleType rule )
         {
             // An enterprise id of zero or less does not count as a specified enterprise, so such a
             // rule falls through to the later routes.
-            return rule.BlockCategory == SuppBlockCategoryEnum.SpecifiedEnterprises && rule.EnterpriseID > 0;
+            return rule.BlockCategory == SuppBlockCategoryEnum.Animals && rule.EnterpriseID > 0;
         }
 
         bool IsFedByTiming( FeedSupplementOnBlocksRuleType rule )

@@ -109,7 +109,7 @@ namespace TalbeVio.Supplements
             // From here binUtilisation means how well the receiving stock use the leftovers, not
             // how well the goats used the feed.
             binUtilisation = Utilisation.GetBin(bin);
-            double blocks = Utilisation.GetPaddock(SuppUtilPaddockEnum.Blocks);
+            double blocks = Utilisation.GetPaddock(SuppUtilPaddockEnum.WireFeeder);
             SupplementGeneralTypeEnum category = Rule.Supplement.CategoryGeneralType;            
             if (leftOverFeedingWinteringPad.Fate == LeftOverFateEnum.FedToEnterprises)
             {

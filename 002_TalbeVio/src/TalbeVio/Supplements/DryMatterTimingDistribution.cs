@@ -250,7 +250,7 @@ namespace TalbeVio.Supplements
             var dryMatterSum = 0.0;
             // Leftovers always use low paddock utilisation, whatever utilisation the supplement
             // has.
-            var paddockUtilisation = Utilisation.GetPaddock(SuppUtilPaddockEnum.Low);
+            var paddockUtilisation = Utilisation.GetPaddock(SuppUtilPaddockEnum.WireHopper);
 
             foreach (LivestockEnterprise enterprise in FarmManager.Enterprises)
             {

@@ -25,7 +25,7 @@ namespace TalbeVio.Supplements
         {
             // NoFeeding has no entry in _supplementOutFactors, so it must return before the lookup
             // or the indexer throws KeyNotFoundException.
-            if (typeOfSupplement == SupplementCategoryEnum.NoFeeding) return 0d;
+            if (typeOfSupplement == SupplementCategoryEnum.None) return 0d;
             // Any other category without an entry in _supplementOutFactors throws
             // KeyNotFoundException rather than returning zero.
             return _supplementOutFactors[typeOfSupplement][nutrient].Value;
@@ -53,9 +53,9 @@ namespace TalbeVio.Supplements
         {
             // This list must match the keys of _supplementOutAverageMetabolicEnergyFactors, or a
             // passing category can still fail in the dictionary lookup.
-            if (typeOfSupplement != SupplementCategoryEnum.Cereal
-                && typeOfSupplement != SupplementCategoryEnum.StrawProtein
-                && typeOfSupplement != SupplementCategoryEnum.Haylage
+            if (typeOfSupplement != SupplementCategoryEnum.Hay
+                && typeOfSupplement != SupplementCategoryEnum.Baleage
+                && typeOfSupplement != SupplementCategoryEnum.Silage
                 && typeOfSupplement != SupplementCategoryEnum.DirectFeeding)
                 throw new TalbeVioInvalidDataException(
                     "Invalid supplement type: Only Hay, Baleage, Silage or Direct Feeding have average metabolic energy factors");
@@ -70,17 +70,17 @@ namespace TalbeVio.Supplements
             new Dictionary<SupplementCategoryEnum, CompositeNutrient>()
             {
                 {
-                    SupplementCategoryEnum.Cereal,
+                    SupplementCategoryEnum.Hay,
                     CompositeNutrient.Create(new double[]
                         {0.46, 0.78, 0.6, 1.25, 0.77, 0.66, 0.83, 1.0})
                 },
                 {
-                    SupplementCategoryEnum.StrawProtein,
+                    SupplementCategoryEnum.Baleage,
                     CompositeNutrient.Create(new double[]
                         {0.46, 0.65, 0.67, 0.85, 0.73, 0.56, 0.77, 1.0})
                 },
                 {
-                    SupplementCategoryEnum.Haylage,
+                    SupplementCategoryEnum.Silage,
                     CompositeNutrient.Create(new double[]
                         {0.68, 0.65, 0.67, 0.85, 0.76, 0.6, 0.77, 1.0})
                 },
@@ -102,11 +102,11 @@ namespace TalbeVio.Supplements
                     SuppStorageConditionsEnum.GoodShelteredCover,
                     new Dictionary<SupplementGeneralTypeEnum, double>()
                     {
-                        {SupplementGeneralTypeEnum.SilageBaleageSilo, 0},
-                        {SupplementGeneralTypeEnum.SilageBaleageCling, 0},
-                        {SupplementGeneralTypeEnum.SilageBaleageExposedPit, 0d},
-                        {SupplementGeneralTypeEnum.Haylage, 0d},
-                        {SupplementGeneralTypeEnum.GrainStrawProtein, 0}
+                        {SupplementGeneralTypeEnum.HaySilage, 0},
+                        {SupplementGeneralTypeEnum.Baleage, 0},
+                        {SupplementGeneralTypeEnum.Maizecerealsilage, 0d},
+                        {SupplementGeneralTypeEnum.Other, 0d},
+                        {SupplementGeneralTypeEnum.Wholegrain, 0}
                     }
                 },
 
@@ -114,11 +114,11 @@ namespace TalbeVio.Supplements
                     SuppStorageConditionsEnum.StackedInTheOpen,
                     new Dictionary<SupplementGeneralTypeEnum, double>()
                     {
-                        {SupplementGeneralTypeEnum.SilageBaleageSilo, 5},
-                        {SupplementGeneralTypeEnum.SilageBaleageCling, 6},
-                        {SupplementGeneralTypeEnum.SilageBaleageExposedPit, 0d},
-                        {SupplementGeneralTypeEnum.Haylage, 0d},
-                        {SupplementGeneralTypeEnum.GrainStrawProtein, 0}
+                        {SupplementGeneralTypeEnum.HaySilage, 5},
+                        {SupplementGeneralTypeEnum.Baleage, 6},
+                        {SupplementGeneralTypeEnum.Maizecerealsilage, 0d},
+                        {SupplementGeneralTypeEnum.Other, 0d},
+                        {SupplementGeneralTypeEnum.Wholegrain, 0}
                     }
                 },
 
@@ -126,11 +126,11 @@ namespace TalbeVio.Supplements
                     SuppStorageConditionsEnum.OpenPit,
                     new Dictionary<SupplementGeneralTypeEnum, double>()
                     {
-                        {SupplementGeneralTypeEnum.SilageBaleageSilo, 12},
-                        {SupplementGeneralTypeEnum.SilageBaleageCling, 12},
-                        {SupplementGeneralTypeEnum.SilageBaleageExposedPit, 5d},
-                        {SupplementGeneralTypeEnum.Haylage, 5d},
-                        {SupplementGeneralTypeEnum.GrainStrawProtein, 12}
+                        {SupplementGeneralTypeEnum.HaySilage, 12},
+                        {SupplementGeneralTypeEnum.Baleage, 12},
+                        {SupplementGeneralTypeEnum.Maizecerealsilage, 5d},
+                        {SupplementGeneralTypeEnum.Other, 5d},
+                        {SupplementGeneralTypeEnum.Wholegrain, 12}
                     }
                 },
 
@@ -138,11 +138,11 @@ namespace TalbeVio.Supplements
                     SuppStorageConditionsEnum.OpenPitDry,
                     new Dictionary<SupplementGeneralTypeEnum, double>()
                     {
-                        {SupplementGeneralTypeEnum.SilageBaleageSilo, 30},
-                        {SupplementGeneralTypeEnum.SilageBaleageCling, 30},
-                        {SupplementGeneralTypeEnum.SilageBaleageExposedPit, 15d},
-                        {SupplementGeneralTypeEnum.Haylage, 15d},
-                        {SupplementGeneralTypeEnum.GrainStrawProtein, 20}
+                        {SupplementGeneralTypeEnum.HaySilage, 30},
+                        {SupplementGeneralTypeEnum.Baleage, 30},
+                        {SupplementGeneralTypeEnum.Maizecerealsilage, 15d},
+                        {SupplementGeneralTypeEnum.Other, 15d},
+                        {SupplementGeneralTypeEnum.Wholegrain, 20}
                     }
                 }
             };
@@ -158,11 +158,11 @@ namespace TalbeVio.Supplements
                     SuppUtilBinEnum.RoughManger,
                     new Dictionary<SupplementGeneralTypeEnum, double>()
                     {
-                        {SupplementGeneralTypeEnum.SilageBaleageSilo, 7},
-                        {SupplementGeneralTypeEnum.SilageBaleageCling, 7},
-                        {SupplementGeneralTypeEnum.SilageBaleageExposedPit, 5d},
-                        {SupplementGeneralTypeEnum.Haylage, 5d},
-                        {SupplementGeneralTypeEnum.GrainStrawProtein, 10}
+                        {SupplementGeneralTypeEnum.HaySilage, 7},
+                        {SupplementGeneralTypeEnum.Baleage, 7},
+                        {SupplementGeneralTypeEnum.Maizecerealsilage, 5d},
+                        {SupplementGeneralTypeEnum.Other, 5d},
+                        {SupplementGeneralTypeEnum.Wholegrain, 10}
                     }
                 },
 
@@ -170,11 +170,11 @@ namespace TalbeVio.Supplements
                     SuppUtilBinEnum.WireFeeder,
                     new Dictionary<SupplementGeneralTypeEnum, double>()
                     {
-                        {SupplementGeneralTypeEnum.SilageBaleageSilo, 25},
-                        {SupplementGeneralTypeEnum.SilageBaleageCling, 25},
-                        {SupplementGeneralTypeEnum.SilageBaleageExposedPit, 25d},
-                        {SupplementGeneralTypeEnum.Haylage, 25d},
-                        {SupplementGeneralTypeEnum.GrainStrawProtein, 25}
+                        {SupplementGeneralTypeEnum.HaySilage, 25},
+                        {SupplementGeneralTypeEnum.Baleage, 25},
+                        {SupplementGeneralTypeEnum.Maizecerealsilage, 25d},
+                        {SupplementGeneralTypeEnum.Other, 25d},
+                        {SupplementGeneralTypeEnum.Wholegrain, 25}
                     }
                 }
             };
@@ -190,11 +190,11 @@ namespace TalbeVio.Supplements
                         SuppUtilPaddockEnum.RoughManger,
                         new Dictionary<SupplementGeneralTypeEnum, double>()
                         {
-                            {SupplementGeneralTypeEnum.SilageBaleageSilo, 10},
-                            {SupplementGeneralTypeEnum.SilageBaleageCling, 15},
-                            {SupplementGeneralTypeEnum.SilageBaleageExposedPit, 40d},
-                            {SupplementGeneralTypeEnum.Haylage, 25d},
-                            {SupplementGeneralTypeEnum.GrainStrawProtein, 25}
+                            {SupplementGeneralTypeEnum.HaySilage, 10},
+                            {SupplementGeneralTypeEnum.Baleage, 15},
+                            {SupplementGeneralTypeEnum.Maizecerealsilage, 40d},
+                            {SupplementGeneralTypeEnum.Other, 25d},
+                            {SupplementGeneralTypeEnum.Wholegrain, 25}
                         }
                     },
 
@@ -202,11 +202,11 @@ namespace TalbeVio.Supplements
                         SuppUtilPaddockEnum.WireFeeder,
                         new Dictionary<SupplementGeneralTypeEnum, double>()
                         {
-                            {SupplementGeneralTypeEnum.SilageBaleageSilo, 20},
-                            {SupplementGeneralTypeEnum.SilageBaleageCling, 22},
-                            {SupplementGeneralTypeEnum.SilageBaleageExposedPit, 40d},
-                            {SupplementGeneralTypeEnum.Haylage, 30d},
-                            {SupplementGeneralTypeEnum.GrainStrawProtein, 30}
+                            {SupplementGeneralTypeEnum.HaySilage, 20},
+                            {SupplementGeneralTypeEnum.Baleage, 22},
+                            {SupplementGeneralTypeEnum.Maizecerealsilage, 40d},
+                            {SupplementGeneralTypeEnum.Other, 30d},
+                            {SupplementGeneralTypeEnum.Wholegrain, 30}
                         }
                     },
 
@@ -214,11 +214,11 @@ namespace TalbeVio.Supplements
                         SuppUtilPaddockEnum.WireHopper,
                         new Dictionary<SupplementGeneralTypeEnum, double>()
                         {
-                            {SupplementGeneralTypeEnum.SilageBaleageSilo, 40},
-                            {SupplementGeneralTypeEnum.SilageBaleageCling, 40},
-                            {SupplementGeneralTypeEnum.SilageBaleageExposedPit, 40d},
-                            {SupplementGeneralTypeEnum.Haylage, 50d},
-                            {SupplementGeneralTypeEnum.GrainStrawProtein, 50}
+                            {SupplementGeneralTypeEnum.HaySilage, 40},
+                            {SupplementGeneralTypeEnum.Baleage, 40},
+                            {SupplementGeneralTypeEnum.Maizecerealsilage, 40d},
+                            {SupplementGeneralTypeEnum.Other, 50d},
+                            {SupplementGeneralTypeEnum.Wholegrain, 50}
                         }
                     }
                 };
@@ -231,9 +231,9 @@ namespace TalbeVio.Supplements
             _supplementOutAverageMetabolicEnergyFactors =
                 new Dictionary<SupplementCategoryEnum, double>()
                 {
-                    {SupplementCategoryEnum.Cereal, 8.5},
-                    {SupplementCategoryEnum.StrawProtein, 10},
-                    {SupplementCategoryEnum.Haylage, 10},
+                    {SupplementCategoryEnum.Hay, 8.5},
+                    {SupplementCategoryEnum.Baleage, 10},
+                    {SupplementCategoryEnum.Silage, 10},
                     {SupplementCategoryEnum.DirectFeeding, 10},
                 };
     }

@@ -10,7 +10,7 @@ namespace TalbeVio.Supplements
         readonly SupplementGeneralTypeEnum _generalType;
 
         public SupplementUtilisation( OverseerAnalysisTypeScenarioManagement management )
-            : this( management, SupplementGeneralTypeEnum.Feed )
+            : this( management, SupplementGeneralTypeEnum.Other )
         {
         }
 

@@ -63,7 +63,7 @@ namespace TalbeVio.Supplements
 				var dairyGoat = this._analysis.GetEnterprise<DairyGoatEnterprise>();
 
 				utilisationOnPadAnimals = supUtis.GetBin(utilisation);
-				paddockUtilisation = supUtis.GetPaddock(SuppUtilPaddockEnum.PastureDairyGoat);
+				paddockUtilisation = supUtis.GetPaddock(SuppUtilPaddockEnum.WireFeeder);
 
 				foreach (var enterprise in FarmManager.Enterprises)
 				{
@@ -215,14 +215,14 @@ namespace TalbeVio.Supplements
 						.First().Enterprise;
 
 					//Check if the supplement is for dairy goats
-					_isForDairyGoats = enterprise.Species == SpeciesEnum.DairyGoats;
+					_isForDairyGoats = enterprise.Species == SpeciesEnum.DairyGoat;
 				}
 			}
 			else if (FindFeedSupplementsOnBlocksRules(management.ListOfSupplementManagementRules).Where(p => p.SupplementID == supplement.SupplementID).IsNotEmpty())
 			{
 				var supplementRules = FindFeedSupplementsOnBlocksRules(management.ListOfSupplementManagementRules);
 				var feedSupplementOnBlocksRuleType = supplementRules.Where(p => p.SupplementID == supplement.SupplementID).First();
-				_isForDairyGoats = FarmManager.Enterprises.Exists(p => p.Id == feedSupplementOnBlocksRuleType.EnterpriseID && p.UnderlyingType.Species == SpeciesEnum.DairyGoats);
+				_isForDairyGoats = FarmManager.Enterprises.Exists(p => p.Id == feedSupplementOnBlocksRuleType.EnterpriseID && p.UnderlyingType.Species == SpeciesEnum.DairyGoat);
 				// This sets the area the supplement is spread over, as a side effect of this
 				// method.
 				_areaCovered = GetDistributionAreaOfBlocks(feedSupplementOnBlocksRuleType);
@@ -234,11 +234,11 @@ namespace TalbeVio.Supplements
 			double areaOfBlocks = 0;
 
 			// An enterprise ID of 0 or less falls through to the whole pastoral area.
-			if (rule.BlockCategory == SuppBlockCategoryEnum.OnEnterpriseBlocks && rule.EnterpriseID > 0)
+			if (rule.BlockCategory == SuppBlockCategoryEnum.Animals && rule.EnterpriseID > 0)
 			{
 				areaOfBlocks = GetEnterpriseSpecificDistributionArea(rule.EnterpriseID);
 			}
-			else if (rule.BlockCategory == SuppBlockCategoryEnum.OnToopedBlocks)
+			else if (rule.BlockCategory == SuppBlockCategoryEnum.SpecificBlocks)
 			{
 				foreach (var baseBlock in FarmManager.Blocks)
 				{
@@ -426,7 +426,7 @@ namespace TalbeVio.Supplements
 
 						// The unutilised amount for goats is added in every month, whether or not
 						// the timing rule has an entry for that month.
-						if (blockEnterprise.Enterprise.UnderlyingType.Species == SpeciesEnum.DairyGoats)
+						if (blockEnterprise.Enterprise.UnderlyingType.Species == SpeciesEnum.DairyGoat)
 						{
 							// This is collected here for goats and is later passed to
 							// DairyGoatLeftOversNutrientsPastureMonth, which spreads leftovers
@@ -460,7 +460,7 @@ namespace TalbeVio.Supplements
 
 						GetSupplementComponentOnBlocks(rule, enterprise).Monthly[month].Nutrients[nutrient].Value += (supplementNutrient * paddockUtilisationvalue * factor);
 
-						if (enterprise.UnderlyingType.Species == SpeciesEnum.DairyGoats)
+						if (enterprise.UnderlyingType.Species == SpeciesEnum.DairyGoat)
 						{
 							unUtilNut[month] = unUtilNut[month] + (supplementNutrient * supplementUtilisation.GetUnUtilisation(paddockUtilisationvalue) * (factor));
 						}
@@ -497,10 +497,10 @@ namespace TalbeVio.Supplements
 
 			var proportion = 0.0;
 
-			SupplementUtilisation supUtis = new SupplementUtilisation(_analysis.Scenario.Management, SupplementGeneralTypeEnum.SupplementInSource);
+			SupplementUtilisation supUtis = new SupplementUtilisation(_analysis.Scenario.Management, SupplementGeneralTypeEnum.Other);
 			if (_analysis.Scenario.Management.ListOfStockManagementRules.OfType<LeftOverFeedingPastoralRuleType>().IsNotEmpty())
 			{
-				utilisationOnPadAnimals = supUtis.GetPaddock(SuppUtilPaddockEnum.PastureDairyGoat);
+				utilisationOnPadAnimals = supUtis.GetPaddock(SuppUtilPaddockEnum.WireFeeder);
 
 				var structRule = _analysis.Scenario.Management.ListOfStockManagementRules.OfType<LeftOverFeedingPastoralRuleType>().First();
 
@@ -586,17 +586,16 @@ namespace TalbeVio.Supplements
 		{
 			switch (category)
 			{
-				case SupplementCategoryEnum.Crop:
-				case SupplementCategoryEnum.Feed:
+				case SupplementCategoryEnum.DirectFeeding:
 				case SupplementCategoryEnum.Hay:
 				case SupplementCategoryEnum.Silage:
-				case SupplementCategoryEnum.StandardBale:
+				case SupplementCategoryEnum.Baleage:
 					// These category names are parsed into the calculator enum by name, so the
 					// members of both enums must keep matching names.
 					return Utils.GetEnum<SupplementTypeDryMatterCalculationEnum>(category.ToString());
 			}
 			// Any other category is treated as baled hay.
-			return SupplementTypeDryMatterCalculationEnum.BaledHay;
+			return SupplementTypeDryMatterCalculationEnum.Hay;
 		}
 
 		/// <summary>

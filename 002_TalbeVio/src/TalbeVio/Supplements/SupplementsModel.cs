@@ -109,13 +109,13 @@ namespace TalbeVio.Supplements
                 return;
             }
 
-            if (rule.BlockCategory == SuppBlockCategoryEnum.Enterprise)
+            if (rule.BlockCategory == SuppBlockCategoryEnum.Animals)
             {
                 // Single throws unless exactly one enterprise has the rule's ID.
                 LivestockEnterprise fedOnEnterprise = _analysis.Enterprises.Single(p => p.Id == rule.EnterpriseID);
                 section.CreateNamedItem(string.Format("Fed to animal: {0}", fedOnEnterprise.ToString()));
             }
-            else if (rule.BlockCategory == SuppBlockCategoryEnum.EvenAll)
+            else if (rule.BlockCategory == SuppBlockCategoryEnum.AllPastoral)
             {
                 section.CreateNamedItem("Supplements are distributed evenly across all pastoral blocks");
             }
@@ -344,7 +344,7 @@ namespace TalbeVio.Supplements
                         DairyGoatEnterprise dairyGoat = FarmManager.GetEnterprise<DairyGoatEnterprise>();
                         CalculateSupplementNutrientMonth(rule, nutrientConcentration, nutrient, feedSupplementOnBlocksRule.Utilisation, supplementUtilisation, dairyGoat != null ? dairyGoat.SupplementConsumed.OnBlocks.FromLeftOvers : null, pastoral => pastoral.SupplementLeftOverNutrients);
                     }
-                    else if (feedSupplementOnBlocksRule.BlockCategory == SuppBlockCategoryEnum.Enterprise && feedSupplementOnBlocksRule.EnterpriseIDSpecified)
+                    else if (feedSupplementOnBlocksRule.BlockCategory == SuppBlockCategoryEnum.Animals && feedSupplementOnBlocksRule.EnterpriseIDSpecified)
                     {
                         LivestockEnterprise fedOnEnterprise = _analysis.Enterprises.Single(p => p.Id == feedSupplementOnBlocksRule.EnterpriseID);
                         double paddock = supplementUtilisation.GetPaddock(fedOnEnterprise.UnderlyingType, feedSupplementOnBlocksRule.Utilisation);
@@ -375,7 +375,7 @@ namespace TalbeVio.Supplements
                     }
                     else
                     {
-                        if (feedSupplementOnBlocksRule.BlockCategory == SuppBlockCategoryEnum.CustomPerBlock)
+                        if (feedSupplementOnBlocksRule.BlockCategory == SuppBlockCategoryEnum.SpecificBlocks)
                         {
                             foreach (BaseBlock block in FarmManager.Blocks)
                             {
@@ -402,7 +402,7 @@ namespace TalbeVio.Supplements
                     // left-over rule has a positive rate.
                     if (_isForDairyGoats)
                     {
-                        if (_analysis.Enterprises.Exists(p => p.UnderlyingType.Species == SpeciesEnum.Goat))
+                        if (_analysis.Enterprises.Exists(p => p.UnderlyingType.Species == SpeciesEnum.DairyGoat))
                         {
                             var leftOverPastoralRule = management.ListOfStockManagementRules.OfType<LeftOverFeedingPastoralRuleType>().Where(p=>p.Rate > 0);
                             if (leftOverPastoralRule.IsNotEmpty())
@@ -436,7 +436,7 @@ namespace TalbeVio.Supplements
             SuppStorageConditionsEnum storageCondition = rule.Supplement.StorageCondition;
             // Stored supplements always use the Balage general type for storage loss and for
             // utilisation, whatever their own category.
-            double storageLoss = SupplementDB.GetStorageLoss(storageCondition, SupplementGeneralTypeEnum.Balage) / 100.0;
+            double storageLoss = SupplementDB.GetStorageLoss(storageCondition, SupplementGeneralTypeEnum.Baleage) / 100.0;
             SupplementCategoryEnum category = supplement.Category;
             // May remap the category, for example Balage becomes Silage with the "Baleage" rule
             // name. Categories other than Hay, Balage and Silage come back with an empty rule name
@@ -474,10 +474,10 @@ namespace TalbeVio.Supplements
 
                         foreach (StructureStockManagementRuleType s in structureRules2)
                         {
-                            double binUtilisation = new SupplementUtilisation(management, SupplementGeneralTypeEnum.Balage).GetBin(s.Enterprise, feedSupplementOnStructureRule.Utilisation, s.Structure);
+                            double binUtilisation = new SupplementUtilisation(management, SupplementGeneralTypeEnum.Baleage).GetBin(s.Enterprise, feedSupplementOnStructureRule.Utilisation, s.Structure);
                             // _unUtilBin is overwritten for every structure, so the wintering-pad
                             // left-over branch uses the value from the last structure processed.
-                            _unUtilBin = new SupplementUtilisation(management, SupplementGeneralTypeEnum.Balage).GetUnUtilisation(binUtilisation);
+                            _unUtilBin = new SupplementUtilisation(management, SupplementGeneralTypeEnum.Baleage).GetUnUtilisation(binUtilisation);
                             if (s is InShedFeedingRuleType)
                             {
                                 AddNutrientToStructure<InShedFeed>(s.EnterpriseID, nutrient, storedNutrients, binUtilisation, source => source.InShed.FromStorage);
@@ -507,7 +507,7 @@ namespace TalbeVio.Supplements
                     
                     // Only the first on-blocks rule for the supplement is used.
                     FeedSupplementOnBlocksRuleType feedSupplementOnBlocksRule = management.ListOfSupplementManagementRules.OfType<FeedSupplementOnBlocksRuleType>().Where(p => p.SupplementID == supplement.ID).First();
-                    SupplementUtilisation supplementUtilisation = new SupplementUtilisation(management, SupplementGeneralTypeEnum.Balage);
+                    SupplementUtilisation supplementUtilisation = new SupplementUtilisation(management, SupplementGeneralTypeEnum.Baleage);
                     var supplementTimingRule = management.ListOfSupplementManagementRules.OfType<SupplementTimingRuleType>().Where(p => p.SupplementID == supplement.ID);
 
                     if (supplementTimingRule.IsNotEmpty())
@@ -517,11 +517,11 @@ namespace TalbeVio.Supplements
                     }
                     else
                     {
-                        if (feedSupplementOnBlocksRule.BlockCategory == SuppBlockCategoryEnum.Enterprise && feedSupplementOnBlocksRule.EnterpriseID > 0)
+                        if (feedSupplementOnBlocksRule.BlockCategory == SuppBlockCategoryEnum.Animals && feedSupplementOnBlocksRule.EnterpriseID > 0)
                         {
                             // First throws if no enterprise has this ID.
                             LivestockEnterprise fedOnEnterprise = FarmManager.Enterprises.Where(p => p.Id == feedSupplementOnBlocksRule.EnterpriseID).First();
-                            var supplementUtil = new SupplementUtilisation(management, SupplementGeneralTypeEnum.Balage);
+                            var supplementUtil = new SupplementUtilisation(management, SupplementGeneralTypeEnum.Baleage);
 
                             double paddock = supplementUtil.GetPaddock(fedOnEnterprise, feedSupplementOnBlocksRule.Utilisation);
                             fedOnEnterprise.SupplementConsumed.OnBlocks.FromStorage.Nutrients[nutrient].Value += storedNutrients * paddock;
@@ -541,7 +541,7 @@ namespace TalbeVio.Supplements
                         }
                         else
                         {
-                            if (feedSupplementOnBlocksRule.BlockCategory == SuppBlockCategoryEnum.CustomPerBlock)
+                            if (feedSupplementOnBlocksRule.BlockCategory == SuppBlockCategoryEnum.SpecificBlocks)
                             {
                                 foreach (BaseBlock block in FarmManager.Blocks)
                                 {
@@ -553,7 +553,7 @@ namespace TalbeVio.Supplements
 
                                         foreach (EnterpriseOnBlock animalOnBlock in block.EnterpriseManager)
                                         {
-                                            var supplementUtil = new SupplementUtilisation(management, SupplementGeneralTypeEnum.Balage);
+                                            var supplementUtil = new SupplementUtilisation(management, SupplementGeneralTypeEnum.Baleage);
 
                                             double paddock = supplementUtil.GetPaddock(animalOnBlock.Enterprise, feedSupplementOnBlocksRule.Utilisation);
                                             // Enterprise share = nutrient * block area / covered
@@ -575,7 +575,7 @@ namespace TalbeVio.Supplements
 
                                     foreach (EnterpriseOnBlock animalOnBlock in block.EnterpriseManager)
                                     {
-                                        var supplementUtil = new SupplementUtilisation(management, SupplementGeneralTypeEnum.Balage);
+                                        var supplementUtil = new SupplementUtilisation(management, SupplementGeneralTypeEnum.Baleage);
 
                                         double paddock = supplementUtil.GetPaddock(animalOnBlock.Enterprise, feedSupplementOnBlocksRule.Utilisation);
                                         animalOnBlock.Enterprise.SupplementConsumed.OnBlocks.FromStorage.Nutrients[nutrient].Value += storedNutrients * block.Area / _areaCovered * animalOnBlock.PercentageOfPastureConsumed / 100.0 * paddock;
@@ -871,7 +871,7 @@ namespace TalbeVio.Supplements
                     category = SupplementCategoryEnum.Hay;
                     ruleName = "Pasture average quality hay";
                     break;
-                case SupplementCategoryEnum.Balage:
+                case SupplementCategoryEnum.Baleage:
                     category = SupplementCategoryEnum.Silage;
                     ruleName = "Baleage";
                     break;
@@ -918,7 +918,7 @@ namespace TalbeVio.Supplements
                 animalOnBlock.Enterprise.SupplementConsumed.OnBlocks.Imported.Nutrients[nutrient].Value += supplementNutrient * block.Area / _areaCovered * animalOnBlock.PercentageOfPastureConsumed / 100.0 * paddock;
 
 
-                if (animalOnBlock.Enterprise.UnderlyingType.Species == SpeciesEnum.Goat)
+                if (animalOnBlock.Enterprise.UnderlyingType.Species == SpeciesEnum.DairyGoat)
                 {
                     // Goats add the unused (1 - paddock) share to _unUtilBin, which carries
                     // left-over feed across blocks.

@@ -170,7 +170,7 @@ namespace TalbeVio.Supplements
         private CompositeNutrient GetRemovalConcentrationsLucerne(SupplementCategoryEnum supplementCategory, double potassiumInFertiliser)
         {            
             string supplementName;
-            SupplementCategoryEnum supplementCategoryType = SupplementCategoryEnum.Select;
+            SupplementCategoryEnum supplementCategoryType = SupplementCategoryEnum.None;
             // Any category other than Hay, including Select, is treated as lucerne silage.
             if (supplementCategory == SupplementCategoryEnum.Hay)
             {
@@ -234,7 +234,7 @@ namespace TalbeVio.Supplements
                 double placeWhereNoLoss = atShedDestinations.IsNotEmpty() || 
                                           block.TypeOfBlock == BlockTypeEnum.Cropping ? 
                                           0 
-                                          :  SupplementDB.GetStorageLoss(harvested.Supplement.StorageCondition, SupplementGeneralTypeEnum.Harvest) / 100;                
+                                          :  SupplementDB.GetStorageLoss(harvested.Supplement.StorageCondition, SupplementGeneralTypeEnum.HaySilage) / 100;                
                 
                 GetSupplementFeedingDetails(management, harvested);    
 
@@ -265,7 +265,7 @@ namespace TalbeVio.Supplements
             if (storageLossDefault > 0)
             {
                 storageLoss = amountOfNutrient * 
-                    SupplementDB.GetStorageLoss(supplement.StorageCondition, SupplementGeneralTypeEnum.Harvest) / 100;
+                    SupplementDB.GetStorageLoss(supplement.StorageCondition, SupplementGeneralTypeEnum.HaySilage) / 100;
 
                 // Only silage stacks split their loss into leachate. Every other storage books the
                 // whole loss as storage loss.
@@ -294,7 +294,7 @@ namespace TalbeVio.Supplements
             // storageLossDefault is zero, storageLoss stays zero and the full amount is passed on.
             amountOfNutrient -= storageLoss;
 
-            var suppUtilisationManage = new SupplementUtilisation(management, SupplementGeneralTypeEnum.Harvest);
+            var suppUtilisationManage = new SupplementUtilisation(management, SupplementGeneralTypeEnum.HaySilage);
 
             // A feed-on-structure rule takes precedence over the remove, store and feed-on-blocks
             // rules. Only the first matching rule for this supplement is used.
@@ -380,7 +380,7 @@ namespace TalbeVio.Supplements
                                                     storageLossDefault,
                                                     amountOfNutrient * suppUtilisationManage.GetUnUtilisation(distributionType),
                                                     nutrient, feedSupplementOnStructureRule, feedSupplementOnStructureRule.Utilisation,
-                                                    SupplementGeneralTypeEnum.Harvest,
+                                                    SupplementGeneralTypeEnum.HaySilage,
                                                     livestock => livestock.SupplementConsumed.OnBlocks.FromBlockLeftOvers,
                                                     livestock => livestock.SupplementConsumed.OnWinteringPad.FromBlockLeftOvers,
                                                     FarmManager.Budget.CompostedFromBlocks,
@@ -437,7 +437,7 @@ namespace TalbeVio.Supplements
                                                         pastoral => pastoral.SupplementLeftOverNutrients);
                     }
 
-                    else if (feedSupplementOnBlocksRuleType.BlockCategory == SuppBlockCategoryEnum.Enterprise &&
+                    else if (feedSupplementOnBlocksRuleType.BlockCategory == SuppBlockCategoryEnum.Animals &&
                         feedSupplementOnBlocksRuleType.EnterpriseIDSpecified)
                     {
                         // SingleOrDefault throws if two enterprises share the ID.
@@ -464,7 +464,7 @@ namespace TalbeVio.Supplements
                             totalUnutilisation += GetUnUtilisedNutrients(targetEnterprise, amountOfNutrient, paddock);
                         }
                     }
-                    else if (feedSupplementOnBlocksRuleType.BlockCategory == SuppBlockCategoryEnum.User)
+                    else if (feedSupplementOnBlocksRuleType.BlockCategory == SuppBlockCategoryEnum.SpecificBlocks)
                     {
                         foreach (var block in FarmManager.Blocks)
                         {

@@ -118,7 +118,7 @@ namespace TalbeVio.Enterprise.Beef
         {
             // The Basic method is routed to the reconciliation calculator, and every other method
             // goes to the RSU-distribution calculator.
-            if (_underlyingType.SpecificationMethod == SpecificationMethodEnum.Basic)
+            if (_underlyingType.SpecificationMethod == SpecificationMethodEnum.MonthlyStockRec)
             {
                 return new BeefMetabolicRequirementsReconciliation(farmManager, this);
             }
@@ -146,7 +146,7 @@ namespace TalbeVio.Enterprise.Beef
         {          
             // Under the Basic method the RSU comes from the stock records and the rsu argument is
             // ignored.
-            if (_underlyingType.SpecificationMethod == SpecificationMethodEnum.Basic) 
+            if (_underlyingType.SpecificationMethod == SpecificationMethodEnum.MonthlyStockRec) 
             {
                 LoadStockUnitsFromStockRec();
             }

@@ -55,7 +55,7 @@ namespace TalbeVio.Enterprise.Beef
                 double replacementRatePercent = GetReplacementRate();
 
                 MonthDataDouble properationOfEnterpriseOnWinteringPad = CalculateProportionOfEnterpriseOnWinteringPad(
-                    _enterprise.Id, WinPadFeedingRegimeEnum.Fodder);
+                    _enterprise.Id, WinPadFeedingRegimeEnum.SupplementedOnPadsOnly);
 
                 LiveStockEnterpriseDistanceTravelled distance = LiveStockEnterpriseDistanceTravelled.Create(
                     FarmManager.Region,

@@ -174,7 +174,7 @@ namespace TalbeVio.Enterprise.Dairy
         /// </summary>
         public int GetMaxHerdCount()
         {
-            if (_underlyingType.SpecificationMethod == SpecificationMethodEnum.Reconciliation && _underlyingType.ListOfMonthlyStockRecs.Any())
+            if (_underlyingType.SpecificationMethod == SpecificationMethodEnum.MonthlyStockRec && _underlyingType.ListOfMonthlyStockRecs.Any())
             {
                 // Throws if a record has an empty month list, because Max needs at least one
                 // element.
@@ -190,7 +190,7 @@ namespace TalbeVio.Enterprise.Dairy
         public List<CalvingTimesType> GetCalvingTimes()
         {
             List<CalvingTimesType> all = new List<CalvingTimesType>();
-            if (_underlyingType.SpecificationMethod == SpecificationMethodEnum.Reconciliation)
+            if (_underlyingType.SpecificationMethod == SpecificationMethodEnum.MonthlyStockRec)
             {
                 foreach (DairyMonthlyStockClassType item in _underlyingType.ListOfMonthlyStockRecs)
                 {
@@ -212,7 +212,7 @@ namespace TalbeVio.Enterprise.Dairy
         /// </summary>
         public override MetabolicRequirements CreateMetabolicRequirements(FarmManagement farmManager)
         {
-            if (_underlyingType.SpecificationMethod == SpecificationMethodEnum.Reconciliation)
+            if (_underlyingType.SpecificationMethod == SpecificationMethodEnum.MonthlyStockRec)
             {
                 return new DairyMetabolicRequirementsReconciliation(farmManager, this);
             }
@@ -257,7 +257,7 @@ namespace TalbeVio.Enterprise.Dairy
         /// </summary>
         public override void LoadStockUnits(double rsu)
         {
-            if (_underlyingType.SpecificationMethod == SpecificationMethodEnum.Reconciliation)
+            if (_underlyingType.SpecificationMethod == SpecificationMethodEnum.MonthlyStockRec)
             {
                 LoadStockUnitsFromStockRec();
             }
@@ -406,7 +406,7 @@ namespace TalbeVio.Enterprise.Dairy
                 DairyReplacementEnterprise replacements = GetReplacements();
                 DairyReplacementMetabolicRequirementsBasicRSU replacementRequirements = new DairyReplacementMetabolicRequirementsBasicRSU(FarmManager, replacements, _dairyData, _enterprise.AverageSlope);
 
-                TalbeVio.Generic.Calendar.MonthDataDouble proportionOnPads = CalculateProportionOfEnterpriseOnWinteringPad(_enterprise.Id, WinPadFeedingRegimeEnum.OnFarmsOnly);
+                TalbeVio.Generic.Calendar.MonthDataDouble proportionOnPads = CalculateProportionOfEnterpriseOnWinteringPad(_enterprise.Id, WinPadFeedingRegimeEnum.SupplementedOnPadsOnly);
 
                 // Runs at least once even with no calving times, so a herd with no calving list is
                 // still handled.
@@ -471,7 +471,7 @@ namespace TalbeVio.Enterprise.Dairy
                             foreach (EnterpriseOnStructure structure in FarmManager.GetEnterpriseOnStructure<Farm.Structures.WinteringPad>(_enterprise.Id))
                             {
                                 WinteringPadRuleType padRule = structure.Rule as WinteringPadRuleType;
-                                if (padRule != null && padRule.FeedingRegime == WinPadFeedingRegimeEnum.OnFarmsOnly)
+                                if (padRule != null && padRule.FeedingRegime == WinPadFeedingRegimeEnum.SupplementedOnPadsOnly)
                                 {
                                     // For wintering pads on the on-farms-only regime, the share of
                                     // the enterprise on the pad is kept as a fraction. A later pad
@@ -633,7 +633,7 @@ namespace TalbeVio.Enterprise.Dairy
                 // Replacements may be missing here. Results that need them are skipped, or throw
                 // at the product step further down.
                 DairyReplacementEnterprise replacements = FarmManager.Enterprises.OfType<DairyReplacementEnterprise>().SingleOrDefault();
-                TalbeVio.Generic.Calendar.MonthDataDouble proportionOnPads = CalculateProportionOfEnterpriseOnWinteringPad(_enterprise.Id, WinPadFeedingRegimeEnum.OnFarmsOnly);
+                TalbeVio.Generic.Calendar.MonthDataDouble proportionOnPads = CalculateProportionOfEnterpriseOnWinteringPad(_enterprise.Id, WinPadFeedingRegimeEnum.SupplementedOnPadsOnly);
                 foreach (DairyMonthlyStockClassType type in _dairyData.ListOfMonthlyStockRecs)
                 {
                     // Stock classes with no animals in any month are skipped.

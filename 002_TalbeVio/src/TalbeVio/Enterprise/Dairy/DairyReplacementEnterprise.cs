@@ -122,7 +122,7 @@ namespace TalbeVio.Enterprise.Dairy
         /// </summary>
         public override bool HasAnimals()
         {
-            if (UnderlyingType.SpecificationMethod != SpecificationMethodEnum.MonthlyStockReconciliation)
+            if (UnderlyingType.SpecificationMethod != SpecificationMethodEnum.MonthlyStockRec)
             {
                 if (Owner.PeakCowNumbers.ReplacementGrazingOption == DairyReplacementGrazingEnum.OffFarmFromWeaning)
                 {
@@ -163,7 +163,7 @@ namespace TalbeVio.Enterprise.Dairy
         /// </summary>
         public override void LoadStockUnits(double herdRSU)
         {
-            if (_owner.SpecificationMethod == SpecificationMethodEnum.MonthlyStockReconciliation
+            if (_owner.SpecificationMethod == SpecificationMethodEnum.MonthlyStockRec
                 && _underlyingType.ListOfMonthlyStockRecs.Any())
             {
                 LoadStockUnitsFromStockRec();
@@ -172,7 +172,7 @@ namespace TalbeVio.Enterprise.Dairy
                     throw new NotImplementedException("Dairy replacements should always exist if they were entered via monthly stock reconciliation");
                 }
             }
-            else if (_owner.SpecificationMethod == SpecificationMethodEnum.NumberCalculator)
+            else if (_owner.SpecificationMethod == SpecificationMethodEnum.DairyPeakCowNumbers)
             {
                 // Number calculator: the share of the herd depends on how long the stock graze.
                 // Example: 1000 herd RSU gives 40 at half and 170 at full. With DoesNotGraze RSU

@@ -141,7 +141,7 @@ namespace TalbeVio.Enterprise.Dairy
             metabInputParam.MixedAge = false;
             metabInputParam.OnceADayMilking = _dairyData.OnceADayMilking;
             metabInputParam.PercentageBorn = 100;
-            metabInputParam.ProportionOnPads = CalculateProportionOfEnterpriseOnWinteringPad(_enterprise.Id, WinPadFeedingRegimeEnum.None);
+            metabInputParam.ProportionOnPads = CalculateProportionOfEnterpriseOnWinteringPad(_enterprise.Id, WinPadFeedingRegimeEnum.Winteringpadgrazing);
             metabInputParam.Slope = averagefarmSlope;
             // Caps the month value at 12 before turning it into the enum.
             metabInputParam.StartMonthIn = Utils.GetEnum<MonthEnum>(Math.Min((int)startMonth, 12));
@@ -251,7 +251,7 @@ namespace TalbeVio.Enterprise.Dairy
             // Year-two gains scale the profile step to the span between the start and end weights;
             // age is capped at three years so the lookup stays in range.
             GetNumbersPerMonth(yearTwoNumbersPerMonth, metParam.LiveWeightChange, liveWeightStartAge, liveWeightEndAge, meanBirthDay, replacementRate,
-                (month) => ((liveEndWeight - liveStartWeight) * (GetWeightProportionAtAge(Math.Min(3 * CalendarHelper.MonthsInAYear, month + 1)) - GetWeightProportionAtAge(Math.Min(3 * CalendarHelper.MonthsInAYear, month))) 
+                (month) => ((liveEndWeight - liveStartWeight) * (GetWeightProportionAtAge(Math.Min(3 * CalendarHelper.MONTHS_IN_YEAR, month + 1)) - GetWeightProportionAtAge(Math.Min(3 * CalendarHelper.MONTHS_IN_YEAR, month))) 
                 / (GetWeightProportionAtAge(liveWeightEndAge + 1) - GetWeightProportionAtAge(liveWeightStartAge))));
 
             metParam.StartAgeMonthIn = liveWeightStartAge;

@@ -54,7 +54,7 @@ namespace TalbeVio.Enterprise.Dairy
 
             double replacementRate = _reconciliation.GetReplacementRate(); //Replacement rate from dairy
 
-            MonthDataDouble winterPadProportion = CalculateProportionOfEnterpriseOnWinteringPad(_enterprise.Id, WinPadFeedingRegimeEnum.Grazing);
+            MonthDataDouble winterPadProportion = CalculateProportionOfEnterpriseOnWinteringPad(_enterprise.Id, WinPadFeedingRegimeEnum.Winteringpadgrazing);
             LiveStockEnterpriseDistanceTravelled distanceTravelled = LiveStockEnterpriseDistanceTravelled.Create(FarmManager.Region, FarmManager.Scenario.Resources.GreenHouseGasEnergyFootprint.Fuel.Transport);
 
             DairyReplacementEnterpriseType enterprise = _enterprise.UnderlyingType as DairyReplacementEnterpriseType;

@@ -119,7 +119,7 @@ namespace TalbeVio.Enterprise.DairyGoat
             // Only the monthly method with records gives a count; otherwise 0. This is the largest
             // monthly number across all records. A record with no month entries makes Max throw
             // InvalidOperationException.
-            if (_underlyingType.SpecificationMethod == SpecificationMethodEnum.Monthly
+            if (_underlyingType.SpecificationMethod == SpecificationMethodEnum.MonthlyStockRec
                 && _underlyingType.ListOfMonthlyStockRecs.Count() > 0)
             {
                 return _underlyingType.ListOfMonthlyStockRecs.Max(p => p.ListOfMonthNumbers.Max(n => n.Number));
@@ -133,7 +133,7 @@ namespace TalbeVio.Enterprise.DairyGoat
             // Metabolic requirements exist only for the monthly method with at least one stock
             // record. Every other case throws.
             if(_underlyingType.ListOfMonthlyStockRecs.Count() > 0 
-                && UnderlyingType.SpecificationMethod == SpecificationMethodEnum.Monthly)
+                && UnderlyingType.SpecificationMethod == SpecificationMethodEnum.MonthlyStockRec)
                 return new DairyGoatMetabolicRequirementsReconciliation(farmManager,this);
             else throw new NotImplementedException("There must be at least one monthly stock reconciliation for Dairy goat enterprises");
         }
@@ -160,7 +160,7 @@ namespace TalbeVio.Enterprise.DairyGoat
 
         public override void LoadStockUnits(double rsu)
         {
-            if (_underlyingType.SpecificationMethod == SpecificationMethodEnum.Monthly)
+            if (_underlyingType.SpecificationMethod == SpecificationMethodEnum.MonthlyStockRec)
             {
                 LoadStockUnitsFromStockRec();
             }

@@ -66,7 +66,7 @@ namespace TalbeVio.Enterprise.DairyGoat
             var lactationLength = GetLatactionLength(bdate, weaningDay);
 
             var wppReplacementRate = GetReplacementRate();
-            var wppProportion = CalculateProportionOfEnterpriseOnWinteringPad(_enterprise.Id, WinPadFeedingRegimeEnum.Open);
+            var wppProportion = CalculateProportionOfEnterpriseOnWinteringPad(_enterprise.Id, WinPadFeedingRegimeEnum.Winteringpadgrazing);
 
             var totalLiveStockEnterpriseDistanceTravelled = LiveStockEnterpriseDistanceTravelled.Create(FarmManager.Region,
                 FarmManager.Scenario.Resources.GreenHouseGasEnergyFootprint.Fuel.Transport);

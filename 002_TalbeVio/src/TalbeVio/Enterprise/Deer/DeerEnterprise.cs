@@ -94,7 +94,7 @@ namespace TalbeVio.Enterprise.Deer
         {
             // Reconciliation works from monthly class counts. Any other method spreads RSU with
             // the monthly distribution.
-            if (UnderlyingType.SpecificationMethod == SpecificationMethodEnum.Reconciliation)
+            if (UnderlyingType.SpecificationMethod == SpecificationMethodEnum.MonthlyStockRec)
             {
                 return new DeerMetabolicRequirementsReconciliation(farmManager, this);
             }
@@ -103,7 +103,7 @@ namespace TalbeVio.Enterprise.Deer
 
         public override void LoadStockUnits(double rsu)
         {
-            if (UnderlyingType.SpecificationMethod == SpecificationMethodEnum.Reconciliation)
+            if (UnderlyingType.SpecificationMethod == SpecificationMethodEnum.MonthlyStockRec)
             {
                 LoadStockUnitsFromStockRec();
                 return;
@@ -413,7 +413,7 @@ namespace TalbeVio.Enterprise.Deer
                 _enterprise.MEIntake.Requirements = new MonthDataDouble();
                 _enterprise.MERequirementsWinterOff = new MonthDataDouble();
                 double replacementRate = GetReplacementRate();
-                MonthDataDouble proportionOnPads = CalculateProportionOfEnterpriseOnWinteringPad(_enterprise.Id, WinPadFeedingRegimeEnum.Default);
+                MonthDataDouble proportionOnPads = CalculateProportionOfEnterpriseOnWinteringPad(_enterprise.Id, WinPadFeedingRegimeEnum.Winteringpadgrazing);
                 LiveStockEnterpriseDistanceTravelled distanceTravelled = LiveStockEnterpriseDistanceTravelled.Create(FarmManager.Region,
                     FarmManager.Scenario.Resources.GreenHouseGasEnergyFootprint.Fuel.Transport);
 

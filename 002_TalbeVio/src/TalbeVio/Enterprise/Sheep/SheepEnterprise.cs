@@ -171,14 +171,14 @@ namespace TalbeVio.Enterprise.Sheep
 
         public override MetabolicRequirements CreateMetabolicRequirements(FarmManagement farmManager)
         {
-            if (_underlyingType.SpecificationMethod == SpecificationMethodEnum.ReconcitiationOfStockNos)
+            if (_underlyingType.SpecificationMethod == SpecificationMethodEnum.MonthlyStockRec)
                 return new SheepMetabolicRequirementsReconciliation(farmManager, this);
             return new SheepMetabolicRequirementsBasicRSU(farmManager, this, _sheepDistribution);
         }
 
         public override void LoadStockUnits(double rsu)
         {
-            if (_underlyingType.SpecificationMethod == SpecificationMethodEnum.ReconcitiationOfStockNos)
+            if (_underlyingType.SpecificationMethod == SpecificationMethodEnum.MonthlyStockRec)
                 LoadStockUnitsFromStockRec();
             else
                 RSU = rsu;

@@ -104,7 +104,7 @@ namespace TalbeVio.Enterprise.Sheep
             double replacementRate = this.GetReplacementRate();
             MonthDataDouble daysOnWinterPad = CalculateProportionOfEnterpriseOnWinteringPad(this._enterprise.Id,
                                                                                               WinPadFeedingRegimeEnum.
-                                                                                                  Normal);
+                                                                                                  Winteringpadgrazing);
             LiveStockEnterpriseDistanceTravelled distanceTravelled = LiveStockEnterpriseDistanceTravelled.Create(FarmManager.Region, FarmManager.Scenario.Resources.GreenHouseGasEnergyFootprint.Fuel.Transport);
             foreach (SheepMonthlyStockClassType item in this._sheepData.ListOfMonthlyStockRecs)
             {

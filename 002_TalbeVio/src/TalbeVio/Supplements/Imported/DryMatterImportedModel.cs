@@ -98,8 +98,8 @@ namespace TalbeVio.Supplements.Imported
         private void AddCurrentSupplementMetabolicEnergyFodderValues()
         {
             _metabolicEnergy = Attributes.MetabolicEnergy;
-            if (Rule.Supplement.CategoryGeneralType == SupplementGeneralTypeEnum.Grass_Forage ||
-                Rule.Supplement.CategoryGeneralType == SupplementGeneralTypeEnum.Forb)
+            if (Rule.Supplement.CategoryGeneralType == SupplementGeneralTypeEnum.HaySilage ||
+                Rule.Supplement.CategoryGeneralType == SupplementGeneralTypeEnum.Other)
             {
                 _fodderMetabolic += Attributes.MetabolicEnergy;
             }

@@ -113,11 +113,11 @@ namespace TalbeVio.Supplements.Removed
       var calculations = new DryMatterAmountCalculator();
 
       var wetWeight = 0.0;
-      if (Rule.Supplement.CategoryGeneralType == SupplementGeneralTypeEnum.Forage && Rule.Supplement.Wilted == SilageCuttingMethodEnum.DirectCut)
+      if (Rule.Supplement.CategoryGeneralType == SupplementGeneralTypeEnum.HaySilage && Rule.Supplement.Wilted == SilageCuttingMethodEnum.DirectCut)
       {
-        wetWeight = dryMatter / calculations.SuppOutDMContent[SupplementTypeDryMatterCalculationEnum.SilageStack];
+        wetWeight = dryMatter / calculations.SuppOutDMContent[SupplementTypeDryMatterCalculationEnum.Silage];
       }
-      else if (Rule.Supplement.Category == SupplementCategoryEnum.GrainAndGrainCoProduct || Rule.Supplement.Category == SupplementCategoryEnum.BypassProtein || Rule.Supplement.Category == SupplementCategoryEnum.PalmKernel || Rule.Supplement.Category == SupplementCategoryEnum.ByProductsAndUnusualFeeds)
+      else if (Rule.Supplement.Category == SupplementCategoryEnum.GrainsPulses || Rule.Supplement.Category == SupplementCategoryEnum.Processbyproducts || Rule.Supplement.Category == SupplementCategoryEnum.Processbyproducts || Rule.Supplement.Category == SupplementCategoryEnum.Processbyproducts)
       {
         wetWeight = dryMatter / calculations.SuppDMContent(Rule.Supplement.Category);
       }
@@ -127,7 +127,7 @@ namespace TalbeVio.Supplements.Removed
 
     protected override double GetMetabolicEnergyContent()
     {
-      if (Rule.Supplement.Category == SupplementCategoryEnum.GrainAndGrainCoProduct && _pastureType == PastureTypeEnum.Vineyard)
+      if (Rule.Supplement.Category == SupplementCategoryEnum.GrainsPulses && _pastureType == PastureTypeEnum.Vineyard)
       {
         // Grain harvested from a vineyard pasture uses a fixed energy content instead of the
         // database average.
@@ -175,7 +175,7 @@ namespace TalbeVio.Supplements.Removed
 
       var storageCondition = Rule.Supplement.StorageCondition;
       // The database value is a percentage, so dividing by 100 gives a fraction between 0 and 1.
-      return SupplementDB.GetStorageLoss(storageCondition, SupplementGeneralTypeEnum.Forage) / 100;
+      return SupplementDB.GetStorageLoss(storageCondition, SupplementGeneralTypeEnum.HaySilage) / 100;
     }
 
     protected override void FactorDryMatterStorageLoss()
