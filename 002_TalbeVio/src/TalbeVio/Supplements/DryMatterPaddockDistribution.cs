@@ -135,7 +135,7 @@ namespace TalbeVio.Supplements
             _areaConsumed = GetDistributionAreaOverPastoral();
             foreach( var blockOfLand in FarmManager.Blocks )
             {
-                if( blockOfLand.TypeOfBlock == BlockTypeEnum.Pasture )
+                if( blockOfLand.TypeOfBlock == BlockTypeEnum.Pastoral )
                 {
                     StoreAllocationAgainstBlock( rule, blockOfLand );
                 }
@@ -231,12 +231,12 @@ namespace TalbeVio.Supplements
 
         double GetDistributionAreaOverPastoral()
         {
-            return FarmManager.GetBlocksOnFarm( BlockTypeEnum.Pasture ).Sum( p => p.Area );
+            return FarmManager.GetBlocksOnFarm( BlockTypeEnum.Pastoral ).Sum( p => p.Area );
         }
 
         IEnumerable<EnterpriseOnBlock> FilterEnterprisesOnBlocks( IEnumerable<EnterpriseOnBlock> source )
         {
-            return source.Where( p => p.Block.TypeOfBlock == BlockTypeEnum.Pasture );
+            return source.Where( p => p.Block.TypeOfBlock == BlockTypeEnum.Pastoral );
         }
 
         double GetDistributionAreaToEnterprise( int enterpriseId )
@@ -283,14 +283,14 @@ namespace TalbeVio.Supplements
 
         bool IsFedOnSpecificBlock( FeedSupplementOnBlocksRuleType rule )
         {
-            return rule.BlockCategory == SuppBlockCategoryEnum.SpecifiedBlocks;
+            return rule.BlockCategory == SuppBlockCategoryEnum.SpecificBlocks;
         }
 
         bool IsFedToEnterprise( FeedSupplementOnBlocksRuleType rule )
         {
             // An enterprise id of zero or less does not count as a specified enterprise, so such a
             // rule falls through to the later routes.
-            return rule.BlockCategory == SuppBlockCategoryEnum.SpecifiedEnterprises && rule.EnterpriseID > 0;
+            return rule.BlockCategory == SuppBlockCategoryEnum.Animals && rule.EnterpriseID > 0;
         }
 
         bool IsFedByTiming( FeedSupplementOnBlocksRuleType rule )

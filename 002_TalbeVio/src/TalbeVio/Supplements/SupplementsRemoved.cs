@@ -142,7 +142,7 @@ namespace TalbeVio.Supplements
                 // ME is skipped here because it is derived below from the other concentrations,
                 // not scaled from pasture. That calculation needs DM, CP, SU, NDF, FOM and ADF to
                 // be filled first.
-                if (nutrient != NutrientEnum.ME)
+                if (nutrient != NutrientEnum.H)
                 {
                     remNutrients[nutrient].Value = GetRemovalConcentrations(
                         pastureNutrientConcentration[nutrient].Value,
@@ -152,15 +152,15 @@ namespace TalbeVio.Supplements
 
             // The calculated energy is divided by 1000 and multiplied by 100, a net factor of one
             // tenth. For example, 110 becomes 11.
-            remNutrients[NutrientEnum.ME].Value = SupplementsModel.
+            remNutrients[NutrientEnum.H].Value = SupplementsModel.
                 CalculateEC(
 #region Arguments
-                    remNutrients[NutrientEnum.DM].Value,
-                    remNutrients[NutrientEnum.CP].Value,
-                    remNutrients[NutrientEnum.SU].Value,
-                    remNutrients[NutrientEnum.NDF].Value,
-                    remNutrients[NutrientEnum.FOM].Value,
-                    remNutrients[NutrientEnum.ADF].Value,
+                    remNutrients[NutrientEnum.P].Value,
+                    remNutrients[NutrientEnum.K].Value,
+                    remNutrients[NutrientEnum.S].Value,
+                    remNutrients[NutrientEnum.Ca].Value,
+                    remNutrients[NutrientEnum.Mg].Value,
+                    remNutrients[NutrientEnum.Na].Value,
                     pastureOut) / 1000 * 100;
 #endregion
 
@@ -170,7 +170,7 @@ namespace TalbeVio.Supplements
         private CompositeNutrient GetRemovalConcentrationsLucerne(SupplementCategoryEnum supplementCategory, double potassiumInFertiliser)
         {            
             string supplementName;
-            SupplementCategoryEnum supplementCategoryType = SupplementCategoryEnum.Select;
+            SupplementCategoryEnum supplementCategoryType = SupplementCategoryEnum.None;
             // Any category other than Hay, including Select, is treated as lucerne silage.
             if (supplementCategory == SupplementCategoryEnum.Hay)
             {
@@ -193,15 +193,15 @@ namespace TalbeVio.Supplements
             // block's pasture concentration. Only ME is recalculated, with the potassium-dependent
             // pasture factor.
             var remNutrients = _supplementDatabase.GetSupplementNutrients(supplementCategoryType, supplementName);
-            remNutrients[NutrientEnum.ME].Value = SupplementsModel.
+            remNutrients[NutrientEnum.H].Value = SupplementsModel.
                 CalculateEC(
 #region Arguments
-                    remNutrients[NutrientEnum.DM].Value,
-                    remNutrients[NutrientEnum.CP].Value,
-                    remNutrients[NutrientEnum.SU].Value,
-                    remNutrients[NutrientEnum.NDF].Value,
-                    remNutrients[NutrientEnum.FOM].Value,
-                    remNutrients[NutrientEnum.ADF].Value,
+                    remNutrients[NutrientEnum.P].Value,
+                    remNutrients[NutrientEnum.K].Value,
+                    remNutrients[NutrientEnum.S].Value,
+                    remNutrients[NutrientEnum.Ca].Value,
+                    remNutrients[NutrientEnum.Mg].Value,
+                    remNutrients[NutrientEnum.Na].Value,
                     pastureOut) / 1000 * 100;
 #endregion
             return remNutrients;
@@ -234,7 +234,7 @@ namespace TalbeVio.Supplements
                 double placeWhereNoLoss = atShedDestinations.IsNotEmpty() || 
                                           block.TypeOfBlock == BlockTypeEnum.Cropping ? 
                                           0 
-                                          :  SupplementDB.GetStorageLoss(harvested.Supplement.StorageCondition, SupplementGeneralTypeEnum.Harvest) / 100;                
+                                          :  SupplementDB.GetStorageLoss(harvested.Supplement.StorageCondition, SupplementGeneralTypeEnum.HaySilage) / 100;                
                 
                 GetSupplementFeedingDetails(management, harvested);    
 
@@ -265,7 +265,7 @@ namespace TalbeVio.Supplements
             if (storageLossDefault > 0)
             {
                 storageLoss = amountOfNutrient * 
-                    SupplementDB.GetStorageLoss(supplement.StorageCondition, SupplementGeneralTypeEnum.Harvest) / 100;
+                    SupplementDB.GetStorageLoss(supplement.StorageCondition, SupplementGeneralTypeEnum.HaySilage) / 100;
 
                 // Only silage stacks split their loss into leachate. Every other storage books the
                 // whole loss as storage loss.
@@ -294,7 +294,7 @@ namespace TalbeVio.Supplements
             // storageLossDefault is zero, storageLoss stays zero and the full amount is passed on.
             amountOfNutrient -= storageLoss;
 
-            var suppUtilisationManage = new SupplementUtilisation(management, SupplementGeneralTypeEnum.Harvest);
+            var suppUtilisationManage = new SupplementUtilisation(management, SupplementGeneralTypeEnum.HaySilage);
 
             // A feed-on-structure rule takes precedence over the remove, store and feed-on-blocks
             // rules. Only the first matching rule for this supplement is used.
@@ -380,7 +380,7 @@ namespace TalbeVio.Supplements
                                                     storageLossDefault,
                                                     amountOfNutrient * suppUtilisationManage.GetUnUtilisation(distributionType),
                                                     nutrient, feedSupplementOnStructureRule, feedSupplementOnStructureRule.Utilisation,
-                                                    SupplementGeneralTypeEnum.Harvest,
+                                                    SupplementGeneralTypeEnum.HaySilage,
                                                     livestock => livestock.SupplementConsumed.OnBlocks.FromBlockLeftOvers,
                                                     livestock => livestock.SupplementConsumed.OnWinteringPad.FromBlockLeftOvers,
                                                     FarmManager.Budget.CompostedFromBlocks,
@@ -437,7 +437,7 @@ namespace TalbeVio.Supplements
                                                         pastoral => pastoral.SupplementLeftOverNutrients);
                     }
 
-                    else if (feedSupplementOnBlocksRuleType.BlockCategory == SuppBlockCategoryEnum.Enterprise &&
+                    else if (feedSupplementOnBlocksRuleType.BlockCategory == SuppBlockCategoryEnum.Animals &&
                         feedSupplementOnBlocksRuleType.EnterpriseIDSpecified)
                     {
                         // SingleOrDefault throws if two enterprises share the ID.
@@ -450,7 +450,7 @@ namespace TalbeVio.Supplements
                         foreach (var enterpriseOnBlock in
                                 FarmManager.AnimalsOnBlock.Where(p => p.Enterprise.Id == feedSupplementOnBlocksRuleType.EnterpriseID))
                         {
-                            if (enterpriseOnBlock.Block.TypeOfBlock == BlockTypeEnum.Pasture)
+                            if (enterpriseOnBlock.Block.TypeOfBlock == BlockTypeEnum.Pastoral)
                             {
                                 enterpriseOnBlock.Block.Budget.SupplementAdded[nutrient].Value +=
                                     amountOfNutrient * (enterpriseOnBlock.Block.Area * enterpriseOnBlock.PercentageOfPastureConsumed / 100) / _areaCovered / enterpriseOnBlock.Block.Area;
@@ -464,7 +464,7 @@ namespace TalbeVio.Supplements
                             totalUnutilisation += GetUnUtilisedNutrients(targetEnterprise, amountOfNutrient, paddock);
                         }
                     }
-                    else if (feedSupplementOnBlocksRuleType.BlockCategory == SuppBlockCategoryEnum.User)
+                    else if (feedSupplementOnBlocksRuleType.BlockCategory == SuppBlockCategoryEnum.SpecificBlocks)
                     {
                         foreach (var block in FarmManager.Blocks)
                         {
@@ -482,7 +482,7 @@ namespace TalbeVio.Supplements
                     {
                         // With no enterprise or user block selection, every pasture block on the
                         // farm receives supplement in proportion to its area.
-                        foreach (var block in FarmManager.GetBlocksOnFarm(BlockTypeEnum.Pasture))
+                        foreach (var block in FarmManager.GetBlocksOnFarm(BlockTypeEnum.Pastoral))
                         {
                             totalUnutilisation +=
                                 SetSupplementAddedAndGetUnUtilised(block, nutrient, amountOfNutrient / _areaCovered, (amountOfNutrient - storageLoss) * block.Area / _areaCovered,

@@ -81,7 +81,7 @@ namespace TalbeVio.Enterprise.Dairy
         /// </summary>
         private static Dictionary<SlopeEnum, double> _slopeTransfer = new Dictionary<SlopeEnum, double>()
         {
-            {SlopeEnum.Flat, 0.020} , {SlopeEnum.Rolling, 0.086} , {SlopeEnum.Steep, 0.10}, {SlopeEnum.VerySteep, 0.16}
+            {SlopeEnum.Flat, 0.020} , {SlopeEnum.Rolling, 0.086} , {SlopeEnum.Easyhill, 0.10}, {SlopeEnum.Steephill, 0.16}
         };
         /// <summary>
         /// Nutrient content of live weight, shared by every dairy enterprise because it is static
@@ -174,7 +174,7 @@ namespace TalbeVio.Enterprise.Dairy
         /// </summary>
         public int GetMaxHerdCount()
         {
-            if (_underlyingType.SpecificationMethod == SpecificationMethodEnum.Reconciliation && _underlyingType.ListOfMonthlyStockRecs.Any())
+            if (_underlyingType.SpecificationMethod == SpecificationMethodEnum.MonthlyStockRec && _underlyingType.ListOfMonthlyStockRecs.Any())
             {
                 // Throws if a record has an empty month list, because Max needs at least one
                 // element.
@@ -190,11 +190,11 @@ namespace TalbeVio.Enterprise.Dairy
         public List<CalvingTimesType> GetCalvingTimes()
         {
             List<CalvingTimesType> all = new List<CalvingTimesType>();
-            if (_underlyingType.SpecificationMethod == SpecificationMethodEnum.Reconciliation)
+            if (_underlyingType.SpecificationMethod == SpecificationMethodEnum.MonthlyStockRec)
             {
                 foreach (DairyMonthlyStockClassType item in _underlyingType.ListOfMonthlyStockRecs)
                 {
-                    if (item.ReproStatus == ReproStatusEnum.Breeding)
+                    if (item.ReproStatus == ReproStatusEnum.Lactating)
                     {
                         all.Add(item.CalvingTimes);
                     }
@@ -212,7 +212,7 @@ namespace TalbeVio.Enterprise.Dairy
         /// </summary>
         public override MetabolicRequirements CreateMetabolicRequirements(FarmManagement farmManager)
         {
-            if (_underlyingType.SpecificationMethod == SpecificationMethodEnum.Reconciliation)
+            if (_underlyingType.SpecificationMethod == SpecificationMethodEnum.MonthlyStockRec)
             {
                 return new DairyMetabolicRequirementsReconciliation(farmManager, this);
             }
@@ -227,15 +227,15 @@ namespace TalbeVio.Enterprise.Dairy
         {
             switch (cloverLevel)
             {
-                case CloverLevelsEnum.None:
+                case CloverLevelsEnum.Verylow:
                     return 0.05;
-                case CloverLevelsEnum.Minor:
+                case CloverLevelsEnum.Low:
                     return 0.1;
-                case CloverLevelsEnum.Moderate:
+                case CloverLevelsEnum.Medium:
                     return 0.17;
-                case CloverLevelsEnum.Major:
+                case CloverLevelsEnum.High:
                     return 0.25;
-                case CloverLevelsEnum.Rotation:
+                case CloverLevelsEnum.Veryhigh:
                     return 0.35;
             }
             throw new NotSupportedException("The CloverLevel [" + cloverLevel + "] is not supported ");
@@ -247,7 +247,7 @@ namespace TalbeVio.Enterprise.Dairy
         {
             // Acidity removed is tied to milk volume. MilkYield is set during the metabolic
             // calculation, so this must run after it. Both arguments are ignored.
-            ProductNutrientsRemoved[NutrientEnum.Acidity].Value = MilkYield * -5.4e-05;
+            ProductNutrientsRemoved[NutrientEnum.H].Value = MilkYield * -5.4e-05;
         }
         #endregion
 
@@ -257,7 +257,7 @@ namespace TalbeVio.Enterprise.Dairy
         /// </summary>
         public override void LoadStockUnits(double rsu)
         {
-            if (_underlyingType.SpecificationMethod == SpecificationMethodEnum.Reconciliation)
+            if (_underlyingType.SpecificationMethod == SpecificationMethodEnum.MonthlyStockRec)
             {
                 LoadStockUnitsFromStockRec();
             }
@@ -406,7 +406,7 @@ namespace TalbeVio.Enterprise.Dairy
                 DairyReplacementEnterprise replacements = GetReplacements();
                 DairyReplacementMetabolicRequirementsBasicRSU replacementRequirements = new DairyReplacementMetabolicRequirementsBasicRSU(FarmManager, replacements, _dairyData, _enterprise.AverageSlope);
 
-                TalbeVio.Generic.Calendar.MonthDataDouble proportionOnPads = CalculateProportionOfEnterpriseOnWinteringPad(_enterprise.Id, WinPadFeedingRegimeEnum.OnFarmsOnly);
+                TalbeVio.Generic.Calendar.MonthDataDouble proportionOnPads = CalculateProportionOfEnterpriseOnWinteringPad(_enterprise.Id, WinPadFeedingRegimeEnum.SupplementedOnPadsOnly);
 
                 // Runs at least once even with no calving times, so a herd with no calving list is
                 // still handled.
@@ -471,7 +471,7 @@ namespace TalbeVio.Enterprise.Dairy
                             foreach (EnterpriseOnStructure structure in FarmManager.GetEnterpriseOnStructure<Farm.Structures.WinteringPad>(_enterprise.Id))
                             {
                                 WinteringPadRuleType padRule = structure.Rule as WinteringPadRuleType;
-                                if (padRule != null && padRule.FeedingRegime == WinPadFeedingRegimeEnum.OnFarmsOnly)
+                                if (padRule != null && padRule.FeedingRegime == WinPadFeedingRegimeEnum.SupplementedOnPadsOnly)
                                 {
                                     // For wintering pads on the on-farms-only regime, the share of
                                     // the enterprise on the pad is kept as a fraction. A later pad
@@ -633,7 +633,7 @@ namespace TalbeVio.Enterprise.Dairy
                 // Replacements may be missing here. Results that need them are skipped, or throw
                 // at the product step further down.
                 DairyReplacementEnterprise replacements = FarmManager.Enterprises.OfType<DairyReplacementEnterprise>().SingleOrDefault();
-                TalbeVio.Generic.Calendar.MonthDataDouble proportionOnPads = CalculateProportionOfEnterpriseOnWinteringPad(_enterprise.Id, WinPadFeedingRegimeEnum.OnFarmsOnly);
+                TalbeVio.Generic.Calendar.MonthDataDouble proportionOnPads = CalculateProportionOfEnterpriseOnWinteringPad(_enterprise.Id, WinPadFeedingRegimeEnum.SupplementedOnPadsOnly);
                 foreach (DairyMonthlyStockClassType type in _dairyData.ListOfMonthlyStockRecs)
                 {
                     // Stock classes with no animals in any month are skipped.
@@ -644,7 +644,7 @@ namespace TalbeVio.Enterprise.Dairy
 
                     DairyBreedEnum breed = type.Breed;
                     // Any female class counts as lactating, not only breeding classes.
-                    bool lactating = type.ReproStatus == ReproStatusEnum.Breeding || type.Sex == SexEnum.Female; // type of animal is lactating
+                    bool lactating = type.ReproStatus == ReproStatusEnum.Lactating || type.Sex == SexEnum.Female; // type of animal is lactating
                     bool gestatingFemale = lactating; // either for gestating or for lactating female
                     bool isTypeMixedAge = true; // see if the mob is popoulated by stock of different classes
                     bool includeInBreeding = true;
@@ -771,7 +771,7 @@ namespace TalbeVio.Enterprise.Dairy
                         MatureWeight = currentWeight,
                         MixedAge = isTypeMixedAge,
                         Male = type.Sex == SexEnum.Male,
-                        MixedSex = type.Sex == SexEnum.Mixed,
+                        MixedSex = type.Sex == SexEnum.MixedSex,
                         OnceADayMilking = _dairyData.OnceADayMilking,
                         ProportionOnPads = proportionOnPads,
                         PercentageBorn = 100,
@@ -922,7 +922,7 @@ namespace TalbeVio.Enterprise.Dairy
 
             private bool IsMilkingHerd(StockClassType stockClass)
             {
-                return stockClass.Sex == SexEnum.Female && stockClass.ReproStatus == ReproStatusEnum.Breeding;
+                return stockClass.Sex == SexEnum.Female && stockClass.ReproStatus == ReproStatusEnum.Lactating;
             }
 
             private TalbeVio.Generic.Calendar.MonthData<int> GetBreedingNumbers(StockClassType stockClass, int femaleBreedingNumbers, MonthEnum birthMonth, double replacementRate)

@@ -101,7 +101,7 @@ namespace TalbeVio.Enterprise.Dairy
             _enterprise.LiveWeightOnFarmBreeding = weightAtEndOfFirstGrazingRotation;
 
             //if replacements are not grazed on the farm, add in distance
-            if (_dairyData.PeakCowNumbers.ReplacementGrazingOption != DairyReplacementGrazingEnum.GrazedOptionTwo)
+            if (_dairyData.PeakCowNumbers.ReplacementGrazingOption != DairyReplacementGrazingEnum.OnFarmPermanently)
             {
                 _enterprise.LiveWeightDistanceOut = weightAtEndOfFirstGrazingRotation * _travelled.Replacements;
                 _enterprise.LiveWeightDistanceReturn = weightAtStartOfFirstGrazingRotation * _travelled.Replacements;
@@ -141,7 +141,7 @@ namespace TalbeVio.Enterprise.Dairy
             metabInputParam.MixedAge = false;
             metabInputParam.OnceADayMilking = _dairyData.OnceADayMilking;
             metabInputParam.PercentageBorn = 100;
-            metabInputParam.ProportionOnPads = CalculateProportionOfEnterpriseOnWinteringPad(_enterprise.Id, WinPadFeedingRegimeEnum.None);
+            metabInputParam.ProportionOnPads = CalculateProportionOfEnterpriseOnWinteringPad(_enterprise.Id, WinPadFeedingRegimeEnum.Winteringpadgrazing);
             metabInputParam.Slope = averagefarmSlope;
             // Caps the month value at 12 before turning it into the enum.
             metabInputParam.StartMonthIn = Utils.GetEnum<MonthEnum>(Math.Min((int)startMonth, 12));
@@ -175,7 +175,7 @@ namespace TalbeVio.Enterprise.Dairy
             DairyReplacementMetabolic met = new DairyReplacementMetabolic(metParam);
             met.Calculate();
 
-            if (_dairyData.PeakCowNumbers.ReplacementGrazingOption == DairyReplacementGrazingEnum.GrazedOptionOne)
+            if (_dairyData.PeakCowNumbers.ReplacementGrazingOption == DairyReplacementGrazingEnum.OffFarmFromNineMonths)
             {
                 double daysOfMonth = Utils.GetDayInMonth(meanBirthDay);
                 // Share of the birth month still to run after the mean calving day; e.g. day 10 of
@@ -218,7 +218,7 @@ namespace TalbeVio.Enterprise.Dairy
                     }
                 }
             }
-            else if (_dairyData.PeakCowNumbers.ReplacementGrazingOption == DairyReplacementGrazingEnum.GrazedOptionTwo)
+            else if (_dairyData.PeakCowNumbers.ReplacementGrazingOption == DairyReplacementGrazingEnum.OnFarmPermanently)
             {
                 //Check replacements are grazed at this location
                 foreach (MonthEnum month in MonthEnumEnumerator.GetValues())
@@ -251,7 +251,7 @@ namespace TalbeVio.Enterprise.Dairy
             // Year-two gains scale the profile step to the span between the start and end weights;
             // age is capped at three years so the lookup stays in range.
             GetNumbersPerMonth(yearTwoNumbersPerMonth, metParam.LiveWeightChange, liveWeightStartAge, liveWeightEndAge, meanBirthDay, replacementRate,
-                (month) => ((liveEndWeight - liveStartWeight) * (GetWeightProportionAtAge(Math.Min(3 * CalendarHelper.MonthsInAYear, month + 1)) - GetWeightProportionAtAge(Math.Min(3 * CalendarHelper.MonthsInAYear, month))) 
+                (month) => ((liveEndWeight - liveStartWeight) * (GetWeightProportionAtAge(Math.Min(3 * CalendarHelper.MONTHS_IN_YEAR, month + 1)) - GetWeightProportionAtAge(Math.Min(3 * CalendarHelper.MONTHS_IN_YEAR, month))) 
                 / (GetWeightProportionAtAge(liveWeightEndAge + 1) - GetWeightProportionAtAge(liveWeightStartAge))));
 
             metParam.StartAgeMonthIn = liveWeightStartAge;
@@ -262,7 +262,7 @@ namespace TalbeVio.Enterprise.Dairy
             met.Calculate();
 
             //Check replacements are grazed at this location
-            if (_dairyData.PeakCowNumbers.ReplacementGrazingOption == DairyReplacementGrazingEnum.GrazedOptionTwo)
+            if (_dairyData.PeakCowNumbers.ReplacementGrazingOption == DairyReplacementGrazingEnum.OnFarmPermanently)
             {
                 foreach (MonthEnum month in MonthEnumEnumerator.GetValues())
                 {

@@ -54,7 +54,7 @@ namespace TalbeVio.Enterprise.Dairy
 
             double replacementRate = _reconciliation.GetReplacementRate(); //Replacement rate from dairy
 
-            MonthDataDouble winterPadProportion = CalculateProportionOfEnterpriseOnWinteringPad(_enterprise.Id, WinPadFeedingRegimeEnum.Grazing);
+            MonthDataDouble winterPadProportion = CalculateProportionOfEnterpriseOnWinteringPad(_enterprise.Id, WinPadFeedingRegimeEnum.Winteringpadgrazing);
             LiveStockEnterpriseDistanceTravelled distanceTravelled = LiveStockEnterpriseDistanceTravelled.Create(FarmManager.Region, FarmManager.Scenario.Resources.GreenHouseGasEnergyFootprint.Fuel.Transport);
 
             DairyReplacementEnterpriseType enterprise = _enterprise.UnderlyingType as DairyReplacementEnterpriseType;
@@ -130,7 +130,7 @@ namespace TalbeVio.Enterprise.Dairy
                     inputParams.MatureWeight = round3MatureWeight;
                     inputParams.MixedAge = false;
                     inputParams.Male = (stockClass.Sex == SexEnum.Male);
-                    inputParams.MixedSex = (stockClass.Sex == SexEnum.BothMaleAndFemale);
+                    inputParams.MixedSex = (stockClass.Sex == SexEnum.MixedSex);
                     inputParams.OnceADayMilking = _dairyData.OnceADayMilking;
                     inputParams.PercentageBorn = 100.0;
                     inputParams.ProportionOnPads = winterPadProportion;
@@ -216,7 +216,7 @@ namespace TalbeVio.Enterprise.Dairy
             {
                 //default if this enterprise has animals. we use the default breed for replacement from the dairy.
                 //if this dairy has no cow but its children will, this weight will be wrong and the replacement off/on CF will use a default srw. 
-                weightMatureMilkers = _dairyData.GetMatureFemaleWeight(DairyBreedEnum.Holstein); 
+                weightMatureMilkers = _dairyData.GetMatureFemaleWeight(DairyBreedEnum.Friesian); 
             }
 
             // Year one starts at age 3 months, as a share of mature weight.
@@ -352,7 +352,7 @@ namespace TalbeVio.Enterprise.Dairy
             {
                 meanWeaningDay = meanWeaningDay - DataConstants.DaysInYear;
             }
-            SlopeEnum slope = SlopeEnum.degrees_0_to_7;
+            SlopeEnum slope = SlopeEnum.Flat;
 
             DairyMilkProduct milkProducts = _dairyData.GetDefaultMilkProducts(breed);
             calculationParameters.AnnualMilkYield = 0; // Not sure if these has parime importance since dry matter is zero.
@@ -372,7 +372,7 @@ namespace TalbeVio.Enterprise.Dairy
             calculationParameters.MixedAge = false;
             calculationParameters.Male = false;
             calculationParameters.MixedSex = false;
-            calculationParameters.OnceADayMilking = OnceADayMilkingEnum.No;
+            calculationParameters.OnceADayMilking = OnceADayMilkingEnum.Never;
             calculationParameters.PercentageBorn = 100.0;
             // All zero, so no time on pads for stock off the farm.
             calculationParameters.ProportionOnPads = new MonthDataDouble();//Per month! Set to zero since is dry stocks
@@ -513,7 +513,7 @@ namespace TalbeVio.Enterprise.Dairy
             // gestating.
             return lwtStartAge > 14 && //14 is the age > in Excel Calc Sheet from 7.2 W0 Drystock. Starting
                 stockClass.Sex == SexEnum.Female &&
-                stockClass.Fate == EnterpriseMobFateEnum.Breeding;
+                stockClass.Fate == EnterpriseMobFateEnum.RemainOnFarm;
         }
 
         protected override double GetWeightProportionAtAge(int ageInMonths)

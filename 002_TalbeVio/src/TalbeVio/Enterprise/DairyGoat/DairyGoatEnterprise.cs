@@ -20,8 +20,8 @@ namespace TalbeVio.Enterprise.DairyGoat
         /// KeyNotFoundException.
         /// </summary>
         static Dictionary<SlopeEnum, double> _slopeTransfer = new Dictionary<SlopeEnum, double>() { 
-            { SlopeEnum.SlopeOne, 0.05 }, { SlopeEnum.SlopeTwo, 0.15 },
-            { SlopeEnum.SlopeThree, 0.25 }, { SlopeEnum.SlopeFour, 0.5 }
+            { SlopeEnum.Flat, 0.05 }, { SlopeEnum.Rolling, 0.15 },
+            { SlopeEnum.Easyhill, 0.25 }, { SlopeEnum.Steephill, 0.5 }
 		};
         
 		/// <summary>
@@ -119,7 +119,7 @@ namespace TalbeVio.Enterprise.DairyGoat
             // Only the monthly method with records gives a count; otherwise 0. This is the largest
             // monthly number across all records. A record with no month entries makes Max throw
             // InvalidOperationException.
-            if (_underlyingType.SpecificationMethod == SpecificationMethodEnum.Monthly
+            if (_underlyingType.SpecificationMethod == SpecificationMethodEnum.MonthlyStockRec
                 && _underlyingType.ListOfMonthlyStockRecs.Count() > 0)
             {
                 return _underlyingType.ListOfMonthlyStockRecs.Max(p => p.ListOfMonthNumbers.Max(n => n.Number));
@@ -133,7 +133,7 @@ namespace TalbeVio.Enterprise.DairyGoat
             // Metabolic requirements exist only for the monthly method with at least one stock
             // record. Every other case throws.
             if(_underlyingType.ListOfMonthlyStockRecs.Count() > 0 
-                && UnderlyingType.SpecificationMethod == SpecificationMethodEnum.Monthly)
+                && UnderlyingType.SpecificationMethod == SpecificationMethodEnum.MonthlyStockRec)
                 return new DairyGoatMetabolicRequirementsReconciliation(farmManager,this);
             else throw new NotImplementedException("There must be at least one monthly stock reconciliation for Dairy goat enterprises");
         }
@@ -143,7 +143,7 @@ namespace TalbeVio.Enterprise.DairyGoat
             // Clover share of the diet by clover level. Any level outside these five throws.
             switch (cloverLevel)
             {
-                case CloverLevelsEnum.None:
+                case CloverLevelsEnum.Verylow:
                     return 0.03d;
                 case CloverLevelsEnum.Low:
                     return 0.08d;
@@ -151,7 +151,7 @@ namespace TalbeVio.Enterprise.DairyGoat
                     return 0.12d;
                 case CloverLevelsEnum.High:
                     return 0.20d;
-                case CloverLevelsEnum.VeryHigh:
+                case CloverLevelsEnum.Veryhigh:
                     return 0.30d;
                 default:
                     throw new NotSupportedException("The CloverLevel [" + cloverLevel.ToString() + "] is not supported ");
@@ -160,7 +160,7 @@ namespace TalbeVio.Enterprise.DairyGoat
 
         public override void LoadStockUnits(double rsu)
         {
-            if (_underlyingType.SpecificationMethod == SpecificationMethodEnum.Monthly)
+            if (_underlyingType.SpecificationMethod == SpecificationMethodEnum.MonthlyStockRec)
             {
                 LoadStockUnitsFromStockRec();
             }
@@ -190,7 +190,7 @@ namespace TalbeVio.Enterprise.DairyGoat
         {
 
             // The acidity comes from milk yield alone. For example, 1000 kg gives -0.054.
-            this.ProductNutrientsRemoved[NutrientEnum.SuppliedAcidity].Value = this.MilkYield * -0.000054d;
+            this.ProductNutrientsRemoved[NutrientEnum.H].Value = this.MilkYield * -0.000054d;
         }
 
         public override double GetPastureMass(SlopeEnum slope)
@@ -244,7 +244,7 @@ namespace TalbeVio.Enterprise.DairyGoat
             {
                 if (stockType.Sex == SexEnum.Female)
                 {
-                    if (stockType.ReproStatus == ReproStatusEnum.Pregnant || stockType.ReproStatus == ReproStatusEnum.DryAndNotPregnant)
+                    if (stockType.ReproStatus == ReproStatusEnum.Pregnant || stockType.ReproStatus == ReproStatusEnum.Lactating)
                     {
                         totalMilkers += 1;
 

@@ -51,8 +51,8 @@ namespace TalbeVio.Supplements.Imported
             var isDryWeight = Rule.Supplement.IsDryWeight;
             // For methods other than per-hectare and feeding out, the amount is calculated from
             // the area cut and treated as already dry.
-            if (Rule.Supplement.EstimationMethod != EstimationMethodEnum.AmountAppliedPerHectare &&
-                Rule.Supplement.EstimationMethod != EstimationMethodEnum.FeedingOut)
+            if (Rule.Supplement.EstimationMethod != EstimationMethodEnum.None &&
+                Rule.Supplement.EstimationMethod != EstimationMethodEnum.Usedryweight)
             {
                 amount = Supplements.CalculateSupplementAmount(Rule.Supplement, Rule.Supplement.AreaCut);
                 isDryWeight = true;
@@ -98,8 +98,8 @@ namespace TalbeVio.Supplements.Imported
         private void AddCurrentSupplementMetabolicEnergyFodderValues()
         {
             _metabolicEnergy = Attributes.MetabolicEnergy;
-            if (Rule.Supplement.CategoryGeneralType == SupplementGeneralTypeEnum.Grass_Forage ||
-                Rule.Supplement.CategoryGeneralType == SupplementGeneralTypeEnum.Forb)
+            if (Rule.Supplement.CategoryGeneralType == SupplementGeneralTypeEnum.HaySilage ||
+                Rule.Supplement.CategoryGeneralType == SupplementGeneralTypeEnum.Other)
             {
                 _fodderMetabolic += Attributes.MetabolicEnergy;
             }
