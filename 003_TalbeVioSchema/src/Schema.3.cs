@@ -463,6 +463,8 @@ namespace TalbeVio.Schema {
         
         [System.Xml.Serialization.XmlEnumAttribute("All exported")]
         Allexported,
+        
+        EffluentByPaddockFixedRate,
     }
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "2.0.50727.3082")]

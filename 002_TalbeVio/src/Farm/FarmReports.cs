@@ -165,8 +165,8 @@ namespace TalbeVio.Farm
 		{
 			var scenarioPReport = new AnalysisPhosphorusReportType();
 
-			scenarioPReport.InputFertiliser = new ReportUnitItemType { Unit = ReportUnitEnum.tyr, Value = nutrientBudget.Report.NutrientsAdded.Fertiliser.Nutrients.ListOfNutrients.Get(NutrientEnum.P).Value };
-			scenarioPReport.InputSupplements = new ReportUnitItemType { Unit = ReportUnitEnum.tyr, Value = nutrientBudget.Report.NutrientsAdded.Supplements.Imported.ListOfNutrients.Get(NutrientEnum.P).Value };
+			scenarioPReport.InputFertiliser = new ReportUnitItemType { Unit = ReportUnitEnum.KgPHaYr, Value = nutrientBudget.Report.NutrientsAdded.Fertiliser.Nutrients.ListOfNutrients.Get(NutrientEnum.P).Value };
+			scenarioPReport.InputSupplements = new ReportUnitItemType { Unit = ReportUnitEnum.KgPHaYr, Value = nutrientBudget.Report.NutrientsAdded.Supplements.Imported.ListOfNutrients.Get(NutrientEnum.P).Value };
 
 			// Sums P from every input group. The named inputs below are then removed, so
 			// InputOther holds whatever remains.
@@ -182,9 +182,9 @@ namespace TalbeVio.Farm
 			// supplements, 5 other named inputs and 5 pool change, InputOther is 10.
 			inputOther = inputOther - nutrientBudget.Report.ChangeInPools.GetInputs().Sum(p => p.ListOfNutrients.Get(NutrientEnum.P).Value);
 
-			scenarioPReport.InputOther = new ReportUnitItemType { Unit = ReportUnitEnum.tyr, Value = inputOther };
+			scenarioPReport.InputOther = new ReportUnitItemType { Unit = ReportUnitEnum.KgPHaYr, Value = inputOther };
 
-			scenarioPReport.LossToWater = new ReportUnitItemType { Unit = ReportUnitEnum.tyr, Value = pReport.LostToWater };
+			scenarioPReport.LossToWater = new ReportUnitItemType { Unit = ReportUnitEnum.KgPHaYr, Value = pReport.LostToWater };
 
 			double totalPLoss = nutrientBudget.Report.NutrientsRemoved.Water.EffluentToPond.ListOfNutrients.Get(NutrientEnum.P).Value;
 
@@ -195,7 +195,7 @@ namespace TalbeVio.Farm
 				percentage = "0.5-0.8";
 			}
 
-			scenarioPReport.LossFromEffluentPond = new ReportUnitItemExtendedType { Unit = ReportUnitEnum.tyr, Value = totalPLoss, ExtraValue = percentage };
+			scenarioPReport.LossFromEffluentPond = new ReportUnitItemExtendedType { Unit = ReportUnitEnum.KgPHaYr, Value = totalPLoss, ExtraValue = percentage };
 
 			double totalSoilLoss = 0;
 			double totalFertiliserLoss = 0;
@@ -240,9 +240,9 @@ namespace TalbeVio.Farm
 
 				// This is the share of pastoral area at risk. For example, 30 ha out of 120 ha
 				// pastoral gives 25%.
-				scenarioPReport.SoilLossRisk = new ReportUnitItemType { Unit = ReportUnitEnum.Percentage, Value = totalSoilLoss / farmManager.AreaOfPastoral * 100 };
-				scenarioPReport.FertiliserLossRisk = new ReportUnitItemType { Unit = ReportUnitEnum.Percentage, Value = totalFertiliserLoss / farmManager.AreaOfPastoral * 100 };
-				scenarioPReport.EffluentLossRisk = new ReportUnitItemType { Unit = ReportUnitEnum.Percentage, Value = totalEffluentLoss / farmManager.AreaOfPastoral * 100 };
+				scenarioPReport.SoilLossRisk = new ReportUnitItemType { Unit = ReportUnitEnum.Percent, Value = totalSoilLoss / farmManager.AreaOfPastoral * 100 };
+				scenarioPReport.FertiliserLossRisk = new ReportUnitItemType { Unit = ReportUnitEnum.Percent, Value = totalFertiliserLoss / farmManager.AreaOfPastoral * 100 };
+				scenarioPReport.EffluentLossRisk = new ReportUnitItemType { Unit = ReportUnitEnum.Percent, Value = totalEffluentLoss / farmManager.AreaOfPastoral * 100 };
 			}
 
 			// The surplus is inputs less pool changes, septic and storage supplements. Exports of
@@ -254,7 +254,7 @@ namespace TalbeVio.Farm
 			double pExports = nutrientBudget.Report.NutrientsRemoved.Product.ListOfNutrients.Get(NutrientEnum.P).Value + nutrientBudget.Report.NutrientsRemoved.SupplementsAndResidues.Supplements.ListOfNutrients.Get(NutrientEnum.P).Value + nutrientBudget.Report.NutrientsRemoved.EffluentExported.ListOfNutrients.Get(NutrientEnum.P).Value;
 
 			scenarioPReport.PSurplus.Value = pSurplus - pExports;
-			scenarioPReport.PSurplus.Unit = ReportUnitEnum.tyr;
+			scenarioPReport.PSurplus.Unit = ReportUnitEnum.KgPHaYr;
 
 			farmManager.Scenario.ListOfScenarioReports.Add(scenarioPReport);
 
@@ -275,13 +275,13 @@ namespace TalbeVio.Farm
 			// the drystock check is made.
 			if (farmManager.AreaOfPastoral > 0)
 			{
-				if (farmManager.ReportingOptions.BenchmarkFarmType == FarmTypeForBenchmarkingEnum.Dairy)
+				if (farmManager.ReportingOptions.BenchmarkFarmType == FarmTypeForBenchmarkingEnum.DairyFarm)
 				{
 					fromWaterPercentage = "24-42";
 					fromSurplusPercentage = "123-191";
 					conversionPercentage = "27-35";
 				}
-				else if (farmManager.ReportingOptions.BenchmarkFarmType == FarmTypeForBenchmarkingEnum.Sheep_and_Beef)
+				else if (farmManager.ReportingOptions.BenchmarkFarmType == FarmTypeForBenchmarkingEnum.SheepBeefFarm)
 				{
 					fromWaterPercentage = "5-20";
 					fromSurplusPercentage = "30-80";
@@ -340,7 +340,7 @@ namespace TalbeVio.Farm
 			// surplus gives 20%. A zero surplus leaves no meaningful ratio.
 			double conversionEfficiency = farmExports / farmSurplus;
 
-			scenarioNReport.PastoralConversionEfficency = new ReportUnitItemExtendedType { Unit = ReportUnitEnum.Percentage, ExtraValue = conversionPercentage, Value = conversionEfficiency * 100 };
+			scenarioNReport.PastoralConversionEfficency = new ReportUnitItemExtendedType { Unit = ReportUnitEnum.Percent, ExtraValue = conversionPercentage, Value = conversionEfficiency * 100 };
 
 			farmManager.Scenario.ListOfScenarioReports.Add(scenarioNReport);
 
@@ -358,8 +358,8 @@ namespace TalbeVio.Farm
 
 			CompositeNutrient effluent = new CompositeNutrient();
 
-			WinteringPad feedPad = farmManager.FeedPad;
-			WinteringPad standOffPad = farmManager.StandOffPad;
+			Feedpad feedPad = farmManager.FeedPad;
+			StandoffPad standOffPad = farmManager.StandOffPad;
 
 			IEnumerable<EnterpriseOnStructure> winteringPads = farmManager.GetEnterpriseOnStructure<WinteringPad>();
 
@@ -543,8 +543,8 @@ namespace TalbeVio.Farm
 
 			if(effluentReport != null)
 			{
-				summaryReport.PastoralEffluent.CurrentlyReceiving = new ReportUnitItemType { Unit = ReportUnitEnum.Area, Value = effluentReport.AreaReceivingLiquid };
-				summaryReport.PastoralEffluent.AchieveRequirement150kg = new ReportUnitItemType { Unit = ReportUnitEnum.Area, Value = effluentReport.Achievement150kgN };
+				summaryReport.PastoralEffluent.CurrentlyReceiving = new ReportUnitItemType { Unit = ReportUnitEnum.Ha, Value = effluentReport.AreaReceivingLiquid };
+				summaryReport.PastoralEffluent.AchieveRequirement150kg = new ReportUnitItemType { Unit = ReportUnitEnum.Ha, Value = effluentReport.Achievement150kgN };
 			}
 
 			// The total is rounded before being stored.
@@ -601,7 +601,7 @@ namespace TalbeVio.Farm
 					scenarioBlockReport.NutrientComparison = new BlockEffluentReportComparisonType();
 
 					// Every block is compared against the same farm average.
-					scenarioBlockReport.NutrientComparison.NonEffluentBlockAvg.PlusEquals(averageEffluent);
+					NutrientBudgetReportHelper.PlusEquals(scenarioBlockReport.NutrientComparison.NonEffluentBlockAvg, averageEffluent);
 
 					nutrientBudget = (BlockNutrientBudgetReportType)pasture.Block.ListOfReports.Single(p => p is BlockNutrientBudgetReportType);
 					maintenanceNutrientBudget = (BlockMaintenanceNutrientBudgetReportType)pasture.Block.ListOfReports.Single(p => p is BlockMaintenanceNutrientBudgetReportType);
@@ -653,9 +653,7 @@ namespace TalbeVio.Farm
 				{
 					foreach (NutrientEnum nutrients in Enum.GetValues(typeof(NutrientEnum)))
 					{
-						// Zn is left out of the detail lines, though the header check above
-						// includes it.
-						if (nutrients != NutrientEnum.Zn && enterprise.TotalProductLoss[nutrients].Value > enterprise.TotalNutrientIntake[nutrients].Value)
+						if (enterprise.TotalProductLoss[nutrients].Value > enterprise.TotalNutrientIntake[nutrients].Value)
 						{
 							comment = "   " + enterprise + " and nutrient " + Enum.GetName(typeof(NutrientEnum), nutrients);
 							commentsReport.Comments.Add(new CommentType { Comment = comment });
@@ -714,7 +712,7 @@ namespace TalbeVio.Farm
 			{
 				// When no parturition month is given, the value shown is the July midday from the
 				// data constants.
-				if (dairyGoat.UnderlyingType.ParturitionMonth == MonthEnum.None)
+				if (dairyGoat.UnderlyingType.ParturitionMonth == MonthEnum.Undefined)
 				{
 					scenarioOtherValues.AddValue("DairyGoatKiddingMonth", "Dairy goat mean kidding month", string.Format("{0} July", DataConstants.MonthMiddays[MonthEnum.July]));
 				}
@@ -767,10 +765,10 @@ namespace TalbeVio.Farm
 						double sumRSU = farmManager.Enterprises.Where(
 							   d =>
 									d is SheepEnterprise
-									|| d is Beef.BeefEnterprise
-									|| d is Deer.DeerEnterprise
-									|| d is DairyGoat.DairyGoatEnterprise
-									|| d is Other.OtherEnterprise).Sum(d => d.RSU);
+									|| d is BeefEnterprise
+									|| d is DeerEnterprise
+									|| d is DairyGoatEnterprise
+									|| d is Enterprise.Other.OtherEnterprise).Sum(d => d.RSU);
 
 						if (sumRSU > 0)
 						{

@@ -321,8 +321,8 @@ namespace TalbeVio.Analysis
         private string EnsureBackSlash(string filename)
         {
             // Output paths are built by plain concatenation, so the folder must end with a
-            // backslash; for example "C:\out" becomes "C:\out\".
-            return !filename.EndsWith("\\") ? filename + "\\" : filename;
+            // directory separator; for example "C:\out" becomes "C:\out\" ("/out/" on Linux).
+            return !filename.EndsWith(Path.DirectorySeparatorChar.ToString()) ? filename + Path.DirectorySeparatorChar : filename;
         }
 
         private void DeSerialize(string inputModel, ref TalbeVioRequest inputEngine)

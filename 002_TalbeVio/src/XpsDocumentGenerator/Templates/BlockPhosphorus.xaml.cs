@@ -185,22 +185,22 @@ namespace XpsDocumentGenerator.Templates
             string text = string.Empty;
             switch (runOffStatus)
             {
-                case RunOffStatusEnum.extreme:
+                case RunOffStatusEnum.Extreme:
                     text = "Extreme";
                     break;
-                case RunOffStatusEnum.high:
+                case RunOffStatusEnum.High:
                     text = "High";
                     break;
-                case RunOffStatusEnum.low:
+                case RunOffStatusEnum.Low:
                     text = "Low";
                     break;
-                case RunOffStatusEnum.medium:
+                case RunOffStatusEnum.Medium:
                     text = "Medium";
                     break;
-                case RunOffStatusEnum.n_a:
+                case RunOffStatusEnum.NotApplicable:
                     text = "n/a";
                     break;
-                case RunOffStatusEnum.undefined:
+                case RunOffStatusEnum.Undefined:
                     text = "Undefined";
                     break;
             }

@@ -55,7 +55,7 @@ namespace TalbeVio.Reports.Extraction {
             foreach (MonthEnum month in MonthEnumEnumerator.GetValues()) {
                 // December is the last column, so it is written without a trailing separator.
                 // Single throws an exception if a month is missing or appears twice.
-                if (month == MonthEnum.Dec) {
+                if (month == MonthEnum.December) {
                     sb.Append(report.DryMatterConsumed.Single(p => p.Month == month).Number);
 
                 } else {

@@ -24,9 +24,9 @@ namespace TalbeVio.Reports.PDF
 
                 var options = new ReportOptions
                 {
-                    AnalysisID = EntityReader.IsEntitySpecified("analysis") ? true : false,
-                    ScenarioID = EntityReader.IsEntitySpecified("scenario") ? true : false,
-                    BlockID = EntityReader.IsEntitySpecified("block") ? true : false,
+                    AnalysisID = EntityReader.IsEntitySpecified("analysis"),
+                    ScenarioID = EntityReader.IsEntitySpecified("scenario"),
+                    BlockID = EntityReader.IsEntitySpecified("block"),
                     ReportName = reportNode.Name,
                     Extension = "pdf"
                 };

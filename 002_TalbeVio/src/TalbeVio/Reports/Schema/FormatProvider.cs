@@ -57,7 +57,7 @@ namespace TalbeVio.Reports.Schema
             {
                 // The acidity factor gets its own number of places, one by default, while every
                 // other nutrient gets the nutrient rounding, zero by default.
-                round = n.Nutrient == NutrientEnum.AcidityModifiedFactor ? _acidityRounding : _nutrientRounding;
+                round = n.Nutrient == NutrientEnum.H ? _acidityRounding : _nutrientRounding;
                 n.Value = n.Value.Round(round);
             }
             return obj;

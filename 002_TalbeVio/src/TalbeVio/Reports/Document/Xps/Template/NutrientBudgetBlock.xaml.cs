@@ -38,26 +38,25 @@ namespace TalbeVio.Reports.Document.Xps.Template
                 case BlockTypeEnum.Pastoral:
                     InjectDataPastoral(reportType.Report, hasEffluentSystem);
                     break;
-                // Arable and horticultural blocks share one layout.
-                case BlockTypeEnum.Arable:
-                case BlockTypeEnum.Horticultural:
+                // Fodder crop and crop blocks share one layout.
+                case BlockTypeEnum.Fodder:
+                case BlockTypeEnum.Cropping:
                     InjectDataFodderCrop(reportType.Report);
                     break;
-                // The enum member is used with its spelling as declared.
-                case BlockTypeEnum.Constained:
+                case BlockTypeEnum.CutAndCarry:
                     InjectDataCutAndCarry(reportType.Report);
                     break;
                 // Wetland, riparian and trees-and-scrub blocks share one layout with a single row
                 // per section.
                 case BlockTypeEnum.Wetland:
                 case BlockTypeEnum.Riparian:
-                case BlockTypeEnum.TreesAndScrub:
+                case BlockTypeEnum.TreeAndScrub:
                     InjectDataWetlandRiparianTreesAndScrub(reportType.Report);
                     break;
-                case BlockTypeEnum.HouseSite:
+                case BlockTypeEnum.House:
                     InjectDataHouse(reportType.Report);
                     break;
-                case BlockTypeEnum.Fruit:
+                case BlockTypeEnum.FruitCrop:
                     InjectDataFruit(reportType.Report);
                     break;
             }
@@ -134,27 +133,27 @@ namespace TalbeVio.Reports.Document.Xps.Template
             // "12,5" under one that uses a comma decimal separator.
             this.NutAddedLine1N.Text =
                 ((NutrientBudgetMultiplePool) reportType.NutrientsAdded.Fertiliser).Total.ListOfNutrients.Get(
-                    NutrientEnum.Nitrogen).Value.ToString();
+                    NutrientEnum.N).Value.ToString();
             this.NutAddedLine1P.Text =
                 ((NutrientBudgetMultiplePool) reportType.NutrientsAdded.Fertiliser).Total.ListOfNutrients.Get(
-                    NutrientEnum.Phosphorus).Value.ToString();
+                    NutrientEnum.P).Value.ToString();
             this.NutAddedLine1K.Text =
                 ((NutrientBudgetMultiplePool) reportType.NutrientsAdded.Fertiliser).Total.ListOfNutrients.Get(
-                    NutrientEnum.Potassium).Value.ToString();
+                    NutrientEnum.K).Value.ToString();
             this.NutAddedLine1S.Text =
                 ((NutrientBudgetMultiplePool) reportType.NutrientsAdded.Fertiliser).Total.ListOfNutrients.Get(
-                    NutrientEnum.Sulphur).Value.ToString();
+                    NutrientEnum.S).Value.ToString();
             this.NutAddedLine1Ca.Text =
                 ((NutrientBudgetMultiplePool) reportType.NutrientsAdded.Fertiliser).Total.ListOfNutrients.Get(
-                    NutrientEnum.Calcium).Value.ToString();
+                    NutrientEnum.Ca).Value.ToString();
             this.NutAddedLine1Mg.Text =
                 ((NutrientBudgetMultiplePool) reportType.NutrientsAdded.Fertiliser).Total.ListOfNutrients.Get(
-                    NutrientEnum.Magnesium).Value.ToString();
+                    NutrientEnum.Mg).Value.ToString();
             this.NutAddedLine1Na.Text =
                 ((NutrientBudgetMultiplePool) reportType.NutrientsAdded.Fertiliser).Total.ListOfNutrients.Get(
-                    NutrientEnum.Sodium).Value.ToString();
+                    NutrientEnum.Na).Value.ToString();
             this.NutAddedLine1H.Text = ((NutrientBudgetMultiplePool) reportType.NutrientsAdded.Fertiliser).Total.ListOfNutrients.Get(
-                    NutrientEnum.Hydrogen).Value.ToString();
+                    NutrientEnum.H).Value.ToString();
 
             //Rain available
             //Add Atmospheric
@@ -162,27 +161,27 @@ namespace TalbeVio.Reports.Document.Xps.Template
             this.NutrientsAddedLine2Title.Text = "Rain/clover N fixation";
             this.NutAddedLine2N.Text =
                 ((NutrientBudgetMultiplePool) reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(
-                    NutrientEnum.Nitrogen).Value.ToString();
+                    NutrientEnum.N).Value.ToString();
             this.NutAddedLine2P.Text =
                 ((NutrientBudgetMultiplePool) reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(
-                    NutrientEnum.Phosphorus).Value.ToString();
+                    NutrientEnum.P).Value.ToString();
             this.NutAddedLine2K.Text =
                 ((NutrientBudgetMultiplePool) reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(
-                    NutrientEnum.Potassium).Value.ToString();
+                    NutrientEnum.K).Value.ToString();
             this.NutAddedLine2S.Text =
                 ((NutrientBudgetMultiplePool) reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(
-                    NutrientEnum.Sulphur).Value.ToString();
+                    NutrientEnum.S).Value.ToString();
             this.NutAddedLine2Ca.Text =
                 ((NutrientBudgetMultiplePool) reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(
-                    NutrientEnum.Calcium).Value.ToString();
+                    NutrientEnum.Ca).Value.ToString();
             this.NutAddedLine2Mg.Text =
                 ((NutrientBudgetMultiplePool) reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(
-                    NutrientEnum.Magnesium).Value.ToString();
+                    NutrientEnum.Mg).Value.ToString();
             this.NutAddedLine2Na.Text =
                 ((NutrientBudgetMultiplePool) reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(
-                    NutrientEnum.Sodium).Value.ToString();
+                    NutrientEnum.Na).Value.ToString();
             this.NutAddedLine2H.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(
-                    NutrientEnum.Hydrogen).Value.ToString();
+                    NutrientEnum.H).Value.ToString();
 
             //Irrigation
             this.NutrientsAddedLine3.Height = System.Windows.GridLength.Auto;
@@ -190,14 +189,14 @@ namespace TalbeVio.Reports.Document.Xps.Template
             // Irrigation is read as a plain nutrient list, not as a multiple-pool Total as
             // fertiliser and atmospheric are. The cast throws if the stored object is of another
             // type.
-            this.NutAddedLine3N.Text = ((ListOfNutrientType)reportType.NutrientsAdded.Irrigation).ListOfNutrients.Get(NutrientEnum.Nitrogen).Value.ToString();
-            this.NutAddedLine3P.Text = ((ListOfNutrientType)reportType.NutrientsAdded.Irrigation).ListOfNutrients.Get(NutrientEnum.Phosphorus).Value.ToString();
-            this.NutAddedLine3K.Text = ((ListOfNutrientType)reportType.NutrientsAdded.Irrigation).ListOfNutrients.Get(NutrientEnum.Potassium).Value.ToString();
-            this.NutAddedLine3S.Text = ((ListOfNutrientType)reportType.NutrientsAdded.Irrigation).ListOfNutrients.Get(NutrientEnum.Sulphur).Value.ToString();
-            this.NutAddedLine3Ca.Text = ((ListOfNutrientType)reportType.NutrientsAdded.Irrigation).ListOfNutrients.Get(NutrientEnum.Calcium).Value.ToString();
-            this.NutAddedLine3Mg.Text = ((ListOfNutrientType)reportType.NutrientsAdded.Irrigation).ListOfNutrients.Get(NutrientEnum.Magnesium).Value.ToString();
-            this.NutAddedLine3Na.Text = ((ListOfNutrientType)reportType.NutrientsAdded.Irrigation).ListOfNutrients.Get(NutrientEnum.Sodium).Value.ToString();
-            this.NutAddedLine3H.Text = ((ListOfNutrientType)reportType.NutrientsAdded.Irrigation).ListOfNutrients.Get(NutrientEnum.Hydrogen).Value.ToString();
+            this.NutAddedLine3N.Text = ((ListOfNutrientType)reportType.NutrientsAdded.Irrigation).ListOfNutrients.Get(NutrientEnum.N).Value.ToString();
+            this.NutAddedLine3P.Text = ((ListOfNutrientType)reportType.NutrientsAdded.Irrigation).ListOfNutrients.Get(NutrientEnum.P).Value.ToString();
+            this.NutAddedLine3K.Text = ((ListOfNutrientType)reportType.NutrientsAdded.Irrigation).ListOfNutrients.Get(NutrientEnum.K).Value.ToString();
+            this.NutAddedLine3S.Text = ((ListOfNutrientType)reportType.NutrientsAdded.Irrigation).ListOfNutrients.Get(NutrientEnum.S).Value.ToString();
+            this.NutAddedLine3Ca.Text = ((ListOfNutrientType)reportType.NutrientsAdded.Irrigation).ListOfNutrients.Get(NutrientEnum.Ca).Value.ToString();
+            this.NutAddedLine3Mg.Text = ((ListOfNutrientType)reportType.NutrientsAdded.Irrigation).ListOfNutrients.Get(NutrientEnum.Mg).Value.ToString();
+            this.NutAddedLine3Na.Text = ((ListOfNutrientType)reportType.NutrientsAdded.Irrigation).ListOfNutrients.Get(NutrientEnum.Na).Value.ToString();
+            this.NutAddedLine3H.Text = ((ListOfNutrientType)reportType.NutrientsAdded.Irrigation).ListOfNutrients.Get(NutrientEnum.H).Value.ToString();
 
             //Add Imported Supplements
             this.NutrientsAddedLine4.Height = System.Windows.GridLength.Auto;
@@ -206,27 +205,27 @@ namespace TalbeVio.Reports.Document.Xps.Template
             this.NutrientsAddedLine4Title.Text = "Supplements fed on block";
             this.NutAddedLine4N.Text =
                 ((ListOfNutrientType) reportType.NutrientsAdded.Supplements.Imported).ListOfNutrients.Get(
-                    NutrientEnum.Nitrogen).Value.ToString();
+                    NutrientEnum.N).Value.ToString();
             this.NutAddedLine4P.Text =
                 ((ListOfNutrientType) reportType.NutrientsAdded.Supplements.Imported).ListOfNutrients.Get(
-                    NutrientEnum.Phosphorus).Value.ToString();
+                    NutrientEnum.P).Value.ToString();
             this.NutAddedLine4K.Text =
                 ((ListOfNutrientType) reportType.NutrientsAdded.Supplements.Imported).ListOfNutrients.Get(
-                    NutrientEnum.Potassium).Value.ToString();
+                    NutrientEnum.K).Value.ToString();
             this.NutAddedLine4S.Text =
                 ((ListOfNutrientType) reportType.NutrientsAdded.Supplements.Imported).ListOfNutrients.Get(
-                    NutrientEnum.Sulphur).Value.ToString();
+                    NutrientEnum.S).Value.ToString();
             this.NutAddedLine4Ca.Text =
                 ((ListOfNutrientType) reportType.NutrientsAdded.Supplements.Imported).ListOfNutrients.Get(
-                    NutrientEnum.Calcium).Value.ToString();
+                    NutrientEnum.Ca).Value.ToString();
             this.NutAddedLine4Mg.Text =
                 ((ListOfNutrientType) reportType.NutrientsAdded.Supplements.Imported).ListOfNutrients.Get(
-                    NutrientEnum.Magnesium).Value.ToString();
+                    NutrientEnum.Mg).Value.ToString();
             this.NutAddedLine4Na.Text =
                 ((ListOfNutrientType) reportType.NutrientsAdded.Supplements.Imported).ListOfNutrients.Get(
-                    NutrientEnum.Sodium).Value.ToString();
+                    NutrientEnum.Na).Value.ToString();
             this.NutAddedLine4H.Text = ((ListOfNutrientType)reportType.NutrientsAdded.Supplements.Imported).ListOfNutrients.Get(
-                    NutrientEnum.Hydrogen).Value.ToString();
+                    NutrientEnum.H).Value.ToString();
 
             // This row is gated by whether the block applies liquid effluent, not by its values.
             // With a liquid system the row shows even if every value is zero, and without one it
@@ -238,27 +237,27 @@ namespace TalbeVio.Reports.Document.Xps.Template
                 this.NutrientsAddedLine5Title.Text = "Effluent added";
                 this.NutAddedLine5N.Text =
                     ((NutrientBudgetMultiplePool) reportType.NutrientsAdded.Effluent).Total.ListOfNutrients.Get(
-                        NutrientEnum.Nitrogen).Value.ToString();
+                        NutrientEnum.N).Value.ToString();
                 this.NutAddedLine5P.Text =
                     ((NutrientBudgetMultiplePool) reportType.NutrientsAdded.Effluent).Total.ListOfNutrients.Get(
-                        NutrientEnum.Phosphorus).Value.ToString();
+                        NutrientEnum.P).Value.ToString();
                 this.NutAddedLine5K.Text =
                     ((NutrientBudgetMultiplePool) reportType.NutrientsAdded.Effluent).Total.ListOfNutrients.Get(
-                        NutrientEnum.Potassium).Value.ToString();
+                        NutrientEnum.K).Value.ToString();
                 this.NutAddedLine5S.Text =
                     ((NutrientBudgetMultiplePool) reportType.NutrientsAdded.Effluent).Total.ListOfNutrients.Get(
-                        NutrientEnum.Sulphur).Value.ToString();
+                        NutrientEnum.S).Value.ToString();
                 this.NutAddedLine5Ca.Text =
                     ((NutrientBudgetMultiplePool) reportType.NutrientsAdded.Effluent).Total.ListOfNutrients.Get(
-                        NutrientEnum.Calcium).Value.ToString();
+                        NutrientEnum.Ca).Value.ToString();
                 this.NutAddedLine5Mg.Text =
                     ((NutrientBudgetMultiplePool) reportType.NutrientsAdded.Effluent).Total.ListOfNutrients.Get(
-                        NutrientEnum.Magnesium).Value.ToString();
+                        NutrientEnum.Mg).Value.ToString();
                 this.NutAddedLine5Na.Text =
                     ((NutrientBudgetMultiplePool) reportType.NutrientsAdded.Effluent).Total.ListOfNutrients.Get(
-                        NutrientEnum.Sodium).Value.ToString();
+                        NutrientEnum.Na).Value.ToString();
                 this.NutAddedLine5H.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Effluent).Total.ListOfNutrients.Get(
-                    NutrientEnum.Hydrogen).Value.ToString();
+                    NutrientEnum.H).Value.ToString();
             }
 
             //Removed: Nutrients Removed Line 1
@@ -268,27 +267,27 @@ namespace TalbeVio.Reports.Document.Xps.Template
             this.NutrientsRemovedLine1Title.Text = "As animal products";
             this.NutRemovedLine1N.Text =
                 ((ListOfNutrientType) reportType.NutrientsRemoved.Product).ListOfNutrients.Get(
-                    NutrientEnum.Nitrogen).Value.ToString();
+                    NutrientEnum.N).Value.ToString();
             this.NutRemovedLine1P.Text =
                 ((ListOfNutrientType) reportType.NutrientsRemoved.Product).ListOfNutrients.Get(
-                    NutrientEnum.Phosphorus).Value.ToString();
+                    NutrientEnum.P).Value.ToString();
             this.NutRemovedLine1K.Text =
                 ((ListOfNutrientType) reportType.NutrientsRemoved.Product).ListOfNutrients.Get(
-                    NutrientEnum.Potassium).Value.ToString();
+                    NutrientEnum.K).Value.ToString();
             this.NutRemovedLine1S.Text =
                 ((ListOfNutrientType) reportType.NutrientsRemoved.Product).ListOfNutrients.Get(
-                    NutrientEnum.Sulphur).Value.ToString();
+                    NutrientEnum.S).Value.ToString();
             this.NutRemovedLine1Ca.Text =
                 ((ListOfNutrientType) reportType.NutrientsRemoved.Product).ListOfNutrients.Get(
-                    NutrientEnum.Calcium).Value.ToString();
+                    NutrientEnum.Ca).Value.ToString();
             this.NutRemovedLine1Mg.Text =
                 ((ListOfNutrientType) reportType.NutrientsRemoved.Product).ListOfNutrients.Get(
-                    NutrientEnum.Magnesium).Value.ToString();
+                    NutrientEnum.Mg).Value.ToString();
             this.NutRemovedLine1Na.Text =
                 ((ListOfNutrientType) reportType.NutrientsRemoved.Product).ListOfNutrients.Get(
-                    NutrientEnum.Sodium).Value.ToString();
+                    NutrientEnum.Na).Value.ToString();
             this.NutRemovedLine1H.Text = ((ListOfNutrientType)reportType.NutrientsRemoved.Product).ListOfNutrients.Get(
-                    NutrientEnum.Hydrogen).Value.ToString(); 
+                    NutrientEnum.H).Value.ToString(); 
 
             //Add Supplements/Residues
             this.NutrientsRemovedLine2.Height = System.Windows.GridLength.Auto;
@@ -297,89 +296,89 @@ namespace TalbeVio.Reports.Document.Xps.Template
             this.NutrientsRemovedLine2Title.Text = "As supplements";
             this.NutRemovedLine2N.Text =
                 ((NutrientBudgetSinglePool) reportType.NutrientsRemoved.SupplementsAndResidues.Supplements)
-                    .ListOfNutrients.Get(NutrientEnum.Nitrogen).Value.ToString();
+                    .ListOfNutrients.Get(NutrientEnum.N).Value.ToString();
             this.NutRemovedLine2P.Text =
                 ((NutrientBudgetSinglePool) reportType.NutrientsRemoved.SupplementsAndResidues.Supplements)
-                    .ListOfNutrients.Get(NutrientEnum.Phosphorus).Value.ToString();
+                    .ListOfNutrients.Get(NutrientEnum.P).Value.ToString();
             this.NutRemovedLine2K.Text =
                 ((NutrientBudgetSinglePool) reportType.NutrientsRemoved.SupplementsAndResidues.Supplements)
-                    .ListOfNutrients.Get(NutrientEnum.Potassium).Value.ToString();
+                    .ListOfNutrients.Get(NutrientEnum.K).Value.ToString();
             this.NutRemovedLine2S.Text =
                 ((NutrientBudgetSinglePool) reportType.NutrientsRemoved.SupplementsAndResidues.Supplements)
-                    .ListOfNutrients.Get(NutrientEnum.Sulphur).Value.ToString();
+                    .ListOfNutrients.Get(NutrientEnum.S).Value.ToString();
             this.NutRemovedLine2Ca.Text =
                 ((NutrientBudgetSinglePool) reportType.NutrientsRemoved.SupplementsAndResidues.Supplements)
-                    .ListOfNutrients.Get(NutrientEnum.Calcium).Value.ToString();
+                    .ListOfNutrients.Get(NutrientEnum.Ca).Value.ToString();
             this.NutRemovedLine2Mg.Text =
                 ((NutrientBudgetSinglePool) reportType.NutrientsRemoved.SupplementsAndResidues.Supplements)
-                    .ListOfNutrients.Get(NutrientEnum.Magnesium).Value.ToString();
+                    .ListOfNutrients.Get(NutrientEnum.Mg).Value.ToString();
             this.NutRemovedLine2Na.Text =
                 ((NutrientBudgetSinglePool) reportType.NutrientsRemoved.SupplementsAndResidues.Supplements)
-                    .ListOfNutrients.Get(NutrientEnum.Sodium).Value.ToString();
+                    .ListOfNutrients.Get(NutrientEnum.Na).Value.ToString();
             this.NutRemovedLine2H.Text = ((NutrientBudgetSinglePool)reportType.NutrientsRemoved.SupplementsAndResidues.Supplements)
-                    .ListOfNutrients.Get(NutrientEnum.Hydrogen).Value.ToString();
+                    .ListOfNutrients.Get(NutrientEnum.H).Value.ToString();
 
             // In pastoral the transfer row always shows. The fodder crop and fruit layouts show it
             // only when BudgetHelper.HasTransfers is true.
             this.NutrientsRemovedLine3.Height = System.Windows.GridLength.Auto;
             this.NutrientsRemovedLine3Title.Text = "Net transfer by animals";
-            this.NutRemovedLine3N.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Transfer).Total.ListOfNutrients.Get(NutrientEnum.Nitrogen).Value.ToString();
-            this.NutRemovedLine3P.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Transfer).Total.ListOfNutrients.Get(NutrientEnum.Phosphorus).Value.ToString();
-            this.NutRemovedLine3K.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Transfer).Total.ListOfNutrients.Get(NutrientEnum.Potassium).Value.ToString();
-            this.NutRemovedLine3S.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Transfer).Total.ListOfNutrients.Get(NutrientEnum.Sulphur).Value.ToString();
-            this.NutRemovedLine3Ca.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Transfer).Total.ListOfNutrients.Get(NutrientEnum.Calcium).Value.ToString();
-            this.NutRemovedLine3Mg.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Transfer).Total.ListOfNutrients.Get(NutrientEnum.Magnesium).Value.ToString();
-            this.NutRemovedLine3Na.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Transfer).Total.ListOfNutrients.Get(NutrientEnum.Sodium).Value.ToString();
-            this.NutRemovedLine3H.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Transfer).Total.ListOfNutrients.Get(NutrientEnum.Hydrogen).Value.ToString();
+            this.NutRemovedLine3N.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Transfer).Total.ListOfNutrients.Get(NutrientEnum.N).Value.ToString();
+            this.NutRemovedLine3P.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Transfer).Total.ListOfNutrients.Get(NutrientEnum.P).Value.ToString();
+            this.NutRemovedLine3K.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Transfer).Total.ListOfNutrients.Get(NutrientEnum.K).Value.ToString();
+            this.NutRemovedLine3S.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Transfer).Total.ListOfNutrients.Get(NutrientEnum.S).Value.ToString();
+            this.NutRemovedLine3Ca.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Transfer).Total.ListOfNutrients.Get(NutrientEnum.Ca).Value.ToString();
+            this.NutRemovedLine3Mg.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Transfer).Total.ListOfNutrients.Get(NutrientEnum.Mg).Value.ToString();
+            this.NutRemovedLine3Na.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Transfer).Total.ListOfNutrients.Get(NutrientEnum.Na).Value.ToString();
+            this.NutRemovedLine3H.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Transfer).Total.ListOfNutrients.Get(NutrientEnum.H).Value.ToString();
 
             //Add NRemovedAtmospheric
             this.NutrientsRemovedLine4.Height = System.Windows.GridLength.Auto;
             this.NutrientsRemovedLine4Title.Text = "To atmospheric";
-            this.NutRemovedLine4N.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Atmospheric).Total.ListOfNutrients.Get(NutrientEnum.Nitrogen).Value.ToString();
-            this.NutRemovedLine4P.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Atmospheric).Total.ListOfNutrients.Get(NutrientEnum.Phosphorus).Value.ToString();
-            this.NutRemovedLine4K.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Atmospheric).Total.ListOfNutrients.Get(NutrientEnum.Potassium).Value.ToString();
-            this.NutRemovedLine4S.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Atmospheric).Total.ListOfNutrients.Get(NutrientEnum.Sulphur).Value.ToString();
-            this.NutRemovedLine4Ca.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Atmospheric).Total.ListOfNutrients.Get(NutrientEnum.Calcium).Value.ToString();
-            this.NutRemovedLine4Mg.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Atmospheric).Total.ListOfNutrients.Get(NutrientEnum.Magnesium).Value.ToString();
-            this.NutRemovedLine4Na.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Atmospheric).Total.ListOfNutrients.Get(NutrientEnum.Sodium).Value.ToString();
-            this.NutRemovedLine4H.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Atmospheric).Total.ListOfNutrients.Get(NutrientEnum.Hydrogen).Value.ToString();
+            this.NutRemovedLine4N.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Atmospheric).Total.ListOfNutrients.Get(NutrientEnum.N).Value.ToString();
+            this.NutRemovedLine4P.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Atmospheric).Total.ListOfNutrients.Get(NutrientEnum.P).Value.ToString();
+            this.NutRemovedLine4K.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Atmospheric).Total.ListOfNutrients.Get(NutrientEnum.K).Value.ToString();
+            this.NutRemovedLine4S.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Atmospheric).Total.ListOfNutrients.Get(NutrientEnum.S).Value.ToString();
+            this.NutRemovedLine4Ca.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Atmospheric).Total.ListOfNutrients.Get(NutrientEnum.Ca).Value.ToString();
+            this.NutRemovedLine4Mg.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Atmospheric).Total.ListOfNutrients.Get(NutrientEnum.Mg).Value.ToString();
+            this.NutRemovedLine4Na.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Atmospheric).Total.ListOfNutrients.Get(NutrientEnum.Na).Value.ToString();
+            this.NutRemovedLine4H.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Atmospheric).Total.ListOfNutrients.Get(NutrientEnum.H).Value.ToString();
 
             //Removed
             //Add NRemovedWater
             this.NutrientsRemovedLine5.Height = System.Windows.GridLength.Auto;
             this.NutrientsRemovedLine5Title.Text = "To water";
-            this.NutRemovedLine5N.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(NutrientEnum.Nitrogen).Value.ToString();
-            this.NutRemovedLine5P.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(NutrientEnum.Phosphorus).Value.ToString();
-            this.NutRemovedLine5K.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(NutrientEnum.Potassium).Value.ToString();
-            this.NutRemovedLine5S.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(NutrientEnum.Sulphur).Value.ToString();
-            this.NutRemovedLine5Ca.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(NutrientEnum.Calcium).Value.ToString();
-            this.NutRemovedLine5Mg.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(NutrientEnum.Magnesium).Value.ToString();
-            this.NutRemovedLine5Na.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(NutrientEnum.Sodium).Value.ToString();
-            this.NutRemovedLine5H.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(NutrientEnum.Hydrogen).Value.ToString();
+            this.NutRemovedLine5N.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(NutrientEnum.N).Value.ToString();
+            this.NutRemovedLine5P.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(NutrientEnum.P).Value.ToString();
+            this.NutRemovedLine5K.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(NutrientEnum.K).Value.ToString();
+            this.NutRemovedLine5S.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(NutrientEnum.S).Value.ToString();
+            this.NutRemovedLine5Ca.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(NutrientEnum.Ca).Value.ToString();
+            this.NutRemovedLine5Mg.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(NutrientEnum.Mg).Value.ToString();
+            this.NutRemovedLine5Na.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(NutrientEnum.Na).Value.ToString();
+            this.NutRemovedLine5H.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(NutrientEnum.H).Value.ToString();
 
             //Add Organic
             this.ChangeInPoolsLine1.Height = System.Windows.GridLength.Auto;
             // Pastoral uses three of the five pool rows, so rows 4 and 5 stay hidden.
             this.ChangeInPoolsLine1Title.Text = "Organic pool";
-            this.ChangeInPoolsLine1N.Text = ((NutrientBudgetMultiplePool)reportType.ChangeInPools.Organic).Total.ListOfNutrients.Get(NutrientEnum.Nitrogen).Value.ToString();
-            this.ChangeInPoolsLine1P.Text = ((NutrientBudgetMultiplePool)reportType.ChangeInPools.Organic).Total.ListOfNutrients.Get(NutrientEnum.Phosphorus).Value.ToString();
-            this.ChangeInPoolsLine1K.Text = ((NutrientBudgetMultiplePool)reportType.ChangeInPools.Organic).Total.ListOfNutrients.Get(NutrientEnum.Potassium).Value.ToString();
-            this.ChangeInPoolsLine1S.Text = ((NutrientBudgetMultiplePool)reportType.ChangeInPools.Organic).Total.ListOfNutrients.Get(NutrientEnum.Sulphur).Value.ToString();
-            this.ChangeInPoolsLine1Ca.Text = ((NutrientBudgetMultiplePool)reportType.ChangeInPools.Organic).Total.ListOfNutrients.Get(NutrientEnum.Calcium).Value.ToString();
-            this.ChangeInPoolsLine1Mg.Text = ((NutrientBudgetMultiplePool)reportType.ChangeInPools.Organic).Total.ListOfNutrients.Get(NutrientEnum.Magnesium).Value.ToString();
-            this.ChangeInPoolsLine1Na.Text = ((NutrientBudgetMultiplePool)reportType.ChangeInPools.Organic).Total.ListOfNutrients.Get(NutrientEnum.Sodium).Value.ToString();
-            this.ChangeInPoolsLine1H.Text = ((NutrientBudgetMultiplePool)reportType.ChangeInPools.Organic).Total.ListOfNutrients.Get(NutrientEnum.Hydrogen).Value.ToString();
+            this.ChangeInPoolsLine1N.Text = ((NutrientBudgetMultiplePool)reportType.ChangeInPools.Organic).Total.ListOfNutrients.Get(NutrientEnum.N).Value.ToString();
+            this.ChangeInPoolsLine1P.Text = ((NutrientBudgetMultiplePool)reportType.ChangeInPools.Organic).Total.ListOfNutrients.Get(NutrientEnum.P).Value.ToString();
+            this.ChangeInPoolsLine1K.Text = ((NutrientBudgetMultiplePool)reportType.ChangeInPools.Organic).Total.ListOfNutrients.Get(NutrientEnum.K).Value.ToString();
+            this.ChangeInPoolsLine1S.Text = ((NutrientBudgetMultiplePool)reportType.ChangeInPools.Organic).Total.ListOfNutrients.Get(NutrientEnum.S).Value.ToString();
+            this.ChangeInPoolsLine1Ca.Text = ((NutrientBudgetMultiplePool)reportType.ChangeInPools.Organic).Total.ListOfNutrients.Get(NutrientEnum.Ca).Value.ToString();
+            this.ChangeInPoolsLine1Mg.Text = ((NutrientBudgetMultiplePool)reportType.ChangeInPools.Organic).Total.ListOfNutrients.Get(NutrientEnum.Mg).Value.ToString();
+            this.ChangeInPoolsLine1Na.Text = ((NutrientBudgetMultiplePool)reportType.ChangeInPools.Organic).Total.ListOfNutrients.Get(NutrientEnum.Na).Value.ToString();
+            this.ChangeInPoolsLine1H.Text = ((NutrientBudgetMultiplePool)reportType.ChangeInPools.Organic).Total.ListOfNutrients.Get(NutrientEnum.H).Value.ToString();
 
             this.ChangeInPoolsLine2.Height = System.Windows.GridLength.Auto;
             this.ChangeInPoolsLine2Title.Text = "Inorganic mineral";
-            this.ChangeInPoolsLine2N.Text = ((NutrientBudgetMultiplePool)reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(NutrientEnum.Nitrogen).Value.ToString();
-            this.ChangeInPoolsLine2P.Text = ((NutrientBudgetMultiplePool)reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(NutrientEnum.Phosphorus).Value.ToString();
-            this.ChangeInPoolsLine2K.Text = ((NutrientBudgetMultiplePool)reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(NutrientEnum.Potassium).Value.ToString();
-            this.ChangeInPoolsLine2S.Text = ((NutrientBudgetMultiplePool)reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(NutrientEnum.Sulphur).Value.ToString();
-            this.ChangeInPoolsLine2Ca.Text = ((NutrientBudgetMultiplePool)reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(NutrientEnum.Calcium).Value.ToString();
-            this.ChangeInPoolsLine2Mg.Text = ((NutrientBudgetMultiplePool)reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(NutrientEnum.Magnesium).Value.ToString();
-            this.ChangeInPoolsLine2Na.Text = ((NutrientBudgetMultiplePool)reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(NutrientEnum.Sodium).Value.ToString();
-            this.ChangeInPoolsLine2H.Text = ((NutrientBudgetMultiplePool)reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(NutrientEnum.Hydrogen).Value.ToString();
+            this.ChangeInPoolsLine2N.Text = ((NutrientBudgetMultiplePool)reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(NutrientEnum.N).Value.ToString();
+            this.ChangeInPoolsLine2P.Text = ((NutrientBudgetMultiplePool)reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(NutrientEnum.P).Value.ToString();
+            this.ChangeInPoolsLine2K.Text = ((NutrientBudgetMultiplePool)reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(NutrientEnum.K).Value.ToString();
+            this.ChangeInPoolsLine2S.Text = ((NutrientBudgetMultiplePool)reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(NutrientEnum.S).Value.ToString();
+            this.ChangeInPoolsLine2Ca.Text = ((NutrientBudgetMultiplePool)reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(NutrientEnum.Ca).Value.ToString();
+            this.ChangeInPoolsLine2Mg.Text = ((NutrientBudgetMultiplePool)reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(NutrientEnum.Mg).Value.ToString();
+            this.ChangeInPoolsLine2Na.Text = ((NutrientBudgetMultiplePool)reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(NutrientEnum.Na).Value.ToString();
+            this.ChangeInPoolsLine2H.Text = ((NutrientBudgetMultiplePool)reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(NutrientEnum.H).Value.ToString();
 
             this.ChangeInPoolsLine3.Height = System.Windows.GridLength.Auto;
             // The same InOrganicSoilPool value is titled "Inorganic soil pool" here and in cut and
@@ -387,28 +386,28 @@ namespace TalbeVio.Reports.Document.Xps.Template
             this.ChangeInPoolsLine3Title.Text = "Inorganic soil pool";
             this.ChangeInPoolsLine3N.Text =
                 ((ListOfNutrientType) reportType.ChangeInPools.InOrganicSoilPool).ListOfNutrients.Get(
-                    NutrientEnum.Nitrogen).Value.ToString();
+                    NutrientEnum.N).Value.ToString();
             this.ChangeInPoolsLine3P.Text =
                 ((ListOfNutrientType) reportType.ChangeInPools.InOrganicSoilPool).ListOfNutrients.Get(
-                    NutrientEnum.Phosphorus).Value.ToString();
+                    NutrientEnum.P).Value.ToString();
             this.ChangeInPoolsLine3K.Text =
                 ((ListOfNutrientType) reportType.ChangeInPools.InOrganicSoilPool).ListOfNutrients.Get(
-                    NutrientEnum.Potassium).Value.ToString();
+                    NutrientEnum.K).Value.ToString();
             this.ChangeInPoolsLine3S.Text =
                 ((ListOfNutrientType) reportType.ChangeInPools.InOrganicSoilPool).ListOfNutrients.Get(
-                    NutrientEnum.Sulphur).Value.ToString();
+                    NutrientEnum.S).Value.ToString();
             this.ChangeInPoolsLine3Ca.Text =
                 ((ListOfNutrientType) reportType.ChangeInPools.InOrganicSoilPool).ListOfNutrients.Get(
-                    NutrientEnum.Calcium).Value.ToString();
+                    NutrientEnum.Ca).Value.ToString();
             this.ChangeInPoolsLine3Mg.Text =
                 ((ListOfNutrientType) reportType.ChangeInPools.InOrganicSoilPool).ListOfNutrients.Get(
-                    NutrientEnum.Magnesium).Value.ToString();
+                    NutrientEnum.Mg).Value.ToString();
             this.ChangeInPoolsLine3Na.Text =
                 ((ListOfNutrientType) reportType.ChangeInPools.InOrganicSoilPool).ListOfNutrients.Get(
-                    NutrientEnum.Sodium).Value.ToString();
+                    NutrientEnum.Na).Value.ToString();
             this.ChangeInPoolsLine3H.Text =
                 ((ListOfNutrientType)reportType.ChangeInPools.InOrganicSoilPool).ListOfNutrients.Get(
-                    NutrientEnum.Hydrogen).Value.ToString();
+                    NutrientEnum.H).Value.ToString();
         }
 
         /// <summary>
@@ -422,25 +421,25 @@ namespace TalbeVio.Reports.Document.Xps.Template
             this.NutrientsAddedLine1Title.Text = "Fertiliser, lime & organic";
             this.NutAddedLine1N.Text =
                 ((NutrientBudgetMultiplePool) reportType.NutrientsAdded.Fertiliser).Total.ListOfNutrients.Get(
-                    NutrientEnum.Nitrogen).Value.ToString();
+                    NutrientEnum.N).Value.ToString();
             this.NutAddedLine1P.Text =
                 ((NutrientBudgetMultiplePool) reportType.NutrientsAdded.Fertiliser).Total.ListOfNutrients.Get(
-                    NutrientEnum.Phosphorus).Value.ToString();
+                    NutrientEnum.P).Value.ToString();
             this.NutAddedLine1K.Text =
                 ((NutrientBudgetMultiplePool) reportType.NutrientsAdded.Fertiliser).Total.ListOfNutrients.Get(
-                    NutrientEnum.Potassium).Value.ToString();
+                    NutrientEnum.K).Value.ToString();
             this.NutAddedLine1S.Text =
                 ((NutrientBudgetMultiplePool) reportType.NutrientsAdded.Fertiliser).Total.ListOfNutrients.Get(
-                    NutrientEnum.Sulphur).Value.ToString();
+                    NutrientEnum.S).Value.ToString();
             this.NutAddedLine1Ca.Text =
                 ((NutrientBudgetMultiplePool) reportType.NutrientsAdded.Fertiliser).Total.ListOfNutrients.Get(
-                    NutrientEnum.Calcium).Value.ToString();
+                    NutrientEnum.Ca).Value.ToString();
             this.NutAddedLine1Mg.Text =
                 ((NutrientBudgetMultiplePool) reportType.NutrientsAdded.Fertiliser).Total.ListOfNutrients.Get(
-                    NutrientEnum.Magnesium).Value.ToString();
+                    NutrientEnum.Mg).Value.ToString();
             this.NutAddedLine1Na.Text =
                 ((NutrientBudgetMultiplePool) reportType.NutrientsAdded.Fertiliser).Total.ListOfNutrients.Get(
-                    NutrientEnum.Sodium).Value.ToString();
+                    NutrientEnum.Na).Value.ToString();
 
 
             //Rain available
@@ -449,50 +448,50 @@ namespace TalbeVio.Reports.Document.Xps.Template
             this.NutrientsAddedLine2Title.Text = "Rain/clover N fixation";
             this.NutAddedLine2N.Text =
                 ((NutrientBudgetMultiplePool) reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(
-                    NutrientEnum.Nitrogen).Value.ToString();
+                    NutrientEnum.N).Value.ToString();
             this.NutAddedLine2P.Text =
                 ((NutrientBudgetMultiplePool) reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(
-                    NutrientEnum.Phosphorus).Value.ToString();
+                    NutrientEnum.P).Value.ToString();
             this.NutAddedLine2K.Text =
                 ((NutrientBudgetMultiplePool) reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(
-                    NutrientEnum.Potassium).Value.ToString();
+                    NutrientEnum.K).Value.ToString();
             this.NutAddedLine2S.Text =
                 ((NutrientBudgetMultiplePool) reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(
-                    NutrientEnum.Sulphur).Value.ToString();
+                    NutrientEnum.S).Value.ToString();
             this.NutAddedLine2Ca.Text =
                 ((NutrientBudgetMultiplePool) reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(
-                    NutrientEnum.Calcium).Value.ToString();
+                    NutrientEnum.Ca).Value.ToString();
             this.NutAddedLine2Mg.Text =
                 ((NutrientBudgetMultiplePool) reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(
-                    NutrientEnum.Magnesium).Value.ToString();
+                    NutrientEnum.Mg).Value.ToString();
             this.NutAddedLine2Na.Text =
                 ((NutrientBudgetMultiplePool) reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(
-                    NutrientEnum.Sodium).Value.ToString();
+                    NutrientEnum.Na).Value.ToString();
 
             //Irrigation
             this.NutrientsAddedLine3.Height = System.Windows.GridLength.Auto;
             this.NutrientsAddedLine3Title.Text = "Irrigation";
             this.NutAddedLine3N.Text =
                 ((ListOfNutrientType)reportType.NutrientsAdded.Irrigation).ListOfNutrients.Get(
-                    NutrientEnum.Nitrogen).Value.ToString();
+                    NutrientEnum.N).Value.ToString();
             this.NutAddedLine3P.Text =
                 ((ListOfNutrientType)reportType.NutrientsAdded.Irrigation).ListOfNutrients.Get(
-                    NutrientEnum.Phosphorus).Value.ToString();
+                    NutrientEnum.P).Value.ToString();
             this.NutAddedLine3K.Text =
                 ((ListOfNutrientType)reportType.NutrientsAdded.Irrigation).ListOfNutrients.Get(
-                    NutrientEnum.Potassium).Value.ToString();
+                    NutrientEnum.K).Value.ToString();
             this.NutAddedLine3S.Text =
                 ((ListOfNutrientType)reportType.NutrientsAdded.Irrigation).ListOfNutrients.Get(
-                    NutrientEnum.Sulphur).Value.ToString();
+                    NutrientEnum.S).Value.ToString();
             this.NutAddedLine3Ca.Text =
                 ((ListOfNutrientType)reportType.NutrientsAdded.Irrigation).ListOfNutrients.Get(
-                    NutrientEnum.Calcium).Value.ToString();
+                    NutrientEnum.Ca).Value.ToString();
             this.NutAddedLine3Mg.Text =
                 ((ListOfNutrientType)reportType.NutrientsAdded.Irrigation).ListOfNutrients.Get(
-                    NutrientEnum.Magnesium).Value.ToString();
+                    NutrientEnum.Mg).Value.ToString();
             this.NutAddedLine3Na.Text =
                 ((ListOfNutrientType)reportType.NutrientsAdded.Irrigation).ListOfNutrients.Get(
-                    NutrientEnum.Sodium).Value.ToString();
+                    NutrientEnum.Na).Value.ToString();
 
             // The effluent row shows only if at least one nutrient is strictly above zero. A block
             // whose effluent values are all zero or negative keeps the row hidden.
@@ -505,25 +504,25 @@ namespace TalbeVio.Reports.Document.Xps.Template
                 this.NutrientsAddedLine4Title.Text = "Effluent added";
                 this.NutAddedLine4N.Text =
                     ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Effluent).Total.ListOfNutrients.Get(
-                        NutrientEnum.Nitrogen).Value.ToString();
+                        NutrientEnum.N).Value.ToString();
                 this.NutAddedLine4P.Text =
                     ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Effluent).Total.ListOfNutrients.Get(
-                        NutrientEnum.Phosphorus).Value.ToString();
+                        NutrientEnum.P).Value.ToString();
                 this.NutAddedLine4K.Text =
                     ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Effluent).Total.ListOfNutrients.Get(
-                        NutrientEnum.Potassium).Value.ToString();
+                        NutrientEnum.K).Value.ToString();
                 this.NutAddedLine4S.Text =
                     ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Effluent).Total.ListOfNutrients.Get(
-                        NutrientEnum.Sulphur).Value.ToString();
+                        NutrientEnum.S).Value.ToString();
                 this.NutAddedLine4Ca.Text =
                     ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Effluent).Total.ListOfNutrients.Get(
-                        NutrientEnum.Calcium).Value.ToString();
+                        NutrientEnum.Ca).Value.ToString();
                 this.NutAddedLine4Mg.Text =
                     ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Effluent).Total.ListOfNutrients.Get(
-                        NutrientEnum.Magnesium).Value.ToString();
+                        NutrientEnum.Mg).Value.ToString();
                 this.NutAddedLine4Na.Text =
                     ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Effluent).Total.ListOfNutrients.Get(
-                        NutrientEnum.Sodium).Value.ToString();
+                        NutrientEnum.Na).Value.ToString();
             }
 
             //Add Imported Supplements
@@ -535,25 +534,25 @@ namespace TalbeVio.Reports.Document.Xps.Template
                 this.NutrientsAddedLine5Title.Text = "Supplements";
                 this.NutAddedLine5N.Text =
                     ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Supplements).Total.ListOfNutrients.Get(
-                        NutrientEnum.Nitrogen).Value.ToString();
+                        NutrientEnum.N).Value.ToString();
                 this.NutAddedLine5P.Text =
                     ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Supplements).Total.ListOfNutrients.Get(
-                        NutrientEnum.Phosphorus).Value.ToString();
+                        NutrientEnum.P).Value.ToString();
                 this.NutAddedLine5K.Text =
                     ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Supplements).Total.ListOfNutrients.Get(
-                        NutrientEnum.Potassium).Value.ToString();
+                        NutrientEnum.K).Value.ToString();
                 this.NutAddedLine5S.Text =
                     ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Supplements).Total.ListOfNutrients.Get(
-                        NutrientEnum.Sulphur).Value.ToString();
+                        NutrientEnum.S).Value.ToString();
                 this.NutAddedLine5Ca.Text =
                     ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Supplements).Total.ListOfNutrients.Get(
-                        NutrientEnum.Calcium).Value.ToString();
+                        NutrientEnum.Ca).Value.ToString();
                 this.NutAddedLine5Mg.Text =
                     ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Supplements).Total.ListOfNutrients.Get(
-                        NutrientEnum.Magnesium).Value.ToString();
+                        NutrientEnum.Mg).Value.ToString();
                 this.NutAddedLine5Na.Text =
                     ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Supplements).Total.ListOfNutrients.Get(
-                        NutrientEnum.Sodium).Value.ToString();
+                        NutrientEnum.Na).Value.ToString();
             }
 
             //Removed
@@ -564,25 +563,25 @@ namespace TalbeVio.Reports.Document.Xps.Template
             this.NutrientsRemovedLine1Title.Text = "As product";
             this.NutRemovedLine1N.Text =
                 ((ListOfNutrientType) reportType.NutrientsRemoved.Product).ListOfNutrients.Get(
-                    NutrientEnum.Nitrogen).Value.ToString();
+                    NutrientEnum.N).Value.ToString();
             this.NutRemovedLine1P.Text =
                 ((ListOfNutrientType) reportType.NutrientsRemoved.Product).ListOfNutrients.Get(
-                    NutrientEnum.Phosphorus).Value.ToString();
+                    NutrientEnum.P).Value.ToString();
             this.NutRemovedLine1K.Text =
                 ((ListOfNutrientType) reportType.NutrientsRemoved.Product).ListOfNutrients.Get(
-                    NutrientEnum.Potassium).Value.ToString();
+                    NutrientEnum.K).Value.ToString();
             this.NutRemovedLine1S.Text =
                 ((ListOfNutrientType) reportType.NutrientsRemoved.Product).ListOfNutrients.Get(
-                    NutrientEnum.Sulphur).Value.ToString();
+                    NutrientEnum.S).Value.ToString();
             this.NutRemovedLine1Ca.Text =
                 ((ListOfNutrientType) reportType.NutrientsRemoved.Product).ListOfNutrients.Get(
-                    NutrientEnum.Calcium).Value.ToString();
+                    NutrientEnum.Ca).Value.ToString();
             this.NutRemovedLine1Mg.Text =
                 ((ListOfNutrientType) reportType.NutrientsRemoved.Product).ListOfNutrients.Get(
-                    NutrientEnum.Magnesium).Value.ToString();
+                    NutrientEnum.Mg).Value.ToString();
             this.NutRemovedLine1Na.Text =
                 ((ListOfNutrientType) reportType.NutrientsRemoved.Product).ListOfNutrients.Get(
-                    NutrientEnum.Sodium).Value.ToString();
+                    NutrientEnum.Na).Value.ToString();
 
             //Removed: Nutrients Removed Line 2
             if (BudgetHelper.HasTransfers(reportType))
@@ -593,25 +592,25 @@ namespace TalbeVio.Reports.Document.Xps.Template
                 this.NutrientsRemovedLine2Title.Text = "As transfers";
                 this.NutRemovedLine2N.Text =
                     ((NutrientBudgetMultiplePool) reportType.NutrientsRemoved.Transfer).Total.ListOfNutrients.Get(
-                        NutrientEnum.Nitrogen).Value.ToString();
+                        NutrientEnum.N).Value.ToString();
                 this.NutRemovedLine2P.Text =
                     ((NutrientBudgetMultiplePool) reportType.NutrientsRemoved.Transfer).Total.ListOfNutrients.Get(
-                        NutrientEnum.Phosphorus).Value.ToString();
+                        NutrientEnum.P).Value.ToString();
                 this.NutRemovedLine2K.Text =
                     ((NutrientBudgetMultiplePool) reportType.NutrientsRemoved.Transfer).Total.ListOfNutrients.Get(
-                        NutrientEnum.Potassium).Value.ToString();
+                        NutrientEnum.K).Value.ToString();
                 this.NutRemovedLine2S.Text =
                     ((NutrientBudgetMultiplePool) reportType.NutrientsRemoved.Transfer).Total.ListOfNutrients.Get(
-                        NutrientEnum.Sulphur).Value.ToString();
+                        NutrientEnum.S).Value.ToString();
                 this.NutRemovedLine2Ca.Text =
                     ((NutrientBudgetMultiplePool) reportType.NutrientsRemoved.Transfer).Total.ListOfNutrients.Get(
-                        NutrientEnum.Calcium).Value.ToString();
+                        NutrientEnum.Ca).Value.ToString();
                 this.NutRemovedLine2Mg.Text =
                     ((NutrientBudgetMultiplePool) reportType.NutrientsRemoved.Transfer).Total.ListOfNutrients.Get(
-                        NutrientEnum.Magnesium).Value.ToString();
+                        NutrientEnum.Mg).Value.ToString();
                 this.NutRemovedLine2Na.Text =
                     ((NutrientBudgetMultiplePool) reportType.NutrientsRemoved.Transfer).Total.ListOfNutrients.Get(
-                        NutrientEnum.Sodium).Value.ToString();
+                        NutrientEnum.Na).Value.ToString();
             }
 
             // Same rule as effluent: some nutrient must be strictly above zero, or the row stays
@@ -623,29 +622,29 @@ namespace TalbeVio.Reports.Document.Xps.Template
                 this.NutrientsRemovedLine3Title.Text = "As supplements";
                 this.NutRemovedLine3N.Text =
                     reportType.NutrientsRemoved.SupplementsAndResidues.Supplements.ListOfNutrients.Get(
-                        NutrientEnum.Nitrogen).Value.ToString();
+                        NutrientEnum.N).Value.ToString();
                 this.NutRemovedLine3P.Text =
                     reportType.NutrientsRemoved.SupplementsAndResidues.Supplements.ListOfNutrients.Get(
-                        NutrientEnum.Phosphorus).Value.ToString();
+                        NutrientEnum.P).Value.ToString();
                 this.NutRemovedLine3K.Text =
                     reportType.NutrientsRemoved.SupplementsAndResidues.Supplements.ListOfNutrients.Get(
-                        NutrientEnum.Potassium).Value.ToString();
+                        NutrientEnum.K).Value.ToString();
                 this.NutRemovedLine3S.Text =
                     reportType.NutrientsRemoved.SupplementsAndResidues.Supplements.ListOfNutrients.Get(
-                        NutrientEnum.Sulphur).Value.ToString();
+                        NutrientEnum.S).Value.ToString();
                 this.NutRemovedLine3Ca.Text =
                     reportType.NutrientsRemoved.SupplementsAndResidues.Supplements.ListOfNutrients.Get(
-                        NutrientEnum.Calcium).Value.ToString();
+                        NutrientEnum.Ca).Value.ToString();
                 this.NutRemovedLine3Mg.Text =
                     reportType.NutrientsRemoved.SupplementsAndResidues.Supplements.ListOfNutrients.Get(
-                        NutrientEnum.Magnesium).Value.ToString();
+                        NutrientEnum.Mg).Value.ToString();
                 this.NutRemovedLine3Na.Text =
                     reportType.NutrientsRemoved.SupplementsAndResidues.Supplements.ListOfNutrients.Get(
-                        NutrientEnum.Sodium).Value.ToString();
+                        NutrientEnum.Na).Value.ToString();
                 // This sets H text in a layout that never widens the H column, so it does not
                 // appear on the page.
                 this.NutRemovedLine3H.Text = reportType.NutrientsRemoved.SupplementsAndResidues.Supplements.ListOfNutrients.Get(
-                        NutrientEnum.Hydrogen).Value.ToString(); 
+                        NutrientEnum.H).Value.ToString(); 
             }
 
             //Add NRemovedAtmospheric
@@ -655,25 +654,25 @@ namespace TalbeVio.Reports.Document.Xps.Template
 
             this.NutRemovedLine4N.Text =
                 ((NutrientBudgetMultiplePool) reportType.NutrientsRemoved.Atmospheric).Total.ListOfNutrients.Get(
-                    NutrientEnum.Nitrogen).Value.ToString();
+                    NutrientEnum.N).Value.ToString();
             this.NutRemovedLine4P.Text =
                 ((NutrientBudgetMultiplePool) reportType.NutrientsRemoved.Atmospheric).Total.ListOfNutrients.Get(
-                    NutrientEnum.Phosphorus).Value.ToString();
+                    NutrientEnum.P).Value.ToString();
             this.NutRemovedLine4K.Text =
                 ((NutrientBudgetMultiplePool) reportType.NutrientsRemoved.Atmospheric).Total.ListOfNutrients.Get(
-                    NutrientEnum.Potassium).Value.ToString();
+                    NutrientEnum.K).Value.ToString();
             this.NutRemovedLine4S.Text =
                 ((NutrientBudgetMultiplePool) reportType.NutrientsRemoved.Atmospheric).Total.ListOfNutrients.Get(
-                    NutrientEnum.Sulphur).Value.ToString();
+                    NutrientEnum.S).Value.ToString();
             this.NutRemovedLine4Ca.Text =
                 ((NutrientBudgetMultiplePool) reportType.NutrientsRemoved.Atmospheric).Total.ListOfNutrients.Get(
-                    NutrientEnum.Calcium).Value.ToString();
+                    NutrientEnum.Ca).Value.ToString();
             this.NutRemovedLine4Mg.Text =
                 ((NutrientBudgetMultiplePool) reportType.NutrientsRemoved.Atmospheric).Total.ListOfNutrients.Get(
-                    NutrientEnum.Magnesium).Value.ToString();
+                    NutrientEnum.Mg).Value.ToString();
             this.NutRemovedLine4Na.Text =
                 ((NutrientBudgetMultiplePool) reportType.NutrientsRemoved.Atmospheric).Total.ListOfNutrients.Get(
-                    NutrientEnum.Sodium).Value.ToString();
+                    NutrientEnum.Na).Value.ToString();
 
 
             //Removed
@@ -682,25 +681,25 @@ namespace TalbeVio.Reports.Document.Xps.Template
             this.NutrientsRemovedLine5Title.Text = "To water";
             this.NutRemovedLine5N.Text =
                 ((NutrientBudgetMultiplePool) reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(
-                    NutrientEnum.Nitrogen).Value.ToString();
+                    NutrientEnum.N).Value.ToString();
             this.NutRemovedLine5P.Text =
                 ((NutrientBudgetMultiplePool) reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(
-                    NutrientEnum.Phosphorus).Value.ToString();
+                    NutrientEnum.P).Value.ToString();
             this.NutRemovedLine5K.Text =
                 ((NutrientBudgetMultiplePool) reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(
-                    NutrientEnum.Potassium).Value.ToString();
+                    NutrientEnum.K).Value.ToString();
             this.NutRemovedLine5S.Text =
                 ((NutrientBudgetMultiplePool) reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(
-                    NutrientEnum.Sulphur).Value.ToString();
+                    NutrientEnum.S).Value.ToString();
             this.NutRemovedLine5Ca.Text =
                 ((NutrientBudgetMultiplePool) reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(
-                    NutrientEnum.Calcium).Value.ToString();
+                    NutrientEnum.Ca).Value.ToString();
             this.NutRemovedLine5Mg.Text =
                 ((NutrientBudgetMultiplePool) reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(
-                    NutrientEnum.Magnesium).Value.ToString();
+                    NutrientEnum.Mg).Value.ToString();
             this.NutRemovedLine5Na.Text =
                 ((NutrientBudgetMultiplePool) reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(
-                    NutrientEnum.Sodium).Value.ToString();
+                    NutrientEnum.Na).Value.ToString();
 
             //Add Standing plant material
             this.ChangeInPoolsLine1.Height = System.Windows.GridLength.Auto;
@@ -708,25 +707,25 @@ namespace TalbeVio.Reports.Document.Xps.Template
             // root and stover residues come before the soil pools.
             this.ChangeInPoolsLine1Title.Text = "Standing plant material";
             this.ChangeInPoolsLine1N.Text =
-                reportType.ChangeInPools.PlantMaterial.Standing.ListOfNutrients.Get(NutrientEnum.Nitrogen).Value.
+                reportType.ChangeInPools.PlantMaterial.Standing.ListOfNutrients.Get(NutrientEnum.N).Value.
                     ToString();
             this.ChangeInPoolsLine1P.Text =
-                reportType.ChangeInPools.PlantMaterial.Standing.ListOfNutrients.Get(NutrientEnum.Phosphorus).Value.
+                reportType.ChangeInPools.PlantMaterial.Standing.ListOfNutrients.Get(NutrientEnum.P).Value.
                     ToString();
             this.ChangeInPoolsLine1K.Text =
-                reportType.ChangeInPools.PlantMaterial.Standing.ListOfNutrients.Get(NutrientEnum.Potassium).Value.
+                reportType.ChangeInPools.PlantMaterial.Standing.ListOfNutrients.Get(NutrientEnum.K).Value.
                     ToString();
             this.ChangeInPoolsLine1S.Text =
-                reportType.ChangeInPools.PlantMaterial.Standing.ListOfNutrients.Get(NutrientEnum.Sulphur).Value.
+                reportType.ChangeInPools.PlantMaterial.Standing.ListOfNutrients.Get(NutrientEnum.S).Value.
                     ToString();
             this.ChangeInPoolsLine1Ca.Text =
-                reportType.ChangeInPools.PlantMaterial.Standing.ListOfNutrients.Get(NutrientEnum.Calcium).Value.
+                reportType.ChangeInPools.PlantMaterial.Standing.ListOfNutrients.Get(NutrientEnum.Ca).Value.
                     ToString();
             this.ChangeInPoolsLine1Mg.Text =
-                reportType.ChangeInPools.PlantMaterial.Standing.ListOfNutrients.Get(NutrientEnum.Magnesium).Value.
+                reportType.ChangeInPools.PlantMaterial.Standing.ListOfNutrients.Get(NutrientEnum.Mg).Value.
                     ToString();
             this.ChangeInPoolsLine1Na.Text =
-                reportType.ChangeInPools.PlantMaterial.Standing.ListOfNutrients.Get(NutrientEnum.Sodium).Value.
+                reportType.ChangeInPools.PlantMaterial.Standing.ListOfNutrients.Get(NutrientEnum.Na).Value.
                     ToString();
 
             //Add Root and stover residues
@@ -735,25 +734,25 @@ namespace TalbeVio.Reports.Document.Xps.Template
             // Both name the same value.
             this.ChangeInPoolsLine2Title.Text = "Root and stover residues";
             this.ChangeInPoolsLine2N.Text =
-                reportType.ChangeInPools.PlantMaterial.RootStoverResiduals.ListOfNutrients.Get(NutrientEnum.Nitrogen)
+                reportType.ChangeInPools.PlantMaterial.RootStoverResiduals.ListOfNutrients.Get(NutrientEnum.N)
                     .Value.ToString();
             this.ChangeInPoolsLine2P.Text =
-                reportType.ChangeInPools.PlantMaterial.RootStoverResiduals.ListOfNutrients.Get(NutrientEnum.Phosphorus)
+                reportType.ChangeInPools.PlantMaterial.RootStoverResiduals.ListOfNutrients.Get(NutrientEnum.P)
                     .Value.ToString();
             this.ChangeInPoolsLine2K.Text =
-                reportType.ChangeInPools.PlantMaterial.RootStoverResiduals.ListOfNutrients.Get(NutrientEnum.Potassium)
+                reportType.ChangeInPools.PlantMaterial.RootStoverResiduals.ListOfNutrients.Get(NutrientEnum.K)
                     .Value.ToString();
             this.ChangeInPoolsLine2S.Text =
-                reportType.ChangeInPools.PlantMaterial.RootStoverResiduals.ListOfNutrients.Get(NutrientEnum.Sulphur).
+                reportType.ChangeInPools.PlantMaterial.RootStoverResiduals.ListOfNutrients.Get(NutrientEnum.S).
                     Value.ToString();
             this.ChangeInPoolsLine2Ca.Text =
-                reportType.ChangeInPools.PlantMaterial.RootStoverResiduals.ListOfNutrients.Get(NutrientEnum.Calcium).
+                reportType.ChangeInPools.PlantMaterial.RootStoverResiduals.ListOfNutrients.Get(NutrientEnum.Ca).
                     Value.ToString();
             this.ChangeInPoolsLine2Mg.Text =
-                reportType.ChangeInPools.PlantMaterial.RootStoverResiduals.ListOfNutrients.Get(NutrientEnum.Magnesium).
+                reportType.ChangeInPools.PlantMaterial.RootStoverResiduals.ListOfNutrients.Get(NutrientEnum.Mg).
                     Value.ToString();
             this.ChangeInPoolsLine2Na.Text =
-                reportType.ChangeInPools.PlantMaterial.RootStoverResiduals.ListOfNutrients.Get(NutrientEnum.Sodium).
+                reportType.ChangeInPools.PlantMaterial.RootStoverResiduals.ListOfNutrients.Get(NutrientEnum.Na).
                     Value.ToString();
 
             //Add Organic
@@ -761,50 +760,50 @@ namespace TalbeVio.Reports.Document.Xps.Template
             this.ChangeInPoolsLine3Title.Text = "Organic pool";
             this.ChangeInPoolsLine3N.Text =
                 ((NutrientBudgetMultiplePool) reportType.ChangeInPools.Organic).Total.ListOfNutrients.Get(
-                    NutrientEnum.Nitrogen).Value.ToString();
+                    NutrientEnum.N).Value.ToString();
             this.ChangeInPoolsLine3P.Text =
                 ((NutrientBudgetMultiplePool) reportType.ChangeInPools.Organic).Total.ListOfNutrients.Get(
-                    NutrientEnum.Phosphorus).Value.ToString();
+                    NutrientEnum.P).Value.ToString();
             this.ChangeInPoolsLine3K.Text =
                 ((NutrientBudgetMultiplePool) reportType.ChangeInPools.Organic).Total.ListOfNutrients.Get(
-                    NutrientEnum.Potassium).Value.ToString();
+                    NutrientEnum.K).Value.ToString();
             this.ChangeInPoolsLine3S.Text =
                 ((NutrientBudgetMultiplePool) reportType.ChangeInPools.Organic).Total.ListOfNutrients.Get(
-                    NutrientEnum.Sulphur).Value.ToString();
+                    NutrientEnum.S).Value.ToString();
             this.ChangeInPoolsLine3Ca.Text =
                 ((NutrientBudgetMultiplePool) reportType.ChangeInPools.Organic).Total.ListOfNutrients.Get(
-                    NutrientEnum.Calcium).Value.ToString();
+                    NutrientEnum.Ca).Value.ToString();
             this.ChangeInPoolsLine3Mg.Text =
                 ((NutrientBudgetMultiplePool) reportType.ChangeInPools.Organic).Total.ListOfNutrients.Get(
-                    NutrientEnum.Magnesium).Value.ToString();
+                    NutrientEnum.Mg).Value.ToString();
             this.ChangeInPoolsLine3Na.Text =
                 ((NutrientBudgetMultiplePool) reportType.ChangeInPools.Organic).Total.ListOfNutrients.Get(
-                    NutrientEnum.Sodium).Value.ToString();
+                    NutrientEnum.Na).Value.ToString();
 
             //Add Inorganic Mineral
             this.ChangeInPoolsLine4.Height = System.Windows.GridLength.Auto;
             this.ChangeInPoolsLine4Title.Text = "Inorganic mineral";
             this.ChangeInPoolsLine4N.Text =
                 ((NutrientBudgetMultiplePool) reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(
-                    NutrientEnum.Nitrogen).Value.ToString();
+                    NutrientEnum.N).Value.ToString();
             this.ChangeInPoolsLine4P.Text =
                 ((NutrientBudgetMultiplePool) reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(
-                    NutrientEnum.Phosphorus).Value.ToString();
+                    NutrientEnum.P).Value.ToString();
             this.ChangeInPoolsLine4K.Text =
                 ((NutrientBudgetMultiplePool) reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(
-                    NutrientEnum.Potassium).Value.ToString();
+                    NutrientEnum.K).Value.ToString();
             this.ChangeInPoolsLine4S.Text =
                 ((NutrientBudgetMultiplePool) reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(
-                    NutrientEnum.Sulphur).Value.ToString();
+                    NutrientEnum.S).Value.ToString();
             this.ChangeInPoolsLine4Ca.Text =
                 ((NutrientBudgetMultiplePool) reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(
-                    NutrientEnum.Calcium).Value.ToString();
+                    NutrientEnum.Ca).Value.ToString();
             this.ChangeInPoolsLine4Mg.Text =
                 ((NutrientBudgetMultiplePool) reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(
-                    NutrientEnum.Magnesium).Value.ToString();
+                    NutrientEnum.Mg).Value.ToString();
             this.ChangeInPoolsLine4Na.Text =
                 ((NutrientBudgetMultiplePool) reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(
-                    NutrientEnum.Sodium).Value.ToString();
+                    NutrientEnum.Na).Value.ToString();
 
             //Add Inorganic Soil pool
             this.ChangeInPoolsLine5.Height = System.Windows.GridLength.Auto;
@@ -813,25 +812,25 @@ namespace TalbeVio.Reports.Document.Xps.Template
             this.ChangeInPoolsLine5Title.Text = "Inorganic plant available";
             this.ChangeInPoolsLine5N.Text =
                 ((ListOfNutrientType) reportType.ChangeInPools.InOrganicSoilPool).ListOfNutrients.Get(
-                    NutrientEnum.Nitrogen).Value.ToString();
+                    NutrientEnum.N).Value.ToString();
             this.ChangeInPoolsLine5P.Text =
                 ((ListOfNutrientType) reportType.ChangeInPools.InOrganicSoilPool).ListOfNutrients.Get(
-                    NutrientEnum.Phosphorus).Value.ToString();
+                    NutrientEnum.P).Value.ToString();
             this.ChangeInPoolsLine5K.Text =
                 ((ListOfNutrientType) reportType.ChangeInPools.InOrganicSoilPool).ListOfNutrients.Get(
-                    NutrientEnum.Potassium).Value.ToString();
+                    NutrientEnum.K).Value.ToString();
             this.ChangeInPoolsLine5S.Text =
                 ((ListOfNutrientType) reportType.ChangeInPools.InOrganicSoilPool).ListOfNutrients.Get(
-                    NutrientEnum.Sulphur).Value.ToString();
+                    NutrientEnum.S).Value.ToString();
             this.ChangeInPoolsLine5Ca.Text =
                 ((ListOfNutrientType) reportType.ChangeInPools.InOrganicSoilPool).ListOfNutrients.Get(
-                    NutrientEnum.Calcium).Value.ToString();
+                    NutrientEnum.Ca).Value.ToString();
             this.ChangeInPoolsLine5Mg.Text =
                 ((ListOfNutrientType) reportType.ChangeInPools.InOrganicSoilPool).ListOfNutrients.Get(
-                    NutrientEnum.Magnesium).Value.ToString();
+                    NutrientEnum.Mg).Value.ToString();
             this.ChangeInPoolsLine5Na.Text =
                 ((ListOfNutrientType) reportType.ChangeInPools.InOrganicSoilPool).ListOfNutrients.Get(
-                    NutrientEnum.Sodium).Value.ToString();
+                    NutrientEnum.Na).Value.ToString();
         }
 
         /// <summary>
@@ -845,25 +844,25 @@ namespace TalbeVio.Reports.Document.Xps.Template
             this.NutrientsAddedLine1Title.Text = "Fertiliser, lime & organic";
             this.NutAddedLine1N.Text =
                 ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Fertiliser).Total.ListOfNutrients.Get(
-                    NutrientEnum.Nitrogen).Value.ToString();
+                    NutrientEnum.N).Value.ToString();
             this.NutAddedLine1P.Text =
                 ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Fertiliser).Total.ListOfNutrients.Get(
-                    NutrientEnum.Phosphorus).Value.ToString();
+                    NutrientEnum.P).Value.ToString();
             this.NutAddedLine1K.Text =
                 ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Fertiliser).Total.ListOfNutrients.Get(
-                    NutrientEnum.Potassium).Value.ToString();
+                    NutrientEnum.K).Value.ToString();
             this.NutAddedLine1S.Text =
                 ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Fertiliser).Total.ListOfNutrients.Get(
-                    NutrientEnum.Sulphur).Value.ToString();
+                    NutrientEnum.S).Value.ToString();
             this.NutAddedLine1Ca.Text =
                 ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Fertiliser).Total.ListOfNutrients.Get(
-                    NutrientEnum.Calcium).Value.ToString();
+                    NutrientEnum.Ca).Value.ToString();
             this.NutAddedLine1Mg.Text =
                 ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Fertiliser).Total.ListOfNutrients.Get(
-                    NutrientEnum.Magnesium).Value.ToString();
+                    NutrientEnum.Mg).Value.ToString();
             this.NutAddedLine1Na.Text =
                 ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Fertiliser).Total.ListOfNutrients.Get(
-                    NutrientEnum.Sodium).Value.ToString();
+                    NutrientEnum.Na).Value.ToString();
 
 
             //Rain available
@@ -872,50 +871,50 @@ namespace TalbeVio.Reports.Document.Xps.Template
             this.NutrientsAddedLine2Title.Text = "Rain/clover N fixation";
             this.NutAddedLine2N.Text =
                 ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(
-                    NutrientEnum.Nitrogen).Value.ToString();
+                    NutrientEnum.N).Value.ToString();
             this.NutAddedLine2P.Text =
                 ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(
-                    NutrientEnum.Phosphorus).Value.ToString();
+                    NutrientEnum.P).Value.ToString();
             this.NutAddedLine2K.Text =
                 ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(
-                    NutrientEnum.Potassium).Value.ToString();
+                    NutrientEnum.K).Value.ToString();
             this.NutAddedLine2S.Text =
                 ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(
-                    NutrientEnum.Sulphur).Value.ToString();
+                    NutrientEnum.S).Value.ToString();
             this.NutAddedLine2Ca.Text =
                 ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(
-                    NutrientEnum.Calcium).Value.ToString();
+                    NutrientEnum.Ca).Value.ToString();
             this.NutAddedLine2Mg.Text =
                 ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(
-                    NutrientEnum.Magnesium).Value.ToString();
+                    NutrientEnum.Mg).Value.ToString();
             this.NutAddedLine2Na.Text =
                 ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(
-                    NutrientEnum.Sodium).Value.ToString();
+                    NutrientEnum.Na).Value.ToString();
 
             //Irrigation
             this.NutrientsAddedLine3.Height = System.Windows.GridLength.Auto;
             this.NutrientsAddedLine3Title.Text = "Irrigation";
             this.NutAddedLine3N.Text =
                 ((ListOfNutrientType)reportType.NutrientsAdded.Irrigation).ListOfNutrients.Get(
-                    NutrientEnum.Nitrogen).Value.ToString();
+                    NutrientEnum.N).Value.ToString();
             this.NutAddedLine3P.Text =
                 ((ListOfNutrientType)reportType.NutrientsAdded.Irrigation).ListOfNutrients.Get(
-                    NutrientEnum.Phosphorus).Value.ToString();
+                    NutrientEnum.P).Value.ToString();
             this.NutAddedLine3K.Text =
                 ((ListOfNutrientType)reportType.NutrientsAdded.Irrigation).ListOfNutrients.Get(
-                    NutrientEnum.Potassium).Value.ToString();
+                    NutrientEnum.K).Value.ToString();
             this.NutAddedLine3S.Text =
                 ((ListOfNutrientType)reportType.NutrientsAdded.Irrigation).ListOfNutrients.Get(
-                    NutrientEnum.Sulphur).Value.ToString();
+                    NutrientEnum.S).Value.ToString();
             this.NutAddedLine3Ca.Text =
                 ((ListOfNutrientType)reportType.NutrientsAdded.Irrigation).ListOfNutrients.Get(
-                    NutrientEnum.Calcium).Value.ToString();
+                    NutrientEnum.Ca).Value.ToString();
             this.NutAddedLine3Mg.Text =
                 ((ListOfNutrientType)reportType.NutrientsAdded.Irrigation).ListOfNutrients.Get(
-                    NutrientEnum.Magnesium).Value.ToString();
+                    NutrientEnum.Mg).Value.ToString();
             this.NutAddedLine3Na.Text =
                 ((ListOfNutrientType)reportType.NutrientsAdded.Irrigation).ListOfNutrients.Get(
-                    NutrientEnum.Sodium).Value.ToString();
+                    NutrientEnum.Na).Value.ToString();
 
             // Shown only when some effluent nutrient is above zero, as in fodder crop and fruit.
             if (((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Effluent).Total.ListOfNutrients.Exists(p => p.Value > 0.0))
@@ -925,25 +924,25 @@ namespace TalbeVio.Reports.Document.Xps.Template
                 this.NutrientsAddedLine4Title.Text = "Effluent added";
                 this.NutAddedLine4N.Text =
                     ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Effluent).Total.ListOfNutrients.Get(
-                        NutrientEnum.Nitrogen).Value.ToString();
+                        NutrientEnum.N).Value.ToString();
                 this.NutAddedLine4P.Text =
                     ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Effluent).Total.ListOfNutrients.Get(
-                        NutrientEnum.Phosphorus).Value.ToString();
+                        NutrientEnum.P).Value.ToString();
                 this.NutAddedLine4K.Text =
                     ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Effluent).Total.ListOfNutrients.Get(
-                        NutrientEnum.Potassium).Value.ToString();
+                        NutrientEnum.K).Value.ToString();
                 this.NutAddedLine4S.Text =
                     ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Effluent).Total.ListOfNutrients.Get(
-                        NutrientEnum.Sulphur).Value.ToString();
+                        NutrientEnum.S).Value.ToString();
                 this.NutAddedLine4Ca.Text =
                     ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Effluent).Total.ListOfNutrients.Get(
-                        NutrientEnum.Calcium).Value.ToString();
+                        NutrientEnum.Ca).Value.ToString();
                 this.NutAddedLine4Mg.Text =
                     ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Effluent).Total.ListOfNutrients.Get(
-                        NutrientEnum.Magnesium).Value.ToString();
+                        NutrientEnum.Mg).Value.ToString();
                 this.NutAddedLine4Na.Text =
                     ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Effluent).Total.ListOfNutrients.Get(
-                        NutrientEnum.Sodium).Value.ToString();
+                        NutrientEnum.Na).Value.ToString();
             }
 
             //Removed
@@ -954,25 +953,25 @@ namespace TalbeVio.Reports.Document.Xps.Template
             this.NutrientsRemovedLine1Title.Text = "As supplements";
             this.NutRemovedLine1N.Text =
                (reportType.NutrientsRemoved.SupplementsAndResidues.Supplements).ListOfNutrients.Get(
-                    NutrientEnum.Nitrogen).Value.ToString();
+                    NutrientEnum.N).Value.ToString();
             this.NutRemovedLine1P.Text =
                 (reportType.NutrientsRemoved.SupplementsAndResidues.Supplements).ListOfNutrients.Get(
-                    NutrientEnum.Phosphorus).Value.ToString();
+                    NutrientEnum.P).Value.ToString();
             this.NutRemovedLine1K.Text =
                 (reportType.NutrientsRemoved.SupplementsAndResidues.Supplements).ListOfNutrients.Get(
-                    NutrientEnum.Potassium).Value.ToString();
+                    NutrientEnum.K).Value.ToString();
             this.NutRemovedLine1S.Text =
                 (reportType.NutrientsRemoved.SupplementsAndResidues.Supplements).ListOfNutrients.Get(
-                    NutrientEnum.Sulphur).Value.ToString();
+                    NutrientEnum.S).Value.ToString();
             this.NutRemovedLine1Ca.Text =
                 (reportType.NutrientsRemoved.SupplementsAndResidues.Supplements).ListOfNutrients.Get(
-                    NutrientEnum.Calcium).Value.ToString();
+                    NutrientEnum.Ca).Value.ToString();
             this.NutRemovedLine1Mg.Text =
                 (reportType.NutrientsRemoved.SupplementsAndResidues.Supplements).ListOfNutrients.Get(
-                    NutrientEnum.Magnesium).Value.ToString();
+                    NutrientEnum.Mg).Value.ToString();
             this.NutRemovedLine1Na.Text =
                 (reportType.NutrientsRemoved.SupplementsAndResidues.Supplements).ListOfNutrients.Get(
-                    NutrientEnum.Sodium).Value.ToString();
+                    NutrientEnum.Na).Value.ToString();
 
 
             //Add NRemovedAtmospheric
@@ -981,25 +980,25 @@ namespace TalbeVio.Reports.Document.Xps.Template
 
             this.NutRemovedLine2N.Text =
                 ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Atmospheric).Total.ListOfNutrients.Get(
-                    NutrientEnum.Nitrogen).Value.ToString();
+                    NutrientEnum.N).Value.ToString();
             this.NutRemovedLine2P.Text =
                 ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Atmospheric).Total.ListOfNutrients.Get(
-                    NutrientEnum.Phosphorus).Value.ToString();
+                    NutrientEnum.P).Value.ToString();
             this.NutRemovedLine2K.Text =
                 ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Atmospheric).Total.ListOfNutrients.Get(
-                    NutrientEnum.Potassium).Value.ToString();
+                    NutrientEnum.K).Value.ToString();
             this.NutRemovedLine2S.Text =
                 ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Atmospheric).Total.ListOfNutrients.Get(
-                    NutrientEnum.Sulphur).Value.ToString();
+                    NutrientEnum.S).Value.ToString();
             this.NutRemovedLine2Ca.Text =
                 ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Atmospheric).Total.ListOfNutrients.Get(
-                    NutrientEnum.Calcium).Value.ToString();
+                    NutrientEnum.Ca).Value.ToString();
             this.NutRemovedLine2Mg.Text =
                 ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Atmospheric).Total.ListOfNutrients.Get(
-                    NutrientEnum.Magnesium).Value.ToString();
+                    NutrientEnum.Mg).Value.ToString();
             this.NutRemovedLine2Na.Text =
                 ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Atmospheric).Total.ListOfNutrients.Get(
-                    NutrientEnum.Sodium).Value.ToString();
+                    NutrientEnum.Na).Value.ToString();
 
 
             //Removed
@@ -1008,99 +1007,99 @@ namespace TalbeVio.Reports.Document.Xps.Template
             this.NutrientsRemovedLine3Title.Text = "To water";
             this.NutRemovedLine3N.Text =
                 ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(
-                    NutrientEnum.Nitrogen).Value.ToString();
+                    NutrientEnum.N).Value.ToString();
             this.NutRemovedLine3P.Text =
                 ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(
-                    NutrientEnum.Phosphorus).Value.ToString();
+                    NutrientEnum.P).Value.ToString();
             this.NutRemovedLine3K.Text =
                 ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(
-                    NutrientEnum.Potassium).Value.ToString();
+                    NutrientEnum.K).Value.ToString();
             this.NutRemovedLine3S.Text =
                 ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(
-                    NutrientEnum.Sulphur).Value.ToString();
+                    NutrientEnum.S).Value.ToString();
             this.NutRemovedLine3Ca.Text =
                 ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(
-                    NutrientEnum.Calcium).Value.ToString();
+                    NutrientEnum.Ca).Value.ToString();
             this.NutRemovedLine3Mg.Text =
                 ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(
-                    NutrientEnum.Magnesium).Value.ToString();
+                    NutrientEnum.Mg).Value.ToString();
             this.NutRemovedLine3Na.Text =
                 ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(
-                    NutrientEnum.Sodium).Value.ToString();
+                    NutrientEnum.Na).Value.ToString();
 
             //Add Organic
             this.ChangeInPoolsLine1.Height = System.Windows.GridLength.Auto;
             this.ChangeInPoolsLine1Title.Text = "Organic pool";
             this.ChangeInPoolsLine1N.Text =
                 ((NutrientBudgetMultiplePool)reportType.ChangeInPools.Organic).Total.ListOfNutrients.Get(
-                    NutrientEnum.Nitrogen).Value.ToString();
+                    NutrientEnum.N).Value.ToString();
             this.ChangeInPoolsLine1P.Text =
                 ((NutrientBudgetMultiplePool)reportType.ChangeInPools.Organic).Total.ListOfNutrients.Get(
-                    NutrientEnum.Phosphorus).Value.ToString();
+                    NutrientEnum.P).Value.ToString();
             this.ChangeInPoolsLine1K.Text =
                 ((NutrientBudgetMultiplePool)reportType.ChangeInPools.Organic).Total.ListOfNutrients.Get(
-                    NutrientEnum.Potassium).Value.ToString();
+                    NutrientEnum.K).Value.ToString();
             this.ChangeInPoolsLine1S.Text =
                 ((NutrientBudgetMultiplePool)reportType.ChangeInPools.Organic).Total.ListOfNutrients.Get(
-                    NutrientEnum.Sulphur).Value.ToString();
+                    NutrientEnum.S).Value.ToString();
             this.ChangeInPoolsLine1Ca.Text =
                 ((NutrientBudgetMultiplePool)reportType.ChangeInPools.Organic).Total.ListOfNutrients.Get(
-                    NutrientEnum.Calcium).Value.ToString();
+                    NutrientEnum.Ca).Value.ToString();
             this.ChangeInPoolsLine1Mg.Text =
                 ((NutrientBudgetMultiplePool)reportType.ChangeInPools.Organic).Total.ListOfNutrients.Get(
-                    NutrientEnum.Magnesium).Value.ToString();
+                    NutrientEnum.Mg).Value.ToString();
             this.ChangeInPoolsLine1Na.Text =
                 ((NutrientBudgetMultiplePool)reportType.ChangeInPools.Organic).Total.ListOfNutrients.Get(
-                    NutrientEnum.Sodium).Value.ToString();
+                    NutrientEnum.Na).Value.ToString();
 
             //Add Inorganic Mineral
             this.ChangeInPoolsLine2.Height = System.Windows.GridLength.Auto;
             this.ChangeInPoolsLine2Title.Text = "Inorganic mineral";
             this.ChangeInPoolsLine2N.Text =
                 ((NutrientBudgetMultiplePool)reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(
-                    NutrientEnum.Nitrogen).Value.ToString();
+                    NutrientEnum.N).Value.ToString();
             this.ChangeInPoolsLine2P.Text =
                 ((NutrientBudgetMultiplePool)reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(
-                    NutrientEnum.Phosphorus).Value.ToString();
+                    NutrientEnum.P).Value.ToString();
             this.ChangeInPoolsLine2K.Text =
                 ((NutrientBudgetMultiplePool)reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(
-                    NutrientEnum.Potassium).Value.ToString();
+                    NutrientEnum.K).Value.ToString();
             this.ChangeInPoolsLine2S.Text =
                 ((NutrientBudgetMultiplePool)reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(
-                    NutrientEnum.Sulphur).Value.ToString();
+                    NutrientEnum.S).Value.ToString();
             this.ChangeInPoolsLine2Ca.Text =
                 ((NutrientBudgetMultiplePool)reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(
-                    NutrientEnum.Calcium).Value.ToString();
+                    NutrientEnum.Ca).Value.ToString();
             this.ChangeInPoolsLine2Mg.Text =
                 ((NutrientBudgetMultiplePool)reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(
-                    NutrientEnum.Magnesium).Value.ToString();
+                    NutrientEnum.Mg).Value.ToString();
             this.ChangeInPoolsLine2Na.Text =
                 ((NutrientBudgetMultiplePool)reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(
-                    NutrientEnum.Sodium).Value.ToString();
+                    NutrientEnum.Na).Value.ToString();
             //Add Inorganic Soil pool
             this.ChangeInPoolsLine3.Height = System.Windows.GridLength.Auto;
             this.ChangeInPoolsLine3Title.Text = "Inorganic soil pool";
             this.ChangeInPoolsLine3N.Text =
                 ((ListOfNutrientType)reportType.ChangeInPools.InOrganicSoilPool).ListOfNutrients.Get(
-                    NutrientEnum.Nitrogen).Value.ToString();
+                    NutrientEnum.N).Value.ToString();
             this.ChangeInPoolsLine3P.Text =
                 ((ListOfNutrientType)reportType.ChangeInPools.InOrganicSoilPool).ListOfNutrients.Get(
-                    NutrientEnum.Phosphorus).Value.ToString();
+                    NutrientEnum.P).Value.ToString();
             this.ChangeInPoolsLine3K.Text =
                 ((ListOfNutrientType)reportType.ChangeInPools.InOrganicSoilPool).ListOfNutrients.Get(
-                    NutrientEnum.Potassium).Value.ToString();
+                    NutrientEnum.K).Value.ToString();
             this.ChangeInPoolsLine3S.Text =
                 ((ListOfNutrientType)reportType.ChangeInPools.InOrganicSoilPool).ListOfNutrients.Get(
-                    NutrientEnum.Sulphur).Value.ToString();
+                    NutrientEnum.S).Value.ToString();
             this.ChangeInPoolsLine3Ca.Text =
                 ((ListOfNutrientType)reportType.ChangeInPools.InOrganicSoilPool).ListOfNutrients.Get(
-                    NutrientEnum.Calcium).Value.ToString();
+                    NutrientEnum.Ca).Value.ToString();
             this.ChangeInPoolsLine3Mg.Text =
                 ((ListOfNutrientType)reportType.ChangeInPools.InOrganicSoilPool).ListOfNutrients.Get(
-                    NutrientEnum.Magnesium).Value.ToString();
+                    NutrientEnum.Mg).Value.ToString();
             this.ChangeInPoolsLine3Na.Text =
                 ((ListOfNutrientType)reportType.ChangeInPools.InOrganicSoilPool).ListOfNutrients.Get(
-                    NutrientEnum.Sodium).Value.ToString();
+                    NutrientEnum.Na).Value.ToString();
         }
 
         /// <summary>
@@ -1116,25 +1115,25 @@ namespace TalbeVio.Reports.Document.Xps.Template
             this.NutrientsAddedLine1Title.Text = "Rain/clover N fixation";
             this.NutAddedLine1N.Text =
                 ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(
-                    NutrientEnum.Nitrogen).Value.ToString();
+                    NutrientEnum.N).Value.ToString();
             this.NutAddedLine1P.Text =
                 ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(
-                    NutrientEnum.Phosphorus).Value.ToString();
+                    NutrientEnum.P).Value.ToString();
             this.NutAddedLine1K.Text =
                 ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(
-                    NutrientEnum.Potassium).Value.ToString();
+                    NutrientEnum.K).Value.ToString();
             this.NutAddedLine1S.Text =
                 ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(
-                    NutrientEnum.Sulphur).Value.ToString();
+                    NutrientEnum.S).Value.ToString();
             this.NutAddedLine1Ca.Text =
                 ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(
-                    NutrientEnum.Calcium).Value.ToString();
+                    NutrientEnum.Ca).Value.ToString();
             this.NutAddedLine1Mg.Text =
                 ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(
-                    NutrientEnum.Magnesium).Value.ToString();
+                    NutrientEnum.Mg).Value.ToString();
             this.NutAddedLine1Na.Text =
                 ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(
-                    NutrientEnum.Sodium).Value.ToString();
+                    NutrientEnum.Na).Value.ToString();
 
 
             //Removed
@@ -1143,50 +1142,50 @@ namespace TalbeVio.Reports.Document.Xps.Template
             this.NutrientsRemovedLine1Title.Text = "To water";
             this.NutRemovedLine1N.Text =
                 ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(
-                    NutrientEnum.Nitrogen).Value.ToString();
+                    NutrientEnum.N).Value.ToString();
             this.NutRemovedLine1P.Text =
                 ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(
-                    NutrientEnum.Phosphorus).Value.ToString();
+                    NutrientEnum.P).Value.ToString();
             this.NutRemovedLine1K.Text =
                 ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(
-                    NutrientEnum.Potassium).Value.ToString();
+                    NutrientEnum.K).Value.ToString();
             this.NutRemovedLine1S.Text =
                 ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(
-                    NutrientEnum.Sulphur).Value.ToString();
+                    NutrientEnum.S).Value.ToString();
             this.NutRemovedLine1Ca.Text =
                 ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(
-                    NutrientEnum.Calcium).Value.ToString();
+                    NutrientEnum.Ca).Value.ToString();
             this.NutRemovedLine1Mg.Text =
                 ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(
-                    NutrientEnum.Magnesium).Value.ToString();
+                    NutrientEnum.Mg).Value.ToString();
             this.NutRemovedLine1Na.Text =
                 ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(
-                    NutrientEnum.Sodium).Value.ToString();
+                    NutrientEnum.Na).Value.ToString();
 
             //Add Inorganic Mineral
             this.ChangeInPoolsLine1.Height = System.Windows.GridLength.Auto;
             this.ChangeInPoolsLine1Title.Text = "Inorganic mineral";
             this.ChangeInPoolsLine1N.Text =
                 ((NutrientBudgetMultiplePool)reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(
-                    NutrientEnum.Nitrogen).Value.ToString();
+                    NutrientEnum.N).Value.ToString();
             this.ChangeInPoolsLine1P.Text =
                 ((NutrientBudgetMultiplePool)reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(
-                    NutrientEnum.Phosphorus).Value.ToString();
+                    NutrientEnum.P).Value.ToString();
             this.ChangeInPoolsLine1K.Text =
                 ((NutrientBudgetMultiplePool)reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(
-                    NutrientEnum.Potassium).Value.ToString();
+                    NutrientEnum.K).Value.ToString();
             this.ChangeInPoolsLine1S.Text =
                 ((NutrientBudgetMultiplePool)reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(
-                    NutrientEnum.Sulphur).Value.ToString();
+                    NutrientEnum.S).Value.ToString();
             this.ChangeInPoolsLine1Ca.Text =
                 ((NutrientBudgetMultiplePool)reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(
-                    NutrientEnum.Calcium).Value.ToString();
+                    NutrientEnum.Ca).Value.ToString();
             this.ChangeInPoolsLine1Mg.Text =
                 ((NutrientBudgetMultiplePool)reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(
-                    NutrientEnum.Magnesium).Value.ToString();
+                    NutrientEnum.Mg).Value.ToString();
             this.ChangeInPoolsLine1Na.Text =
                 ((NutrientBudgetMultiplePool)reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(
-                    NutrientEnum.Sodium).Value.ToString();
+                    NutrientEnum.Na).Value.ToString();
         }
 
         /// <summary>
@@ -1200,25 +1199,25 @@ namespace TalbeVio.Reports.Document.Xps.Template
             this.NutrientsAddedLine1Title.Text = "Rain/clover N fixation";
             this.NutAddedLine1N.Text =
                 ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(
-                    NutrientEnum.Nitrogen).Value.ToString();
+                    NutrientEnum.N).Value.ToString();
             this.NutAddedLine1P.Text =
                 ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(
-                    NutrientEnum.Phosphorus).Value.ToString();
+                    NutrientEnum.P).Value.ToString();
             this.NutAddedLine1K.Text =
                 ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(
-                    NutrientEnum.Potassium).Value.ToString();
+                    NutrientEnum.K).Value.ToString();
             this.NutAddedLine1S.Text =
                 ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(
-                    NutrientEnum.Sulphur).Value.ToString();
+                    NutrientEnum.S).Value.ToString();
             this.NutAddedLine1Ca.Text =
                 ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(
-                    NutrientEnum.Calcium).Value.ToString();
+                    NutrientEnum.Ca).Value.ToString();
             this.NutAddedLine1Mg.Text =
                 ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(
-                    NutrientEnum.Magnesium).Value.ToString();
+                    NutrientEnum.Mg).Value.ToString();
             this.NutAddedLine1Na.Text =
                 ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(
-                    NutrientEnum.Sodium).Value.ToString();
+                    NutrientEnum.Na).Value.ToString();
 
 
             //Irrigation
@@ -1227,25 +1226,25 @@ namespace TalbeVio.Reports.Document.Xps.Template
             this.NutrientsAddedLine2Title.Text = "Sewage loading";
             this.NutAddedLine2N.Text =
                 ((ListOfNutrientType)reportType.NutrientsAdded.Irrigation).ListOfNutrients.Get(
-                    NutrientEnum.Nitrogen).Value.ToString();
+                    NutrientEnum.N).Value.ToString();
             this.NutAddedLine2P.Text =
                 ((ListOfNutrientType)reportType.NutrientsAdded.Irrigation).ListOfNutrients.Get(
-                    NutrientEnum.Phosphorus).Value.ToString();
+                    NutrientEnum.P).Value.ToString();
             this.NutAddedLine2K.Text =
                 ((ListOfNutrientType)reportType.NutrientsAdded.Irrigation).ListOfNutrients.Get(
-                    NutrientEnum.Potassium).Value.ToString();
+                    NutrientEnum.K).Value.ToString();
             this.NutAddedLine2S.Text =
                 ((ListOfNutrientType)reportType.NutrientsAdded.Irrigation).ListOfNutrients.Get(
-                    NutrientEnum.Sulphur).Value.ToString();
+                    NutrientEnum.S).Value.ToString();
             this.NutAddedLine2Ca.Text =
                 ((ListOfNutrientType)reportType.NutrientsAdded.Irrigation).ListOfNutrients.Get(
-                    NutrientEnum.Calcium).Value.ToString();
+                    NutrientEnum.Ca).Value.ToString();
             this.NutAddedLine2Mg.Text =
                 ((ListOfNutrientType)reportType.NutrientsAdded.Irrigation).ListOfNutrients.Get(
-                    NutrientEnum.Magnesium).Value.ToString();
+                    NutrientEnum.Mg).Value.ToString();
             this.NutAddedLine2Na.Text =
                 ((ListOfNutrientType)reportType.NutrientsAdded.Irrigation).ListOfNutrients.Get(
-                    NutrientEnum.Sodium).Value.ToString();
+                    NutrientEnum.Na).Value.ToString();
 
             //Removed
             //Add Removed NutrientsRemovedLine1
@@ -1254,50 +1253,50 @@ namespace TalbeVio.Reports.Document.Xps.Template
             this.NutrientsRemovedLine1Title.Text = "Exported";
             this.NutRemovedLine1N.Text =
                 ((ListOfNutrientType)reportType.NutrientsRemoved.EffluentExported).ListOfNutrients.Get(
-                    NutrientEnum.Nitrogen).Value.ToString();
+                    NutrientEnum.N).Value.ToString();
             this.NutRemovedLine1P.Text =
                 ((ListOfNutrientType)reportType.NutrientsRemoved.EffluentExported).ListOfNutrients.Get(
-                    NutrientEnum.Phosphorus).Value.ToString();
+                    NutrientEnum.P).Value.ToString();
             this.NutRemovedLine1K.Text =
                 ((ListOfNutrientType)reportType.NutrientsRemoved.EffluentExported).ListOfNutrients.Get(
-                    NutrientEnum.Potassium).Value.ToString();
+                    NutrientEnum.K).Value.ToString();
             this.NutRemovedLine1S.Text =
                 ((ListOfNutrientType)reportType.NutrientsRemoved.EffluentExported).ListOfNutrients.Get(
-                    NutrientEnum.Sulphur).Value.ToString();
+                    NutrientEnum.S).Value.ToString();
             this.NutRemovedLine1Ca.Text =
                 ((ListOfNutrientType)reportType.NutrientsRemoved.EffluentExported).ListOfNutrients.Get(
-                    NutrientEnum.Calcium).Value.ToString();
+                    NutrientEnum.Ca).Value.ToString();
             this.NutRemovedLine1Mg.Text =
                 ((ListOfNutrientType)reportType.NutrientsRemoved.EffluentExported).ListOfNutrients.Get(
-                    NutrientEnum.Magnesium).Value.ToString();
+                    NutrientEnum.Mg).Value.ToString();
             this.NutRemovedLine1Na.Text =
                 ((ListOfNutrientType)reportType.NutrientsRemoved.EffluentExported).ListOfNutrients.Get(
-                    NutrientEnum.Sodium).Value.ToString();
+                    NutrientEnum.Na).Value.ToString();
 
             //Add NRemovedAtmospheric
             this.NutrientsRemovedLine2.Height = System.Windows.GridLength.Auto;
             this.NutrientsRemovedLine2Title.Text = "To atmospheric";
             this.NutRemovedLine2N.Text =
                 ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Atmospheric).Total.ListOfNutrients.Get(
-                    NutrientEnum.Nitrogen).Value.ToString();
+                    NutrientEnum.N).Value.ToString();
             this.NutRemovedLine2P.Text =
                 ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Atmospheric).Total.ListOfNutrients.Get(
-                    NutrientEnum.Phosphorus).Value.ToString();
+                    NutrientEnum.P).Value.ToString();
             this.NutRemovedLine2K.Text =
                 ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Atmospheric).Total.ListOfNutrients.Get(
-                    NutrientEnum.Potassium).Value.ToString();
+                    NutrientEnum.K).Value.ToString();
             this.NutRemovedLine2S.Text =
                 ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Atmospheric).Total.ListOfNutrients.Get(
-                    NutrientEnum.Sulphur).Value.ToString();
+                    NutrientEnum.S).Value.ToString();
             this.NutRemovedLine2Ca.Text =
                 ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Atmospheric).Total.ListOfNutrients.Get(
-                    NutrientEnum.Calcium).Value.ToString();
+                    NutrientEnum.Ca).Value.ToString();
             this.NutRemovedLine2Mg.Text =
                 ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Atmospheric).Total.ListOfNutrients.Get(
-                    NutrientEnum.Magnesium).Value.ToString();
+                    NutrientEnum.Mg).Value.ToString();
             this.NutRemovedLine2Na.Text =
                 ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Atmospheric).Total.ListOfNutrients.Get(
-                    NutrientEnum.Sodium).Value.ToString();
+                    NutrientEnum.Na).Value.ToString();
 
 
             //Removed
@@ -1306,25 +1305,25 @@ namespace TalbeVio.Reports.Document.Xps.Template
             this.NutrientsRemovedLine3Title.Text = "To water";
             this.NutRemovedLine3N.Text =
                 ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(
-                    NutrientEnum.Nitrogen).Value.ToString();
+                    NutrientEnum.N).Value.ToString();
             this.NutRemovedLine3P.Text =
                 ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(
-                    NutrientEnum.Phosphorus).Value.ToString();
+                    NutrientEnum.P).Value.ToString();
             this.NutRemovedLine3K.Text =
                 ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(
-                    NutrientEnum.Potassium).Value.ToString();
+                    NutrientEnum.K).Value.ToString();
             this.NutRemovedLine3S.Text =
                 ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(
-                    NutrientEnum.Sulphur).Value.ToString();
+                    NutrientEnum.S).Value.ToString();
             this.NutRemovedLine3Ca.Text =
                 ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(
-                    NutrientEnum.Calcium).Value.ToString();
+                    NutrientEnum.Ca).Value.ToString();
             this.NutRemovedLine3Mg.Text =
                 ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(
-                    NutrientEnum.Magnesium).Value.ToString();
+                    NutrientEnum.Mg).Value.ToString();
             this.NutRemovedLine3Na.Text =
                 ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(
-                    NutrientEnum.Sodium).Value.ToString();
+                    NutrientEnum.Na).Value.ToString();
 
             //Add Organic
             this.ChangeInPoolsLine1.Height = System.Windows.GridLength.Auto;
@@ -1333,50 +1332,50 @@ namespace TalbeVio.Reports.Document.Xps.Template
             this.ChangeInPoolsLine1Title.Text = "Organic";
             this.ChangeInPoolsLine1N.Text =
                 ((NutrientBudgetMultiplePool)reportType.ChangeInPools.Organic).Total.ListOfNutrients.Get(
-                    NutrientEnum.Nitrogen).Value.ToString();
+                    NutrientEnum.N).Value.ToString();
             this.ChangeInPoolsLine1P.Text =
                 ((NutrientBudgetMultiplePool)reportType.ChangeInPools.Organic).Total.ListOfNutrients.Get(
-                    NutrientEnum.Phosphorus).Value.ToString();
+                    NutrientEnum.P).Value.ToString();
             this.ChangeInPoolsLine1K.Text =
                 ((NutrientBudgetMultiplePool)reportType.ChangeInPools.Organic).Total.ListOfNutrients.Get(
-                    NutrientEnum.Potassium).Value.ToString();
+                    NutrientEnum.K).Value.ToString();
             this.ChangeInPoolsLine1S.Text =
                 ((NutrientBudgetMultiplePool)reportType.ChangeInPools.Organic).Total.ListOfNutrients.Get(
-                    NutrientEnum.Sulphur).Value.ToString();
+                    NutrientEnum.S).Value.ToString();
             this.ChangeInPoolsLine1Ca.Text =
                 ((NutrientBudgetMultiplePool)reportType.ChangeInPools.Organic).Total.ListOfNutrients.Get(
-                    NutrientEnum.Calcium).Value.ToString();
+                    NutrientEnum.Ca).Value.ToString();
             this.ChangeInPoolsLine1Mg.Text =
                 ((NutrientBudgetMultiplePool)reportType.ChangeInPools.Organic).Total.ListOfNutrients.Get(
-                    NutrientEnum.Magnesium).Value.ToString();
+                    NutrientEnum.Mg).Value.ToString();
             this.ChangeInPoolsLine1Na.Text =
                 ((NutrientBudgetMultiplePool)reportType.ChangeInPools.Organic).Total.ListOfNutrients.Get(
-                    NutrientEnum.Sodium).Value.ToString();
+                    NutrientEnum.Na).Value.ToString();
 
             //Add Inorganic Mineral
             this.ChangeInPoolsLine2.Height = System.Windows.GridLength.Auto;
             this.ChangeInPoolsLine2Title.Text = "Inorganic mineral";
             this.ChangeInPoolsLine2N.Text =
                 ((NutrientBudgetMultiplePool)reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(
-                    NutrientEnum.Nitrogen).Value.ToString();
+                    NutrientEnum.N).Value.ToString();
             this.ChangeInPoolsLine2P.Text =
                 ((NutrientBudgetMultiplePool)reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(
-                    NutrientEnum.Phosphorus).Value.ToString();
+                    NutrientEnum.P).Value.ToString();
             this.ChangeInPoolsLine2K.Text =
                 ((NutrientBudgetMultiplePool)reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(
-                    NutrientEnum.Potassium).Value.ToString();
+                    NutrientEnum.K).Value.ToString();
             this.ChangeInPoolsLine2S.Text =
                 ((NutrientBudgetMultiplePool)reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(
-                    NutrientEnum.Sulphur).Value.ToString();
+                    NutrientEnum.S).Value.ToString();
             this.ChangeInPoolsLine2Ca.Text =
                 ((NutrientBudgetMultiplePool)reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(
-                    NutrientEnum.Calcium).Value.ToString();
+                    NutrientEnum.Ca).Value.ToString();
             this.ChangeInPoolsLine2Mg.Text =
                 ((NutrientBudgetMultiplePool)reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(
-                    NutrientEnum.Magnesium).Value.ToString();
+                    NutrientEnum.Mg).Value.ToString();
             this.ChangeInPoolsLine2Na.Text =
                 ((NutrientBudgetMultiplePool)reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(
-                    NutrientEnum.Sodium).Value.ToString();
+                    NutrientEnum.Na).Value.ToString();
         }
 
         /// <summary>
@@ -1390,25 +1389,25 @@ namespace TalbeVio.Reports.Document.Xps.Template
             this.NutrientsAddedLine1Title.Text = "Fertiliser, lime & organic";
             this.NutAddedLine1N.Text =
                 ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Fertiliser).Total.ListOfNutrients.Get(
-                    NutrientEnum.Nitrogen).Value.ToString();
+                    NutrientEnum.N).Value.ToString();
             this.NutAddedLine1P.Text =
                 ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Fertiliser).Total.ListOfNutrients.Get(
-                    NutrientEnum.Phosphorus).Value.ToString();
+                    NutrientEnum.P).Value.ToString();
             this.NutAddedLine1K.Text =
                 ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Fertiliser).Total.ListOfNutrients.Get(
-                    NutrientEnum.Potassium).Value.ToString();
+                    NutrientEnum.K).Value.ToString();
             this.NutAddedLine1S.Text =
                 ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Fertiliser).Total.ListOfNutrients.Get(
-                    NutrientEnum.Sulphur).Value.ToString();
+                    NutrientEnum.S).Value.ToString();
             this.NutAddedLine1Ca.Text =
                 ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Fertiliser).Total.ListOfNutrients.Get(
-                    NutrientEnum.Calcium).Value.ToString();
+                    NutrientEnum.Ca).Value.ToString();
             this.NutAddedLine1Mg.Text =
                 ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Fertiliser).Total.ListOfNutrients.Get(
-                    NutrientEnum.Magnesium).Value.ToString();
+                    NutrientEnum.Mg).Value.ToString();
             this.NutAddedLine1Na.Text =
                 ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Fertiliser).Total.ListOfNutrients.Get(
-                    NutrientEnum.Sodium).Value.ToString();
+                    NutrientEnum.Na).Value.ToString();
 
 
             //Rain available
@@ -1417,50 +1416,50 @@ namespace TalbeVio.Reports.Document.Xps.Template
             this.NutrientsAddedLine2Title.Text = "Rain/clover N fixation";
             this.NutAddedLine2N.Text =
                 ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(
-                    NutrientEnum.Nitrogen).Value.ToString();
+                    NutrientEnum.N).Value.ToString();
             this.NutAddedLine2P.Text =
                 ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(
-                    NutrientEnum.Phosphorus).Value.ToString();
+                    NutrientEnum.P).Value.ToString();
             this.NutAddedLine2K.Text =
                 ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(
-                    NutrientEnum.Potassium).Value.ToString();
+                    NutrientEnum.K).Value.ToString();
             this.NutAddedLine2S.Text =
                 ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(
-                    NutrientEnum.Sulphur).Value.ToString();
+                    NutrientEnum.S).Value.ToString();
             this.NutAddedLine2Ca.Text =
                 ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(
-                    NutrientEnum.Calcium).Value.ToString();
+                    NutrientEnum.Ca).Value.ToString();
             this.NutAddedLine2Mg.Text =
                 ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(
-                    NutrientEnum.Magnesium).Value.ToString();
+                    NutrientEnum.Mg).Value.ToString();
             this.NutAddedLine2Na.Text =
                 ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(
-                    NutrientEnum.Sodium).Value.ToString();
+                    NutrientEnum.Na).Value.ToString();
 
             //Irrigation
             this.NutrientsAddedLine3.Height = System.Windows.GridLength.Auto;
             this.NutrientsAddedLine3Title.Text = "Irrigation";
             this.NutAddedLine3N.Text =
                 ((ListOfNutrientType)reportType.NutrientsAdded.Irrigation).ListOfNutrients.Get(
-                    NutrientEnum.Nitrogen).Value.ToString();
+                    NutrientEnum.N).Value.ToString();
             this.NutAddedLine3P.Text =
                 ((ListOfNutrientType)reportType.NutrientsAdded.Irrigation).ListOfNutrients.Get(
-                    NutrientEnum.Phosphorus).Value.ToString();
+                    NutrientEnum.P).Value.ToString();
             this.NutAddedLine3K.Text =
                 ((ListOfNutrientType)reportType.NutrientsAdded.Irrigation).ListOfNutrients.Get(
-                    NutrientEnum.Potassium).Value.ToString();
+                    NutrientEnum.K).Value.ToString();
             this.NutAddedLine3S.Text =
                 ((ListOfNutrientType)reportType.NutrientsAdded.Irrigation).ListOfNutrients.Get(
-                    NutrientEnum.Sulphur).Value.ToString();
+                    NutrientEnum.S).Value.ToString();
             this.NutAddedLine3Ca.Text =
                 ((ListOfNutrientType)reportType.NutrientsAdded.Irrigation).ListOfNutrients.Get(
-                    NutrientEnum.Calcium).Value.ToString();
+                    NutrientEnum.Ca).Value.ToString();
             this.NutAddedLine3Mg.Text =
                 ((ListOfNutrientType)reportType.NutrientsAdded.Irrigation).ListOfNutrients.Get(
-                    NutrientEnum.Magnesium).Value.ToString();
+                    NutrientEnum.Mg).Value.ToString();
             this.NutAddedLine3Na.Text =
                 ((ListOfNutrientType)reportType.NutrientsAdded.Irrigation).ListOfNutrients.Get(
-                    NutrientEnum.Sodium).Value.ToString();
+                    NutrientEnum.Na).Value.ToString();
 
             //Add Foliar sprays
             this.NutrientsAddedLine4.Height = System.Windows.GridLength.Auto;
@@ -1469,25 +1468,25 @@ namespace TalbeVio.Reports.Document.Xps.Template
             // nutrient list.
             this.NutAddedLine4N.Text =
                 ((ListOfNutrientType)reportType.NutrientsAdded.Fertiliser.Spray).ListOfNutrients.Get(
-                    NutrientEnum.Nitrogen).Value.ToString();
+                    NutrientEnum.N).Value.ToString();
             this.NutAddedLine4P.Text =
                 ((ListOfNutrientType)reportType.NutrientsAdded.Fertiliser.Spray).ListOfNutrients.Get(
-                    NutrientEnum.Phosphorus).Value.ToString();
+                    NutrientEnum.P).Value.ToString();
             this.NutAddedLine4K.Text =
                 ((ListOfNutrientType)reportType.NutrientsAdded.Fertiliser.Spray).ListOfNutrients.Get(
-                    NutrientEnum.Potassium).Value.ToString();
+                    NutrientEnum.K).Value.ToString();
             this.NutAddedLine4S.Text =
                 ((ListOfNutrientType)reportType.NutrientsAdded.Fertiliser.Spray).ListOfNutrients.Get(
-                    NutrientEnum.Sulphur).Value.ToString();
+                    NutrientEnum.S).Value.ToString();
             this.NutAddedLine4Ca.Text =
                 ((ListOfNutrientType)reportType.NutrientsAdded.Fertiliser.Spray).ListOfNutrients.Get(
-                    NutrientEnum.Calcium).Value.ToString();
+                    NutrientEnum.Ca).Value.ToString();
             this.NutAddedLine4Mg.Text =
                 ((ListOfNutrientType)reportType.NutrientsAdded.Fertiliser.Spray).ListOfNutrients.Get(
-                    NutrientEnum.Magnesium).Value.ToString();
+                    NutrientEnum.Mg).Value.ToString();
             this.NutAddedLine4Na.Text =
                 ((ListOfNutrientType)reportType.NutrientsAdded.Fertiliser.Spray).ListOfNutrients.Get(
-                    NutrientEnum.Sodium).Value.ToString();
+                    NutrientEnum.Na).Value.ToString();
 
             // Effluent takes added slot 5 here because slot 4 holds the foliar sprays.
             if (((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Effluent).Total.ListOfNutrients.Exists(p => p.Value > 0.0))
@@ -1497,25 +1496,25 @@ namespace TalbeVio.Reports.Document.Xps.Template
                 this.NutrientsAddedLine5Title.Text = "Effluent added";
                 this.NutAddedLine5N.Text =
                     ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Effluent).Total.ListOfNutrients.Get(
-                        NutrientEnum.Nitrogen).Value.ToString();
+                        NutrientEnum.N).Value.ToString();
                 this.NutAddedLine5P.Text =
                     ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Effluent).Total.ListOfNutrients.Get(
-                        NutrientEnum.Phosphorus).Value.ToString();
+                        NutrientEnum.P).Value.ToString();
                 this.NutAddedLine5K.Text =
                     ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Effluent).Total.ListOfNutrients.Get(
-                        NutrientEnum.Potassium).Value.ToString();
+                        NutrientEnum.K).Value.ToString();
                 this.NutAddedLine5S.Text =
                     ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Effluent).Total.ListOfNutrients.Get(
-                        NutrientEnum.Sulphur).Value.ToString();
+                        NutrientEnum.S).Value.ToString();
                 this.NutAddedLine5Ca.Text =
                     ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Effluent).Total.ListOfNutrients.Get(
-                        NutrientEnum.Calcium).Value.ToString();
+                        NutrientEnum.Ca).Value.ToString();
                 this.NutAddedLine5Mg.Text =
                     ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Effluent).Total.ListOfNutrients.Get(
-                        NutrientEnum.Magnesium).Value.ToString();
+                        NutrientEnum.Mg).Value.ToString();
                 this.NutAddedLine5Na.Text =
                     ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Effluent).Total.ListOfNutrients.Get(
-                        NutrientEnum.Sodium).Value.ToString();
+                        NutrientEnum.Na).Value.ToString();
             }
 
             //Removed
@@ -1524,25 +1523,25 @@ namespace TalbeVio.Reports.Document.Xps.Template
             this.NutrientsRemovedLine1Title.Text = "As product";
             this.NutRemovedLine1N.Text =
                 ((ListOfNutrientType)reportType.NutrientsRemoved.Product).ListOfNutrients.Get(
-                    NutrientEnum.Nitrogen).Value.ToString();
+                    NutrientEnum.N).Value.ToString();
             this.NutRemovedLine1P.Text =
                 ((ListOfNutrientType)reportType.NutrientsRemoved.Product).ListOfNutrients.Get(
-                    NutrientEnum.Phosphorus).Value.ToString();
+                    NutrientEnum.P).Value.ToString();
             this.NutRemovedLine1K.Text =
                 ((ListOfNutrientType)reportType.NutrientsRemoved.Product).ListOfNutrients.Get(
-                    NutrientEnum.Potassium).Value.ToString();
+                    NutrientEnum.K).Value.ToString();
             this.NutRemovedLine1S.Text =
                 ((ListOfNutrientType)reportType.NutrientsRemoved.Product).ListOfNutrients.Get(
-                    NutrientEnum.Sulphur).Value.ToString();
+                    NutrientEnum.S).Value.ToString();
             this.NutRemovedLine1Ca.Text =
                 ((ListOfNutrientType)reportType.NutrientsRemoved.Product).ListOfNutrients.Get(
-                    NutrientEnum.Calcium).Value.ToString();
+                    NutrientEnum.Ca).Value.ToString();
             this.NutRemovedLine1Mg.Text =
                 ((ListOfNutrientType)reportType.NutrientsRemoved.Product).ListOfNutrients.Get(
-                    NutrientEnum.Magnesium).Value.ToString();
+                    NutrientEnum.Mg).Value.ToString();
             this.NutRemovedLine1Na.Text =
                 ((ListOfNutrientType)reportType.NutrientsRemoved.Product).ListOfNutrients.Get(
-                    NutrientEnum.Sodium).Value.ToString();
+                    NutrientEnum.Na).Value.ToString();
 
             //Add Pruning residues
             this.NutrientsRemovedLine2.Height = System.Windows.GridLength.Auto;
@@ -1551,25 +1550,25 @@ namespace TalbeVio.Reports.Document.Xps.Template
             // for supplements.
             this.NutRemovedLine2N.Text =
                 ((ListOfNutrientType)reportType.NutrientsRemoved.SupplementsAndResidues.Prunings).ListOfNutrients.Get(
-                    NutrientEnum.Nitrogen).Value.ToString();
+                    NutrientEnum.N).Value.ToString();
             this.NutRemovedLine2P.Text =
                 ((ListOfNutrientType)reportType.NutrientsRemoved.SupplementsAndResidues.Prunings).ListOfNutrients.Get(
-                    NutrientEnum.Phosphorus).Value.ToString();
+                    NutrientEnum.P).Value.ToString();
             this.NutRemovedLine2K.Text =
                 ((ListOfNutrientType)reportType.NutrientsRemoved.SupplementsAndResidues.Prunings).ListOfNutrients.Get(
-                    NutrientEnum.Potassium).Value.ToString();
+                    NutrientEnum.K).Value.ToString();
             this.NutRemovedLine2S.Text =
                 ((ListOfNutrientType)reportType.NutrientsRemoved.SupplementsAndResidues.Prunings).ListOfNutrients.Get(
-                    NutrientEnum.Sulphur).Value.ToString();
+                    NutrientEnum.S).Value.ToString();
             this.NutRemovedLine2Ca.Text =
                 ((ListOfNutrientType)reportType.NutrientsRemoved.SupplementsAndResidues.Prunings).ListOfNutrients.Get(
-                    NutrientEnum.Calcium).Value.ToString();
+                    NutrientEnum.Ca).Value.ToString();
             this.NutRemovedLine2Mg.Text =
                 ((ListOfNutrientType)reportType.NutrientsRemoved.SupplementsAndResidues.Prunings).ListOfNutrients.Get(
-                    NutrientEnum.Magnesium).Value.ToString();
+                    NutrientEnum.Mg).Value.ToString();
             this.NutRemovedLine2Na.Text =
                 ((ListOfNutrientType)reportType.NutrientsRemoved.SupplementsAndResidues.Prunings).ListOfNutrients.Get(
-                    NutrientEnum.Sodium).Value.ToString();
+                    NutrientEnum.Na).Value.ToString();
 
             //Removed: Nutrients Removed Line 3
             if (BudgetHelper.HasTransfers(reportType))
@@ -1577,19 +1576,19 @@ namespace TalbeVio.Reports.Document.Xps.Template
                 this.NutrientsRemovedLine3.Height = System.Windows.GridLength.Auto;
                 this.NutrientsRemovedLine3Title.Text = "Net transfer by animals";
                 this.NutRemovedLine3N.Text =
-                    ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Transfer).Total.ListOfNutrients.Get(NutrientEnum.Nitrogen).Value.ToString();
+                    ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Transfer).Total.ListOfNutrients.Get(NutrientEnum.N).Value.ToString();
                 this.NutRemovedLine3P.Text =
-                    ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Transfer).Total.ListOfNutrients.Get(NutrientEnum.Phosphorus).Value.ToString();
+                    ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Transfer).Total.ListOfNutrients.Get(NutrientEnum.P).Value.ToString();
                 this.NutRemovedLine3K.Text =
-                    ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Transfer).Total.ListOfNutrients.Get(NutrientEnum.Potassium).Value.ToString();
+                    ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Transfer).Total.ListOfNutrients.Get(NutrientEnum.K).Value.ToString();
                 this.NutRemovedLine3S.Text =
-                    ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Transfer).Total.ListOfNutrients.Get(NutrientEnum.Sulphur).Value.ToString();
+                    ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Transfer).Total.ListOfNutrients.Get(NutrientEnum.S).Value.ToString();
                 this.NutRemovedLine3Ca.Text =
-                    ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Transfer).Total.ListOfNutrients.Get(NutrientEnum.Calcium).Value.ToString();
+                    ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Transfer).Total.ListOfNutrients.Get(NutrientEnum.Ca).Value.ToString();
                 this.NutRemovedLine3Mg.Text =
-                    ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Transfer).Total.ListOfNutrients.Get(NutrientEnum.Magnesium).Value.ToString();
+                    ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Transfer).Total.ListOfNutrients.Get(NutrientEnum.Mg).Value.ToString();
                 this.NutRemovedLine3Na.Text =
-                    ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Transfer).Total.ListOfNutrients.Get(NutrientEnum.Sodium).Value.ToString();
+                    ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Transfer).Total.ListOfNutrients.Get(NutrientEnum.Na).Value.ToString();
             }
 
             //Add NRemovedAtmospheric
@@ -1598,25 +1597,25 @@ namespace TalbeVio.Reports.Document.Xps.Template
 
             this.NutRemovedLine4N.Text =
                 ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Atmospheric).Total.ListOfNutrients.Get(
-                    NutrientEnum.Nitrogen).Value.ToString();
+                    NutrientEnum.N).Value.ToString();
             this.NutRemovedLine4P.Text =
                 ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Atmospheric).Total.ListOfNutrients.Get(
-                    NutrientEnum.Phosphorus).Value.ToString();
+                    NutrientEnum.P).Value.ToString();
             this.NutRemovedLine4K.Text =
                 ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Atmospheric).Total.ListOfNutrients.Get(
-                    NutrientEnum.Potassium).Value.ToString();
+                    NutrientEnum.K).Value.ToString();
             this.NutRemovedLine4S.Text =
                 ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Atmospheric).Total.ListOfNutrients.Get(
-                    NutrientEnum.Sulphur).Value.ToString();
+                    NutrientEnum.S).Value.ToString();
             this.NutRemovedLine4Ca.Text =
                 ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Atmospheric).Total.ListOfNutrients.Get(
-                    NutrientEnum.Calcium).Value.ToString();
+                    NutrientEnum.Ca).Value.ToString();
             this.NutRemovedLine4Mg.Text =
                 ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Atmospheric).Total.ListOfNutrients.Get(
-                    NutrientEnum.Magnesium).Value.ToString();
+                    NutrientEnum.Mg).Value.ToString();
             this.NutRemovedLine4Na.Text =
                 ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Atmospheric).Total.ListOfNutrients.Get(
-                    NutrientEnum.Sodium).Value.ToString();
+                    NutrientEnum.Na).Value.ToString();
 
 
             //Removed
@@ -1625,25 +1624,25 @@ namespace TalbeVio.Reports.Document.Xps.Template
             this.NutrientsRemovedLine5Title.Text = "To water";
             this.NutRemovedLine5N.Text =
                 ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(
-                    NutrientEnum.Nitrogen).Value.ToString();
+                    NutrientEnum.N).Value.ToString();
             this.NutRemovedLine5P.Text =
                 ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(
-                    NutrientEnum.Phosphorus).Value.ToString();
+                    NutrientEnum.P).Value.ToString();
             this.NutRemovedLine5K.Text =
                 ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(
-                    NutrientEnum.Potassium).Value.ToString();
+                    NutrientEnum.K).Value.ToString();
             this.NutRemovedLine5S.Text =
                 ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(
-                    NutrientEnum.Sulphur).Value.ToString();
+                    NutrientEnum.S).Value.ToString();
             this.NutRemovedLine5Ca.Text =
                 ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(
-                    NutrientEnum.Calcium).Value.ToString();
+                    NutrientEnum.Ca).Value.ToString();
             this.NutRemovedLine5Mg.Text =
                 ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(
-                    NutrientEnum.Magnesium).Value.ToString();
+                    NutrientEnum.Mg).Value.ToString();
             this.NutRemovedLine5Na.Text =
                 ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(
-                    NutrientEnum.Sodium).Value.ToString();
+                    NutrientEnum.Na).Value.ToString();
 
             //Add Crop framework
             this.ChangeInPoolsLine1.Height = System.Windows.GridLength.Auto;
@@ -1651,25 +1650,25 @@ namespace TalbeVio.Reports.Document.Xps.Template
             // so inorganic plant available ends at slot 4.
             this.ChangeInPoolsLine1Title.Text = "Crop framework";
             this.ChangeInPoolsLine1N.Text =
-                ((ListOfNutrientType)reportType.ChangeInPools.CropFrameWork).ListOfNutrients.Get(NutrientEnum.Nitrogen).Value.
+                ((ListOfNutrientType)reportType.ChangeInPools.CropFrameWork).ListOfNutrients.Get(NutrientEnum.N).Value.
                     ToString();
             this.ChangeInPoolsLine1P.Text =
-                ((ListOfNutrientType)reportType.ChangeInPools.CropFrameWork).ListOfNutrients.Get(NutrientEnum.Phosphorus).Value.
+                ((ListOfNutrientType)reportType.ChangeInPools.CropFrameWork).ListOfNutrients.Get(NutrientEnum.P).Value.
                     ToString();
             this.ChangeInPoolsLine1K.Text =
-                ((ListOfNutrientType)reportType.ChangeInPools.CropFrameWork).ListOfNutrients.Get(NutrientEnum.Potassium).Value.
+                ((ListOfNutrientType)reportType.ChangeInPools.CropFrameWork).ListOfNutrients.Get(NutrientEnum.K).Value.
                     ToString();
             this.ChangeInPoolsLine1S.Text =
-                ((ListOfNutrientType)reportType.ChangeInPools.CropFrameWork).ListOfNutrients.Get(NutrientEnum.Sulphur).Value.
+                ((ListOfNutrientType)reportType.ChangeInPools.CropFrameWork).ListOfNutrients.Get(NutrientEnum.S).Value.
                     ToString();
             this.ChangeInPoolsLine1Ca.Text =
-                ((ListOfNutrientType)reportType.ChangeInPools.CropFrameWork).ListOfNutrients.Get(NutrientEnum.Calcium).Value.
+                ((ListOfNutrientType)reportType.ChangeInPools.CropFrameWork).ListOfNutrients.Get(NutrientEnum.Ca).Value.
                     ToString();
             this.ChangeInPoolsLine1Mg.Text =
-                ((ListOfNutrientType)reportType.ChangeInPools.CropFrameWork).ListOfNutrients.Get(NutrientEnum.Magnesium).Value.
+                ((ListOfNutrientType)reportType.ChangeInPools.CropFrameWork).ListOfNutrients.Get(NutrientEnum.Mg).Value.
                     ToString();
             this.ChangeInPoolsLine1Na.Text =
-                ((ListOfNutrientType)reportType.ChangeInPools.CropFrameWork).ListOfNutrients.Get(NutrientEnum.Sodium).Value.
+                ((ListOfNutrientType)reportType.ChangeInPools.CropFrameWork).ListOfNutrients.Get(NutrientEnum.Na).Value.
                     ToString();
 
             //Add Organic
@@ -1677,75 +1676,75 @@ namespace TalbeVio.Reports.Document.Xps.Template
             this.ChangeInPoolsLine2Title.Text = "Organic pool";
             this.ChangeInPoolsLine2N.Text =
                 ((NutrientBudgetMultiplePool) reportType.ChangeInPools.Organic).Total.ListOfNutrients.Get(
-                    NutrientEnum.Nitrogen).Value.ToString();
+                    NutrientEnum.N).Value.ToString();
             this.ChangeInPoolsLine2P.Text =
                 ((NutrientBudgetMultiplePool) reportType.ChangeInPools.Organic).Total.ListOfNutrients.Get(
-                    NutrientEnum.Phosphorus).Value.ToString();
+                    NutrientEnum.P).Value.ToString();
             this.ChangeInPoolsLine2K.Text =
                 ((NutrientBudgetMultiplePool) reportType.ChangeInPools.Organic).Total.ListOfNutrients.Get(
-                    NutrientEnum.Potassium).Value.ToString();
+                    NutrientEnum.K).Value.ToString();
             this.ChangeInPoolsLine2S.Text =
                 ((NutrientBudgetMultiplePool) reportType.ChangeInPools.Organic).Total.ListOfNutrients.Get(
-                    NutrientEnum.Sulphur).Value.ToString();
+                    NutrientEnum.S).Value.ToString();
             this.ChangeInPoolsLine2Ca.Text =
                 ((NutrientBudgetMultiplePool) reportType.ChangeInPools.Organic).Total.ListOfNutrients.Get(
-                    NutrientEnum.Calcium).Value.ToString();
+                    NutrientEnum.Ca).Value.ToString();
             this.ChangeInPoolsLine2Mg.Text =
                 ((NutrientBudgetMultiplePool) reportType.ChangeInPools.Organic).Total.ListOfNutrients.Get(
-                    NutrientEnum.Magnesium).Value.ToString();
+                    NutrientEnum.Mg).Value.ToString();
             this.ChangeInPoolsLine2Na.Text =
                 ((NutrientBudgetMultiplePool) reportType.ChangeInPools.Organic).Total.ListOfNutrients.Get(
-                    NutrientEnum.Sodium).Value.ToString();
+                    NutrientEnum.Na).Value.ToString();
 
             //Add Inorganic Mineral
             this.ChangeInPoolsLine3.Height = System.Windows.GridLength.Auto;
             this.ChangeInPoolsLine3Title.Text = "Inorganic mineral";
             this.ChangeInPoolsLine3N.Text =
                 ((NutrientBudgetMultiplePool) reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(
-                    NutrientEnum.Nitrogen).Value.ToString();
+                    NutrientEnum.N).Value.ToString();
             this.ChangeInPoolsLine3P.Text =
                 ((NutrientBudgetMultiplePool) reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(
-                    NutrientEnum.Phosphorus).Value.ToString();
+                    NutrientEnum.P).Value.ToString();
             this.ChangeInPoolsLine3K.Text =
                 ((NutrientBudgetMultiplePool) reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(
-                    NutrientEnum.Potassium).Value.ToString();
+                    NutrientEnum.K).Value.ToString();
             this.ChangeInPoolsLine3S.Text =
                 ((NutrientBudgetMultiplePool) reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(
-                    NutrientEnum.Sulphur).Value.ToString();
+                    NutrientEnum.S).Value.ToString();
             this.ChangeInPoolsLine3Ca.Text =
                 ((NutrientBudgetMultiplePool) reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(
-                    NutrientEnum.Calcium).Value.ToString();
+                    NutrientEnum.Ca).Value.ToString();
             this.ChangeInPoolsLine3Mg.Text =
                 ((NutrientBudgetMultiplePool) reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(
-                    NutrientEnum.Magnesium).Value.ToString();
+                    NutrientEnum.Mg).Value.ToString();
             this.ChangeInPoolsLine3Na.Text =
                 ((NutrientBudgetMultiplePool)reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(
-                    NutrientEnum.Sodium).Value.ToString();
+                    NutrientEnum.Na).Value.ToString();
 
             //Add Inorganic Soil Pool
             this.ChangeInPoolsLine4.Height = System.Windows.GridLength.Auto;
             this.ChangeInPoolsLine4Title.Text = "Inorganic plant available";
             this.ChangeInPoolsLine4N.Text =
                 ((ListOfNutrientType) reportType.ChangeInPools.InOrganicSoilPool).ListOfNutrients.Get(
-                    NutrientEnum.Nitrogen).Value.ToString();
+                    NutrientEnum.N).Value.ToString();
             this.ChangeInPoolsLine4P.Text =
                 ((ListOfNutrientType) reportType.ChangeInPools.InOrganicSoilPool).ListOfNutrients.Get(
-                    NutrientEnum.Phosphorus).Value.ToString();
+                    NutrientEnum.P).Value.ToString();
             this.ChangeInPoolsLine4K.Text =
                 ((ListOfNutrientType) reportType.ChangeInPools.InOrganicSoilPool).ListOfNutrients.Get(
-                    NutrientEnum.Potassium).Value.ToString();
+                    NutrientEnum.K).Value.ToString();
             this.ChangeInPoolsLine4S.Text =
                 ((ListOfNutrientType) reportType.ChangeInPools.InOrganicSoilPool).ListOfNutrients.Get(
-                    NutrientEnum.Sulphur).Value.ToString();
+                    NutrientEnum.S).Value.ToString();
             this.ChangeInPoolsLine4Ca.Text =
                 ((ListOfNutrientType) reportType.ChangeInPools.InOrganicSoilPool).ListOfNutrients.Get(
-                    NutrientEnum.Calcium).Value.ToString();
+                    NutrientEnum.Ca).Value.ToString();
             this.ChangeInPoolsLine4Mg.Text =
                 ((ListOfNutrientType) reportType.ChangeInPools.InOrganicSoilPool).ListOfNutrients.Get(
-                    NutrientEnum.Magnesium).Value.ToString();
+                    NutrientEnum.Mg).Value.ToString();
             this.ChangeInPoolsLine4Na.Text =
                 ((ListOfNutrientType) reportType.ChangeInPools.InOrganicSoilPool).ListOfNutrients.Get(
-                    NutrientEnum.Sodium).Value.ToString();
+                    NutrientEnum.Na).Value.ToString();
         }
 
         #endregion
