@@ -292,7 +292,7 @@ namespace TalbeVio.Schema
                 SchemaValidationHelper.AddError(errorHandler, errorKeys, "SoilDescriptionType.Profile", "Soil texture is required for this block");
             }
 
-            if (ParentMaterial != ParentMaterialEnum.NotSet && DepthToStones == DepthLayersEnum.NotSet)
+            if (ParentMaterial != ParentMaterialEnum.Undefined && DepthToStones == DepthLayersEnum.Undefined)
             {
                 SchemaValidationHelper.AddError(errorHandler, errorKeys, "SoilDescriptionType.DepthToStones", "Depth to stones must be provided if a non-standard layer has been selected");
             }
@@ -300,7 +300,7 @@ namespace TalbeVio.Schema
 
         [ValidationRequired()]
         public void ValidateSoilGroup(IErrorContainer errorHandler, ErrorValueDictionary errorKeys) {
-            if (SoilGroup == SoilGroupEnum.Undefined && SoilOrder == SoilOrderEnum.None)
+            if (SoilGroup == SoilGroupEnum.NotSet && SoilOrder == SoilOrderEnum.NotSet)
             {
                 SchemaValidationHelper.AddError(errorHandler, errorKeys, "SoilDescriptionType.SoilGroup", "One of SoilGroup or SoilOrder must be defined for each block requiring soil information");
             }
@@ -344,7 +344,7 @@ namespace TalbeVio.Schema
                 case SoilOrderEnum.Semiarid:
                     return SoilGroupEnum.RecentYGEBGE;
                 default:
-                    return SoilGroupEnum.Undefined;
+                    return SoilGroupEnum.NotSet;
             }
         }
     }

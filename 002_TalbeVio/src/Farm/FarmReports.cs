@@ -765,9 +765,9 @@ namespace TalbeVio.Farm
 						double sumRSU = farmManager.Enterprises.Where(
 							   d =>
 									d is SheepEnterprise
-									|| d is BeefEnterprise
-									|| d is DeerEnterprise
-									|| d is DairyGoatEnterprise
+									|| d is Enterprise.Beef.BeefEnterprise
+									|| d is Enterprise.Deer.DeerEnterprise
+									|| d is Enterprise.DairyGoat.DairyGoatEnterprise
 									|| d is Enterprise.Other.OtherEnterprise).Sum(d => d.RSU);
 
 						if (sumRSU > 0)

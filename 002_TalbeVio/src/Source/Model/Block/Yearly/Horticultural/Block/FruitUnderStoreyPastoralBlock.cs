@@ -1,4 +1,3 @@
-using TalbeVio.Core;
 using TalbeVio.Enterprise;
 using TalbeVio.Farm.Block.Soil;
 using TalbeVio.Generic.Calendar;
@@ -495,6 +494,11 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural
         protected override void ApplyNitrogenFixation()
         {
             // do nothing
+        }
+
+        protected override void ApplyNitrogenModel()
+        {
+            // do nothing: the fruit block runs the understorey's model through CalculateNitrogenModel
         }
 
         private MonthDataDouble GetNitrogenUptakeFromTrees(double annualNitrogenUptake, double cropCover)
