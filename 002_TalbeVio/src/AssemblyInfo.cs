@@ -15,6 +15,7 @@ using Lorrora.Lib;
 [assembly: AssemblyTrademark("")]
 [assembly: AssemblyCulture("")]
 [assembly: UseVersioning]
+[assembly: InternalsVisibleTo("TalbeVio.Tests")]
 
 // This sets the default COM visibility of types in the assembly to invisible.
 // If you need to expose a type to COM, use [ComVisible(true)] on that type.
