@@ -696,12 +696,12 @@ namespace TalbeVio.Farm
 
 			if (dairy != null)
 			{
-				dairyMilkSolids = dairy.UnderlyingType.AnnualMilkSolidsYield_kgyr;
+				dairyMilkSolids = ((DairyEnterpriseType)dairy.UnderlyingType).AnnualMilkSolidsYield_kgyr;
 
 				if (areaGrazed > 0)
 				{
 					scenarioOtherValues.AddValue("MilkingHerdSize", "Milking herd size (cows/ha grazed)", (dairy.NumberMilkers / areaGrazed).Round(1).ToString("0.0"));
-					scenarioOtherValues.AddValue("MilkSolids", "Milk solids (kg/ha grazed)", (dairy.UnderlyingType.AnnualMilkSolidsYield_kgyr / areaGrazed).Round().ToString("0"));
+					scenarioOtherValues.AddValue("MilkSolids", "Milk solids (kg/ha grazed)", (((DairyEnterpriseType)dairy.UnderlyingType).AnnualMilkSolidsYield_kgyr / areaGrazed).Round().ToString("0"));
 				}
 
 				scenarioOtherValues.AddValue("MilkProduction", "Milk production per cow (kg milk solids / cow)", (dairyMilkSolids / dairy.NumberMilkers).Round(1).ToString("0.0"));
@@ -712,7 +712,7 @@ namespace TalbeVio.Farm
 			{
 				// When no parturition month is given, the value shown is the July midday from the
 				// data constants.
-				if (dairyGoat.UnderlyingType.ParturitionMonth == MonthEnum.Undefined)
+				if (((DairyGoatEnterpriseType)dairyGoat.UnderlyingType).ParturitionMonth == MonthEnum.Undefined)
 				{
 					scenarioOtherValues.AddValue("DairyGoatKiddingMonth", "Dairy goat mean kidding month", string.Format("{0} July", DataConstants.MonthMiddays[MonthEnum.July]));
 				}
@@ -726,7 +726,7 @@ namespace TalbeVio.Farm
 			if (beef != null)
 			{
 				// Shown only when no male percentage was entered but the model derived one.
-				if (beef.UnderlyingType.MalePercentage == 0 && beef.PercentageOfMale > 0)
+				if (((BeefEnterpriseType)beef.UnderlyingType).MalePercentage == 0 && beef.PercentageOfMale > 0)
 				{
 					scenarioOtherValues.AddValue("PercentageOfMaleBeefAnimals", "Percent male beef animals", beef.PercentageOfMale.Round().ToString("0"));
 				}
