@@ -830,9 +830,9 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural
 			double prounedWiltingPoint = _soilWater.WiltingPoint.Round();
 			double rounedAwc = (_soilWater.FieldCapacity - _soilWater.WiltingPoint).Round();
 
-			report.AddValue(OutputKeys.FieldCapacityLucerne.ToString(), "Field capacity (mm to 150cm)", roundedFc.ToString("0"));
-			report.AddValue(OutputKeys.WiltingPointLucerne.ToString(), "Wilting point (mm to 150 cm)", prounedWiltingPoint.ToString("0"));
-			report.AddValue(OutputKeys.AWCLucerne.ToString(), "AWC (mm to 150 cm)", rounedAwc.ToString("0"));
+			report.AddValue("FieldCapacityLucerne", "Field capacity (mm to 150cm)", roundedFc.ToString("0"));
+			report.AddValue("WiltingPointLucerne", "Wilting point (mm to 150 cm)", prounedWiltingPoint.ToString("0"));
+			report.AddValue("AWCLucerne", "AWC (mm to 150 cm)", rounedAwc.ToString("0"));
 		}
 
 		protected override void CreateIrrigationOtherValues(BlockOtherValuesReportType report)
@@ -844,10 +844,10 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural
 				double estimatedFrostIrrigation = GetEstimatedFrostIrrigation();
 				if (estimatedFrostIrrigation > 0)
 				{
-					KeyNameValueReportType totalEstimatedIrrigation = report.Values.SingleOrDefault(d => d.Key == OutputKeys.TotalEstimatedIrrigation.ToString());
+					KeyNameValueReportType totalEstimatedIrrigation = report.Values.SingleOrDefault(d => d.Key == "TotalEstimatedIrrigation");
 					totalEstimatedIrrigation.SubValues.Add(new KeyNameValueReportType
 						{
-							Key = OutputKeys.FrostProtectionIrrigation.ToString(),
+							Key = "FrostProtectionIrrigation",
 							Name = "Includes frost protection irrigation (mm/yr)",
 							Value = estimatedFrostIrrigation.Round().ToString()
 						});

@@ -297,7 +297,7 @@ namespace TalbeVio.Farm
             else
             {
                 // handle the case that we are as enterprise with a -1 as the peak pattern number
-                var peakCowNumbers = enterprise.GetMaxHerdCount();
+                double peakCowNumbers = enterprise.GetMaxHerdCount();
                 // With no herd count, the whole herd (100%) is used.
                 if (peakCowNumbers == 0 )
                 {

@@ -61,7 +61,7 @@ namespace TalbeVio.Farm.Effluent
 
             EffluentAtmosphericLoss items = _enterprise.GetEffluentNitrogenAtmosphericLosses();
 
-            items.AddValue(NitrogenLossAtmosphericStructureEnum.Lstack, NH3EV, N2EDEN + N2EOEN, N2EOEN);
+            items.AddValue(NitrogenLossAtmosphericStructureEnum.Lstack, new[] { NH3EV, N2EDEN + N2EOEN, N2EOEN });
 
             return solid - NH3EV - N2EDEN - N2EOEN;
         }

@@ -59,6 +59,10 @@ namespace TalbeVio.Farm.Block
         protected MonthDataDouble _monthlyIrrigation = new MonthDataDouble();
         protected MonthDataDouble _soilMoisture = new MonthDataDouble();
         protected MonthDataDouble _monthlyDrainage = new MonthDataDouble();
+        // Monthly irrigation, soil moisture and drainage (mm) of the last water balance, under their short names.
+        protected MonthDataDouble kp => _monthlyIrrigation;
+        protected MonthDataDouble kq => _soilMoisture;
+        protected MonthDataDouble kr => _monthlyDrainage;
         protected EffluentOutputDataArgs _effluent = new EffluentOutputDataArgs();
         private string _name = string.Empty;
         private NitrogenSavings _nitrogenSaved = new NitrogenSavings();

@@ -17,11 +17,11 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
         {
             // Every atmospheric loss line is passed the shared Atmospheric.Total. A line added
             // here should pass it too.
-            _budget.Report.NutrientsRemoved.Atmospheric.Denitrification.PlusEquals( Denitrification, _budget.Report.NutrientsRemoved.Atmospheric.Total );
-            _budget.Report.NutrientsRemoved.Atmospheric.DenitrificationUrine.PlusEquals( UrineDenitrification, _budget.Report.NutrientsRemoved.Atmospheric.Total );
-            _budget.Report.NutrientsRemoved.Atmospheric.FertiliserVolatisation.PlusEquals( AmmoniaVolatilisation, _budget.Report.NutrientsRemoved.Atmospheric.Total );
-            _budget.Report.NutrientsRemoved.Atmospheric.VolatisationOther.PlusEquals( VolatisationOther, _budget.Report.NutrientsRemoved.Atmospheric.Total );
-            _budget.Report.NutrientsRemoved.Atmospheric.VolatisationUrine.PlusEquals( UrineVolatisation, _budget.Report.NutrientsRemoved.Atmospheric.Total );
+            NutrientBudgetReportHelper.PlusEquals(_budget.Report.NutrientsRemoved.Atmospheric.Denitrification, Denitrification, _budget.Report.NutrientsRemoved.Atmospheric.Total);
+            NutrientBudgetReportHelper.PlusEquals(_budget.Report.NutrientsRemoved.Atmospheric.DenitrificationUrine, UrineDenitrification, _budget.Report.NutrientsRemoved.Atmospheric.Total);
+            NutrientBudgetReportHelper.PlusEquals(_budget.Report.NutrientsRemoved.Atmospheric.FertiliserVolatisation, AmmoniaVolatilisation, _budget.Report.NutrientsRemoved.Atmospheric.Total);
+            NutrientBudgetReportHelper.PlusEquals(_budget.Report.NutrientsRemoved.Atmospheric.VolatisationOther, VolatisationOther, _budget.Report.NutrientsRemoved.Atmospheric.Total);
+            NutrientBudgetReportHelper.PlusEquals(_budget.Report.NutrientsRemoved.Atmospheric.VolatisationUrine, UrineVolatisation, _budget.Report.NutrientsRemoved.Atmospheric.Total);
         }
     }
 

@@ -66,10 +66,10 @@ namespace TalbeVio.Farm.Block.ObjectModel.Other {
         /// </summary>
         public override void Calculate() {
             // Calculate other values
-            Double temperature, sunshine;
+            Double temperature = 0, sunshine = 0;
 
             // Get Atmospheric-Factors
-            GetAtmosphericFactors(out temperature, out sunshine);
+            GetAtmosphericFactors(ref temperature, ref sunshine);
 
             // Go through each of the nutrients
             foreach (var nutrient in (NutrientEnum[])Enum.GetValues(typeof(NutrientEnum))) {

@@ -65,6 +65,11 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural
 
         private MonthData<Boolean> _isAnimalGrazig = new MonthData<Boolean>();
 
+        // The monthly irrigation, soil water content and drainage (mm) of this block's water balance.
+        private MonthDataDouble Irrigation => _monthlyIrrigation;
+        private MonthDataDouble SoilWaterContent => _soilMoisture;
+        private MonthDataDouble Drainage => _monthlyDrainage;
+
         public MonthDataDouble GetWaterIrrigation()
         {
             return Irrigation;
