@@ -634,8 +634,8 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
             // Slots are read as Index - 1 here, and as tempIndex starting at 1 in the forward
             // pass, so month indexes run from 1. The extra slot at the end stays 0, which marks
             // the last month as having no later defoliation.
-            double[] defoliatonProportionLeft = new double[this.LandManagement.Years * CropYearData.MONTHS_IN_YEAR + 1];
-            int tempIndex = this.LandManagement.Years * CropYearData.MONTHS_IN_YEAR;
+            double[] defoliatonProportionLeft = new double[this.LandManagement.Years * CalendarHelper.MONTHS_IN_YEAR + 1];
+            int tempIndex = this.LandManagement.Years * CalendarHelper.MONTHS_IN_YEAR;
             bool isFirst = true;
             CropLandUsage previousMonth = null;
             // Walks backwards so that each month can take the proportion left by the next
