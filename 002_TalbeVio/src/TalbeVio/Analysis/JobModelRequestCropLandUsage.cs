@@ -126,9 +126,9 @@ namespace TalbeVio.Analysis
         monthResult.Allowed = cropManager.IsLandUsageAllowed(landUse, out message);
         monthResult.Message = message;
         
-        // Despite the name, turnips are excluded too; maturity is only judged for months not
-        // managed by these three options.
-        var isNotTramLinesOrSet = landUse.CropDetail.ManagementOption != CropManagementEnum.TramLines && landUse.CropDetail.ManagementOption != CropManagementEnum.Turnips && landUse.CropDetail.ManagementOption != CropManagementEnum.SetStocking;
+        // Maturity is only judged for months that are not grazed (tram lines, turnips or set
+        // stocking are all defoliation months).
+        var isNotTramLinesOrSet = landUse.CropDetail.ManagementOption != CropManagementEnum.Defoliation;
         if (monthResult.Allowed)
         {
           if (isNotTramLinesOrSet)
@@ -152,14 +152,13 @@ namespace TalbeVio.Analysis
     private bool IsMature(CropSeqNumEnum typeOfCrop)
     {
       return !new[] {
-        CropSeqNumEnum.FodderBeet,
-        CropSeqNumEnum.FodderBeetRoot,
-        CropSeqNumEnum.KaleRoot,
-        CropSeqNumEnum.RapeRoot,
-        CropSeqNumEnum.Turnips,
-        CropSeqNumEnum.Maize,
-        CropSeqNumEnum.MaizePictureChallenge,
-        CropSeqNumEnum.MaizePictureChallengeBMRCrop,
+        CropSeqNumEnum.FodderBeets,
+        CropSeqNumEnum.Kale,
+        CropSeqNumEnum.Rape,
+        CropSeqNumEnum.TurnipsBulb,
+        CropSeqNumEnum.Maizemedium,
+        CropSeqNumEnum.Maizeshort,
+        CropSeqNumEnum.Maizelong,
         CropSeqNumEnum.Swedes
       }.Contains(typeOfCrop);
     }

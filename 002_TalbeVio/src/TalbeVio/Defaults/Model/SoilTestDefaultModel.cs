@@ -42,7 +42,7 @@ namespace TalbeVio.Defaults.Model {
                 var manager = new FarmManagement();
                 // A fixed nearest town is used, so defaults do not depend on where the requesting
                 // farm is.
-                manager.Region = Farm.Geographic.NZ.GeographicFactory.Create(NearestTownEnum.KingCountryTaihape); 
+                manager.Region = Farm.Geographic.NZ.GeographicFactory.Create(NearestTownEnum.Taihape); 
 
                 var block = this.CreateBlock(manager, _typeOfBlock);
 
