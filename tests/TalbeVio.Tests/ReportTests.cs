@@ -1,11 +1,64 @@
+using System;
+using System.IO;
 using System.Linq;
+using TalbeVio.Analysis;
 using TalbeVio.Reports;
+using TalbeVio.Reports.Schema;
+using TalbeVio.Schema;
 using Xunit;
 
 namespace TalbeVio.Tests
 {
     public class ReportTests
     {
+        [Fact]
+        public void XmlReportRoundsTheFiguresItsProvidersNameBeforeTheRefusedSigning()
+        {
+            var request = new TalbeVioRequest();
+            var scenario = new OverseerAnalysisTypeScenario();
+            var phosphorus = new ScenarioPhosphorusReportType { TotalLost = 10.6, LostToWater = 1.26, Riparian = 0.4 };
+            var line = new NutrientBudgetLineType();
+            line.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.N, Value = 12.5001 });
+            line.ListOfNutrients.Add(new NutrientItemType { Nutrient = NutrientEnum.H, Value = 0.26 });
+            var budget = new ScenarioNutrientBudgetReportType();
+            budget.Report.NutrientsAdded.Fertiliser.Nutrients = line;
+            scenario.ListOfScenarioReports.Add(phosphorus);
+            scenario.ListOfScenarioReports.Add(budget);
+            request.Analysis.ListOfScenarios.Add(scenario);
+
+            var refusal = Assert.Throws<InvalidOperationException>(() => SchemaReportProvider.Create("scenario.1.xml").Serialise(request));
+
+            Assert.Contains("not valid for signing", refusal.Message);
+            Assert.Equal(11, phosphorus.TotalLost);
+            Assert.Equal(1.3, phosphorus.LostToWater);
+            Assert.Equal(0, phosphorus.Riparian);
+            Assert.Equal(13, line.ListOfNutrients[0].Value);
+            Assert.Equal(0.3, line.ListOfNutrients[1].Value);
+        }
+
+        [Fact]
+        public void ExtractionWritesItsTableHeadersAndARowForTheFarmFileTheKeyCheckRefuses()
+        {
+            var input = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
+            var output = Directory.CreateDirectory(Path.Combine(input, "out")).FullName;
+            File.WriteAllText(Path.Combine(input, "farm.ovr"), "object Farm: FarmDataV6\nend\n");
+            var messages = string.Empty;
+
+            var result = new JobModelDataExtractRequest("no key", "6.3.0").Evaluate("run", input, output, ref messages);
+
+            Assert.Equal(0, result);
+            Func<string, string[]> table = name => File.ReadAllLines(Path.Combine(output, "run" + name));
+            Assert.Equal("EXEFileDirectory,EXEFileName,EXEVersion,EXEDate", table("TMPtblExeDetails.csv")[0]);
+            Assert.Contains(",TalbeVio.dll,6.3.0,", table("TMPtblExeDetails.csv")[1]);
+            var badFiles = table("TMPtblBadFiles.csv");
+            Assert.Equal("RunID,BadFilePath,BadFilename,OVPDateStamp,Scenario,ErrorMessage,ParentFileName,RunDateStamp", badFiles[0]);
+            Assert.StartsWith("1," + input + ",farm.ovr,", badFiles[1]);
+            Assert.Equal(2, badFiles.Length);
+            Assert.Equal(new[] { "Filename,OVPDateStamp,OVPFileversion,Scenario,Description,ParentFileName,RunDateStamp" }, table("TMPtblOVPFiles.csv"));
+            Assert.Single(table("TMPtblAnimals.csv"));
+            Directory.Delete(input, true);
+        }
+
         [Fact]
         public void EntityReaderReadsReportNamesWithTheirIdsAndTheExtension()
         {
@@ -19,6 +72,18 @@ namespace TalbeVio.Tests
             Assert.Equal(-1, reader.IsEntitySpecified("analysis"));
             Assert.Equal("xps", reader.GetExtension(new[] { "xml", "xps" }, "xml"));
             Assert.Equal("xml", reader.GetExtension(new[] { "xml", "txt" }, "xml"));
+        }
+
+        [Fact]
+        public void DocumentReportIsRefusedWhenTwoReportsAreNamed()
+        {
+            var message = string.Empty;
+
+            var report = DocumentReportProvider.Create("scenario.1.BlockNitrogen.FarmSummary.xps").GetReport(null, ref message);
+
+            Assert.Null(report);
+            Assert.Equal("To many reports specified", message);
+            Assert.Null(DocumentReportProvider.Create(string.Empty));
         }
     }
 }
