@@ -71,12 +71,18 @@ namespace TalbeVio.Reports.Document.Xps
             // Assigned inside the lambda on the worker thread. Join makes that assignment visible
             // here.
             var data = new byte[0];            
+            Exception error = null;
             // WPF controls can only be created on an STA thread. Callers on MTA threads, such as
             // thread-pool threads, get a dedicated STA thread. This call blocks until that thread
-            // finishes. An exception on that thread is not passed back to this caller.
+            // finishes, and an exception on that thread is passed back to this caller (left
+            // unhandled there, it would end the process).
             if (Thread.CurrentThread.GetApartmentState() != ApartmentState.STA) {
                 var t = new Thread(() => {
-                    data = CreateDocumentAsByteArray();
+                    try {
+                        data = CreateDocumentAsByteArray();
+                    } catch (Exception e) {
+                        error = e;
+                    }
                 });
                 t.SetApartmentState(ApartmentState.STA);
                 // A foreground thread keeps the process alive until the document is built, even if
@@ -86,6 +92,9 @@ namespace TalbeVio.Reports.Document.Xps
                 t.Join();
             } else { 
                 data = CreateDocumentAsByteArray();
+            }
+            if (error != null) {
+                throw error;
             }
             return data;
 
