@@ -28,7 +28,9 @@ namespace TalbeVio.Defaults
                 case ModelGreenHouseGasConstantsRequest greenHouseGas: return new GreenHouseGasDefaultModel(greenHouseGas);
                 case ModelIrrigationConcentrationRequest irrigation: return new IrrigationConcentrationDefaultModel(irrigation);
                 case ModelFruitCropSoilTestRequest fruitSoilTest: return new FruitBlockSoilTestDefaultModel(fruitSoilTest);
-                case ModelSoilTestRequest soilTest: return new SoilTestDefaultModel(soilTest, BlockTypeEnum.Pastoral);
+                case ModelPastoralSoilTestRequest pastoralSoilTest: return new SoilTestDefaultModel(pastoralSoilTest, BlockTypeEnum.Pastoral);
+                case ModelCutAndCarrySoilTestRequest cutAndCarrySoilTest: return new SoilTestDefaultModel(cutAndCarrySoilTest, BlockTypeEnum.CutAndCarry);
+                case ModelArableCropSoilTestRequest arableSoilTest: return new SoilTestDefaultModel(arableSoilTest, BlockTypeEnum.Cropping);
                 case ModelSoilTestAdvancedRequest soilTestAdvanced: return new SoilAdvancedTestDefaultModel(soilTestAdvanced);
                 case ModelSupplementAmountRequest supplementAmount: return new SupplementDryMatterAmountConversionModel(supplementAmount);
                 case ModelCropTypicalYieldRequest cropYield: return new CropBlockTypicalYieldDefaultModel(cropYield);
