@@ -71,5 +71,52 @@ namespace TalbeVio.Tests
             Assert.Contains("ModelCropRotationLandUsageRequest", messages);
             Assert.Null(output);
         }
+
+        static string WheatRotation(string harvestYear)
+        {
+            return ModelRequest("<Request xsi:type=\"o:ModelCropRotationLandUsageRequest\"><Parameters Region=\"Canterbury\" NearestTown=\"Christchurch\"><LandManagement>"
+                + "<LandUsage AssessmentYearIndex=\"1\" Month=\"September\" ManagementOption=\"Crop sown\" TypeOfCrop=\"Wheat (spring)\" />"
+                + "<LandUsage AssessmentYearIndex=\"" + harvestYear + "\" Month=\"February\" ManagementOption=\"Crop harvest\" TypeOfCrop=\"Wheat (spring)\" FinalHarvest=\"true\" />"
+                + "</LandManagement><Block ID=\"1\" PreCrop=\"Pasture\" Name=\"Wheat paddock\" Area_ha=\"20\" DistanceFromCoast_km=\"20\" Topography=\"Flat\">"
+                + "<Climate MeanAnnualRainfall_mm=\"650\" MeanAnnualTemp_C=\"11.5\" /><Soil><SoilDescription SoilOrder=\"Pallic\" /></Soil></Block></Parameters></Request>");
+        }
+
+        [Fact]
+        public void CropLandUsageJudgesEveryMonthOfTheRotation()
+        {
+            // Year index 1 is the year before the assessment year 0.
+            string output = null, messages = string.Empty;
+            Assert.Equal(0, new JobModelRequestCropLandUsage().Evaluate(WheatRotation("0"), ref output, ref messages));
+            var months = LoadModelRequest(output).Requests.OfType<ModelCropRotationLandUsageRequest>().Single().Result.LandManagement;
+            Assert.Equal(24, months.Count);
+            Assert.All(months, m => Assert.True(m.Allowed, m.Message));
+            Assert.Equal(CropSeqNumEnum.Wheatspring, months.Single(m => m.AssessmentYearIndex == 0 && m.Month == MonthEnum.February).TypeOfCrop);
+
+            // Harvesting in the February before the crop is sown is refused for that month only.
+            output = null;
+            Assert.Equal(0, new JobModelRequestCropLandUsage().Evaluate(WheatRotation("1"), ref output, ref messages));
+            months = LoadModelRequest(output).Requests.OfType<ModelCropRotationLandUsageRequest>().Single().Result.LandManagement;
+            var refused = months.Single(m => !m.Allowed);
+            Assert.Equal(MonthEnum.February, refused.Month);
+            Assert.Equal("Crop harvest is not allowed for February", refused.Message);
+        }
+
+        [Fact]
+        public void ExtractWritesItsTablesAndSendsAFileTheKeyCannotConvertToTheBadFiles()
+        {
+            var input = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "extract-in-" + Guid.NewGuid())).FullName;
+            var output = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "extract-out-" + Guid.NewGuid())).FullName;
+            File.WriteAllText(Path.Combine(input, "home.ovr"), "object Farm: FarmDataV6\nend\n");
+            string messages = string.Empty;
+
+            Assert.Equal(0, new JobModelDataExtractRequest(Key, "6.0.2.0").Evaluate("run1", input, output, ref messages));
+
+            var badFiles = File.ReadAllLines(Path.Combine(output, "run1TMPtblBadFiles.csv"));
+            Assert.Equal(2, badFiles.Length);
+            Assert.Contains("home.ovr", badFiles[1]);
+            Assert.Contains(Refusal, badFiles[1]);
+            Assert.Equal(2, File.ReadAllLines(Path.Combine(output, "run1TMPtblRunDetails.csv")).Length);
+            Assert.Single(File.ReadAllLines(Path.Combine(output, "run1TMPtblRunFile.csv")));
+        }
     }
 }
