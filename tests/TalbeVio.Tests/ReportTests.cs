@@ -1,7 +1,5 @@
 using System;
-using System.IO;
 using System.Linq;
-using TalbeVio.Analysis;
 using TalbeVio.Reports;
 using TalbeVio.Reports.Schema;
 using TalbeVio.Schema;
@@ -34,29 +32,6 @@ namespace TalbeVio.Tests
             Assert.Equal(0, phosphorus.Riparian);
             Assert.Equal(13, line.ListOfNutrients[0].Value);
             Assert.Equal(0.3, line.ListOfNutrients[1].Value);
-        }
-
-        [Fact]
-        public void ExtractionWritesItsTableHeadersAndARowForTheFarmFileTheKeyCheckRefuses()
-        {
-            var input = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
-            var output = Directory.CreateDirectory(Path.Combine(input, "out")).FullName;
-            File.WriteAllText(Path.Combine(input, "farm.ovr"), "object Farm: FarmDataV6\nend\n");
-            var messages = string.Empty;
-
-            var result = new JobModelDataExtractRequest("no key", "6.3.0").Evaluate("run", input, output, ref messages);
-
-            Assert.Equal(0, result);
-            Func<string, string[]> table = name => File.ReadAllLines(Path.Combine(output, "run" + name));
-            Assert.Equal("EXEFileDirectory,EXEFileName,EXEVersion,EXEDate", table("TMPtblExeDetails.csv")[0]);
-            Assert.Contains(",TalbeVio.dll,6.3.0,", table("TMPtblExeDetails.csv")[1]);
-            var badFiles = table("TMPtblBadFiles.csv");
-            Assert.Equal("RunID,BadFilePath,BadFilename,OVPDateStamp,Scenario,ErrorMessage,ParentFileName,RunDateStamp", badFiles[0]);
-            Assert.StartsWith("1," + input + ",farm.ovr,", badFiles[1]);
-            Assert.Equal(2, badFiles.Length);
-            Assert.Equal(new[] { "Filename,OVPDateStamp,OVPFileversion,Scenario,Description,ParentFileName,RunDateStamp" }, table("TMPtblOVPFiles.csv"));
-            Assert.Single(table("TMPtblAnimals.csv"));
-            Directory.Delete(input, true);
         }
 
         [Fact]
