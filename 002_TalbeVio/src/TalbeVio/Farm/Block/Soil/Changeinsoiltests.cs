@@ -32,13 +32,14 @@ namespace TalbeVio.Farm.Block.Soil
     public NutrientEnum Nutrient { get; private set; }
 
     /// <summary>
-    /// Only P, K and Mg have names here; any other nutrient except H throws when the message is
+    /// Only P, K, S and Mg have names here; any other nutrient except H throws when the message is
     /// built.
     /// </summary>
     private System.Collections.Generic.Dictionary<NutrientEnum, string> _nutrientAsString = new System.Collections.Generic.Dictionary<NutrientEnum, string>
                                                                                               {
                                                                                                 {NutrientEnum.P, "Olsen P"},
                                                                                                 {NutrientEnum.K, "QT K"},
+                                                                                                {NutrientEnum.S, "Sulphate S"},
                                                                                                 {NutrientEnum.Mg, "QT Mg"}
                                                                                               };
     #endregion

@@ -234,9 +234,9 @@ namespace TalbeVio.Farm.Block.Irrigation
 
         public static Nutrients.CompositeNutrient GetDefaultConcentration(TalbeVio.Schema.IrrSourceEnum source)
         {
-            // Automated_Humatec has no table entry of its own and borrows the dairy farm effluent
-            // defaults.
-            if (source == TalbeVio.Schema.IrrSourceEnum.Computerdefault)
+            // Computer default, and a block with no irrigation source, have no table entry of
+            // their own and borrow the fixed defaults.
+            if (source == TalbeVio.Schema.IrrSourceEnum.Computerdefault || source == TalbeVio.Schema.IrrSourceEnum.None)
             {
                 return _defaultConcentration[TalbeVio.Schema.IrrSourceEnum.Overseerdefaultfixed].Clone();
             }
