@@ -1,0 +1,118 @@
+using System;
+using System.IO;
+using System.Linq;
+using TalbeVio.Analysis;
+using TalbeVio.Generic.ErrorHandling;
+using TalbeVio.Schema;
+using TalbeVio.Schema.IO;
+using Xunit;
+
+namespace TalbeVio.Tests
+{
+    /// <summary>
+    /// The farm calculation as Job.Evaluate runs it: OverseerConsultant.PreCalculate, then Calculate when
+    /// pre-calculation raised no message. Farm.xml is a 100 ha dairy milking platform given 300 kg/ha of
+    /// superphosphate; the cases vary it inline.
+    /// </summary>
+    public class FarmCalculationTests
+    {
+        class Result
+        {
+            public ComputationalResult Messages;
+            public BlockType Block;
+            public BlockNitrogenReportType Nitrogen => Block.ListOfReports.OfType<BlockNitrogenReportType>().Single();
+            public double NitrogenLost => Nitrogen.LostToWater;
+            public double PhosphorusLost => Block.ListOfReports.OfType<BlockPhosphorusReportType>().Single().LostToWater;
+        }
+
+        // A 20 ha wheat block beside the milking platform: sown in May, harvested in January of the assessment year.
+        const string CropBlock = "<Block xsi:type=\"o:ArableCropBlockType\" ID=\"11\" Name=\"Wheat\" Area_ha=\"20\" DistanceFromCoast_km=\"45\" Topography=\"Flat\" "
+            + "CultivatedAreaPercent=\"100\" HeadlandAreaPercent=\"0\" OtherAreaPercentage=\"0\" FinalMonth=\"March\" PreCrop=\"Grain crop\">"
+            + "<Climate MeanAnnualRainfall_mm=\"1200\" MeanAnnualTemp_C=\"13.5\" /><Soil><SoilTests OlsenP=\"30\" QTK=\"8\" QTCa=\"10\" QTMg=\"25\" QTNa=\"8\" QTSO4=\"10\" />"
+            + "<SoilDescription SoilOrder=\"Allophanic\" /></Soil></Block></ListOfBlocks>";
+        const string CropRotation = "<ListOfOtherManagementRules><ManagementRule xsi:type=\"o:CropRotationManagementRuleType\" ID=\"60\" BlockID=\"11\" Year=\"1\" YearIndex=\"0\"><ListOfCropDetailMonths>"
+            + "<CropDetailMonth ID=\"70\" Month=\"May\" ManagementOption=\"Crop sown\"><Crop Category=\"Grain\" CropSeqNumber=\"Wheat (autumn)\" ProductYield=\"10\" CultivationPractice=\"Ploughed\" ResidualDisposalMethod=\"Retained\" /></CropDetailMonth>"
+            + "<CropDetailMonth Month=\"January\" ManagementOption=\"Crop harvest\"><Crop Category=\"Grain\" CropSeqNumber=\"Wheat (autumn)\" ProductYield=\"10\" /></CropDetailMonth>"
+            + "</ListOfCropDetailMonths></ManagementRule></ListOfOtherManagementRules></Management>";
+        // 200 kg/ha of urea on the wheat in September.
+        const string Urea = "<NutrientProduct xsi:type=\"o:FertiliserProductType\" ID=\"31\" Name=\"Urea\" ProductName=\"Urea\" Amount=\"200\" Units=\"kg/ha\" Manufacturer=\"Generic\" NType=\"Urea\">"
+            + "<NutrientAnalysis><ListOfNutrients><NutrientItem Nutrient=\"N\" Value=\"46\" /></ListOfNutrients></NutrientAnalysis></NutrientProduct></ListOfNutrientProducts>";
+        const string UreaOnWheat = "<FertiliserApplicationRule xsi:type=\"o:FertiliserCropApplicationRuleType\" ID=\"41\" BlockID=\"11\" ResourceID=\"31\" CropID=\"70\"><ListOfFertAppMonths>"
+            + "<FertAppMonth xsi:type=\"o:FertiliserCropApplicationMonthType\" Month=\"September\" NFertAppMethod=\"Surface applied\" /></ListOfFertAppMonths></FertiliserApplicationRule></ListOfFertiliserApplicationManagementRules>";
+
+        static string Farm()
+        {
+            return File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "Farm.xml"));
+        }
+
+        static Result Calculate(string xml)
+        {
+            TalbeVioRequest request = null;
+            OverseerSchemaIO.DeSerialise(xml, ref request);
+            var result = new ComputationalResult();
+            var consultant = new OverseerConsultant(request.Analysis, result);
+            consultant.PreCalculate();
+            if (result.Messages.Count == 0)
+                consultant.Calculate();
+            return new Result { Messages = result, Block = request.Analysis.ListOfScenarios.Single().Resources.ListOfBlocks.Last() };
+        }
+
+        static Result CalculateWithoutMessages(string xml)
+        {
+            var result = Calculate(xml);
+            Assert.True(result.Messages.Success && result.Messages.Messages.Count == 0, result.Messages.ToString());
+            return result;
+        }
+
+        [Fact]
+        public void DairyBlockLosesNitrogenAndPhosphorusToWaterAndMoreWithMoreFertiliser()
+        {
+            var farm = CalculateWithoutMessages(Farm());
+            Assert.True(farm.NitrogenLost > 0);
+            Assert.True(farm.PhosphorusLost > 0);
+
+            var moreNitrogen = CalculateWithoutMessages(Farm()
+                .Replace("PType=\"Super\"", "PType=\"Super\" NType=\"Urea\"")
+                .Replace("<NutrientItem Nutrient=\"P\"", "<NutrientItem Nutrient=\"N\" Value=\"30\" /><NutrientItem Nutrient=\"P\""));
+            Assert.True(moreNitrogen.NitrogenLost > farm.NitrogenLost, moreNitrogen.NitrogenLost + " <= " + farm.NitrogenLost);
+
+            var morePhosphorus = CalculateWithoutMessages(Farm().Replace("Amount=\"300\"", "Amount=\"900\""));
+            Assert.True(morePhosphorus.PhosphorusLost > farm.PhosphorusLost, morePhosphorus.PhosphorusLost + " <= " + farm.PhosphorusLost);
+        }
+
+        [Fact]
+        public void CropBlockLosesNitrogenAndPhosphorusToWaterAndMoreNitrogenWithUrea()
+        {
+            var crop = Farm().Replace("</ListOfBlocks>", CropBlock).Replace("</Management>", CropRotation);
+            var wheat = CalculateWithoutMessages(crop);
+            Assert.IsType<ArableCropBlockType>(wheat.Block);
+            Assert.True(wheat.NitrogenLost > 0);
+            Assert.True(wheat.PhosphorusLost > 0);
+
+            var fertilised = CalculateWithoutMessages(crop.Replace("</ListOfNutrientProducts>", Urea).Replace("</ListOfFertiliserApplicationManagementRules>", UreaOnWheat));
+            Assert.Equal(92, fertilised.Nitrogen.Added);
+            Assert.True(fertilised.NitrogenLost > wheat.NitrogenLost, fertilised.NitrogenLost + " <= " + wheat.NitrogenLost);
+        }
+
+        [Fact]
+        public void DairyEffluentSprayedOnTheBlockAddsToItsLosses()
+        {
+            var farm = CalculateWithoutMessages(Farm());
+            var sprayed = CalculateWithoutMessages(Farm()
+                .Replace("<Management>", "<Management><FarmDairyEffluentSystem EffluentDisposal=\"Spray from sump\" LiquidEffluentDisposal=\"Spray regularly\" />")
+                .Replace("<ListOfAnimalTypes>", "<BlockEffluentApplication LiquidEffluentFromDairy=\"true\" ApplicationDepth=\"12-24 mm\" /><ListOfAnimalTypes>"));
+            Assert.True(sprayed.Nitrogen.Added > 0);
+            Assert.True(sprayed.NitrogenLost > farm.NitrogenLost, sprayed.NitrogenLost + " <= " + farm.NitrogenLost);
+            Assert.True(sprayed.PhosphorusLost > farm.PhosphorusLost, sprayed.PhosphorusLost + " <= " + farm.PhosphorusLost);
+        }
+
+        [Fact]
+        public void FarmWhoseBlocksExceedItsAreaIsRefused()
+        {
+            var result = Calculate(Farm().Replace("NearestTown=\"Hamilton\"", "NearestTown=\"Hamilton\" TotalFarmArea=\"80\""));
+            Assert.False(result.Messages.Success);
+            Assert.Contains(result.Messages.Messages, m => m.ToString().Contains("Sum of block areas must be less than or equal to the total farm area"));
+            Assert.Empty(result.Block.ListOfReports);
+        }
+    }
+}
