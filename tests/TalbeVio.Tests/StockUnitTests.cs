@@ -1,0 +1,95 @@
+using System;
+using System.IO;
+using System.Linq;
+using TalbeVio.Analysis;
+using TalbeVio.Enterprise;
+using TalbeVio.Farm;
+using TalbeVio.Generic.ErrorHandling;
+using TalbeVio.Schema;
+using TalbeVio.Schema.IO;
+using Xunit;
+
+namespace TalbeVio.Tests
+{
+    /// <summary>
+    /// The stock units job on the schema tests' dairy farm with a sheep flock of 1200 RSU
+    /// (given as RSU) sharing its block.
+    /// </summary>
+    public class StockUnitTests
+    {
+        const int DairyId = 20, SheepId = 21, SheepRsu = 1200;
+
+        static string FarmWithSheep()
+        {
+            var xml = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "Farm.xml"));
+            xml = xml.Replace("</ListOfEnterprises>",
+                "  <LivestockEnterprise xsi:type=\"o:SheepEnterpriseType\" ID=\"21\" Name=\"Sheep flock\" Species=\"Sheep\" SpecificationMethod=\"RSU\" NumberOfRSU=\"1200\" />\n          </ListOfEnterprises>");
+            xml = xml.Replace("<AnimalOnBlock PercenBlockPastureProd=\"100\" EnterpriseID=\"20\" />",
+                "<AnimalOnBlock xsi:type=\"o:DairyOnBlockType\" PercenBlockPastureProd=\"70\" EnterpriseID=\"20\" />"
+                + "<AnimalOnBlock xsi:type=\"o:SheepOnBlockType\" PercenBlockPastureProd=\"30\" EnterpriseID=\"21\" />");
+            return xml;
+        }
+
+        /// <summary>
+        /// Runs the stock units work (Job.EvalulateStockUnits without its signed output) and
+        /// returns the farm it worked on.
+        /// </summary>
+        static FarmManagement Run(string filter, out StockUnitReportType report)
+        {
+            TalbeVioRequest request = null;
+            OverseerSchemaIO.DeSerialise(FarmWithSheep(), ref request);
+            var result = new ComputationalResult();
+            var consultant = new OverseerConsultant(request.Analysis, result);
+            consultant.CalculateEnterpriseMetabolicAndStockUnits(filter);
+            Assert.True(result.Success, string.Join(". ", result.Messages));
+
+            report = request.Analysis.ListOfScenarios.Single().ListOfScenarioReports.OfType<StockUnitReportType>().Single();
+            Assert.Equal(filter, report.Filter);
+            return consultant.FarmsManaged.Single();
+        }
+
+        [Fact]
+        public void StockUnitsJobReportsTheRsuOfEveryEnterprise()
+        {
+            StockUnitReportType report;
+            Run(null, out report);
+            var units = report.StockUnits.ToDictionary(p => p.EnterpriseID, p => p.Value);
+
+            Assert.Equal(SheepRsu, units[SheepId]);
+            // The 280 cows of Farm.xml's herd come to about 7 RSU a cow (DairyEnterprise.RSUPerAnimal).
+            Assert.InRange(units[DairyId] / 280, 6, 9);
+        }
+
+        [Fact]
+        public void FilterNamingOneEnterpriseKeepsOnlyIt()
+        {
+            StockUnitReportType report;
+            Run("sheep", out report);
+            var sheep = Assert.Single(report.StockUnits);
+            Assert.Equal(SheepId, sheep.EnterpriseID);
+            Assert.Equal(SheepRsu, sheep.Value);
+
+            Run("Dairy", out report);
+            Assert.Equal(DairyId, Assert.Single(report.StockUnits).EnterpriseID);
+        }
+
+        [Fact]
+        public void MonthlyMetabolicEnergyRequirementOfEachEnterprise()
+        {
+            StockUnitReportType report;
+            var enterprises = Run(null, out report).Enterprises;
+            LivestockEnterprise sheep = enterprises.Single(p => p.Id == SheepId);
+            LivestockEnterprise dairy = enterprises.Single(p => p.Id == DairyId);
+
+            // RSU is the year's ME over 6000 MJ; the sheep flock's ME follows its monthly shares.
+            Assert.Equal(SheepRsu * 6000.0, sheep.MEIntake.Requirements.Sum(), 3);
+            Assert.All(MonthEnumEnumerator.GetValues().Cast<MonthEnum>(), month => Assert.True(sheep.MEIntake.Requirements[month] > 0));
+            Assert.Equal(dairy.RSU, dairy.MEIntake.Requirements.Sum() / 6000.0, 3);
+
+            // The herd is grazed off the farm in June: its June need leaves the farm's pasture.
+            Assert.Equal(0, dairy.MEIntake.Requirements[MonthEnum.June]);
+            Assert.True(dairy.MERequirementsWinterOff[MonthEnum.June] > 0);
+            Assert.True(dairy.MEIntake.Requirements[MonthEnum.October] > dairy.MEIntake.Requirements[MonthEnum.July]);
+        }
+    }
+}
