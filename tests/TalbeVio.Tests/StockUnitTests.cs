@@ -24,9 +24,10 @@ namespace TalbeVio.Tests
             var xml = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "Farm.xml"));
             xml = xml.Replace("</ListOfEnterprises>",
                 "  <LivestockEnterprise xsi:type=\"o:SheepEnterpriseType\" ID=\"21\" Name=\"Sheep flock\" Species=\"Sheep\" SpecificationMethod=\"RSU\" NumberOfRSU=\"1200\" />\n          </ListOfEnterprises>");
-            xml = xml.Replace("<AnimalOnBlock PercenBlockPastureProd=\"100\" EnterpriseID=\"20\" />",
-                "<AnimalOnBlock xsi:type=\"o:DairyOnBlockType\" PercenBlockPastureProd=\"70\" EnterpriseID=\"20\" />"
-                + "<AnimalOnBlock xsi:type=\"o:SheepOnBlockType\" PercenBlockPastureProd=\"30\" EnterpriseID=\"21\" />");
+            // The herd keeps 70 percent of the block's pasture, the flock grazes the rest.
+            xml = xml.Replace("<AnimalOnBlock PercenBlockPastureProd", "<AnimalOnBlock xsi:type=\"o:DairyOnBlockType\" PercenBlockPastureProd")
+                .Replace("PercenBlockPastureProd=\"100\"", "PercenBlockPastureProd=\"70\"")
+                .Replace("</ListOfAnimalTypes>", "  <AnimalOnBlock xsi:type=\"o:SheepOnBlockType\" PercenBlockPastureProd=\"30\" EnterpriseID=\"21\" />\n              </ListOfAnimalTypes>");
             return xml;
         }
 
