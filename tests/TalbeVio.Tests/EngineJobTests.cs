@@ -1,6 +1,8 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using TalbeVio.Analysis;
 using TalbeVio.Schema;
 using TalbeVio.Schema.IO;
@@ -15,7 +17,7 @@ namespace TalbeVio.Tests
 
         static string SampleFarm()
         {
-            return File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "Farm.xml"));
+            return File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "SampleFarm.xml"));
         }
 
         static string ModelRequest(string requests)
@@ -47,6 +49,28 @@ namespace TalbeVio.Tests
             Assert.Equal(-1, engine.GetDefaultSystemParameters(Key, ModelRequest(string.Empty), out output, out messages));
             Assert.Equal(Refusal, messages);
             Assert.Equal(-1, engine.Evaluate("not a key", SampleFarm(), "xml", string.Empty, out output, out document, out messages));
+        }
+
+        static double LostToWater(string objectText, string report)
+        {
+            var section = objectText.Substring(objectText.IndexOf(": " + report, StringComparison.Ordinal));
+            return double.Parse(Regex.Match(section, @"LostToWater = ([0-9.]+)").Groups[1].Value, CultureInfo.InvariantCulture);
+        }
+
+        [Fact]
+        public void EvaluateCalculatesTheFarmAndStopsAtSigningForXml()
+        {
+            string output = null, messages = string.Empty;
+            byte[] document = null;
+            Assert.Equal(Job.Success, new Job().Evaluate(SampleFarm(), "txt", string.Empty, "6.0.2.0", ref output, ref document, ref messages));
+            Assert.Equal(string.Empty, messages);
+            Assert.True(LostToWater(output, "ScenarioNitrogenReportType") > 0);
+            Assert.True(LostToWater(output, "ScenarioPhosphorusReportType") > 0);
+
+            output = null;
+            Assert.Equal(Job.Failure, new Job().Evaluate(SampleFarm(), "xml", string.Empty, "6.0.2.0", ref output, ref document, ref messages));
+            Assert.Equal("The current licence is not valid for signing operations!", messages);
+            Assert.Null(output);
         }
 
         [Fact]

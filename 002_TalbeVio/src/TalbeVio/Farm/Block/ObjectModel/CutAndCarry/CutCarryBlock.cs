@@ -188,10 +188,9 @@ namespace TalbeVio.Farm.Block.ObjectModel.CutAndCarry
 
         protected override void GetStoneDepthAndLayers(ref DepthLayersEnum depth, ref int soilLayers)
         {
-            // Lucerne uses 15 soil layers (to 150 cm, as the pastoral block and the report have it)
-            // and other pastures use 6. No stones maps to MostlyExtra, and with 6 layers, depths
-            // beyond MostlyExtra are capped to it.
-            soilLayers = this.TypeOfPastureApplied == PastureTypeEnum.Lucerne ? 15 : 6;
+            // Ryegrass-clover uses 15 soil layers and other pastures use 6. No stones maps to
+            // MostlyExtra, and with 6 layers, depths beyond MostlyExtra are capped to it.
+            soilLayers = this.TypeOfPastureApplied == PastureTypeEnum.Ryegrasswhiteclover ? 15 : 6;
             if (this.Soil.Description.DepthToStones == DepthLayersEnum.Undefined)
             {
                 depth = DepthLayersEnum.Item0608m;
