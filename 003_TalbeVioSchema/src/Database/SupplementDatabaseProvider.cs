@@ -16,6 +16,7 @@ namespace TalbeVio.Schema.Database
 		{
 			NoCategoryDatabase.LoadInto(this);
 			SilageDatabase.LoadInto(this);
+			HayDatabase.LoadInto(this);
 			StrawDatabase.LoadInto(this);
 			GrainDatabase.LoadInto(this);
 			ByProductDatabase.LoadInto(this);

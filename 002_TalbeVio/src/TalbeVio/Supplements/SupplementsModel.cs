@@ -23,7 +23,7 @@ namespace TalbeVio.Supplements
     {
         #region properties
 
-        private static readonly CompositeNutrient _mW = CompositeNutrient.Create(14, 30.9738, 32.064, 39.102, 40.08, 24.305, 22.9898, 35.453);
+        private static readonly CompositeNutrient _mW = CompositeNutrient.Create(14, 30.9738, 39.102, 32.064, 40.08, 24.305, 22.9898, 35.453);
         private Drenches _drenches;
         private IEnumerable<BaseBlock> _pastoralBlocks;
         private bool _needToRedistributeSupplements = false;
