@@ -1,14 +1,68 @@
 using System;
+using System.IO;
 using System.Linq;
+using Parsers;
+using TalbeVio.Analysis;
+using TalbeVio.Generic.ErrorHandling;
 using TalbeVio.Reports;
+using TalbeVio.Reports.Extraction;
 using TalbeVio.Reports.Schema;
 using TalbeVio.Schema;
+using TalbeVio.Schema.IO;
 using Xunit;
 
 namespace TalbeVio.Tests
 {
     public class ReportTests
     {
+        static string FarmDocument()
+        {
+            return File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "Farm.xml"));
+        }
+
+        [Fact]
+        public void TxtReportWritesTheCalculatedFarmAsObjectTextThatDfmParserReadsBack()
+        {
+            string output = null, messages = string.Empty;
+            byte[] document = null;
+
+            var result = new Job().Evaluate(FarmDocument(), "txt", string.Empty, "6.3.0", ref output, ref document, ref messages);
+
+            Assert.True(result == Job.Success, messages);
+            var parser = new DfmParser(output);
+            parser.ReadData();
+            Assert.Equal(output.Split('\n').Count(l => l.Trim() != "end" && l.Trim() != ""), parser.Nodes.Count);
+            Assert.Equal("TalbeVioRequest", parser.Nodes.Last().PropertyClass);
+            var nitrogen = parser.Nodes.Single(n => n.PropertyClass == "ScenarioNitrogenReportType");
+            Assert.StartsWith("TalbeVioRequest.Analysis.ListOfScenarios.Item1.ListOfScenarioReports.Item", nitrogen.Key);
+            Assert.Contains(parser.Nodes, n => n.Parent == nitrogen && n.PropertyName == "LostToWater" && n.PropertyType == "number");
+            Assert.Contains(parser.Nodes, n => n.Key.EndsWith("ListOfBlocks.Item1.Name") && (string)n.PropertyValue == "'Milking platform'");
+            Assert.DoesNotContain("Signature", output);
+        }
+
+        [Fact]
+        public void AnimalExtractionWritesARowOfTheHerdsMonthlyRequirementsForTheFarm()
+        {
+            TalbeVioRequest request = null;
+            OverseerSchemaIO.DeSerialise(FarmDocument(), ref request);
+            var farm = new OverseerConsultant(request.Analysis, new ComputationalResult()).CreateFarmFromScenario(request.Analysis.ListOfScenarios.Single());
+            farm.PreCalculate();
+            farm.CalculateEnterpriseMetabolicAndStockUnits();
+            var extraction = new AnimalIntakeExtraction(farm, "farm.xml", "run");
+
+            var report = extraction.GetReport().ListOfEnterpriseReports.Single(r => r.EnterpriseID == 20);
+            var row = extraction.GetReportLine(report).ToString().Split(',');
+
+            Assert.True(extraction.HasData(report));
+            Assert.Equal(extraction.GetFileHeader().Split(',').Length, row.Length);
+            Assert.Equal(new[] { "", "farm.xml" }, row.Take(2));
+            Assert.Equal("Base year", row[3]);
+            Assert.Equal("Dairy", row[4]);
+            Assert.True(double.Parse(row[5]) > 0);
+            // The herd is grazed off the farm in June, so the farm feeds it nothing then.
+            Assert.Equal("0", row[10]);
+        }
+
         [Fact]
         public void XmlReportRoundsTheFiguresItsProvidersNameBeforeTheRefusedSigning()
         {
