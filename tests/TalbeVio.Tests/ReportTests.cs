@@ -108,7 +108,7 @@ namespace TalbeVio.Tests
         {
             var message = string.Empty;
 
-            var report = DocumentReportProvider.Create("scenario.1.BlockNitrogen.FarmSummary.xps").GetReport(null, ref message);
+            var report = DocumentReportProvider.Create("scenario.1.BlockNitrogen.FarmSummary").GetReport(null, ref message);
 
             Assert.Null(report);
             Assert.Equal("To many reports specified", message);
