@@ -4,7 +4,6 @@ using System.Text;
 using System.Xml.Serialization;
 using Lorrora.Lib.Encryption;
 using Lorrora.Lib.Primitive;
-using Lorrora.Lib.Primitive.Attributes;
 using Lorrora.Lib.Primitive.Strings.Csv;
 using Xunit;
 
@@ -19,22 +18,12 @@ namespace TalbeVio.Tests
             Plain
         }
 
-        // The engine's enum description reader (TalbeVio.Utils.GetEnumAttributeDescription) builds this descriptor.
-        static ObjectDescription EngineDescription()
-        {
-            var enumDecorator = new AttributeEnumDescriptor { UseToStringOnNull = true };
-            enumDecorator.AddAttributePriority<DescriptionAttribute>("Description", typeof(string));
-            enumDecorator.AddAttributePriority<XmlEnumAttribute>("Name", typeof(string));
-            return new ObjectDescription(enumDecorator);
-        }
-
         [Fact]
         public void EnumDescriptionPrefersDescriptionThenXmlEnumThenName()
         {
-            var description = EngineDescription();
-            Assert.Equal("Described", description.GetDisplayName(Labelled.Both));
-            Assert.Equal("xml-only", description.GetDisplayName(Labelled.XmlOnly));
-            Assert.Equal("Plain", description.GetDisplayName(Labelled.Plain));
+            Assert.Equal("Described", Utils.GetEnumAttributeDescription(Labelled.Both));
+            Assert.Equal("xml-only", Utils.GetEnumAttributeDescription(Labelled.XmlOnly));
+            Assert.Equal("Plain", Utils.GetEnumAttributeDescription(Labelled.Plain));
         }
 
         [Fact]
