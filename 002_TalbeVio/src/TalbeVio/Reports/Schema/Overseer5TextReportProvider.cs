@@ -12,7 +12,7 @@ using TalbeVio.Schema;
 namespace TalbeVio.Generic.Log
 {
     /// <summary>
-    /// The "txt" report: writes the request as Overseer 5 object text, the form that
+    /// The "txt" report: writes the request as object text, the form that
     /// Parsers.DfmParser reads. Each object is "object Name: Class" ... "end", each value
     /// "Name = value", two spaces a level. The request is written as it is: nothing is rounded
     /// and nothing is signed.
