@@ -62,9 +62,9 @@ namespace Lorrora.Lib.Primitive.Attributes
     {
       var attributeType = record.GetType();
       // Looks up the enum member by name; a value that is no defined member, such as a combination
-      // of flags, gives an empty array and mi[0] throws.
+      // of flags, gives an empty array and so has no attributes.
       var mi = attributeType.GetMember(record.ToString());
-      return mi[0].GetCustomAttributes(false);
+      return mi.Length == 0 ? new object[0] : mi[0].GetCustomAttributes(false);
     }
 
     /// <summary>
