@@ -50,7 +50,12 @@ namespace Lorrora.Lib.Primitive
         return null;
       } 
       var value = prop.GetValue(record, null);
-      // When the value is null or not of the expected type, a new default instance of that type is
+      // A null value yields null when the expected type is object or string.
+      if (value == null && (_propertyType == typeof(object) || _propertyType == typeof(string)))
+      {
+        return null;
+      }
+      // Otherwise, when the value is null or not of the expected type, a new default instance of that type is
       // returned, so that type needs a public parameterless constructor.
       return (inspector.IsOfType(value, _propertyType)) ? value : Activator.CreateInstance(_propertyType);
     }
