@@ -574,7 +574,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural
                 {
 					if (item == NutrientEnum.N)
 					{
-						Budget.Immobilisation[item].Value = (0.66 * usuablePruning * HorticulturalSystem.Pruned[item].Value) / 100;
+						Budget.Immobilisation[item].Value += (0.66 * usuablePruning * HorticulturalSystem.Pruned[item].Value) / 100;
 						double drainageModifier = Math.Max(Budget.FertiliserNutrients[item].Value * 0.3 * Management.GetUnderStoreyImmobilisation(), 0);
 						Budget.Immobilisation[item].Value += drainageModifier + Budget.NitrogenFixation[NutrientEnum.N].Value * 0.25;
 					}
