@@ -66,11 +66,11 @@ namespace TalbeVio.Farm.Block.Soil
         }
 
         /// <summary>
-        /// Only indexes 0-14 are stored. Other indexes are ignored without error.
+        /// Only indexes 0-15 are stored. Other indexes are ignored without error.
         /// </summary>
         private void SetAtLayer(SoilWaterContentArgs args, int layer)
         {
-            if (layer >= 0 && layer < 15)
+            if (layer >= 0 && layer <= 15)
                 _soilWaterAtLayers[layer] = args;
         }
     }
