@@ -1,3 +1,4 @@
+using System.Linq;
 using TalbeVio.Schema;
 
 namespace TalbeVio.Farm.Block.ObjectModel.Horticultural.Data
@@ -17,9 +18,9 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural.Data
             // Twelve monthly shares of nitrogen release. They sum to 1.0, so a share can be read
             // directly as a fraction of the annual amount.
             _nReleaseDatabase = Element(new double[] { 0.1, 0.07, 0.07, 0.05, 0.04, 0.03, 0.06, 0.1, 0.11, 0.13, 0.13, 0.11 });
-            // Monthly shares of nitrogen uptake. These also sum to 1.0, with the peak late in the
+            // Monthly shares of nitrogen uptake. These are scaled to sum to 1.0, with the peak late in the
             // array (0.21, 0.2).
-            _nPropUpTakeDatabase = Element(new double[] { 0.15, 0.14, 0.11, 0.07, 0.03, 0.01, 0.01, 0.02, 0.06, 0.14, 0.21, 0.2 });
+            _nPropUpTakeDatabase = Element(ToShares(new double[] { 0.15, 0.14, 0.11, 0.07, 0.03, 0.01, 0.01, 0.02, 0.06, 0.14, 0.21, 0.2 }));
             
 
             EmbodiedChemicalSpray = 232; // kgCO2e.ha.yr
@@ -62,6 +63,12 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural.Data
                                                                           2.19, 0.14, 1.22, 0.35, 1.73, 0.45, 0.02,
                                                                           0
                                                                       });
+        }
+
+        private static double[] ToShares(double[] values)
+        {
+            double total = values.Sum();
+            return values.Select(v => v / total).ToArray();
         }
 
         /// <summary>
