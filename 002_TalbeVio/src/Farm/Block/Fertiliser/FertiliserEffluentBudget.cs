@@ -22,7 +22,7 @@ namespace TalbeVio.Farm.Block.Fertiliser
 
     public CompositeNutrient Other { get { return CompositeNutrient.InstanceOf(ref _other); } }
     /// <summary>
-    /// Imported is computed once on first read and then cached.
+    /// Imported is computed on first read and then cached until the budget changes.
     /// </summary>
     public CompositeNutrient Imported
     {
@@ -62,6 +62,7 @@ namespace TalbeVio.Farm.Block.Fertiliser
       Volatisation = 0;
       Dentrification = 0;
       NitrateOxide = 0;
+      _imported = null;
 
       Other.Zero();
 
@@ -82,6 +83,7 @@ namespace TalbeVio.Farm.Block.Fertiliser
     public void Add(ImportedEffluentLoss losses)
     {
       double nitrogen = 0;
+      _imported = null;
 
       // The lookup throws if the form is not a key of the dairy dictionary.
       if (losses is ImportedEffluentDairyLoss)
