@@ -69,9 +69,9 @@ namespace TalbeVio.Farm.Block.Fertiliser
                             Ploss = 0.80 * soluble[monthEnum];
                         }
 
-                        // When one tenth of the balance factor exceeds 0.8, the RPR share is fixed
+                        // When one hundredth of the balance factor exceeds 0.8, the RPR share is fixed
                         // at 80 percent instead of 1 percent of the factor.
-                        if (positiveOrNegative_P_Balance * 0.1 > 0.80) 
+                        if (positiveOrNegative_P_Balance * 0.01 > 0.80) 
                         {
                             sum = sum + Ploss + rpr[monthEnum] * 0.8;
                         }
