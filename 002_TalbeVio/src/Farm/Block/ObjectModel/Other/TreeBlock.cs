@@ -82,9 +82,8 @@ namespace TalbeVio.Farm.Block.ObjectModel.Other
                 
             }
 
-            // LeachOut for P is never set in this loop, so soil P loss takes whatever value the
-            // budget already holds.
-            Budget.PhosphorusSoilLoss = Budget.LeachOut[NutrientEnum.P].Value;
+            // Soil P loss is the P runoff computed in the loop above.
+            Budget.PhosphorusSoilLoss = Budget.WaterRunOff[NutrientEnum.P].Value;
             Budget.PhosphorusFertiliserLoss = 0;
             Budget.PhosphorusEffluentLoss = 0;
             FinaliseBudget();
