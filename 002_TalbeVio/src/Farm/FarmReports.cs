@@ -467,7 +467,7 @@ namespace TalbeVio.Farm
                 // as zero. This avoids dividing by a tiny value.
                 if (maintenanceKApplied > 0.9)
                 {
-				    scenarioEffluentReport.AchievementMaintenanceK = effluent[NutrientEnum.K].Value / maintenanceKApplied;
+				    scenarioEffluentReport.AchievementMaintenanceK = totalAreaPaddock / maintenanceKApplied;
                 }
                 else
                 {
