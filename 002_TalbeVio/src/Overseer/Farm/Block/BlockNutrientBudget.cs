@@ -425,8 +425,8 @@ namespace TalbeVio.Farm.Block
         }
 
         /// <summary>
-        /// Sums this nutrient over every collection from GetOutputs, plus the organic fertiliser
-        /// volatilisation.
+        /// Sums this nutrient over every collection from GetOutputs, plus, for N, the organic
+        /// fertiliser volatilisation.
         /// </summary>
         private double GetBudgetOutputs(NutrientEnum nutrient)
         {
@@ -434,7 +434,7 @@ namespace TalbeVio.Farm.Block
 
             //We have to deal with a corner case here. If all the volatised nitrogen goes in to the soilWater_MemberLoad, 
             // it is considered part of the leaching budget, not the volatisation budget.  This causes the volatisation results to be wrong
-            outputs += this.FertiliserOrganicBudget.Volatisation;
+            outputs += nutrient == NutrientEnum.N ? this.FertiliserOrganicBudget.Volatisation : 0;
 
             foreach (CompositeNutrient co in GetOutputs())
             {
@@ -641,9 +641,9 @@ namespace TalbeVio.Farm.Block
 
             NutrientBudgetReportHelper.PlusEquals(_budget.Report.NutrientsRemoved.Atmospheric.Denitrification, denitrifyArray, _budget.Report.NutrientsRemoved.Atmospheric.Total);
             NutrientBudgetReportHelper.PlusEquals(_budget.Report.NutrientsRemoved.Atmospheric.FertiliserVolatisation, AmmoniaVolatilisation, _budget.Report.NutrientsRemoved.Atmospheric.Total);
-            // FertiliserOrganicBudget.Volatisation is used by value here, so it is wrapped in a
+            // FertiliserOrganicBudget.Volatisation is a nitrogen amount, so it is put under N in a
             // new CompositeNutrient to fit the report line.
-            NutrientBudgetReportHelper.PlusEquals(_budget.Report.NutrientsRemoved.Atmospheric.VolatisationOther, new CompositeNutrient(FertiliserOrganicBudget.Volatisation), _budget.Report.NutrientsRemoved.Atmospheric.Total);
+            NutrientBudgetReportHelper.PlusEquals(_budget.Report.NutrientsRemoved.Atmospheric.VolatisationOther, CompositeNutrient.Create(FertiliserOrganicBudget.Volatisation, 0, 0, 0, 0, 0, 0), _budget.Report.NutrientsRemoved.Atmospheric.Total);
             NutrientBudgetReportHelper.PlusEquals(_budget.Report.NutrientsRemoved.Atmospheric.DenitrificationUrine, UrineDenitrification, _budget.Report.NutrientsRemoved.Atmospheric.Total);
             NutrientBudgetReportHelper.PlusEquals(_budget.Report.NutrientsRemoved.Atmospheric.VolatisationUrine, UrineVolatisation, _budget.Report.NutrientsRemoved.Atmospheric.Total);  
         }

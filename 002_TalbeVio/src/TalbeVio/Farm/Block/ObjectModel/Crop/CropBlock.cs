@@ -776,9 +776,9 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                 Budget.ProductOut[n].Value *= this.Area;
                 Budget.AmmoniaVolatilisation[n].Value *= this.Area;
                 // Organic fertiliser volatilisation and denitrification are single per-hectare
-                // figures, the same for every nutrient key. They overwrite rather than scale the
-                // volatilisation term.
-                Budget.VolatisationOther[n].Value = Budget.FertiliserOrganicBudget.Volatisation * this.Area;
+                // figures, volatilisation for N only and denitrification the same for every
+                // nutrient key. They overwrite rather than scale the volatilisation term.
+                Budget.VolatisationOther[n].Value = n == NutrientEnum.N ? Budget.FertiliserOrganicBudget.Volatisation * this.Area : 0;
                 Budget.Denitrification[n].Value = (Budget.Denitrification[n].Value + Budget.FertiliserOrganicBudget.Dentrification) * this.Area;
                 Budget.LeachOut[n].Value *= this.Area;
                 Budget.StoverChange[n].Value *= this.Area;

@@ -636,9 +636,9 @@ namespace TalbeVio.Farm.Block.ObjectModel.Pastoral
                                  Budget.SlowReleaseIn[nutrient].Value + Budget.EffluentLiquid[nutrient].Value + Budget.EffluentSolid[nutrient].Value + Budget.EffluentImportedLiquids[nutrient].Value +
                                  Budget.EffluentImportedSolid[nutrient].Value + Budget.SupplementDrenches[nutrient].Value + Budget.SupplementImported[nutrient].Value + Budget.SupplementStored[nutrient].Value + Budget.SupplementAdded[nutrient].Value;
 
-            // Organic fertiliser denitrification and volatilisation are added for every nutrient,
-            // not only N.
-            double outs = Budget.ProductOut[nutrient].Value + Budget.SupplementRemoved[nutrient].Value + Budget.AmmoniaVolatilisation[nutrient].Value + Budget.Denitrification[nutrient].Value + Budget.FertiliserOrganicBudget.Dentrification + Budget.FertiliserOrganicBudget.Volatisation +
+            // Organic fertiliser denitrification is added for every nutrient, its volatilisation
+            // (a nitrogen amount) only for N.
+            double outs = Budget.ProductOut[nutrient].Value + Budget.SupplementRemoved[nutrient].Value + Budget.AmmoniaVolatilisation[nutrient].Value + Budget.Denitrification[nutrient].Value + Budget.FertiliserOrganicBudget.Dentrification + (nutrient == NutrientEnum.N ? Budget.FertiliserOrganicBudget.Volatisation : 0) +
                           Budget.LeachOut[nutrient].Value + Budget.WaterRunOff[nutrient].Value + Budget.Drainage[nutrient].Value + Budget.Immobilisation[nutrient].Value + Budget.IrrigationOutWashed[nutrient].Value + Budget.InOrganicChanged[nutrient].Value + Budget.Adsorption[nutrient].Value + Budget.LimeDissolution[nutrient].Value + GetNetPastureNutrientTransfer(nutrient) +
                           ExcretaTransferToStream[nutrient].Value + _transferToCamp[nutrient].Value;
 
