@@ -214,7 +214,7 @@ namespace Parsers
             int endOfSubObject = startIndex;
             DfmDataNode node = null;
 
-            if (line.EndsWith(" item")) //test if the start tag is an html object
+            if (line.Trim() == "item") //test if the start tag is an html object
             {
                 var testString = line.Substring(0, line.IndexOf("item"));
                 // The block end is the first later line with the same leading indentation followed
@@ -224,15 +224,15 @@ namespace Parsers
 				{
 					endOfSubObject = objectData.IndexOf(testString + "end>", startIndex);
 				}
-                node = this.ReadObjectProperties(objectData.GetRange(startIndex, endOfSubObject - startIndex + 1), parent); //recursive call        
+                node = this.ReadItemsProperties(objectData.GetRange(startIndex, endOfSubObject - startIndex + 1), parent); //recursive call        
             }
-            else if (line.IndexOf("inherited") > -1)
+            else if (line.TrimStart().StartsWith("inherited "))
             {
                 var testString = line.Substring(0, line.IndexOf("inherited"));
                 endOfSubObject = objectData.IndexOf(testString + "end", startIndex);
                 node = this.ReadObjectProperties(objectData.GetRange(startIndex, endOfSubObject - startIndex + 1), parent); //recursive call        
             }
-            else if (line.IndexOf("object") > -1)
+            else if (line.TrimStart().StartsWith("object "))
             {
                 var testString = line.Substring(0, line.IndexOf("object"));
                 endOfSubObject = objectData.IndexOf(testString + "end", startIndex);
