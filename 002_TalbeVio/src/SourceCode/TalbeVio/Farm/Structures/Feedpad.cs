@@ -210,7 +210,7 @@ namespace TalbeVio.Farm.Structures
       var totalEffluent = onStructure.DungDeposited;
 
       //Ratio of liquid and solid remaining on the structure to be proportioned out over the month
-      var ratioLiquidAndSolid = Solid / (Solid + Liquid);
+      var ratioLiquidAndSolid = (Solid + Liquid) > 0 ? Solid / (Solid + Liquid) : 0;
 
       // Split the P into ratio of liquid and solid.
       Solid = totalEffluent * ratioLiquidAndSolid;
