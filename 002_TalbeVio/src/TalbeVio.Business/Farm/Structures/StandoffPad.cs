@@ -160,7 +160,7 @@ namespace TalbeVio.Farm.Structures
         {
             var totalFromStandoff = onStructure.DungDeposited;
             var allDeposited = onStructure.EffluentDeposited;
-            Liquid = (totalFromStandoff * amountLeft) / allDeposited[nutrient].Value;
+            Liquid = (totalFromStandoff * Liquid) / allDeposited[nutrient].Value;
             Solid = (totalFromStandoff * Solid) / allDeposited[nutrient].Value;
             amountLeft = (totalFromStandoff * amountLeft) / allDeposited[nutrient].Value;
 
