@@ -180,6 +180,7 @@ namespace TalbeVio.Analysis
 
         private void PrepareFarmsToBeManaged()
         {
+            FarmsManaged.Clear();
             foreach (OverseerAnalysisTypeScenario scenario in Analysis.ListOfScenarios)
             {
                 FarmsManaged.Add(CreateFarmFromScenario(scenario));
