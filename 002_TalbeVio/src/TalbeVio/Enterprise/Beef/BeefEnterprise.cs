@@ -176,8 +176,8 @@ namespace TalbeVio.Enterprise.Beef
 
             // Mean positive monthly count per class times the number of classes, e.g. counts 10
             // and 30 over 2 classes give 20 * 2 = 40 animals, or 200 RSU. With no positive month,
-            // number is zero and the result is NaN.
-            total = (total / number) * _underlyingType.ListOfMonthlyStockRecs.Count();
+            // number is zero and the result is zero.
+            total = number > 0 ? (total / number) * _underlyingType.ListOfMonthlyStockRecs.Count() : 0;
             RSU = total * RSUPerAnimal;
         }
 
