@@ -265,9 +265,9 @@ namespace TalbeVio.Enterprise.Dairy
                 }
             }
 
-            // If no month has stock this divides by zero. In double arithmetic that gives NaN,
-            // which the RSU <= 0 check in LoadStockUnits lets through.
-            RSU = (((double)totalNumber / (double)numberOfMonthsWithData) * numberOfClasses) * RSUPerAnimal;
+            // If no month has stock RSU is set to zero,
+            // which the RSU <= 0 check in LoadStockUnits rejects.
+            RSU = numberOfMonthsWithData == 0 ? 0 : (((double)totalNumber / (double)numberOfMonthsWithData) * numberOfClasses) * RSUPerAnimal;
         }
 
         protected override double GetAnimalNutrients(NutrientEnum nutrient)
