@@ -86,10 +86,6 @@ namespace TalbeVio.Enterprise.Dairy
                     int lwtStartAge = liveWeight.GetLiveWeightStartAge(0);
                     bool isGestating = IsGestating(stockClass, lwtStartAge);
 
-                    // This adds each mob's monthly numbers to the by-age table that the off-farm
-                    // calculation later compares against.
-                    AddNumberOfReplacementsOnFarm(stockClass, lwtStartAge);
-
                     MonthData<int> numberOnFarmPerMonth = new MonthData<int>();
                     int numberChanges = 0;
                     int stockNumbers = lwtStartAge;
@@ -102,6 +98,10 @@ namespace TalbeVio.Enterprise.Dairy
                     }
 
                     double startWeight_kg = GetLiveStartWeight(stockClass, matureWeight, ref lwtStartAge, round3MatureWeight, meanWeaningDay, meanBirthday);
+
+                    // This adds each mob's monthly numbers to the by-age table that the off-farm
+                    // calculation later compares against.
+                    AddNumberOfReplacementsOnFarm(stockClass, lwtStartAge);
 
                     // The carcass weight is divided by 0.55 to get live weight, so a 220 kg
                     // carcass gives 400 kg live weight.
@@ -390,8 +390,8 @@ namespace TalbeVio.Enterprise.Dairy
         {
             int currentAge = startAge;
 
-            // Ages above 24 fall outside the table and are ignored.
-            if (currentAge <= 24)
+            // Ages below 1 or above 24 fall outside the table and are ignored.
+            if (currentAge >= 1 && currentAge <= 24)
             {
                 bool isNumberBeforeSeptember = false;
 
@@ -413,8 +413,6 @@ namespace TalbeVio.Enterprise.Dairy
                         {
                             if (isNumberBeforeSeptember)
                             {
-                                // currentAge is at least 1 here only if startAge is at least 1. A
-                                // start age of 0 would index slot -1.
                                 _numberReplacementsOnFarm[currentAge - 1] += monthNumbers.Number;
                             }
                         }
@@ -457,9 +455,9 @@ namespace TalbeVio.Enterprise.Dairy
 
             if (lwtStartAge == 0 && startWeightKg > 0)
             {
-                for (int i = 0; i < 24; i++)
+                for (int i = 1; i < 24; i++)
                 {
-                    if (startWeightKg > (dairyWeight * GetWeightProportionAtAge(_dairyData.MatureWeightAge)))
+                    if (startWeightKg > (dairyWeight * GetWeightProportionAtAge(i)))
                     {
                         lwtStartAge = i;
                     }
