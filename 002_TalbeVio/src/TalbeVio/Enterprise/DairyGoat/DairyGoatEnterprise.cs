@@ -263,7 +263,7 @@ namespace TalbeVio.Enterprise.DairyGoat
             // Mean of the non-zero monthly numbers times the record count. For example, records
             // (10, 20) and (30) give a mean of 20 × 2 = 40. NumberMilkers truncates this value,
             // but RSU uses the unrounded one.
-            milkerCountCumulative = milkerCountCumulative / dataCount * totalMilkers;
+            milkerCountCumulative = dataCount > 0 ? milkerCountCumulative / dataCount * totalMilkers : 0;
             NumberMilkers = (int)milkerCountCumulative;
 
             RSU = milkerCountCumulative * RSUPerAnimal;
