@@ -38,7 +38,7 @@ namespace TalbeVio.Enterprise.DairyGoat
         {
             var paramSection = NewSubSection("Stock production");
             var e = this.Enterprise.UnderlyingType as DairyGoatEnterpriseType;
-            paramSection.CreateItem("Milk yield", "l/yr", e.AnnualMilkSolidsYield_kgyr, x => ZeroOrMore(x));
+            paramSection.CreateItem("Milk solids yield", "kg/yr", e.AnnualMilkSolidsYield_kgyr, x => ZeroOrMore(x));
 			paramSection.CreateItem("Percent replacements", "%", e.ReplacementRate, x => ZeroOrMore(x));
 			// Without a parturition month only "Not entered" is shown, so the day is never printed
 			// without a month.
