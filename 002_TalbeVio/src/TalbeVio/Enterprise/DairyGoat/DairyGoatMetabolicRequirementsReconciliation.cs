@@ -100,6 +100,7 @@ namespace TalbeVio.Enterprise.DairyGoat
                 LiveStockWeight liveWeightMimic = new DairyGoatLiveStockWeight(record, reffrenceMatureWeight, GetWeightProportionAtAge) { MaxAge = _goatData.MatureWeightAge };
 
                 var matureWeight = liveWeightMimic.MaxWeight;
+                lactationLength = GetLatactionLength(bdate, weaningDay);
                 var weaningWeight = GetWeaningWeight(liveWeightMimic, record.Sex, lactationLength, _goatData.WeaningWeight_kg);
 
                 #region Get Utilization Method Weight
@@ -354,10 +355,10 @@ namespace TalbeVio.Enterprise.DairyGoat
                         }
                         else
                         {
-                            // The month in which lactation ends adds a share of its head count
-                            // equal to (currentDays - days) / days in that month, and after it no
-                            // later month is counted for this record.
-                            result[month] += actualNumber * (currentDays - days) / monthbirthDs;
+                            // The month in which lactation ends adds the lactating share of its head
+                            // count, (days in that month - (currentDays - days)) / days in that month,
+                            // and after it no later month is counted for this record.
+                            result[month] += actualNumber * (monthbirthDs - (currentDays - days)) / monthbirthDs;
                             break;
                         }
                     }
