@@ -170,8 +170,8 @@ namespace TalbeVio.Enterprise.Deer
             // This averages over class-months that have animals, then scales by the number of
             // classes. For example, one class of 100 in 12 months and one of 50 in 6 months gives
             // 1500 / 18 = 83.33, times 2 classes = 166.67 animals. If no month holds a positive
-            // count, this is 0/0 and gives NaN.
-            avgMonthlyAnimals = (avgMonthlyAnimals / monthsWithAnimals) * _underlyingType.ListOfMonthlyStockRecs.Count();
+            // count, the average is 0.
+            avgMonthlyAnimals = monthsWithAnimals == 0 ? 0 : (avgMonthlyAnimals / monthsWithAnimals) * _underlyingType.ListOfMonthlyStockRecs.Count();
 
             // Each animal counts as 2 RSU, so 166.67 animals give 333.3 RSU.
             RSU = (avgMonthlyAnimals) * RSUPerAnimal;
@@ -319,7 +319,7 @@ namespace TalbeVio.Enterprise.Deer
             protected override double GetSpGrazeFactor(double liveWeight)
             {
                 // Factor is 0.02 up to 100 kg and 0.0025 above 300 kg, and linear in between; 200
-                // kg gives 0.027.
+                // kg gives 0.01125.
                 if (liveWeight <= 100)
                 {
                     return 0.02;
@@ -330,7 +330,7 @@ namespace TalbeVio.Enterprise.Deer
                     return 0.0025;
                 }
                 
-                return (-0.00000875 * liveWeight) + 0.02875;
+                return (-0.0000875 * liveWeight) + 0.02875;
             }
 
             protected override double GetnEMilk()
