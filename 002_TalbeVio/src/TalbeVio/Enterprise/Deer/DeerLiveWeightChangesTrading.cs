@@ -36,9 +36,9 @@ namespace TalbeVio.Enterprise.Deer {
             var deerEnterprise = Enterprise as DeerEnterprise;
 
             if(StockClass.Sex == SexEnum.Male) {
-                // Subtracts weight times (last month − now). For example, 100 last month and 120
-                // now at 50 kg adds 1000 kg.
-                deerEnterprise.LiveWeightSoldMaleDeer -= weight * (numbersLastMonth - numbersOnFarm);
+                // Subtracts weight times (now − last month). For example, 100 last month and 120
+                // now at 50 kg subtracts 1000 kg.
+                deerEnterprise.LiveWeightSoldMaleDeer -= weight * (numbersOnFarm - numbersLastMonth);
             }
 
             base.OnPurchaseDuringYear(numbersOnFarm, numbersLastMonth, weight, travelled);
