@@ -143,7 +143,7 @@ namespace TalbeVio.Enterprise
 			const double CUT_AND_CARRY_EFFICIENCY = 0.75;
 
 			// The paramter, supplement, already takes percentage into account.
-			double areaConsumed = CUT_AND_CARRY_EFFICIENCY / cropArea;
+			double areaConsumed = CUT_AND_CARRY_EFFICIENCY * cropArea;
 
 			// Weighted accordingly.
 			enterprise.CropWeightDigested += supplement.DryMatter * supplement.Digestibility * areaConsumed; // dz/dt
