@@ -30,7 +30,7 @@ namespace TalbeVio.Enterprise
 			// A zero distance means "not entered". It is replaced by the region's winter
 			// grazing-off distance, so a real distance of zero cannot be stored.
 			this.WinterGrazing = winterGrazing == 0 ? region.GHGDistanceWinterGrazingOff : winterGrazing;
-			this.Replacements = replacements == 0 ? 50 : region.GHGDistanceGrazingOff;
+			this.Replacements = replacements == 0 ? region.GHGDistanceGrazingOff : replacements;
 			// An unentered (zero) distance to works becomes a flat 50, not a regional value. For
 			// example, 0 gives 50 and 120 stays 120.
 			this.ToWorks = toWorks == 0 ? 50 : toWorks;
