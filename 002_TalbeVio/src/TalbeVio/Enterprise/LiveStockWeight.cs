@@ -155,8 +155,8 @@ namespace TalbeVio.Enterprise
 
             if (weight.IsZero() && fromAge > 0)
             {
-                if (lwtStartAge == endAge && fromAge < endWeightEndAge)
-                    weight = MaxWeight * (GetWeightProportionAtAge(fromAge) - GetWeightProportionAtAge(fromAge)) * 0.5;
+                if (lwtStartAge == endAge && endAge > 0 && fromAge < endWeightEndAge)
+                    weight = MaxWeight * (GetWeightProportionAtAge(fromAge) + GetWeightProportionAtAge(endAge)) * 0.5;
                 else if (fromAge < endWeightEndAge)
                     weight = MaxWeight * GetWeightProportionAtAge(fromAge);
                 else
