@@ -633,7 +633,7 @@ namespace TalbeVio.Enterprise
 
              // Component totals are turned back from daily figures to monthly ones. Maintenance
              // parts are divided by ld to give metabolic energy.
-             MEmonth[month] = (tme + pme) * temp;
+             MEmonth[month] = (tme + pme + cme) * temp;
              MonthlyMEmove[month] = (td / ld) * temp;
              MonthlyMEactivity[month] = (mkme / ld) * temp;
              MonthlyMEpregnancy[month] = cme * temp;
