@@ -87,9 +87,9 @@ namespace TalbeVio.Enterprise
                     // Percentage grazed off as a fraction, e.g. 50 becomes 0.5.
                     modifiedMetabolicEnergyConversionFactor = (_enterprise.GrazingOff.PercentageGrazedOff[month] / 100);
                     modifiedMetabolicEnergyIntake = pastureMetabolicEnergyIntake * distributionBlockGrazed[month] * (1 - modifiedMetabolicEnergyConversionFactor);
-                    // Left-out energy is taken from the already reduced intake, so 50% off gives
-                    // intake * 0.5 * 0.5.
-                    modifiedMetabolicEnergyLeftOut = modifiedMetabolicEnergyIntake * modifiedMetabolicEnergyConversionFactor;
+                    // Left-out energy is the grazed-off share of the month's full intake, so 50% off gives
+                    // intake * 0.5.
+                    modifiedMetabolicEnergyLeftOut = pastureMetabolicEnergyIntake * distributionBlockGrazed[month] * modifiedMetabolicEnergyConversionFactor;
 
                     _enterprise.MEIntake.Requirements[month] = modifiedMetabolicEnergyIntake;
                     _enterprise.MERequirementsWinterOff[month] = modifiedMetabolicEnergyLeftOut;
