@@ -209,14 +209,13 @@ namespace TalbeVio.Enterprise.Other
 		{
 			var gha = (OtherGreenHouseGasEmissionFactors)GreenhouseGasEmissionFactors;
 			
-				// Each term is divided by 1000 on its own. Goats and camelids use their stored dry
-				// matter intake, while horses and user-defined stock use their summed stock units
-				// from UnderlyingType.
+				// Each term is divided by 1000 on its own. Goats, camelids, horses and user-defined
+				// stock each use their stored dry matter intake.
 				GreenhouseGasEmissions.MethaneEnteric =
                     DMIntakeGoats* gha.MethaneDMIGoats / 1000 +
                     DMIntakeCamelids * gha.MethaneDMICamels / 1000 +
-                    GetHorsesStockUnits(this.UnderlyingType) * gha.MethaneDMIHorses / 1000 +
-                    GetOtherStockUnits(this.UnderlyingType) * gha.MethaneDMIUserDefined /1000;
+                    DMIntakeHorses * gha.MethaneDMIHorses / 1000 +
+                    DMIntakeOther * gha.MethaneDMIUserDefined /1000;
 		}
 
 		/// <summary>
