@@ -204,9 +204,9 @@ namespace TalbeVio.Enterprise.Sheep
                 }
             }
 
-            // If no month has stock, count is zero and the tally becomes NaN. For example, 100 and
+            // If no month has stock, count is zero and the tally stays zero. For example, 100 and
             // 200 in two non-zero months across 2 classes gives 150 × 2 = 300 animals, or 360 RSU.
-            tally = tally / count * _underlyingType.ListOfMonthlyStockRecs.Count();
+            tally = count > 0 ? tally / count * _underlyingType.ListOfMonthlyStockRecs.Count() : 0.0;
 
             RSU = tally * RSUPerAnimal;
         }
