@@ -405,7 +405,7 @@ namespace TalbeVio.Farm.Block
                 if (kcc > 4)
                     kcc = 4;
                 if (kcc <= 0.1)
-                    slow1 = 33.33 * kcc + 6.6667;
+                    slow1 = 333.33 * kcc + 6.6667;
                 else if (kcc <= 0.6)
                     slow1 = 100 * kcc + 30;
                 else
@@ -1192,7 +1192,7 @@ namespace TalbeVio.Farm.Block
             {
                 foreach (MonthEnum month1 in MonthEnumEnumerator.GetValues())
                     _monthlyDrainage[month1] *= ((Budget.TotalDrainage + Budget.TotalAET) / Budget.TotalDrainage);
-                Budget.TotalDrainage -= Budget.TotalAET;
+                Budget.TotalDrainage += Budget.TotalAET;
                 Budget.TotalAET = 0;
             }
 
@@ -1453,7 +1453,7 @@ namespace TalbeVio.Farm.Block
                         return;
                     }
                 case NutrientEnum.S:
-                    Budget.LeachOut[NutrientEnum.S].Value = CalculateLeachingOfSulphur(isDairy, isAnimal, PastureConsumed / 550, Convert.ToInt32(Budget.TotalDrainage), Convert.ToInt32(this.Soil.AnionStorageCapcity), SlopeEnum.Flat, Budget.RainNutrients[NutrientEnum.S].Value);
+                    Budget.LeachOut[NutrientEnum.S].Value = CalculateLeachingOfSulphur(isDairy, isAnimal, PastureConsumed / 550, Convert.ToInt32(Budget.TotalDrainage), Convert.ToInt32(this.Soil.AnionStorageCapcity), this.Topography, Budget.RainNutrients[NutrientEnum.S].Value);
                     return;
                 case NutrientEnum.Ca:
                     Budget.LeachOut[NutrientEnum.Ca].Value = CalculateLeachingOfCalcium(Budget.LeachOut[NutrientEnum.N].Value);
@@ -2633,14 +2633,14 @@ namespace TalbeVio.Farm.Block
             };
 
             this.EffluentSystem.CalculatePhosphorusLossSolids(highRiskMonths, runOffPropensity, slope, this.Soil, proportionDrained, this._effluent.SolidsOverMonth, setLosses);
-            // Effluent P loss doubles the summed loss arguments.
-            this.Budget.PhosphorusEffluentLoss = args.Sum() * 2;
             Action<double, double> setLossesImported = delegate(double solid, double mole)
             {
                 args.SolidImports = solid;
                 moleArgs.SolidImports = mole;
             };
             this.EffluentSystem.CalculatePhosphorusLossSolids(highRiskMonths, runOffPropensity, slope, this.Soil, proportionDrained, this._effluent.SolidsImportedOverMonth, setLossesImported);
+            // Effluent P loss doubles the summed loss arguments.
+            this.Budget.PhosphorusEffluentLoss = args.Sum() * 2;
             this.Budget.PhosphorusEffluentMoleLoss = moleArgs.Sum();
        }
 
