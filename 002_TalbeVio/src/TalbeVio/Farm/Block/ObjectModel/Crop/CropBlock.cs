@@ -325,7 +325,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                     dfc += _waterIrrigation[land.Year][land.Month];
                 }
             }
-            ApplyGreenHouseGasEnergy(dfc, ind, 0);
+            ApplyGreenHouseGasEnergy(ind, dfc, 0);
             PrepareBudget(Block.Area_ha);
             ApplyBalanceOfNutrients();
             FinaliseBudget();
@@ -1769,7 +1769,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
             double total = EnterpriseManager.Sum(p => p.PercentageOfPastureConsumed);
             foreach (var item in EnterpriseManager)
             {
-                item.PercentageOfPastureConsumed = ((item.PercentageOfPastureConsumed / total) * 100);
+                item.PercentageOfPastureConsumed = total > 0 ? ((item.PercentageOfPastureConsumed / total) * 100) : item.PercentageOfPastureConsumed;
             }
             foreach (var item in EnterpriseManager)
             {
@@ -2672,7 +2672,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                 {
                     _waterDrainage.Base[item] = _waterDrainage.Base[item] * ((Budget.TotalDrainage + Budget.TotalAET) / Budget.TotalDrainage);
                 }
-                Budget.TotalDrainage -= Budget.TotalAET;
+                Budget.TotalDrainage += Budget.TotalAET;
                 Budget.TotalAET = 0;
             }
             GetDenitrate(dailySoilMoisture, _wFPS);
