@@ -2717,11 +2717,11 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                 {
                     current.ProportionOfTotalUptake = this.LandManagement.Get(startCropMonth).ProportionOfTotalUptake;
                 }
-                else if (globalMonth == -1)
+                else if (tempI == -1)
                 {
                     current.ProportionOfTotalUptake = this.LandManagement.Get(startCropMonth).ProportionOfTotalUptake / 2;
                 }
-                else if (globalMonth == -2)
+                else if (tempI == -2)
                 {
                     current.ProportionOfTotalUptake = 0;
                 }
