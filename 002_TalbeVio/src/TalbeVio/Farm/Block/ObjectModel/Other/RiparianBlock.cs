@@ -102,9 +102,8 @@ namespace TalbeVio.Farm.Block.ObjectModel.Other {
                 }
             }
 
-            // LeachOut for P is never set in the loop above, so this takes whatever value it
-            // already held.
-            this.Budget.PhosphorusSoilLoss = this.Budget.LeachOut[NutrientEnum.P].Value;
+            // P leaves only as the runoff set in the loop above, so this takes that value.
+            this.Budget.PhosphorusSoilLoss = this.Budget.WaterRunOff[NutrientEnum.P].Value;
             this.Budget.PhosphorusFertiliserLoss = 0d;
             this.Budget.PhosphorusEffluentLoss = 0d;
 
