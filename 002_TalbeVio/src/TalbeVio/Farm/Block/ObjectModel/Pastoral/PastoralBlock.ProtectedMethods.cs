@@ -501,8 +501,8 @@ namespace TalbeVio.Farm.Block.ObjectModel.Pastoral
                         Budget.Denitrification[NutrientEnum.N].Value += denit * ratio;
                         Budget.AmmoniaVolatilisation[NutrientEnum.N].Value += volatilised * ratio;
                         Budget.LeachOut[NutrientEnum.N].Value += leach * ratio;
-                        Budget.Immobilisation[NutrientEnum.N].Value += counini * (0.25 + ((1 - rratio) * 0.1)) + ccl * (0.35 + ((1 - rratio) * 0.15));
-                        _pastureAddedNitrogen[month] = (counini + cca + ws + sc + ccl + cant - volatilised) * ratio;
+                        Budget.Immobilisation[NutrientEnum.N].Value += (counini * (0.25 + ((1 - rratio) * 0.1)) + ccl * (0.35 + ((1 - rratio) * 0.15))) * ratio;
+                        _pastureAddedNitrogen[month] += (counini + cca + ws + sc + ccl + cant - volatilised) * ratio;
                     }
 
                     // Mineral N never drops below 10. The carried deficit is capped at 20.
@@ -530,8 +530,8 @@ namespace TalbeVio.Farm.Block.ObjectModel.Pastoral
                 Budget.LeachOut[NutrientEnum.N].Value = 2;
             }
 
-            // Returns the cumulative DCD leaching saving from the last month run.
-            return dcdSaved;
+            // Returns the cumulative DCD leaching saving.
+            return cldeu;
         }
 
         protected override void ApplyNitrogenFixation()
