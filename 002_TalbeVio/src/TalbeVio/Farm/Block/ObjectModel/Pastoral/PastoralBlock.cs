@@ -1089,7 +1089,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Pastoral
             FarmManager.Budget.WetlandBudget.NitrogenLoad += n2 * this.Block.Area_ha;
 
             otherValuesReport.AddValue("ArtificialWetlandEfficiency", "Artifical wetland: Efficiency (%)", (drainageRemoval * 100).Round());
-            otherValuesReport.AddValue("ArtificialWetlandRemoved", "Artifical wetland: N removed (kg N/ha/yr)", (drainageRemoval * 100).Round());
+            otherValuesReport.AddValue("ArtificialWetlandRemoved", "Artifical wetland: N removed (kg N/ha/yr)", n3.Round());
 
             string comment = "Nutrient budget does not include any inputs or outputs of nutrients from drainage or runoff entering or leaving the artifical wetland area.  The amount of N lost to the atmosphere is shown in the output report for this block, and is included in the total N lost from wetlands shown in the N report";
             this.AddComment(comment);
@@ -1302,8 +1302,8 @@ namespace TalbeVio.Farm.Block.ObjectModel.Pastoral
                 {
                     scalingFactor = maintenanceK / effluentReport.PotassiumMaintenance.FertiliserRequiredP;
                 }
-                double nitrogenConcentration = m.EffluentNutrients.ListOfNutrients.Get(NutrientEnum.P).Value;
-                double phosphorusConcentration = m.EffluentNutrients.ListOfNutrients.Get(NutrientEnum.K).Value;
+                double nitrogenConcentration = m.EffluentNutrients.ListOfNutrients.Get(NutrientEnum.N).Value;
+                double phosphorusConcentration = m.EffluentNutrients.ListOfNutrients.Get(NutrientEnum.P).Value;
                 effluentReport.PotassiumMaintenance.CorrespondingRate.Nitrogen = (nitrogenConcentration * scalingFactor).Round();
                 effluentReport.PotassiumMaintenance.CorrespondingRate.Phosphorus = (phosphorusConcentration * scalingFactor).Round();
                 effluentReport.PotassiumMaintenance.MaintenanceRateP = maintenanceP.Round();
