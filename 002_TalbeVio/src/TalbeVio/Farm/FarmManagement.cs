@@ -1248,7 +1248,7 @@ namespace TalbeVio.Farm
                 {
                     throw new TalbeVioInvalidDataException(string.Format("Farm-grown supplements have been fed on the block but no monthly distribution has been for enterprise {0}", enterprise));
                 }
-                if (result > 0 && result < 0.99 && result > 1.01)
+                if (result > 0 && (result < 0.99 || result > 1.01))
                 {
                     throw new TalbeVioInvalidDataException(string.Format("The distribution for farm-grown supplements does not add up to 100% for for enterprise {0}", enterprise));
                 }   
