@@ -969,7 +969,7 @@ namespace TalbeVio.Farm.Effluent
 
                 if (blockOfLand.EffluentApplied.PigImported)
                 {
-                    _areaOfImportedPigLiquids += blockOfLand.Area * effluentArea / 100;
+                    _areaOfImportedPigLiquids += blockOfLand.Area * effluentArea;
                 }
 
                 // Liquid area counts a block once even when it gets both dairy and wintering pad
