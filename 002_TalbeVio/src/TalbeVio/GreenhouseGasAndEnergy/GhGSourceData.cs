@@ -127,13 +127,16 @@ namespace TalbeVio.GreenhouseGasAndEnergy
     }
 
     /// <summary>
-    /// A shallow clone: the freshly created entries are replaced by the original's objects, so
-    /// changes made through either table show up in both.
+    /// A clone whose entries are new CO2EnergyData objects holding the original's CO2 and Energy
+    /// values, so changes made through one table do not show up in the other.
     /// </summary>
     public GhGSourceDataCO2EnergyData Clone()
     {
       var clone = new GhGSourceDataCO2EnergyData();
-      clone.Copy(this);
+      foreach (var item in this)
+      {
+        clone[item.Key] = new CO2EnergyData { CO2 = item.Value.CO2, Energy = item.Value.Energy };
+      }
       return clone;
     }
     #endregion Methods
