@@ -58,10 +58,9 @@ namespace TalbeVio.GreenhouseGasAndEnergy
             double fertOtherSpreadEnergy = 0.0;
             foreach (GhGSourceEnum source in System.Enum.GetValues(typeof(GhGSourceEnum)))
             {
-                // This repeats the line above. The other-fertiliser energy total is never reset
-                // here, so it keeps adding up across repeated runs.
+                // Every spread total is reset here, so repeated runs do not add up.
                 _fertSpreadCO2Fertiliser[source] = 0;
-                _fertSpreadCO2Fertiliser[source] = 0;
+                _fertSpreadEnergyFertiliserOther[source] = 0;
                 _fertSpreadCO2FertiliserOther[source] = 0;
                 _fertSpreadCO2Lime[source] = 0;
                 _fertSpreadCO2NFertiliser[source] = 0;
@@ -202,16 +201,15 @@ namespace TalbeVio.GreenhouseGasAndEnergy
             {
                 if (block.FertiliserManager.FertiliserApplication.NumberOfApplications > 0)
                 {
-                    // Unlike the nitrogen branch, there is no check for a zero average here. A
-                    // positive count with zero total weight makes Math.Pow return infinity, and 0
-                    // * infinity gives NaN in the totals.
+                    // As in the nitrogen branch, a zero average gives a zero mass coefficient,
+                    // because Math.Pow of zero with a negative exponent is infinity.
                     averageWeight = block.FertiliserManager.FertiliserApplication.TotalWeight / block.FertiliserManager.FertiliserApplication.NumberOfApplications;
 
                     //Default: This default value is based on the work by the Fert Research: 2008-Expert-greenhouse-gas-emissions-of-fertilisers.
                     //Table 10: with the mass and slope of the fully loaded aircraft 
                     const double KG_KMT = 0.0398;
                     const double b = -0.163;
-                    coef_mass = KG_KMT * Math.Pow(averageWeight, b);
+                    coef_mass = averageWeight > 0 ? KG_KMT * Math.Pow(averageWeight, b) : 0;
 
                     // The running value was zeroed at the top of this method, so adding to it here
                     // gives the same result as assigning.
@@ -231,15 +229,15 @@ namespace TalbeVio.GreenhouseGasAndEnergy
             {
                 if (block.FertiliserManager.LimeApplication.NumberOfApplications > 0)
                 {
-                    // As in the other-fertiliser branch, there is no guard for zero total weight,
-                    // so the same NaN can arise.
+                    // As in the other-fertiliser branch, a zero average gives a zero mass
+                    // coefficient.
                     averageWeight = block.FertiliserManager.LimeApplication.TotalWeight / block.FertiliserManager.LimeApplication.NumberOfApplications;
 
                     //Default: This default value is based on the work by the Fert Research: 2008-Expert-greenhouse-gas-emissions-of-fertilisers.
                     //Table 10: with the mass and slope of the fully loaded aircraft 
                     const double KG_KMT = 0.0398d;
                     const double b = -0.163d;
-                    coef_mass = KG_KMT * Math.Pow(averageWeight, b);
+                    coef_mass = averageWeight > 0 ? KG_KMT * Math.Pow(averageWeight, b) : 0;
 
                     limeSpreadCO2 = limeSpreadCO2 + block.FertiliserManager.LimeApplication.TotalWeight * coef_mass * block.FertiliserManager.LimeApplication.NumberOfApplications * _farmManager.GreenHouseGasEmissionFactors.AviationCO2;
                     limeSpreadEnergy = limeSpreadEnergy + block.FertiliserManager.LimeApplication.TotalWeight * coef_mass * _farmManager.GreenHouseGasEmissionFactors.AviationEnergy;
