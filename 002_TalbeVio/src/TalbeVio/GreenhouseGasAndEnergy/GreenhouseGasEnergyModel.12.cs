@@ -109,14 +109,14 @@ namespace TalbeVio.GreenhouseGasAndEnergy
             // Fodder Crops
             if (_farmManager.AreaOfFodderCrops > 0)
             {
-                // Each fodder crop block adds the whole farm's fodder crop area, weighted by that
-                // block's own source shares. The area is not the block's own.
+                // Each fodder crop block adds its own area, weighted by that block's own source
+                // shares.
                 foreach (var blockFCon in _farmManager.Blocks.OfType<FodderCropBlock>())
                 {
                     foreach (var ghgSource in (GhGSourceEnum[])Enum.GetValues(typeof(GhGSourceEnum)))
                     {
-                        _plasticCO2[ghgSource] = _plasticCO2[ghgSource] + _farmManager.GreenHouseGasEmissionFactors.PlasticDairyCO2 * 8.9 * _farmManager.AreaOfFodderCrops * blockFCon.GreenhouseGasEmissions.Source[ghgSource];
-                        _plasticEnergy[ghgSource] = _plasticEnergy[ghgSource] + _farmManager.GreenHouseGasEmissionFactors.PlasticDairyEnergy * 8.9 * _farmManager.AreaOfFodderCrops * blockFCon.GreenhouseGasEmissions.Source[ghgSource];
+                        _plasticCO2[ghgSource] = _plasticCO2[ghgSource] + _farmManager.GreenHouseGasEmissionFactors.PlasticDairyCO2 * 8.9 * blockFCon.Area * blockFCon.GreenhouseGasEmissions.Source[ghgSource];
+                        _plasticEnergy[ghgSource] = _plasticEnergy[ghgSource] + _farmManager.GreenHouseGasEmissionFactors.PlasticDairyEnergy * 8.9 * blockFCon.Area * blockFCon.GreenhouseGasEmissions.Source[ghgSource];
                     }
                 }
             }
