@@ -396,12 +396,6 @@ namespace TalbeVio.GreenhouseGasAndEnergy
 
             if ( _useFuel )
             {
-                foreach ( LivestockEnterprise enterprise in _farmManager.Enterprises )
-                {
-                    fuelAnimalTransportCO2 = enterprise.GreenhouseGasEmissions.FuelTransportBrought.CO2 * _farmManager.FuelOnFarmAnimals / 100;
-                    fuelAnimalTransportEnergy = enterprise.GreenhouseGasEmissions.FuelTransportBrought.Energy * _farmManager.FuelOnFarmAnimals / 100;
-                }
-
                 foreach ( GhGSourceEnum ghgTypeEnum in Enum.GetValues( typeof( GhGSourceEnum ) ) )
                 {
                     if ( _fuelCO2[ ghgTypeEnum ] > 0 )
@@ -419,6 +413,7 @@ namespace TalbeVio.GreenhouseGasAndEnergy
                         fuelAnimalWinteroff = _fuelAnimalTransportWinteroffCO2[ ghgTypeEnum ] * _farmManager.FuelOnFarmAnimals / 100;
                         // Staff travel is taken only from the Dairy source.
                         fuelStaffTravelCO2 = ghgTypeEnum == GhGSourceEnum.Dairy ? _fuelAnimalTransportDairyRepCO2 * _farmManager.FuelOnFarmAnimals / 100 : 0;
+                        fuelAnimalTransportCO2 = _farmManager.Enterprises.Where( p => GreenhouseGasEnergyHelper.EnterpriseToGhGSource( p ) == ghgTypeEnum ).Sum( p => p.GreenhouseGasEmissions.FuelTransportBrought.CO2 ) * _farmManager.FuelOnFarmAnimals / 100;
 
                         fuelCO2 -= ( fuelMake + fuelSupplements + fuelNitrogen + fuelFertiliser + fuelLime + fuelOther + fuelAnimalTransportCO2 + fuelStaffTravelCO2 + fuelAnimalWinteroff );
 
@@ -434,6 +429,7 @@ namespace TalbeVio.GreenhouseGasAndEnergy
                         fuelLime = _fertSpreadEnergyLime[ ghgTypeEnum ] * _farmManager.FuelOnFarmLime / 100;
                         fuelOther = _fertSpreadEnergyFertiliserOther[ ghgTypeEnum ] * _farmManager.FuelOnFarmOrganic / 100;
                         fuelStaffTravelEnergy = ghgTypeEnum == GhGSourceEnum.Dairy ? _fuelAnimalTransportDairyRepEnergy * _farmManager.FuelOnFarmAnimals / 100 : 0;
+                        fuelAnimalTransportEnergy = _farmManager.Enterprises.Where( p => GreenhouseGasEnergyHelper.EnterpriseToGhGSource( p ) == ghgTypeEnum ).Sum( p => p.GreenhouseGasEmissions.FuelTransportBrought.Energy ) * _farmManager.FuelOnFarmAnimals / 100;
                         fuelAnimalWinteroff = _fuelAnimalTransportWinteroffEnergy[ ghgTypeEnum ] * _farmManager.FuelOnFarmAnimals / 100;
 
                         fuelEnergy -= ( fuelMake + fuelSupplements + fuelNitrogen + fuelFertiliser + fuelLime + fuelOther + fuelAnimalTransportEnergy + fuelStaffTravelEnergy + fuelAnimalWinteroff );
