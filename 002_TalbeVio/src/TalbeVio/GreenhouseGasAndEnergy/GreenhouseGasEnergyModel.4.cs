@@ -203,12 +203,14 @@ namespace TalbeVio.GreenhouseGasAndEnergy
                   scenarioGreenhouseGasReport.Emissions.ChemicalSprays +
                   scenarioGreenhouseGasReport.Emissions.ChemicalOther +
                   scenarioGreenhouseGasReport.Emissions.Regrassing + scenarioGreenhouseGasReport.Emissions.Other)).Round();
-            // This is assigned from the three group totals as they stand after all the
-            // accumulation above. It must stay after the methane, N2O and Emissions.Total steps,
-            // or it will pick up stale values.
+            // This is assigned from the methane total, the per-source N2O fields (CO2-equivalent,
+            // unlike N20Total) and Emissions.Total as they stand after all the accumulation above.
+            // It must stay after the methane, N2O and Emissions.Total steps, or it will pick up
+            // stale values.
             scenarioGreenhouseGasReport.Total =
-                scenarioGreenhouseGasReport.MethaneTotal + scenarioGreenhouseGasReport.N20Total +
-                scenarioGreenhouseGasReport.Emissions.Total;
+                scenarioGreenhouseGasReport.MethaneTotal + scenarioGreenhouseGasReport.N20EmissionsExcreta +
+                scenarioGreenhouseGasReport.N20EmissionsEffluent + scenarioGreenhouseGasReport.N20EmissionsFert +
+                scenarioGreenhouseGasReport.N20EmissionsInDirect + scenarioGreenhouseGasReport.Emissions.Total;
 
 
            // These updates run last, after the report has been filled in. Their effect on the
