@@ -659,14 +659,14 @@ namespace TalbeVio.GreenhouseGasAndEnergy
                     double milkingHeads = _farmManager.Enterprises.OfType<TalbeVio.Enterprise.Dairy.DairyEnterprise>().FirstOrDefault().NumberMilkers;
                     // If Dairy has no chemical CO2 yet, the default milking use of 3.5 per milker
                     // is charged in full. Otherwise only the gap between that default and the
-                    // estimated use is charged. That estimate counts acids twice.
+                    // estimated use is charged. That estimate counts acids once.
                     if (Utils.IsZero(_chemicalOtherCO2[source]))
                     {
                         ghgMilkingEffort = 3.5 * milkingHeads;
                     }
                     else
                     {
-                        double gulUsage = acids + acids + otherChemicals * ent.GreenhouseGasEmissions.Emissions;
+                        double gulUsage = acids + otherChemicals * ent.GreenhouseGasEmissions.Emissions;
                         if (gulUsage < 3.5 * milkingHeads)
                         {
                             ghgMilkingEffort = 3.5 * milkingHeads - gulUsage;
