@@ -76,21 +76,24 @@ namespace TalbeVio.GreenhouseGasAndEnergy
                     //fed on a structure
                     var suppStructure = _farmManager.Scenario.Management.ListOfSupplementManagementRules.OfType<FeedSupplementOnStructureRuleType>().Where(p => p.SupplementID == rule.Supplement.ID).First();
                     int enterpriseId = 0;
-                    // enterpriseId stays 0 when there are no structure stock rules, so the First
-                    // call below needs an enterprise with Id 0. When stock rules do exist, First
-                    // throws unless one matches the structure.
+                    // enterpriseId stays 0 when there are no structure stock rules, or when none
+                    // matches the structure. No enterprise is then charged for this supplement.
                     if (_farmManager.Scenario.Management.ListOfStockManagementRules.OfType<StructureStockManagementRuleType>().IsNotEmpty())
                     {
-                        var structure = _farmManager.Scenario.Management.ListOfStockManagementRules.OfType<StructureStockManagementRuleType>().Where(p => p.StructureID == suppStructure.StructureID).First();
-                        enterpriseId = structure.EnterpriseID;
+                        var structure = _farmManager.Scenario.Management.ListOfStockManagementRules.OfType<StructureStockManagementRuleType>().Where(p => p.StructureID == suppStructure.StructureID).FirstOrDefault();
+                        enterpriseId = structure != null ? structure.EnterpriseID : 0;
                     }
                     // Only in-shed, feed pad and wintering pad structures add to an enterprise.
                     // Supplements on other structures add nothing anywhere.
                     if ((suppStructure.Structure is InShedFeedingSystemType) || (suppStructure.Structure is FeedPadStructureType) || (suppStructure.Structure is WinteringPadStructureType)) //assuming that only the in shed systems are applicable
                     {
                         //associated to an enterprise
-                        _farmManager.Enterprises.First(p => p.Id == enterpriseId).GreenhouseGasEmissions.SupplementsImported.CO2 += co2;
-                        _farmManager.Enterprises.First(p => p.Id == enterpriseId).GreenhouseGasEmissions.SupplementsImported.Energy += energy;
+                        var enterprise = _farmManager.Enterprises.FirstOrDefault(p => p.Id == enterpriseId);
+                        if (enterprise != null)
+                        {
+                            enterprise.GreenhouseGasEmissions.SupplementsImported.CO2 += co2;
+                            enterprise.GreenhouseGasEmissions.SupplementsImported.Energy += energy;
+                        }
                     }
                 }
                 else  //fed on blocks
@@ -147,6 +150,7 @@ namespace TalbeVio.GreenhouseGasAndEnergy
                                             }
                                             foreach (var block in _farmManager.Blocks)
                                             {
+                                                if (block.IsSupplementApplicable() && _farmManager.Supplements.IsFedOnBlock(block, suppBlock))
                                                 {
                                                     foreach (var ent in block.EnterpriseManager)
                                                     {
@@ -154,9 +158,8 @@ namespace TalbeVio.GreenhouseGasAndEnergy
                                                         // of its pasture each enterprise eats. Example: a 20
                                                         // ha block of 100 ha total, with an enterprise
                                                         // eating 50%, gives 0.2 * 0.5 = 10% of the
-                                                        // supplement's CO2 and energy. This loop covers
-                                                        // every block, not just those where IsFedOnBlock
-                                                        // held, so other blocks also take a share.
+                                                        // supplement's CO2 and energy. Only the blocks
+                                                        // counted in area take a share.
                                                         percent = (block.Area / area) * ent.PercentageOfPastureConsumed / 100.0;
                                                         ent.Enterprise.GreenhouseGasEmissions.SupplementsImported.CO2 += co2 * percent;
                                                         ent.Enterprise.GreenhouseGasEmissions.SupplementsImported.Energy += energy * percent;
