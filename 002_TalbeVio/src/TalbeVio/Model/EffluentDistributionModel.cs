@@ -160,8 +160,8 @@ namespace TalbeVio.Model
         }
 
         /// <summary>
-        /// Each month's share is its nitrogen over the total. If the total is zero, the division
-        /// gives NaN or infinity rather than zero.
+        /// Each month's share is its nitrogen over the total. If the total is zero, every share is
+        /// zero.
         /// </summary>
         private MonthDataDouble GetEffluentProportion(
             EnterpriseOnStructure onStructure, double totalEffluentNitrogenDeposited)
@@ -171,7 +171,7 @@ namespace TalbeVio.Model
             {
                 double amount = onStructure.EffluentDepositedOverMonth[month][NutrientEnum.N].Value;
 
-                results[month] = amount / totalEffluentNitrogenDeposited;
+                results[month] = totalEffluentNitrogenDeposited != 0d ? amount / totalEffluentNitrogenDeposited : 0d;
             }
             return results;
         }
