@@ -23,6 +23,7 @@ namespace TalbeVio.Model
         private double _digestFeedPad;
         private double _digestWinterPad;
         private double _digestFodderCrop;
+        private readonly Dictionary<int, double[]> _digestStructuresByEnterprise = new Dictionary<int, double[]>();
         private readonly InterBlockModel _interBlockModel;
         private readonly FarmManagement _analysis;
         private string _errorMessage = string.Empty;
@@ -134,6 +135,8 @@ namespace TalbeVio.Model
                                        (enterprise.SupplementConsumed.OnWinteringPad.Imported.DryMatter +
                                         enterprise.SupplementConsumed.OnWinteringPad.FromBlocks.DryMatter + cut);
                 }
+
+                _digestStructuresByEnterprise[enterprise.Id] = new[] { _digestMilkShed, _digestFeedPad, _digestWinterPad };
             }
 
 
@@ -162,6 +165,9 @@ namespace TalbeVio.Model
                 // imported and left-over supplement dry matter.
                 double digestSuppIn = enterprise.SupplementsAddedWeightDigested; 
                 _digestFodderCrop = enterprise.CropWeightDigested;
+                _digestMilkShed = _digestStructuresByEnterprise[enterprise.Id][0];
+                _digestFeedPad = _digestStructuresByEnterprise[enterprise.Id][1];
+                _digestWinterPad = _digestStructuresByEnterprise[enterprise.Id][2];
 
                 foreach (MonthEnum month in MonthEnumEnumerator.GetValues())
                 {
