@@ -933,10 +933,10 @@ namespace TalbeVio.Model
 
                         foodStoredMonthly = enterprise.SupplementConsumed.OnBlocks.FromStorage.Monthly[month].MetabolizableEnergy;
 
-                        // Stored monthly ME is subtracted twice here, because foodStored already
-                        // includes it.
+                        // Stored monthly ME is subtracted once here, through foodStored, which
+                        // already includes it.
                         requirementLessFeed[month] = enterprise.MEIntake.Requirements[month] - foodFeedpad - foodWinpad
-                                                     - foodCrops - foodMilkShed - foodImported - foodStored - foodStoredMonthly;
+                                                     - foodCrops - foodMilkShed - foodImported - foodStored;
  
                         requirementLessFeed[month] = Math.Max(0, requirementLessFeed[month]); // ensure that it is positive...
 
@@ -1085,10 +1085,9 @@ namespace TalbeVio.Model
                                         requirementLessFeed[month]/enterprise.SupplementConsumed.OnBlocks.FromBlocks.MetabolizableEnergy;
                                 }
 
-                                // This total weights the timings by the monthly requirement, not
-                                // by the supplement ME, so it is not on the same scale as the
-                                // amount tested in the stop condition.
-                                surplusSup = surplusSup + enterprise.MEIntake.Requirements[month]*
+                                // This total weights the timings by the supplement ME, so it is
+                                // on the same scale as the amount tested in the stop condition.
+                                surplusSup = surplusSup + enterprise.SupplementConsumed.OnBlocks.FromBlocks.MetabolizableEnergy*
                                              feedTimingBlockFarmGrown[month];
                             }
 
@@ -1099,11 +1098,11 @@ namespace TalbeVio.Model
                         feedTimingSum = 0;
                         foreach (var month in MonthEnumEnumerator.GetValues())
                         {
-                            // This clears every month in which the enterprise grazes blocks, so
-                            // the result of the iterative spread survives only in months off
-                            // blocks. Where all grazed months are cleared, the sum falls to zero
+                            // This clears every month in which the enterprise does not graze
+                            // blocks, so the result of the iterative spread survives only in
+                            // grazed months. Where those all come to zero, the sum falls to zero
                             // and the surplus spread takes over.
-                            if (monthBlockGrazed[month])
+                            if (!monthBlockGrazed[month])
                                 feedTimingBlockFarmGrown[month] = 0;
                             feedTimingSum = feedTimingSum + feedTimingBlockFarmGrown[month];
                         }
