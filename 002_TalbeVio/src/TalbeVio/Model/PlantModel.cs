@@ -439,9 +439,9 @@ namespace TalbeVio.Model
                         curY = 1 - Math.Exp(-0.077 * nutrientValue);
                         break;
                     case NutrientEnum.S:
-                        // The branch tests the block's own soil TotalS, but the formula reads
-                        // soilTests.TotalS, which can be a different test set.
-                        if (block.Soil.Tests.TotalS > 0)
+                        // The branch and the formula both read soilTests.TotalS, which can be a
+                        // different test set from the block's own soil tests.
+                        if (soilTests.TotalS > 0)
                         {
                             curY = (1 - Math.Exp(-0.003583 * soilTests.TotalS - 0.06 * nutrientValue));
                         }
