@@ -364,13 +364,13 @@ namespace TalbeVio.Model
             }
 
             // The inhibitor reduces vo itself, so the reduced vo is also used for the ammonium
-            // start amount and for nSaveVolat.
+            // start amount.
             if (aRDCDLeach > 0)
             {
                 inhibition = 0.2 * aRDCDLeach / 100;
-                vo *= (1 - inhibition);
                 nSaveVolat = urinePerMonth * vo * inhibition;
                 nUrineVolat = urinePerMonth * vo * (1 - inhibition);
+                vo *= (1 - inhibition);
             }
             else
             {
@@ -704,6 +704,7 @@ namespace TalbeVio.Model
                 if (nfin <= 0)
                 {
                     nfin = 0;
+                    nLeach = 0;
                 }
                 else
                 {
@@ -847,13 +848,13 @@ namespace TalbeVio.Model
         private double GetProportionLeaching(double porevol, 
             double porvolRoots, double nPV1c, double nPV2c, double nPV3c)
         {
-            // The branches use increasing thresholds: roots zone, third, then first point
+            // The branches use increasing thresholds: roots zone, second, then first point
             // variable; below the first nothing leaches.
             if (porevol > porvolRoots)
             {
                 return 1;
             }
-            else if (porevol > nPV3c)
+            else if (porevol > nPV2c)
             {
                 return _rNL2 + ((porevol - nPV2c) / (nPV3c - nPV2c)) * (1 - _rNL2);
             }
