@@ -114,6 +114,7 @@ namespace TalbeVio.Model
 
             //Get size of drain area & nitrogen re-circulated
             double areaTotalDrainArea = 0.0;
+            double temperatureArea = 0.0;
 
             //Base Flow (Monthly)
             foreach (BaseBlock block in farmManager.Blocks)
@@ -132,6 +133,7 @@ namespace TalbeVio.Model
                         {
                             temperatureTotal[month] += block.Climate.MonthlyTemperature[month] * block.Area;
                         }
+                        temperatureArea += block.Area;
 	                }
 
                     areaTotalDrainArea += block.Area;
@@ -218,7 +220,7 @@ namespace TalbeVio.Model
             }
 
 	        //Take an average for nitrogen in etc for the entire catchment.
-            temperatureTotal.Divide(areaTotalDrainArea);	
+            temperatureTotal.Divide(temperatureArea > 0.0 ? temperatureArea : areaTotalDrainArea);	
 	        topographySlope			/= catchmentArea;
 	        potassiumSaturation		/= catchmentArea;
             drainedAreaProportion   /= catchmentArea;
@@ -285,7 +287,7 @@ namespace TalbeVio.Model
 
 	        //HAVE TO DIVIDE THIS BY 2 BECAUSE THE WATERSHED WIDTH IS HALF THE PERIPHERY
 	        double wettedWidth		= wetlandCatchmentArea / 2.0;	
-            double teatadAquidelValue = _aquitardSoil[wetland.CatchmentAquitardDepth];
+            double teatadAquidelValue = _aquitardSoil[GetAquitardDepth(wetland.CatchmentAquitardDepth)];
 	        // Dividing by 365000 covers 365 days and a factor of 1000, turning the summed drainage
 	        // into a daily figure on the same scale as the per-day terms below.
 	        double aquitardHydraulicConductivity	= phi * drainRunoff / 365000.0 * wettedWidth / hydroConductivity;
@@ -308,7 +310,7 @@ namespace TalbeVio.Model
                 // When the first estimate exceeds the aquitard value, it is recomputed with a
                 // square-root form, and the flux and lateral storage start from that state
                 // instead.
-                aquitardHydraulicConductivity = Math.Sqrt(phi * drainRunoff / 365.0 * wettedWidth * teatadAquidelValue / hydroConductivity);
+                aquitardHydraulicConductivity = Math.Sqrt(phi * drainRunoff / 365000.0 * wettedWidth * teatadAquidelValue / hydroConductivity);
                 saturatedVerticalFluxFromCatchment = wettedWidth * (1.0 - (teatadAquidelValue / aquitardHydraulicConductivity));
                 waterFlowLateralDrainageRate_A = teatadAquidelValue * wetlandCatchmentArea * (wettedWidth + saturatedVerticalFluxFromCatchment) / 2.0;
             }
