@@ -39,7 +39,8 @@ namespace TalbeVio.Reports.Document.Xps.Helpers
             tbValue.HorizontalAlignment = HorizontalAlignment.Left;
             grid.Children.Add(tbValue);
 
-            // Sub-values go in an extra row spanning column 0 only, in a 500/100 wide inner grid,
+            // Sub-values go in an extra row spanning both columns, in an inner grid whose name column
+            // takes the remaining width beside a 100 wide value column,
             // indented 10 so each nesting level shifts right.
             if (otherValue.SubValues.Any())
             {
@@ -51,7 +52,8 @@ namespace TalbeVio.Reports.Document.Xps.Helpers
                 subValuesGrid.Margin = new Thickness(10,0,0,10);
                 subValuesGrid.SetValue(Grid.RowProperty, grid.RowDefinitions.IndexOf(rowSubValues));
                 subValuesGrid.SetValue(Grid.ColumnProperty, 0);
-                subValuesGrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(500)});
+                subValuesGrid.SetValue(Grid.ColumnSpanProperty, 2);
+                subValuesGrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(1, GridUnitType.Star)});
                 subValuesGrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(100) });
 
                 foreach (KeyNameValueReportType subValue in otherValue.SubValues)
