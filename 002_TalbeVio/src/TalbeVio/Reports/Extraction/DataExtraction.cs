@@ -86,12 +86,12 @@ namespace TalbeVio.Reports.Extraction
     }
 
     /// <summary>
-    /// double.ToString uses the current culture, so a culture with a comma decimal separator loses
-    /// that separator in the removal step below.
+    /// double values are written with the invariant culture, so the decimal separator is a point
+    /// and survives the removal step below.
     /// </summary>
     protected virtual StringBuilder Append(StringBuilder builder, double item)
     {
-      return Append(builder, item.ToString());
+      return Append(builder, item.ToString(System.Globalization.CultureInfo.InvariantCulture));
     }
     protected virtual StringBuilder Append(StringBuilder builder, string item)
     {
