@@ -71,6 +71,7 @@ namespace TalbeVio.Reports
             // The stream is left open because BitmapImage reads from it after EndInit.
             var newStream = new MemoryStream();
             chart.SaveImage(newStream, ChartImageFormat.Png);
+            newStream.Position = 0;
 
             var test = new Bitmap(newStream);
             // The JPEG is written after the PNG in the same stream; rewinding makes the image load
