@@ -307,12 +307,11 @@ namespace TalbeVio.Supplements
                     break;
             }
 
-            // The milkers of every dairy enterprise on the farm are used, not only the enterprise
-            // that owns this drench product.
+            // Only the milkers of the dairy enterprise that owns this drench product are used.
             foreach (LivestockEnterprise enterprise in farmManager.Enterprises)
             {
                 DairyEnterprise dairy = enterprise as DairyEnterprise;
-                if (dairy != null)
+                if (dairy != null && dairy.Id == item.EnterpriseID)
                 {
                     if (item.MgMaterial != MgSourceEnum.None)
                     {
