@@ -224,7 +224,7 @@ namespace TalbeVio.Supplements
                 // this scaled copy.
                 var supplementsProportioned = Attributes.CreateAttributesFactored( proportionBlock, utilisation, enterpriseOnBlock );
                 AddEnterpriseDryMatter( enterpriseOnBlock.Enterprise, supplementsProportioned );
-                AllocateSupplementAttributes( enterpriseOnBlock.Enterprise, supplementsProportioned, percentagePastureConsumed, utilisation );
+                AllocateSupplementAttributes( enterpriseOnBlock.Enterprise, supplementsProportioned, proportionBlock, utilisation );
                 OnStoreAgainstBlock( enterpriseOnBlock, supplementsProportioned );
             }
         }
