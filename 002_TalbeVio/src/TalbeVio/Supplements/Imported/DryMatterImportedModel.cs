@@ -22,8 +22,7 @@ namespace TalbeVio.Supplements.Imported
                 return 0D;
             }
 
-            // The fodder value is summed over all rules, but the denominator is only the latest
-            // rule's energy.
+            // The fodder value and the denominator are both summed over all rules.
             return _fodderMetabolic / _metabolicEnergy;
         }
 
@@ -97,7 +96,7 @@ namespace TalbeVio.Supplements.Imported
 
         private void AddCurrentSupplementMetabolicEnergyFodderValues()
         {
-            _metabolicEnergy = Attributes.MetabolicEnergy;
+            _metabolicEnergy += Attributes.MetabolicEnergy;
             if (Rule.Supplement.CategoryGeneralType == SupplementGeneralTypeEnum.HaySilage ||
                 Rule.Supplement.CategoryGeneralType == SupplementGeneralTypeEnum.Other)
             {
