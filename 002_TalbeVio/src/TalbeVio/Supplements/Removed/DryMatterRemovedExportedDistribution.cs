@@ -34,8 +34,9 @@ namespace TalbeVio.Supplements.Removed
             {
                 // Get the block
                 var thisBlock = FarmManager.Blocks.Single(p => p.Block.ID == (Rule as HarvestSupplementRuleType).BlockID);
-                // Each matching removal rule adds the full amount made again.
+                // The full amount made is added once, however many removal rules match.
                 thisBlock.DryMatterExported += (Attributes as SupplementRemovedAttributes).DryMatterMade;
+                break;
             }
         }
     }
