@@ -163,9 +163,8 @@ namespace TalbeVio.Supplements.Removed
 
     protected override double GetMetabolicEnergy(double dryMatter)
     {
-      // Applies the storage loss again on top of the already reduced dry matter passed in by
-      // CreateAttributes.
-      return base.GetMetabolicEnergy(dryMatter) * (1 - GetStorageLoss());
+      // The dry matter passed in by CreateAttributes already has the storage loss removed.
+      return base.GetMetabolicEnergy(dryMatter);
     }
 
     protected override double GetStorageLoss()
