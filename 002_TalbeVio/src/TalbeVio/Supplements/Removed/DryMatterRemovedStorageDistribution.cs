@@ -28,9 +28,9 @@ namespace TalbeVio.Supplements.Removed
             var attributes = GetRemovedAttributes();
             var harvestRule = GetHarvestedRule();
 
-            // Every matching move-to-storage rule adds the same dry matter again, so two rules for
-            // one supplement double the block total.
-            foreach(var rule in removed)
+            // The dry matter is added to the block once when at least one move-to-storage rule
+            // matches the supplement.
+            if (removed.Any())
             {
                 // Single throws unless exactly one block has the harvest rule's block ID.
                 var block = FarmManager.Blocks.Single(p => p.Block.ID == harvestRule.BlockID);
