@@ -485,7 +485,7 @@ namespace TalbeVio.Supplements
                         foreach (var block in FarmManager.GetBlocksOnFarm(BlockTypeEnum.Pastoral))
                         {
                             totalUnutilisation +=
-                                SetSupplementAddedAndGetUnUtilised(block, nutrient, amountOfNutrient / _areaCovered, (amountOfNutrient - storageLoss) * block.Area / _areaCovered,
+                                SetSupplementAddedAndGetUnUtilised(block, nutrient, amountOfNutrient / _areaCovered, amountOfNutrient * block.Area / _areaCovered,
                                 suppUtilisationManage, feedSupplementOnBlocksRuleType.Utilisation);
                         }
                     }
