@@ -54,7 +54,7 @@ namespace TalbeVio.Farm.Block.Fertiliser
            // The forms in this group share a 0.25 fraction, e.g. 5 kg of P other / 0.25 gives 20
            // kg product.
            kg_product += ((analysis.PAnalysis.P_Other_Conc)+ (analysis.NAnalysis.N_OtherNH4_Conc) +
-                             (analysis.NAnalysis.N_NO3_Conc) + (analysis.NAnalysis.N_NO3_Conc))/0.25;
+                             (analysis.NAnalysis.N_NO3_Conc) + (analysis.NAnalysis.N_Mixed_Conc))/0.25;
 
            // Sulphate S adds product only when no P is present.
            if (Nutrients[NutrientEnum.P].Value == 0)
