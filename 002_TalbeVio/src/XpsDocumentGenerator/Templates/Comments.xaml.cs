@@ -78,6 +78,7 @@ namespace XpsDocumentGenerator.Templates
             // The comment is rendered into a throwaway grid only to get its height.
             Grid dummyGrid = new Grid();
             CommentHelper.RenderComment(dummyGrid, comment);
+            dummyGrid.Measure(new Size(double.PositiveInfinity, double.PositiveInfinity));
             double heightmargin = dummyGrid.DesiredSize.Height + ReportHelper.BodyVerticalMargin;
             // 700 is the usable page height; the grid must stay under it after this comment plus
             // the body margin.
