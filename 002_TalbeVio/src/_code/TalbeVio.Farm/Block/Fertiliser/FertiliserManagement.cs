@@ -469,7 +469,10 @@ namespace TalbeVio.Farm.Block.Fertiliser
             AddOrReplaceModel(model);
             model.CalculateNutrients();
 
-            model.AddApplication(OtherApplication, month);
+            if (_isInAssessmentPeriod)
+            {
+                model.AddApplication(OtherApplication, month);
+            }
 
             return model;
         }
