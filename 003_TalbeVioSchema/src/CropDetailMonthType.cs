@@ -36,15 +36,14 @@ namespace TalbeVio.Schema {
         public void ValidateCropDetails(IErrorContainer errorHandler, ErrorValueDictionary errorKeys) {
             if (ManagementOption != CropManagementEnum.Cropsown) {
                 Crop.ValidateDataWhenNoCropSequenceNumber(this, errorHandler, errorKeys);
+            }
+            if(ManagementOption != CropManagementEnum.Defoliation) {
+                if (CropDefoliationGrazing.HasData()) {
+                    SchemaValidationHelper.AddError(errorHandler, errorKeys, "CropDefoliationGrazing.DataInvalid", string.Format("Data has been entered into Crop defoliation for Crop detail with ID {0} on month {1} but the management option set is {2}.  It should be {3}", ID, Month, ManagementOption, CropManagementEnum.Defoliation));
+                }
             } else {
-                if(ManagementOption != CropManagementEnum.Defoliation) {
-                    if (CropDefoliationGrazing.HasData()) {
-                        SchemaValidationHelper.AddError(errorHandler, errorKeys, "CropDefoliationGrazing.DataInvalid", string.Format("Data has been entered into Crop defoliation for Crop detail with ID {0} on month {1} but the management option set is {2}.  It should be {3}", ID, Month, ManagementOption, CropManagementEnum.Defoliation));
-                    }
-                } else {
-                    if (ManagementOption == CropManagementEnum.Cropsown && Crop.CropSeqNumber != CropSeqNumEnum.Grazed && Crop.AnimalGrazingPasture.HasData()) {
-                        SchemaValidationHelper.AddError(errorHandler, errorKeys, "AnimalGrazingPasture.DataInvalid", string.Format("Data has been entered into Animal grazing for Crop detail with ID {0} on month {1} but the crop sequence set is {2}.  It should be {3}", ID, Month, Crop.CropSeqNumber, CropSeqNumEnum.Grazed));
-                    }
+                if (ManagementOption == CropManagementEnum.Cropsown && Crop.CropSeqNumber != CropSeqNumEnum.Grazed && Crop.AnimalGrazingPasture.HasData()) {
+                    SchemaValidationHelper.AddError(errorHandler, errorKeys, "AnimalGrazingPasture.DataInvalid", string.Format("Data has been entered into Animal grazing for Crop detail with ID {0} on month {1} but the crop sequence set is {2}.  It should be {3}", ID, Month, Crop.CropSeqNumber, CropSeqNumEnum.Grazed));
                 }
             }
         }
