@@ -455,9 +455,9 @@ namespace TalbeVio.Schema
             {
                 ageInMonths = maxAgeInMonths;
             }
-            else if (ageInMonths < 0)
+            else if (ageInMonths < 1)
             {
-                ageInMonths = 0;
+                ageInMonths = 1;
             }
             return AccomodateSexFactorForWeight(stockClass, ageInMonths);
         }
@@ -718,7 +718,7 @@ namespace TalbeVio.Schema
                     milkingSolids = Convert.ToInt32((double)this.AnnualMilkSolidsYield_kgyr / averageMonthlyStock);
                 }
             }
-            else if (this.SpecificationMethod == SpecificationMethodEnum.DairyPeakCowNumbers)
+            else if (this.SpecificationMethod == SpecificationMethodEnum.DairyPeakCowNumbers && this.PeakCowNumbers.Amount > 0)
             {
                 milkingSolids = Convert.ToInt32((double)this.AnnualMilkSolidsYield_kgyr / (double)this.PeakCowNumbers.Amount);
             }
