@@ -77,7 +77,9 @@ namespace TalbeVio.Schema
         [ValidationRequiredAttribute]
         public void ValidateStockReconciliationHasNumbers(OverseerAnalysisTypeScenario scenario, IErrorContainer errorHandler, ErrorValueDictionary errorKeys)
         {
-            var farmRef = scenario.Resources.ListOfEnterprises.OfType<DairyEnterpriseType>().Single();
+            var farmRef = scenario.Resources.ListOfEnterprises.OfType<DairyEnterpriseType>().FirstOrDefault();
+            if (farmRef == null)
+                return;
 
             if (farmRef.SpecificationMethod == SpecificationMethodEnum.DairyPeakCowNumbers)
             {
