@@ -777,7 +777,7 @@ namespace TalbeVio.Schema {
         #region Validation
         [ValidationRequired]
         public void ValidateWinteringPadUsage(IErrorContainer errorHandler, ErrorValueDictionary errorKeys) {
-            if (TimeApronSpecified && TimeApron < 1 || TimeApron > 15) {
+            if (TimeApronSpecified && TimeApron != 0 && (TimeApron < 1 || TimeApron > 15)) {
                 SchemaValidationHelper.AddError(errorHandler, errorKeys, "WinteringPadStructreType.TimeOnConcrete", "Time spent on concrete feeding apron must be between 1 and 15 hours");
             }else if (TimeApronSpecified && TimeApron == 0) {
                 if (ManureApron != ManureRemovalMethodEnum.Undefined) {
