@@ -47,8 +47,9 @@ namespace TalbeVio.Schema.IO
          XmlReaderSettings settings = new XmlReaderSettings();
 
          settings.ValidationType = ValidationType.Schema;
-         settings.ValidationFlags |= System.Xml.Schema.XmlSchemaValidationFlags.ProcessInlineSchema;
-         settings.ValidationFlags |= System.Xml.Schema.XmlSchemaValidationFlags.ProcessSchemaLocation;
+         settings.ValidationFlags &= ~System.Xml.Schema.XmlSchemaValidationFlags.ProcessInlineSchema;
+         settings.ValidationFlags &= ~System.Xml.Schema.XmlSchemaValidationFlags.ProcessSchemaLocation;
+         settings.XmlResolver = null;
          settings.ValidationFlags |= System.Xml.Schema.XmlSchemaValidationFlags.ReportValidationWarnings;
          settings.ValidationEventHandler += new ValidationEventHandler(ValidationEventHandler);
 
