@@ -83,19 +83,19 @@ namespace TalbeVio.Schema
             switch (property)
             {
                 case NutrientNTypeEnum.DAP:
-                    this.n_DAP_ConcField += value;
+                    N_DAP_Conc += value;
                     break;
                 case NutrientNTypeEnum.Mixed:
                     N_Mixed_Conc += value;
                     break;
                 case NutrientNTypeEnum.NO3:
-                    this.n_NO3_ConcField += value;
+                    N_NO3_Conc += value;
                     break;
                 case NutrientNTypeEnum.OtherNH4:
-                    this.n_OtherNH4_ConcField += value;
+                    N_OtherNH4_Conc += value;
                     break;
                 case NutrientNTypeEnum.Urea:
-                    this.n_Urea_ConcField += value;
+                    N_Urea_Conc += value;
                     break;
                 default:
                     break;
