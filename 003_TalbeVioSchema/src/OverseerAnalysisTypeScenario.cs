@@ -99,8 +99,9 @@ namespace TalbeVio.Schema {
             if (block.IsAnimalsOnBlockRequired() && !IsProportionalGrazingRequiredOnBlocks()) {
                 var animals = block.GetAnimalsOnBlock();
                 var sumOfConsumptionOnBlock = animals.Sum(p => p.PercenBlockPastureProd);
-                // This is an exact floating-point comparison, so the shares must add to exactly
-                // 100.
+                sumOfConsumptionOnBlock = DoubleHelper.Round(sumOfConsumptionOnBlock, 5);
+                // The sum is rounded to 5 places before comparing, so the shares must add to 100
+                // at that precision.
                 if (sumOfConsumptionOnBlock != 100) {
                     if (animals.IsNotEmpty<AnimalOnBlockType>()) {
                         SchemaValidationHelper.AddError(errorHandler, errorKeys, "OverseerAnalysisTypeScenario.PastureEatenSum", "The sum of the pasture consumed must be equal to 100% for all animals grazing on the block");
