@@ -1257,6 +1257,19 @@ namespace TalbeVio.Schema
         }
         
         /// <summary>
+        /// Paired with Acids by name, so the serializer writes Acids only when this flag is set.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool AcidsSpecified {
+            get {
+                return this.acidsFieldSpecified;
+            }
+            set {
+                this.acidsFieldSpecified = value;
+            }
+        }
+        
+        /// <summary>
         /// The XML attribute is AnimalRemedies, from the property name, although the field is
         /// called remediesField.
         /// </summary>
