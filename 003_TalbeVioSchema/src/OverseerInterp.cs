@@ -125,7 +125,7 @@ namespace TalbeVio.Schema {
         
         private bool additionalPhosphorusDressingField;
         
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified, Namespace="overseer.org.nz")]
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public bool AdditionalPhosphorusDressing {
             get {
                 return this.additionalPhosphorusDressingField;
@@ -135,7 +135,7 @@ namespace TalbeVio.Schema {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified, Namespace="overseer.org.nz")]
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public int RateOfChange_kgPha {
             get {
                 return this.rateOfChange_kgPhaField;
@@ -145,7 +145,7 @@ namespace TalbeVio.Schema {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified, Namespace="overseer.org.nz")]
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public int Amount_kgPha {
             get {
                 return this.amount_kgPhaField;
@@ -162,7 +162,7 @@ namespace TalbeVio.Schema {
         
         private RelativeYieldReportingOptions relativeYieldField;
         
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified, Namespace="overseer.org.nz")]
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public RelativeYieldReportingOptions RelativeYieldReportOptions {
             get {
                 if ((this.relativeYieldField == null)) {
@@ -186,7 +186,7 @@ namespace TalbeVio.Schema {
         
         private RelativeYieldMaintenanceApplicationType maintenanceAppliedField;
         
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified, Namespace="overseer.org.nz")]
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public RelativeYieldMaintenanceApplicationType MaintenanceApplication {
             get {
                 if ((this.maintenanceAppliedField == null)) {
