@@ -974,7 +974,7 @@ namespace TalbeVio.Schema
     public void ValidateFeeding(OverseerAnalysisTypeScenario scenario, IErrorContainer errorHandler, ErrorValueDictionary errorKeys)
     {
         // We need to make sure that either enterprise or blocks are specified
-        if (EnterpriseID > 0 || (BlockCategory == SuppBlockCategoryEnum.Animals && EnterpriseID == 0))
+        if ((EnterpriseID > 0 && (BlockCategory == SuppBlockCategoryEnum.Animals || !BlockCategorySpecified)) || (BlockCategory == SuppBlockCategoryEnum.Animals && EnterpriseID == 0))
         {
             // we are looking at feeding onto a specific enterprise
             if (scenario.Management.ListOfSupplementManagementRules.OfType<SupplementTimingRuleType>().Where(p => p.SupplementID == SupplementID).IsEmpty())
