@@ -393,6 +393,16 @@ namespace TalbeVio.Schema {
             }
         }
         
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool TypeOfDryMatterSpecified {
+            get {
+                return this.removedSupplementTypeFieldSpecified;
+            }
+            set {
+                this.removedSupplementTypeFieldSpecified = value;
+            }
+        }
+        
         [System.Xml.Serialization.XmlAttributeAttribute()]
         public PastureTypeEnum PastureType {
             get {
