@@ -332,6 +332,16 @@ namespace TalbeVio.Schema
                 this.topologyFieldSpecified = value;
             }
         }
+        
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool TopographySpecified {
+            get {
+                return this.topologyFieldSpecified;
+            }
+            set {
+                this.topologyFieldSpecified = value;
+            }
+        }
     }
     
     /// <summary>
@@ -831,6 +841,16 @@ namespace TalbeVio.Schema
         
         [System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool LimeSpreadingSpecifiedSpecified {
+            get {
+                return this.limeSpreadingFieldSpecified;
+            }
+            set {
+                this.limeSpreadingFieldSpecified = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool LimeSpreadingSpecified {
             get {
                 return this.limeSpreadingFieldSpecified;
             }
