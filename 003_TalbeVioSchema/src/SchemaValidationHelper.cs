@@ -151,7 +151,8 @@ namespace TalbeVio.Schema
 				{
 					var list = (IEnumerable)p.GetValue(parent, null);
 
-					// A null list would throw here, because only single values are null-checked.
+					// A null list is skipped, since it holds no items to validate.
+					if (list != null)
 					foreach (var i in list)
 					{
 						ValidateProperty(p, i, scenario, errorHandler, errorkeys);
@@ -172,7 +173,7 @@ namespace TalbeVio.Schema
 
 		private static bool IsList(Type enumerable)
 		{
-			foreach (Type interfaceType in enumerable.GetInterfaces())
+			foreach (Type interfaceType in enumerable.GetInterfaces().Concat(new[] { enumerable }))
 			{
 				if (interfaceType.IsGenericType &&
 					interfaceType.GetGenericTypeDefinition() == typeof(IList<>))
