@@ -646,7 +646,7 @@ namespace TalbeVio.Schema
         public IEnumerable<T> GetRuleSet<T>(OverseerAnalysisTypeScenario scenario) where T : SupplementAmountRuleType
         {
             IEnumerable<T> list = scenario.Management.ListOfSupplementManagementRules
-                .Where(record => record.GetType().IsAssignableFrom(typeof(T)))
+                .Where(record => typeof(T).IsAssignableFrom(record.GetType()))
                 .Cast<T>();
             
             list = list.Where(p => p.SupplementID == this.ID);
