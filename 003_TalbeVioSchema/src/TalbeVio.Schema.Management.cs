@@ -253,7 +253,13 @@ namespace TalbeVio.Schema
         [ValidationRequired]
         public virtual void ValidateUsageWhenAnimalOffFarm(OverseerAnalysisTypeScenario scenario, IErrorContainer errorHandler, ErrorValueDictionary errorKeys)
         {
-            var enterprise = scenario.Resources.ListOfEnterprises.Single(d => d.ID == EnterpriseID);
+            var enterprise = scenario.Resources.ListOfEnterprises.SingleOrDefault(d => d.ID == EnterpriseID);
+            if (enterprise == null)
+            {
+                SchemaValidationHelper.AddError(errorHandler, errorKeys, "StructureStockManagementRuleType.MissingEnterprise",
+                    String.Format("The enterprise supplied [{0}] for this stock management rule is missing from the schema", EnterpriseID));
+                return;
+            }
             var months = GetMonthsUsed();
             var monthsOffFarm = new List<MonthEnum>();
             var monthsOver100Allocated = new List<MonthEnum>();
