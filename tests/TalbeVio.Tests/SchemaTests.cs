@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using TalbeVio.Schema;
@@ -60,6 +61,25 @@ namespace TalbeVio.Tests
             var xml = FarmDocument().Replace("ID=\"50\" EnterpriseID=\"20\"", "ID=\"50\" EnterpriseID=\"99\"");
             var error = Assert.Throws<InvalidDataException>(() => Load(xml));
             Assert.Contains("99", error.Message);
+        }
+
+        class Errors : IErrorContainer
+        {
+            public readonly List<string> Keys = new List<string>();
+            public void AddKeyMapping(string key, string keyMapping, string defaultMessage) { }
+            public string GetDefaultMessage(string key) { return string.Empty; }
+            public string GetKeyMapping(string key) { return string.Empty; }
+            public void AddError(string key, string errorMessage, ErrorTypeEnum type) { Keys.Add(key); }
+            public bool IsValid { get { return Keys.Count == 0; } }
+        }
+
+        [Fact]
+        public void HerdOfZeroPeakCowsIsReportedNotThrown()
+        {
+            var scenario = Load(FarmDocument().Replace("Amount=\"280\"", "Amount=\"0\"")).Analysis.ListOfScenarios.Single();
+            var errors = new Errors();
+            SchemaValidationHelper.Validate(scenario, scenario, errors, null);
+            Assert.Contains("DairyEnterpriseType.MilkingSolids", errors.Keys);
         }
 
         [Fact]
