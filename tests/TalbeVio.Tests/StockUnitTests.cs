@@ -35,10 +35,10 @@ namespace TalbeVio.Tests
         /// Runs the stock units work (Job.EvalulateStockUnits without its signed output) and
         /// returns the farm it worked on.
         /// </summary>
-        static FarmManagement Run(string filter, out StockUnitReportType report)
+        static FarmManagement Run(string filter, out StockUnitReportType report, string xml = null)
         {
             TalbeVioRequest request = null;
-            OverseerSchemaIO.DeSerialise(FarmWithSheep(), ref request);
+            OverseerSchemaIO.DeSerialise(xml ?? FarmWithSheep(), ref request);
             var result = new ComputationalResult();
             var consultant = new OverseerConsultant(request.Analysis, result);
             consultant.CalculateEnterpriseMetabolicAndStockUnits(filter);
@@ -91,6 +91,24 @@ namespace TalbeVio.Tests
             Assert.Equal(0, dairy.MEIntake.Requirements[MonthEnum.June]);
             Assert.True(dairy.MERequirementsWinterOff[MonthEnum.June] > 0);
             Assert.True(dairy.MEIntake.Requirements[MonthEnum.October] > dairy.MEIntake.Requirements[MonthEnum.July]);
+        }
+
+        [Fact]
+        public void FlockGrazedOffTakesItsEnergyNeedOffTheFarm()
+        {
+            // The whole flock is away in June and half of it in July.
+            var xml = FarmWithSheep().Replace("</ListOfStockManagementRules>",
+                "  <StockManagementRule xsi:type=\"o:WinterGrazingOffRuleType\" ID=\"51\" EnterpriseID=\"21\"><ListOfWinterGrazingOffMonths>"
+                + "<WinterGrazingOffMonth Month=\"June\" PercentOfAnimals=\"100\" HoursPerDayGrazing=\"24\" />"
+                + "<WinterGrazingOffMonth Month=\"July\" PercentOfAnimals=\"50\" HoursPerDayGrazing=\"24\" />"
+                + "</ListOfWinterGrazingOffMonths></StockManagementRule>\n          </ListOfStockManagementRules>");
+            StockUnitReportType report;
+            LivestockEnterprise sheep = Run(null, out report, xml).Enterprises.Single(p => p.Id == SheepId);
+
+            Assert.Equal(0, sheep.MEIntake.Requirements[MonthEnum.June]);
+            Assert.True(sheep.MERequirementsWinterOff[MonthEnum.June] > 0);
+            // With half the flock away, as much energy is eaten off the farm as on it.
+            Assert.Equal(sheep.MEIntake.Requirements[MonthEnum.July], sheep.MERequirementsWinterOff[MonthEnum.July], 3);
         }
     }
 }
