@@ -56,7 +56,7 @@ namespace TalbeVio.Reports.Extraction {
                 // December is the last column, so it is written without a trailing separator.
                 // Single throws an exception if a month is missing or appears twice.
                 if (month == MonthEnum.December) {
-                    sb.Append(report.DryMatterConsumed.Single(p => p.Month == month).Number);
+                    sb.Append(report.DryMatterConsumed.Single(p => p.Month == month).Number.ToString(System.Globalization.CultureInfo.InvariantCulture));
 
                 } else {
                     this.Append(sb, report.DryMatterConsumed.Single(p => p.Month == month).Number);
