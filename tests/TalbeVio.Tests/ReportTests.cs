@@ -114,5 +114,28 @@ namespace TalbeVio.Tests
             Assert.Equal("To many reports specified", message);
             Assert.Null(DocumentReportProvider.Create(string.Empty));
         }
+
+        [Fact]
+        public void EffluentReportSetsTheSprayedPotassiumAgainstTheBlocksMaintenanceRate()
+        {
+            TalbeVioRequest request = null;
+            OverseerSchemaIO.DeSerialise(FarmDocument()
+                .Replace("<Management>", "<Management><FarmDairyEffluentSystem EffluentDisposal=\"Spray from sump\" LiquidEffluentDisposal=\"Spray regularly\" />")
+                .Replace("<ListOfAnimalTypes>", "<BlockEffluentApplication LiquidEffluentFromDairy=\"true\" ApplicationDepth=\"12-24 mm\" /><ListOfAnimalTypes>"), ref request);
+            var result = new ComputationalResult();
+            var consultant = new OverseerConsultant(request.Analysis, result);
+            consultant.PreCalculate();
+            Assert.Empty(result.Messages);
+            consultant.Calculate();
+
+            var scenario = request.Analysis.ListOfScenarios.Single();
+            var effluent = scenario.ListOfScenarioReports.OfType<ScenarioEffluentReportType>().Single();
+            var maintenanceK = scenario.Resources.ListOfBlocks.Single().ListOfReports.OfType<BlockMaintenanceNutrientBudgetReportType>().Single()
+                .EffluentNutrients.ListOfNutrients.Single(n => n.Nutrient == NutrientEnum.K).Value;
+            // The one 100 ha block takes all the effluent: its kg of K over the block's maintenance rate
+            // is the area the effluent could keep in K.
+            Assert.True(effluent.Achievement100kgK > 0);
+            Assert.Equal(effluent.Achievement100kgK * 100 / maintenanceK, effluent.AchievementMaintenanceK, 6);
+        }
     }
 }
