@@ -41,6 +41,31 @@ namespace TalbeVio.Tests
         }
 
         [Fact]
+        public void DfmParserReadsCollectionsAndTextNamingObjectAndWritesThemBack()
+        {
+            var lines = new[]
+            {
+                "object Farm: FarmDataV6",
+                "  CaseName = 'Old object store'",
+                "  Notes = 'inherited block'",
+                "  Blocks = <",
+                "    item",
+                "      Area = 5",
+                "    end>",
+                "end",
+            };
+            var parser = new DfmParser(string.Join("\n", lines));
+            parser.ReadData();
+
+            Assert.Equal("'Old object store'", parser.Nodes.Single(n => n.PropertyName == "CaseName").PropertyValue);
+            Assert.Equal("Farm.Blocks.item1.Area", parser.Nodes.Single(n => n.PropertyName == "Area").Key);
+            var file = Path.GetTempFileName();
+            parser.SaveFile(file);
+            Assert.Equal(lines, File.ReadAllLines(file));
+            File.Delete(file);
+        }
+
+        [Fact]
         public void AnimalExtractionWritesARowOfTheHerdsMonthlyRequirementsForTheFarm()
         {
             TalbeVioRequest request = null;
