@@ -56,7 +56,7 @@ namespace XpsDocumentGenerator.Templates
             return new Dictionary<string, double>()
             {
                 {"CO2 emissions",_scenarioGreenhouseGasReport.Emissions.Total},
-                {"N2O emissions",_scenarioGreenhouseGasReport.N20Total},
+                {"N2O emissions",_scenarioGreenhouseGasReport.N20EmissionsExcreta + _scenarioGreenhouseGasReport.N20EmissionsEffluent + _scenarioGreenhouseGasReport.N20EmissionsFert + _scenarioGreenhouseGasReport.N20EmissionsInDirect},
                 {"Methane",_scenarioGreenhouseGasReport.MethaneTotal}               
             };
         }
