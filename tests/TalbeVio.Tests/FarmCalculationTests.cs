@@ -114,5 +114,30 @@ namespace TalbeVio.Tests
             Assert.Contains(result.Messages.Messages, m => m.ToString().Contains("Sum of block areas must be less than or equal to the total farm area"));
             Assert.Empty(result.Block.ListOfReports);
         }
+
+        // A natural wetland fed by the milking platform, with no aquitard depth given.
+        const string Wetland = "</ListOfNutrientProducts><ListOfNaturalWetlands><Wetland ID=\"80\" EffectiveArea=\"1\" Condition=\"Good\" CatchmentArea=\"50\" "
+            + "CatchmentConvergence=\"LessThan10Pc\"><ListOfBlocks><Item BlockID=\"10\" Value=\"100\" /></ListOfBlocks></Wetland></ListOfNaturalWetlands>";
+
+        static System.Collections.Generic.List<ScenarioReportType> ScenarioReports(string xml)
+        {
+            TalbeVioRequest request = null;
+            OverseerSchemaIO.DeSerialise(xml, ref request);
+            var result = new ComputationalResult();
+            var consultant = new OverseerConsultant(request.Analysis, result);
+            consultant.PreCalculate();
+            if (result.Messages.Count == 0)
+                consultant.Calculate();
+            Assert.True(result.Success && result.Messages.Count == 0, result.ToString());
+            return request.Analysis.ListOfScenarios.Single().ListOfScenarioReports;
+        }
+
+        [Fact]
+        public void WetlandWithoutAquitardDepthRemovesNitrogen()
+        {
+            var nitrogen = ScenarioReports(Farm().Replace("</ListOfNutrientProducts>", Wetland)).OfType<ScenarioNitrogenReportType>().Single();
+            Assert.True(nitrogen.Wetlands > 0, nitrogen.Wetlands.ToString());
+        }
+
     }
 }
