@@ -139,5 +139,16 @@ namespace TalbeVio.Tests
             Assert.True(nitrogen.Wetlands > 0, nitrogen.Wetlands.ToString());
         }
 
+        [Fact]
+        public void GreenhouseGasTotalCountsNitrousOxideAsCO2Equivalent()
+        {
+            var reports = ScenarioReports(Farm());
+            var ghg = reports.OfType<ScenarioGreenhouseGasReportType>().Single();
+            double nitrousOxide = ghg.N20EmissionsExcreta + ghg.N20EmissionsEffluent + ghg.N20EmissionsFert + ghg.N20EmissionsInDirect;
+            Assert.Equal(ghg.MethaneTotal + nitrousOxide + ghg.Emissions.Total, ghg.Total, 6);
+            // N20Total stays in kg N/ha, as the nitrogen report shows it.
+            Assert.Equal(ghg.N20Total, reports.OfType<AnalysisNitrogenReportType>().Single().N2OEmissions.Value);
+            Assert.True(ghg.N20Total < 30, ghg.N20Total.ToString());
+        }
     }
 }
