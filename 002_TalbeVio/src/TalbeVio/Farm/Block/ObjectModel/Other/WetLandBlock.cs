@@ -131,9 +131,8 @@ namespace TalbeVio.Farm.Block.ObjectModel.Other
                 }
             }
 
-            // This reads the P LeachOut value, which this loop never sets, so it is whatever the
-            // budget held beforehand.
-            this.Budget.PhosphorusSoilLoss = this.Budget.LeachOut[NutrientEnum.P].Value;
+            // Soil P loss is the P runoff set in the loop above.
+            this.Budget.PhosphorusSoilLoss = this.Budget.WaterRunOff[NutrientEnum.P].Value;
             // A wetland takes no fertiliser or effluent, so these P losses are zero.
             this.Budget.PhosphorusFertiliserLoss = 0;
             this.Budget.PhosphorusEffluentLoss = 0;
