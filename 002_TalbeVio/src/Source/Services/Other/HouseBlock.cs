@@ -167,7 +167,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Other
                 Budget.SepticExport[nutrient].Value += Budget.EffluentExport[nutrient].Value * Area;
             }
 
-            Budget.PhosphorusSoilLoss = Budget.LeachOut[NutrientEnum.P].Value;
+            Budget.PhosphorusSoilLoss = Budget.WaterRunOff[NutrientEnum.P].Value;
             Budget.PhosphorusFertiliserLoss = 0;
             Budget.PhosphorusEffluentLoss = 0;
             FinaliseBudget();
