@@ -150,5 +150,16 @@ namespace TalbeVio.Tests
             Assert.Equal(ghg.N20Total, reports.OfType<AnalysisNitrogenReportType>().Single().N2OEmissions.Value);
             Assert.True(ghg.N20Total < 30, ghg.N20Total.ToString());
         }
+
+        [Fact]
+        public void CropSownAtTheStartOfTheRotationAndEndingUptakeIsCalculated()
+        {
+            // Wheat sown in May of the year before the assessment year, the second month the rotation holds, with
+            // its uptake ended in December.
+            var rotation = CropRotation.Replace("Year=\"1\" YearIndex=\"0\"", "Year=\"2\" YearIndex=\"1\"")
+                .Replace("Month=\"January\" ManagementOption=\"Crop harvest\"", "Month=\"December\" ManagementOption=\"End uptake\"");
+            var wheat = CalculateWithoutMessages(Farm().Replace("</ListOfBlocks>", CropBlock).Replace("</Management>", rotation));
+            Assert.True(wheat.NitrogenLost > 0);
+        }
     }
 }
