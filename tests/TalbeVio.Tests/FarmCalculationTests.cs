@@ -161,5 +161,19 @@ namespace TalbeVio.Tests
             var wheat = CalculateWithoutMessages(Farm().Replace("</ListOfBlocks>", CropBlock).Replace("</Management>", rotation));
             Assert.True(wheat.NitrogenLost > 0);
         }
+
+        [Fact]
+        public void ImportedDairyEffluentVolatilisesNoPhosphorusOrPotassium()
+        {
+            const string effluent = "<NutrientProduct xsi:type=\"o:OrganicFertiliserType\" ID=\"32\" Name=\"Imported effluent\" OtherType=\"Imported dairy effluent\" EffForm=\"Liquids\">"
+                + "<NutrientAnalysis><ListOfNutrients><NutrientItem Nutrient=\"N\" Value=\"1500\" /><NutrientItem Nutrient=\"P\" Value=\"200\" /><NutrientItem Nutrient=\"K\" Value=\"1500\" />"
+                + "</ListOfNutrients></NutrientAnalysis></NutrientProduct></ListOfNutrientProducts>";
+            const string onBlock = "<FertiliserApplicationRule ID=\"42\" BlockID=\"10\" ResourceID=\"32\"><ListOfFertAppMonths><FertAppMonth Month=\"October\" /></ListOfFertAppMonths>"
+                + "</FertiliserApplicationRule></ListOfFertiliserApplicationManagementRules>";
+            var farm = CalculateWithoutMessages(Farm().Replace("</ListOfNutrientProducts>", effluent).Replace("</ListOfFertiliserApplicationManagementRules>", onBlock));
+            var volatilised = farm.Block.ListOfReports.OfType<BlockNutrientBudgetReportType>().Single().Report.NutrientsRemoved.Atmospheric.VolatisationOther.ListOfNutrients;
+            Assert.Equal(0, volatilised.Get(NutrientEnum.P).Value);
+            Assert.Equal(0, volatilised.Get(NutrientEnum.K).Value);
+        }
     }
 }
