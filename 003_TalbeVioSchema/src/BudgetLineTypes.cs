@@ -543,7 +543,7 @@ namespace TalbeVio.Schema
         private NutrientBudgetLineType liquidField;
         private NutrientBudgetLineType solidField;
         private NutrientBudgetLineType septicField;
-        private NutrientBudgetLineType importedLiquidield;
+        private NutrientBudgetLineType importedLiquidField;
         private NutrientBudgetLineType importedSolidsField;
 
         [XmlElement(Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
@@ -593,13 +593,13 @@ namespace TalbeVio.Schema
         {
             get
             {
-                if ((this.importedLiquidield == null))
+                if ((this.importedLiquidField == null))
                 {
-                    this.importedLiquidield = new NutrientBudgetLineType();
+                    this.importedLiquidField = new NutrientBudgetLineType();
                 }
-                return this.importedLiquidield;
+                return this.importedLiquidField;
             }
-            set { this.importedLiquidield = value; }
+            set { this.importedLiquidField = value; }
         }
 
         [XmlElement(Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]

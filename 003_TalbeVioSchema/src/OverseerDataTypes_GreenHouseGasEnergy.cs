@@ -241,7 +241,7 @@ namespace TalbeVio.Schema
         /// The only nested element in this class. It follows the same lazy-create and
         /// null-clears-flag rule as the footprint sections.
         /// </summary>
-        private GHGFootprintTractorPoweredImplementType trackerPoweredImplements;
+        private GHGFootprintTractorPoweredImplementType tractorPoweredImplementsField;
         
         private bool tractorPoweredImplementsFieldSpecified;
         
@@ -601,15 +601,15 @@ namespace TalbeVio.Schema
             // Returns a new empty implements object when none was set, and leaves
             // TractorPoweredImplementsSpecified false.
             get {
-                if ((this.trackerPoweredImplements == null)) {
-                    this.trackerPoweredImplements = new GHGFootprintTractorPoweredImplementType();
+                if ((this.tractorPoweredImplementsField == null)) {
+                    this.tractorPoweredImplementsField = new GHGFootprintTractorPoweredImplementType();
                 }
-                return this.trackerPoweredImplements;
+                return this.tractorPoweredImplementsField;
             }
             // Null clears the flag. Any object, even one with no counts set, causes the element to
             // be written.
             set {
-                this.trackerPoweredImplements = value;
+                this.tractorPoweredImplementsField = value;
                 this.tractorPoweredImplementsFieldSpecified = (value != null);
             }
         }
