@@ -48,14 +48,14 @@ namespace TalbeVio.Schema {
         /// cannot be known, so Merino is assumed.
         /// </summary>
         public bool HasMerinoMobs() {
-            var sheerEnterprises = Resources.ListOfEnterprises.OfType<SheepEnterpriseType>();
-            if (sheerEnterprises.Any() == false) {
+            var sheepEnterprises = Resources.ListOfEnterprises.OfType<SheepEnterpriseType>();
+            if (sheepEnterprises.Any() == false) {
                 return false;
             }
-            if (sheerEnterprises.Any(d => d.SpecificationMethod == SpecificationMethodEnum.MonthlyStockRec) == false) {
+            if (sheepEnterprises.Any(d => d.SpecificationMethod == SpecificationMethodEnum.MonthlyStockRec) == false) {
                 return true;
             }
-            foreach (var monthlyStockRec in sheerEnterprises.SelectMany(d => d.ListOfMonthlyStockRecs))
+            foreach (var monthlyStockRec in sheepEnterprises.SelectMany(d => d.ListOfMonthlyStockRecs))
             {
                 if (monthlyStockRec.Breed == SheepBreedEnum.Merino)
                 {
@@ -71,11 +71,11 @@ namespace TalbeVio.Schema {
         /// </summary>
         public bool HasOnlyMerinoSheepMobs()
         {
-            var sheerEnterprises = Resources.ListOfEnterprises.OfType<SheepEnterpriseType>();
-            if (sheerEnterprises.Any(d => d.SpecificationMethod == SpecificationMethodEnum.MonthlyStockRec) == false) {
+            var sheepEnterprises = Resources.ListOfEnterprises.OfType<SheepEnterpriseType>();
+            if (sheepEnterprises.Any(d => d.SpecificationMethod == SpecificationMethodEnum.MonthlyStockRec) == false) {
                 return false;
             }
-            var monthlyStockRecs = sheerEnterprises.SelectMany(d => d.ListOfMonthlyStockRecs);
+            var monthlyStockRecs = sheepEnterprises.SelectMany(d => d.ListOfMonthlyStockRecs);
             if (monthlyStockRecs.Any()) {
                 return monthlyStockRecs.All(d => d.Breed == SheepBreedEnum.Merino);
             }
