@@ -115,8 +115,8 @@ namespace TalbeVio.Schema.IO
 
                     if (rule is StructureStockManagementRuleType)
                     {
-                        StructureStockManagementRuleType hsRule = rule as StructureStockManagementRuleType;
-                        hsRule.Structure = ((scenario.Resources.ListOfStructures.Single(p => p.ID == hsRule.StructureID)));
+                        StructureStockManagementRuleType structureRule = rule as StructureStockManagementRuleType;
+                        structureRule.Structure = ((scenario.Resources.ListOfStructures.Single(p => p.ID == structureRule.StructureID)));
                     }
                 }
 
