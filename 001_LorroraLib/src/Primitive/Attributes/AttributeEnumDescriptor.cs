@@ -42,12 +42,12 @@ namespace Lorrora.Lib.Primitive.Attributes
       {
         return default(T);
       }
-      foreach (var enumType in Enum.GetValues(typeof(T)))
+      foreach (var enumValue in Enum.GetValues(typeof(T)))
       {
-        if (enumType.ToString().Equals(enumName, StringComparison.InvariantCultureIgnoreCase)
-          || HasAttributeMatch(GetAttributes(enumType), enumName))
+        if (enumValue.ToString().Equals(enumName, StringComparison.InvariantCultureIgnoreCase)
+          || HasAttributeMatch(GetAttributes(enumValue), enumName))
         {
-          return (T)enumType;
+          return (T)enumValue;
         }
       }
       // An unmatched name throws rather than returning a default; only a null name returns
