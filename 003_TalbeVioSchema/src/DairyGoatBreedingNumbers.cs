@@ -32,7 +32,7 @@ namespace TalbeVio.Schema
                 result = args.PreviousMonthNumbers;
             }
             // Rounded before truncating so a value like 99.9999 becomes 100, not 99.
-            return (int)DoubleHelper.Round(result);
+            return DoubleHelper.Round(result);
         }
     }
 }

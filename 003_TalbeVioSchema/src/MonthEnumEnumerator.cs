@@ -140,12 +140,12 @@ namespace TalbeVio.Schema
 
       public static MonthEnum Next(this MonthEnum month)
       {
-         return month == MonthEnum.December ? MonthEnum.January : ((MonthEnum)month + 1);
+         return month == MonthEnum.December ? MonthEnum.January : (month + 1);
       }
 
       public static MonthEnum Previous(this MonthEnum month)
       {
-         return month == MonthEnum.January ? MonthEnum.December : ((MonthEnum)month - 1);
+         return month == MonthEnum.January ? MonthEnum.December : (month - 1);
       }
 
       /// <summary>

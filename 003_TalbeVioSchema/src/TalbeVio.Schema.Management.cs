@@ -278,7 +278,7 @@ namespace TalbeVio.Schema
                 else
                 {
                     var enterpriseAllocation = EnterpriseAllocationHelper.CalculateAllocationOnMonth(
-                                                        (scenario as OverseerAnalysisTypeScenario), enterprise, monthEnum);
+                                                        scenario, enterprise, monthEnum);
                     var total = enterpriseAllocation.WinteringPadProportion + enterpriseAllocation.FeedPadProportion + enterpriseAllocation.WinterGrazingOffProportion;
                     if (total > 100)
                     {

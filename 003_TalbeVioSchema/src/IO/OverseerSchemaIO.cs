@@ -82,10 +82,10 @@ namespace TalbeVio.Schema.IO
                 //Resolve fertiliser nutrient product references
                 foreach (FertiliserApplicationRuleType rule in scenario.Management.ListOfFertiliserApplicationManagementRules)
                 {
-                    ((FertiliserApplicationRuleType)rule).NutrientProduct =
+                    rule.NutrientProduct =
                         scenario.Resources.ListOfNutrientProducts.Single(p => p.ID == rule.ResourceID);
 
-                    ((FertiliserApplicationRuleType)rule).Block = GetBlock(((FertiliserApplicationRuleType)rule).BlockID, scenario);
+                    rule.Block = GetBlock(rule.BlockID, scenario);
                 }
 
                 foreach (SupplementManagementRuleType rule in scenario.Management.ListOfSupplementManagementRules)
