@@ -30,8 +30,7 @@ namespace TalbeVio.Schema.IO
 
 		protected override XmlSerializationWriter CreateWriter()
 		{
-			var result = base.CreateWriter();
-			return result;
+			return base.CreateWriter();
 		}
 
 	}
