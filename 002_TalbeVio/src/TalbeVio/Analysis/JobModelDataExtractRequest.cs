@@ -57,7 +57,7 @@ namespace TalbeVio.Analysis
                 count++;
                 Console.WriteLine(string.Format("Processing {0} {1}/{2}", fInfo.Name, count, files.Count()));
 
-                var badFEile = new BadFileDataExtraction(inputFolder, fInfo.Name, count, _testRun);
+                var badFile = new BadFileDataExtraction(inputFolder, fInfo.Name, count, _testRun);
 
                 // Errors accumulate across steps, so they must be reset for each file; otherwise
                 // one failure would mark every later file as bad.
@@ -66,7 +66,7 @@ namespace TalbeVio.Analysis
                 var xmlInput = ReadFile(fInfo.FullName);
                 if (HasError())
                 {
-                    ExtractBadFile(badFEile, fInfo);
+                    ExtractBadFile(badFile, fInfo);
                     continue;
                 }
 
@@ -77,7 +77,7 @@ namespace TalbeVio.Analysis
                 var ret = engine.ConvertData(_developerKey, xmlInput, fInfo.FullName, out xmlOutput, out _errorMessages);
                 if (ret != 0)
                 {
-                    ExtractBadFile(badFEile, fInfo);
+                    ExtractBadFile(badFile, fInfo);
                     continue;
                 }
 
@@ -85,7 +85,7 @@ namespace TalbeVio.Analysis
                 var input = GetEngineRequest(xmlOutput);
                 if (HasError())
                 {
-                    ExtractBadFile(badFEile, fInfo);
+                    ExtractBadFile(badFile, fInfo);
                     continue;
                 }
 
@@ -97,7 +97,7 @@ namespace TalbeVio.Analysis
                     var consultant = CreateConsultant(input.Analysis);
                     if (HasError())
                     {
-                        ExtractBadFile(badFEile, fInfo);
+                        ExtractBadFile(badFile, fInfo);
                         // Only this scenario is skipped; the remaining scenarios of the same file
                         // are still tried.
                         continue;
@@ -124,7 +124,7 @@ namespace TalbeVio.Analysis
                     // reports before the failing step, and it also gets a bad-file line.
                     if (HasError())
                     {
-                        ExtractBadFile(badFEile, fInfo);
+                        ExtractBadFile(badFile, fInfo);
                     }
                 }
             }
