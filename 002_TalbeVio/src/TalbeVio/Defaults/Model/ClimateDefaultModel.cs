@@ -35,7 +35,7 @@ namespace TalbeVio.Defaults.Model
             // altitude, latitude and distance from the coast.
             try
             {
-                GeographicRegion samReg = GeographicFactory.Create(_request.Region, _request.NearestTown);
+                GeographicRegion region = GeographicFactory.Create(_request.Region, _request.NearestTown);
 
                 var locationInfo = new BlockClimateType()
                 {
@@ -44,7 +44,7 @@ namespace TalbeVio.Defaults.Model
                 };
 
                 // Slope is always set to flat, so these defaults do not depend on slope.
-                var climate = new ClimateData(locationInfo, samReg, _request.DistanceFromCoast_km, SlopeEnum.Flat);
+                var climate = new ClimateData(locationInfo, region, _request.DistanceFromCoast_km, SlopeEnum.Flat);
 
                 // Success is 0 on the normal path and 1 after a failure.
                 _request.Result.Success = 0;
