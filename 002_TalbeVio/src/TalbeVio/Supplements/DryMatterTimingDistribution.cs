@@ -111,9 +111,9 @@ namespace TalbeVio.Supplements
                     {
                         // Months without an entry in the rule are skipped; SingleOrDefault throws
                         // if a month appears twice.
-                        var suppPaddockned = supplementTimingRule.PastureSupplementMonth.SingleOrDefault(p => p.Month == month);
+                        var pastureSupplementMonth = supplementTimingRule.PastureSupplementMonth.SingleOrDefault(p => p.Month == month);
 
-                        if (suppPaddockned != null)
+                        if (pastureSupplementMonth != null)
                         {
                             var paddockUtilisation = Utilisation.GetPaddock(enterpriseOnBlock.Enterprise.UnderlyingType, utilisation);
 
@@ -121,7 +121,7 @@ namespace TalbeVio.Supplements
                             // month amount 50 gives 0.6 * 0.8 * 50 / 100 = 0.24 of the supplement
                             // weight.
                             percentageOfPastureCoverConsumed =
-                            percentageOfPastureConsumed * paddockUtilisation * suppPaddockned.Amount / 100.0;
+                            percentageOfPastureConsumed * paddockUtilisation * pastureSupplementMonth.Amount / 100.0;
 
                             // If the pasture cover consumed is zero, no one is here to eat the supplement. so do not allocation supplement
                             if (percentageOfPastureCoverConsumed > 0)
@@ -174,11 +174,11 @@ namespace TalbeVio.Supplements
         {
             // A month missing from the rule falls back to a default entry, presumably contributing
             // nothing.
-            var paddockned = supplementTimingRule.PastureSupplementMonth.Where(p => p.Month == month).SingleOrDefault() ?? new SupplementTimingRuleTypePastureSupplementMonth();
+            var pastureSupplementMonth = supplementTimingRule.PastureSupplementMonth.Where(p => p.Month == month).SingleOrDefault() ?? new SupplementTimingRuleTypePastureSupplementMonth();
 
             // The unused share is the part of the fed amount the paddock utilisation does not take
             // up.
-            var percentageOfPastureCoverUnUtilised = Utilisation.GetUnUtilisation(paddockUtilisation) * paddockned.Amount / 100.0;
+            var percentageOfPastureCoverUnUtilised = Utilisation.GetUnUtilisation(paddockUtilisation) * pastureSupplementMonth.Amount / 100.0;
 
             UnutilisedDryMatter[month] += dryMatter * percentageOfPastureCoverUnUtilised;
             UnutilisedMetabolicEnergy[month] += metabolicEnergy * percentageOfPastureCoverUnUtilised;
@@ -198,17 +198,17 @@ namespace TalbeVio.Supplements
 
             foreach (MonthEnum month in MonthEnumEnumerator.GetValues())
             {
-                var paddockned = supplementTimingRule.PastureSupplementMonth.SingleOrDefault(p => p.Month == month) ?? new SupplementTimingRuleTypePastureSupplementMonth();
+                var pastureSupplementMonth = supplementTimingRule.PastureSupplementMonth.SingleOrDefault(p => p.Month == month) ?? new SupplementTimingRuleTypePastureSupplementMonth();
 
                 // When feed goes straight to one group, pasture share does not apply; only the
                 // paddock utilisation and the month's amount are used.
-                percentageOfPastureCoverConsumed = paddockUtilisation * paddockned.Amount / 100.0;
+                percentageOfPastureCoverConsumed = paddockUtilisation * pastureSupplementMonth.Amount / 100.0;
 
                 if (supplementTimingRule.PastureSupplementMonth.Where(p => p.Month == month).IsNotEmpty() && percentageOfPastureCoverConsumed > 0)
                 {
                     // This adds up the fed fraction over the months, so it is later spread across
                     // the group's blocks as one total.
-                    percentageOfPastureConsumed += paddockned.Amount / 100.0;
+                    percentageOfPastureConsumed += pastureSupplementMonth.Amount / 100.0;
 
                     var suppCons = GetSupplementSource(GetSupplementTarget(enterprise));
                     suppCons.Monthly[month].DryMatter += weight * percentageOfPastureCoverConsumed;
