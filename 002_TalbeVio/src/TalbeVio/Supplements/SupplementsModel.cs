@@ -441,9 +441,9 @@ namespace TalbeVio.Supplements
             // May remap the category, for example Balage becomes Silage with the "Baleage" rule
             // name. Categories other than Hay, Balage and Silage come back with an empty rule name
             // and keep their category.
-            string rulaName = GetStoredSupplementDefaults(ref category);
+            string ruleName = GetStoredSupplementDefaults(ref category);
             
-            CompositeNutrient nutrients = _supplementDatabase.GetSupplementNutrients(category, rulaName);
+            CompositeNutrient nutrients = _supplementDatabase.GetSupplementNutrients(category, ruleName);
 
             foreach (NutrientEnum nutrient in Enum.GetValues(typeof(NutrientEnum)))
             {
