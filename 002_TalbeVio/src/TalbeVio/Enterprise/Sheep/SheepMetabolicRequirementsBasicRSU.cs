@@ -76,7 +76,7 @@ namespace TalbeVio.Enterprise.Sheep
     {
       var liveAndBreed = new LiveAndBreedWeight();
       double perHaPerUnit = 0;
-      double breedPerHapperUnit = 0;
+      double breedWeight = 0;
 
       foreach (EnterpriseOnBlock ent in enterprises)
       {
@@ -86,23 +86,23 @@ namespace TalbeVio.Enterprise.Sheep
         if (sheep != null && sheep.IsMerino)
         {
           perHaPerUnit = 9.5;
-          breedPerHapperUnit = 0.7;
+          breedWeight = 0.7;
         }
         else if (ent.Block.Topography == SlopeEnum.Steephill)
         {
           perHaPerUnit = 12.7;
-          breedPerHapperUnit = 0.5;
+          breedWeight = 0.5;
         }
         else
         {
           perHaPerUnit = 14.3;
-          breedPerHapperUnit = 0.3;
+          breedWeight = 0.3;
         }
 
         double prop = ent.PercentageOfPastureConsumed / 100;
         double ratio = perHaPerUnit / 0.52 * ent.Block.Area * prop;
         liveAndBreed.LiveWeight += ratio;
-        liveAndBreed.BreedWeight += ratio * breedPerHapperUnit;
+        liveAndBreed.BreedWeight += ratio * breedWeight;
         liveAndBreed.Area += ent.Block.Area * prop;
       }
 
