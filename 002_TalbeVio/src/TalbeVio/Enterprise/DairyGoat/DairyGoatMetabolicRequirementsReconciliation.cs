@@ -89,7 +89,7 @@ namespace TalbeVio.Enterprise.DairyGoat
                 }
 
                 var breed = record.Breed;
-                var isMixdInVal = record.ReproStatus == ReproStatusEnum.Lactating
+                var lactatingFemale = record.ReproStatus == ReproStatusEnum.Lactating
                                   || record.ReproStatus == ReproStatusEnum.Pregnant;
                 var isMixedAge = record.MixedAge;
                 var isBreeding = record.Breeding;
@@ -201,7 +201,7 @@ namespace TalbeVio.Enterprise.DairyGoat
                 parameters.Hkm = SlopeData.GetDefaultHorizontalK(_enterprise.AverageSlope);
                 parameters.IncludeLWG = true;
                 parameters.LiveWeightChange.Copy(perMonthWeightDifference);
-                parameters.LactatingFemale = isMixdInVal;
+                parameters.LactatingFemale = lactatingFemale;
                 parameters.LactationLength = lactationLength;
                 parameters.Meanbirthday = bdate;
                 parameters.MeanWeaningDay = weaningDay;
@@ -242,7 +242,7 @@ namespace TalbeVio.Enterprise.DairyGoat
                         _enterprise.MERequirementsWinterOff[key] += metabolic.MEmonth[key] * grazingOffNumbers[key];
                     }
 
-                    if ((isMixdInVal))
+                    if ((lactatingFemale))
                     {
                         // This builds up the ME eaten while lactating, weighted by head count; it
                         // is divided by total monthly requirements after the loop to give a ratio.
