@@ -97,15 +97,15 @@ namespace TalbeVio.Enterprise.DairyGoat
 
                 double reffrenceMatureWeight = _goatData.GetMaxRelativeWeight(record);
 
-                LiveStockWeight liveWeightMimic = new DairyGoatLiveStockWeight(record, reffrenceMatureWeight, GetWeightProportionAtAge) { MaxAge = _goatData.MatureWeightAge };
+                LiveStockWeight liveWeight = new DairyGoatLiveStockWeight(record, reffrenceMatureWeight, GetWeightProportionAtAge) { MaxAge = _goatData.MatureWeightAge };
 
-                var matureWeight = liveWeightMimic.MaxWeight;
+                var matureWeight = liveWeight.MaxWeight;
                 lactationLength = GetLatactionLength(bdate, weaningDay);
-                var weaningWeight = GetWeaningWeight(liveWeightMimic, record.Sex, lactationLength, _goatData.WeaningWeight_kg);
+                var weaningWeight = GetWeaningWeight(liveWeight, record.Sex, lactationLength, _goatData.WeaningWeight_kg);
 
                 #region Get Utilization Method Weight
 
-                int startAge = liveWeightMimic.GetLiveWeightStartAge(lactationLength);
+                int startAge = liveWeight.GetLiveWeightStartAge(lactationLength);
 
                 int age = startAge;
 
@@ -169,14 +169,14 @@ namespace TalbeVio.Enterprise.DairyGoat
                     }
                     else
                     {
-                        weightAtStartBirthing = liveWeightMimic.GetLiveStartWeight(startAge);
+                        weightAtStartBirthing = liveWeight.GetLiveStartWeight(startAge);
                     }
 
                     // The end weight is never allowed below the start weight, so the monthly
                     // changes worked out from it are never negative.
-                    var weightAtEndFinalisation = Math.Max(liveWeightMimic.GetLiveEndWeight(startAge, age, 48, sc => sc.CarcassWeight_kg / 0.5), weightAtStartBirthing);
+                    var weightAtEndFinalisation = Math.Max(liveWeight.GetLiveEndWeight(startAge, age, 48, sc => sc.CarcassWeight_kg / 0.5), weightAtStartBirthing);
 
-                    perMonthWeightDifference = liveWeightMimic.GetChangeInMonthlyWeights(startAge, age, startMonthIn.ToMonthEnum(),
+                    perMonthWeightDifference = liveWeight.GetChangeInMonthlyWeights(startAge, age, startMonthIn.ToMonthEnum(),
                                      julyToJunRangeOnly, weightAtEndFinalisation, weightAtStartBirthing);
                 }
 
