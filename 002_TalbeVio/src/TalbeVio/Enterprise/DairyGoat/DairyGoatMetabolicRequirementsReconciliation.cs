@@ -289,11 +289,11 @@ namespace TalbeVio.Enterprise.DairyGoat
             }
 
             #region Milk net energy
-            var stratigyMilk = _enterprise.GreenhouseGasEmissionFactors as DairyGoatGreenHouseGasEmissionFactors;
+            var emissionFactor = _enterprise.GreenhouseGasEmissionFactors as DairyGoatGreenHouseGasEmissionFactors;
             LiveStockWeightTransfer allLiveWeightTransfer = _enterprise.LiveWeightTransfered;
             // Milk allocation uses the annual milk solids yield raised by 3%, with milk fat at 3.6
             // and protein at 2.9 as in the per-record parameters.
-            _enterprise.ProductMilk = DairyMetabolic.GetMilkProductAllocation(stratigyMilk.ProductAllocation, allLiveWeightTransfer.SoldStore + allLiveWeightTransfer.SoldWorks,
+            _enterprise.ProductMilk = DairyMetabolic.GetMilkProductAllocation(emissionFactor.ProductAllocation, allLiveWeightTransfer.SoldStore + allLiveWeightTransfer.SoldWorks,
              0, _goatData.AnnualMilkSolidsYield_kgyr*1.03, 3.6, 2.9);
             // Months with no requirement are left out, which keeps their ratio at zero instead of
             // dividing by zero.
