@@ -44,7 +44,7 @@ namespace TalbeVio.Enterprise.DairyGoat
         public override void Calculate()
         {
             int startMonthIn = 0;
-            MonthDataDouble tc = CalculateMetabolicEnergyDiet(_enterprise);
+            MonthDataDouble dietME = CalculateMetabolicEnergyDiet(_enterprise);
             double totalMatureWeight = 0;
             double totalWeanedWeight = 0;
             int totalNumberWeaned = 0;
@@ -195,7 +195,7 @@ namespace TalbeVio.Enterprise.DairyGoat
                 parameters.Cmilkfat = 3.6;
                 parameters.Cmilkprotein = 2.9;
                 parameters.CurrentWeight = weightAtStartBirthing;
-                parameters.DietME = tc;
+                parameters.DietME = dietME;
                 parameters.GestatingFemale = hasLactation;
                 parameters.HerdWeight = weightAtStartBirthing;
                 parameters.Hkm = SlopeData.GetDefaultHorizontalK(_enterprise.AverageSlope);
