@@ -326,7 +326,7 @@ namespace TalbeVio.Enterprise.DairyGoat
             {
                 var days = lactactionLength;
                 var currentDays = Utils.GetDayInMonth(meanBirthDay);
-                var monthbirthDs = 0;
+                var daysInMonth = 0;
 
                 foreach (var month in MonthEnumEnumerator.GetInRange(startMonth))
                 {
@@ -342,10 +342,10 @@ namespace TalbeVio.Enterprise.DairyGoat
                     {
                         // For pregnant mobs, days are added up month by month from the birth day;
                         // full months count until the lactation length is passed.
-                        monthbirthDs = CalendarHelper.DaysInMonth(month);
+                        daysInMonth = CalendarHelper.DaysInMonth(month);
                         if (month != startMonth)
                         {
-                            currentDays += monthbirthDs;
+                            currentDays += daysInMonth;
                         }
 
                         var actualNumber = monthNumber.Number * proportionInShed;
@@ -358,7 +358,7 @@ namespace TalbeVio.Enterprise.DairyGoat
                             // The month in which lactation ends adds the lactating share of its head
                             // count, (days in that month - (currentDays - days)) / days in that month,
                             // and after it no later month is counted for this record.
-                            result[month] += actualNumber * (monthbirthDs - (currentDays - days)) / monthbirthDs;
+                            result[month] += actualNumber * (daysInMonth - (currentDays - days)) / daysInMonth;
                             break;
                         }
                     }
