@@ -87,21 +87,21 @@ namespace TalbeVio.Enterprise
         public void AddCropDefoliation(MonthEnum month, LivestockEnterprise enterprise, DefoliationFateEnum destination, SupplementComponent supplement)
         {
             // First convert the raw crop supplement weight to eaten supplement weight - note that the AnalysisCut&Carry is already mulitpled by the proportion of crop cut
-            SupplementDistribution supps10 = enterprise.SupplementConsumed;
+            SupplementDistribution supplementConsumed = enterprise.SupplementConsumed;
             // A destination other than the three handled below leaves this as a fresh object that
             // is not linked to the enterprise's distribution.
-            SupplementComponentNonUtilised supps05 = new SupplementComponentNonUtilised();
+            SupplementComponentNonUtilised cutAndCarry = new SupplementComponentNonUtilised();
 
             // 85% of the cut crop is treated as eaten and the other 15% as wasted. For example,
             // 1000 kg DM at 70% digestibility adds 850 kg to CropWeightDigestedDryMatter and 595
             // kg to CropWeightDigested.
             double proportionEnterpriseUsesCrop = .85;
 
-            if (destination == DefoliationFateEnum.Feedpad) supps05 = supps10.OnFeedPad.FromCropCutAndCarry;
-            else if (destination == DefoliationFateEnum.Inshed) supps05 = supps10.InShed.FromCropCutAndCarry; 
-            else if (destination == DefoliationFateEnum.Winteringpadbarn) supps05 = supps10.OnWinteringPad.FromCropCutAndCarry;
+            if (destination == DefoliationFateEnum.Feedpad) cutAndCarry = supplementConsumed.OnFeedPad.FromCropCutAndCarry;
+            else if (destination == DefoliationFateEnum.Inshed) cutAndCarry = supplementConsumed.InShed.FromCropCutAndCarry; 
+            else if (destination == DefoliationFateEnum.Winteringpadbarn) cutAndCarry = supplementConsumed.OnWinteringPad.FromCropCutAndCarry;
 
-            supps05.Monthly[month].PlusEquals(supplement, proportionEnterpriseUsesCrop);
+            cutAndCarry.Monthly[month].PlusEquals(supplement, proportionEnterpriseUsesCrop);
 
             // track supp levels going into animals per month...
             enterprise.CropWeightDigested += supplement.DryMatter * proportionEnterpriseUsesCrop * supplement.Digestibility;
@@ -113,7 +113,7 @@ namespace TalbeVio.Enterprise
             // un-utilised. For example, 20 kg N gives 3 kg.
             foreach (NutrientEnum nutrientEnum in Enum.GetValues(typeof(NutrientEnum)))
             {
-                supps05.UnUtilisedNutrients[nutrientEnum].Value += supplement.Nutrients[nutrientEnum].Value * proportionWasted;
+                cutAndCarry.UnUtilisedNutrients[nutrientEnum].Value += supplement.Nutrients[nutrientEnum].Value * proportionWasted;
             }
         }
 
