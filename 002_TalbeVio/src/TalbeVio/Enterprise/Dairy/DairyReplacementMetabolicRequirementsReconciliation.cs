@@ -145,17 +145,17 @@ namespace TalbeVio.Enterprise.Dairy
 
                     DairyReplacementMetabolic metabolicEnergyLivestock = new DairyReplacementMetabolic(inputParams);
                     metabolicEnergyLivestock.Calculate();
-                    double debug0 = 0;
-                    double debug1 = 0;
+                    double mobME = 0;
+                    double preWeaningME = 0;
                     foreach (MonthEnum month in MonthEnumEnumerator.GetValues())
                     {
                         // This is the mob's ME for the month times the head count on the farm.
-                        debug0 = metabolicEnergyLivestock.MEmonth[month] * numberOnFarmPerMonth[month];
+                        mobME = metabolicEnergyLivestock.MEmonth[month] * numberOnFarmPerMonth[month];
                         // This is pre-weaning ME less the ME from milk, scaled by the dairy
                         // replacement rate. Per the note below, milk fed from the dairy is only
                         // counted once this way.
-                        debug1 = (metabolicEnergyLivestock.MEprewean[month] - metabolicEnergyLivestock.MEmilk[month]) * numberOnFarmPerMonth[month] * replacementRate;
-                        _enterprise.MEIntake.Requirements[month] += (debug0 + debug1);
+                        preWeaningME = (metabolicEnergyLivestock.MEprewean[month] - metabolicEnergyLivestock.MEmilk[month]) * numberOnFarmPerMonth[month] * replacementRate;
+                        _enterprise.MEIntake.Requirements[month] += (mobME + preWeaningME);
                         /* We are using a Conversion Rate from the Milk produced in Dairy to replacement ME per month because:
                          * Prenumbered are only fed with milk. Weanned are feed from another source.
                          * If we use the milk we only count the milk energy.
