@@ -369,7 +369,7 @@ namespace TalbeVio.Enterprise.Dairy
                 double weightLWC = 0;
                 double replacementRate = 0;
                 int lactationLength = 0;
-                int durationOfLW = 0;
+                int medianCalvingDay = 0;
 
                 bool male = false;
                 bool mixedSex = false;
@@ -400,7 +400,7 @@ namespace TalbeVio.Enterprise.Dairy
 
                 replacementRate = _dairyData.GetPercentageOfReplacements() / 100.0;
                 weight = _dairyData.GetDefaultMatureWeight(_dairyData.PeakCowNumbers.Breed);
-                durationOfLW = FarmManager.Region.MedianCalvingDay;
+                medianCalvingDay = FarmManager.Region.MedianCalvingDay;
                 lactationLength = _dairyData.GetDefaultLatactionLength(FarmManager.Region.LactationLength);
 
                 DairyReplacementEnterprise replacements = GetReplacements();
@@ -422,7 +422,7 @@ namespace TalbeVio.Enterprise.Dairy
                         // A mob with no calving start uses the region's median calving day.
                         if (start == 0)
                         {
-                            start = durationOfLW;
+                            start = medianCalvingDay;
                         }
                         meanCalvingMonth = Utils.GetMonth(start);
                         if (drying > 0)
