@@ -118,9 +118,9 @@ namespace TalbeVio.Enterprise.Other
         {
             // The as cast yields null when source is not an OtherStockEnterpriseType, and the
             // foreach below then throws NullReferenceException.
-            var myThis = source as OtherStockEnterpriseType;
+            var otherStock = source as OtherStockEnterpriseType;
             double totalStockUnits = 0.0;
-            foreach (var inputItem in myThis.ListOfGoats)
+            foreach (var inputItem in otherStock.ListOfGoats)
             {
                 totalStockUnits += inputItem.Number * inputItem.RSU;
             }
@@ -129,9 +129,9 @@ namespace TalbeVio.Enterprise.Other
         public double GetCamelidStockUnits(TalbeVio.Schema.LivestockEnterpriseType source)
         {
 
-            var myThis = source as OtherStockEnterpriseType;
+            var otherStock = source as OtherStockEnterpriseType;
             double totalStockUnits = 0.0;
-            foreach (var inputItem in myThis.ListOfCamelids)
+            foreach (var inputItem in otherStock.ListOfCamelids)
             {
                 totalStockUnits += inputItem.Number * inputItem.RSU;
             }
@@ -140,9 +140,9 @@ namespace TalbeVio.Enterprise.Other
         public double GetHorsesStockUnits(TalbeVio.Schema.LivestockEnterpriseType source)
         {
 
-            var myThis = source as OtherStockEnterpriseType;
+            var otherStock = source as OtherStockEnterpriseType;
             double totalStockUnits = 0.0;
-            foreach (var inputItem in myThis.ListOfHorses)
+            foreach (var inputItem in otherStock.ListOfHorses)
             {
                 totalStockUnits += inputItem.Number * inputItem.RSU;
             }
@@ -151,9 +151,9 @@ namespace TalbeVio.Enterprise.Other
         public double GetOtherStockUnits(TalbeVio.Schema.LivestockEnterpriseType source)
         {
 
-            var myThis = source as OtherStockEnterpriseType;
+            var otherStock = source as OtherStockEnterpriseType;
             double totalStockUnits = 0.0;
-            foreach (var inputItem in myThis.ListOfUserDefinedStock)
+            foreach (var inputItem in otherStock.ListOfUserDefinedStock)
             {
                 totalStockUnits += inputItem.Number * inputItem.RSU;
             }
