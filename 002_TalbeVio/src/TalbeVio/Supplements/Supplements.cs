@@ -756,10 +756,10 @@ namespace TalbeVio.Supplements
 				{
 					section.CreateItem("Packaging", supplement.PackagingMethod);
 				}
-				var section2 = section.NewSubSection("Bale size");
+				var baleSizeSection = section.NewSubSection("Bale size");
 				if (supplement.BaleEquivalents > 0)
 				{
-					section2.CreateItem("Standard bale equivalents", supplement.BaleEquivalents);
+					baleSizeSection.CreateItem("Standard bale equivalents", supplement.BaleEquivalents);
 				}
 				else
 				{
@@ -774,7 +774,7 @@ namespace TalbeVio.Supplements
 					{
 						hwdr += " R: " + supplement.BaleWidth_cm;
 					}
-					section2.CreateItem("Dimensions", hwdr);
+					baleSizeSection.CreateItem("Dimensions", hwdr);
 				}
 			}
 			//If supplement is cut area from
