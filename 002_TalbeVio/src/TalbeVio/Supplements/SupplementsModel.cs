@@ -470,9 +470,9 @@ namespace TalbeVio.Supplements
 
                     foreach (var feedSupplementOnStructureRule in structureRules)
                     {
-                        var structureRules2 = management.ListOfStockManagementRules.OfType<StructureStockManagementRuleType>().Where(p => p.StructureID == feedSupplementOnStructureRule.StructureID);
+                        var structureStockRules = management.ListOfStockManagementRules.OfType<StructureStockManagementRuleType>().Where(p => p.StructureID == feedSupplementOnStructureRule.StructureID);
 
-                        foreach (StructureStockManagementRuleType s in structureRules2)
+                        foreach (StructureStockManagementRuleType s in structureStockRules)
                         {
                             double binUtilisation = new SupplementUtilisation(management, SupplementGeneralTypeEnum.Baleage).GetBin(s.Enterprise, feedSupplementOnStructureRule.Utilisation, s.Structure);
                             // _unUtilBin is overwritten for every structure, so the wintering-pad
