@@ -331,12 +331,12 @@ namespace TalbeVio.Enterprise.Dairy
             double productionLiveWeight = GetProductLiveWeightNutrientsRemoved(nutrient);
             // Gives NaN or infinity when every lactation ratio is zero, so RatioLactation must be
             // filled before this runs.
-            double monthShare = ((((double)effluentSystem.RatioLactation[month])))
+            double monthShare = effluentSystem.RatioLactation[month]
                                     /
-                                ((((double)effluentSystem.RatioLactation.Sum(p => p.Value))));
+                                effluentSystem.RatioLactation.Sum(p => p.Value);
 
-            double monthWeight = (((double)MEIntake.Requirements[month]))/
-                                  (((double)MEIntake.Requirements.Sum(p=>p.Value)));
+            double monthWeight = MEIntake.Requirements[month]/
+                                  MEIntake.Requirements.Sum(p=>p.Value);
 
             // Subtracts live weight from the total product loss so it is not counted twice, then
             // adds it back weighted by energy need.

@@ -47,7 +47,7 @@ namespace TalbeVio.Enterprise.Dairy
         public override void Calculate()
         {
             // The percentage is turned into a fraction, e.g. 25 becomes 0.25.
-            double replacementRate = ((LivestockEnterpriseType)_dairyData).GetPercentageOfReplacements() / 100.0;
+            double replacementRate = _dairyData.GetPercentageOfReplacements() / 100.0;
             int meanCalvingDay = 0;
             int ageCalving1s = 0;
 
@@ -80,7 +80,7 @@ namespace TalbeVio.Enterprise.Dairy
 
         protected override double GetWeightProportionAtAge(int ageInMonths)
         {
-            return ((LivestockEnterpriseType)_dairyData).GetWeightProportionAtAge(ageInMonths);
+            return _dairyData.GetWeightProportionAtAge(ageInMonths);
         }
 
         private void CalculateStandardWeights(double matureFemaleWeight, double replacementRate)

@@ -77,7 +77,7 @@ namespace TalbeVio.Enterprise.Deer
 
         public override int Id
         {
-            get { return ((OverseerObjectIDType)UnderlyingType).ID; }
+            get { return UnderlyingType.ID; }
         }
 
         public override LivestockEnterpriseType UnderlyingType
