@@ -307,7 +307,7 @@ namespace TalbeVio.Supplements
             var leftOverFeedingPastoralRule = FarmManager.Scenario.Management.ListOfStockManagementRules.OfType<LeftOverFeedingPastoralRuleType>().SingleOrDefault() ?? new LeftOverFeedingPastoralRuleType();
             if( ( dairyGoat != null ) && ( leftOverFeedingPastoralRule.Rate > 0 ) )
             {
-                var digesitibility = GetSupplementDigestibility( dairyGoat as DairyGoatEnterprise );
+                var digesitibility = GetSupplementDigestibility( dairyGoat );
                 DairyGoatLeftOversDryMatterPasture( leftOverFeedingPastoralRule, digesitibility, paddockUtilisation );
             }
         }

@@ -221,7 +221,7 @@ namespace TalbeVio.Supplements
 
             foreach (NutrientEnum nutrient in Enum.GetValues(typeof(NutrientEnum)))
             {
-                switch ((NutrientEnum)nutrient)
+                switch (nutrient)
                 {
                     case NutrientEnum.N:
                         nutrientConcentration = supplement.SupN / 100.0;

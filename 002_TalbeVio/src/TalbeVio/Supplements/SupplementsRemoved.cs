@@ -66,7 +66,7 @@ namespace TalbeVio.Supplements
                 else
                 {
                     removalConcentration = GetRemovalConcentrations(
-                        (double)pastureNutrientConcentation,
+                        pastureNutrientConcentation,
                         harvest.Supplement.Category, nutrient);
                 }
                 
@@ -244,7 +244,7 @@ namespace TalbeVio.Supplements
                     // of the nutrient. For example, 5000 kg DM at 3% gives 5000 * 3 / 100 = 150
                     // kg.
                     totalNutrientsDistributed[nutrient].Value +=
-                        (double)harvested.DryMatterRemoved * nutrientConcentration[nutrient].Value / 100;
+                        harvested.DryMatterRemoved * nutrientConcentration[nutrient].Value / 100;
 
                     DistributeNutrientsToBlocksStructures(harvested.Supplement, 
                         block, nutrient,
