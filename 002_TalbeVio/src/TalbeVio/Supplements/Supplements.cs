@@ -351,10 +351,9 @@ namespace TalbeVio.Supplements
 						// Work on a clone so that spreading the monthly amounts evenly over the
 						// pastoral blocks does not overwrite the stored timing rule.
 						clonedSuppTime.PastureSupplementMonth = clonedSuppTime.ProportionEvenlyPastoral(blocks.Count());
-						var baseSupplementTiming = clonedSuppTime;
 						foreach (var block in blocks)
 						{
-							CalculateSupplementNutrientMonthBlock(rule, supplementNutrient, baseSupplementTiming, block, nutrient,
+							CalculateSupplementNutrientMonthBlock(rule, supplementNutrient, clonedSuppTime, block, nutrient,
 							                                      factor, paddockUtilsation, supplementUtilisation, ref unUtilNut);
 						}
 					}
@@ -546,8 +545,7 @@ namespace TalbeVio.Supplements
 			// The area passed in replaces the supplement's own AreaCut set during conversion.
 			var args = Convert(supplement);
 			args.AreaCut = areaCut;
-			var results =  dryMatterAmountCalculator.Calculate(args);
-			return results;
+			return dryMatterAmountCalculator.Calculate(args);
 		}
 
 		/// <summary>
@@ -555,7 +553,7 @@ namespace TalbeVio.Supplements
 		/// </summary>
 		public static DryMatterAmountArgs Convert(SupplementType supplement)
 		{
-			var inputs = new DryMatterAmountArgs()
+			return new DryMatterAmountArgs()
 			             	{
 			             		AreaCut = supplement.AreaCut,
 			             		BaleDepth_cm = supplement.BaleDepth_cm,
@@ -574,7 +572,6 @@ namespace TalbeVio.Supplements
 			             		Weight = supplement.Weight_t,
 			             		Wilted = supplement.Wilted,
 			             	};
-			return inputs;
 		}
 
 		/// <summary>
