@@ -671,11 +671,10 @@ namespace TalbeVio.Enterprise
 
         public virtual void FuelDefault(GhGSourceDataDouble dieselDefault, GhGSourceDataDouble petrolDefault)
         {
-            GhGSourceDataDouble ghgSourceDict = dieselDefault;
             // Default fuel use scales with stock units, with diesel at 0.546 and petrol at 0.273
             // per unit, so 100 units adds 54.6 diesel and 27.3 petrol. The values are added into
             // the shared totals for this enterprise's source, so repeated calls accumulate.
-            ghgSourceDict[GreenhouseGasEnergyHelper.EnterpriseToGhGSource(this)] += 0.546d * RSU;
+            dieselDefault[GreenhouseGasEnergyHelper.EnterpriseToGhGSource(this)] += 0.546d * RSU;
             petrolDefault[GreenhouseGasEnergyHelper.EnterpriseToGhGSource(this)] += 0.273d * RSU;
         }
 
