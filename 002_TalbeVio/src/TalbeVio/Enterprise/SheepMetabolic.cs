@@ -1,3 +1,4 @@
+using TalbeVio.Generic;
 using TalbeVio.Generic.Calendar;
 using TalbeVio.Schema;
 using System;
@@ -31,7 +32,7 @@ namespace TalbeVio.Enterprise
             // Growth per day is yearly growth over 365, scaled by 1.15 and 0.7, less 0.004,
             // floored at zero, over KWOOL, times 24. For a yearly growth of 2 this gives about
             // 0.07.
-            return 24 * Math.Max(0, (yearlyWoolGrowth / 365) * 1.15 * 0.7 - 0.004) / KWOOL;
+            return 24 * Math.Max(0, (yearlyWoolGrowth / DataConstants.DaysInYear) * 1.15 * 0.7 - 0.004) / KWOOL;
         }
 
         protected override BirthParameters CalculateBirthParameters(double srw)

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using TalbeVio.Generic;
 using TalbeVio.Generic.Calendar;
 
 namespace TalbeVio.Enterprise.Beef
@@ -73,7 +74,7 @@ namespace TalbeVio.Enterprise.Beef
     /// </summary>
     protected override void CalculateMonthlyLiveWeight(Schema.MonthEnum month, int dayLactation, ref double lwt, ref double meanlwt, ref double dailyLwtChange)
     {
-      if (Parameters.LactatingFemale && DayAge > (365 * 3))
+      if (Parameters.LactatingFemale && DayAge > (DataConstants.DaysInYear * 3))
       {
         lwt = Parameters.HerdWeight * _cowlwt[month];
         // The daily change comes from the gap to next month's ratio, e.g. Jan to Feb (0.978 - 1.0)
