@@ -2,6 +2,7 @@ using System;
 using TalbeVio.Farm.Geographic.NZ;
 using TalbeVio.Generic;
 using TalbeVio.Schema;
+using TalbeVio.Generic.ErrorHandling;
 using TalbeVio.Generic.ErrorHandling.Exceptions;
 
 namespace TalbeVio.Defaults.Model
@@ -25,12 +26,12 @@ namespace TalbeVio.Defaults.Model
             {
                 Farm.Geographic.GeographicRegion r = GeographicFactory.Create(_request.Region, _request.NearestTown);
                 // Success is 0 when the value is set and 1 on failure.
-                _request.Result.Success = 0;
+                _request.Result.Success = (int)ErrorLevel.Success;
                 _request.Result.Value = r.MedianCalvingDay;
             }
             catch (Exception ex)
             {
-                _request.Result.Success = 1;
+                _request.Result.Success = (int)ErrorLevel.Failed;
                 _request.Result.ErrorMessage = ex.Message;
                 throw new TalbeVioComputationalException("CalvingDefaultModel", ex.Message, ex);
             }

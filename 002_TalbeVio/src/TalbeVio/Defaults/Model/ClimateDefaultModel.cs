@@ -1,6 +1,7 @@
 using TalbeVio.Farm.Geographic;
 using TalbeVio.Farm.Geographic.NZ;
 using TalbeVio.Generic;
+using TalbeVio.Generic.ErrorHandling;
 using TalbeVio.Generic.ErrorHandling.Exceptions;
 using TalbeVio.Schema;
 using System;
@@ -47,7 +48,7 @@ namespace TalbeVio.Defaults.Model
                 var climate = new ClimateData(locationInfo, region, _request.DistanceFromCoast_km, SlopeEnum.Flat);
 
                 // Success is 0 on the normal path and 1 after a failure.
-                _request.Result.Success = 0;
+                _request.Result.Success = (int)ErrorLevel.Success;
                 _request.Result.Temperature = climate.MeanAnnualTemperature.Round(1);
 
                 _request.Result.RainfallSeasonalVariation = climate.RainfallSeasonalVariation;
@@ -63,7 +64,7 @@ namespace TalbeVio.Defaults.Model
 
                 // The failure is written into the result before the exception is thrown again, so
                 // a caller holding the request can still read the error message.
-                _request.Result.Success = 1;
+                _request.Result.Success = (int)ErrorLevel.Failed;
                 _request.Result.ErrorMessage = ex.Message;
                 // The original exception is passed on as the inner exception, so its stack trace
                 // is kept.

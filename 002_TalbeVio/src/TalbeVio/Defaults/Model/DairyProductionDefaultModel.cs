@@ -3,6 +3,7 @@ using TalbeVio.Schema;
 using TalbeVio.Farm.Geographic;
 using TalbeVio.Generic;
 using TalbeVio.Enterprise;
+using TalbeVio.Generic.ErrorHandling;
 using TalbeVio.Generic.ErrorHandling.Exceptions;
 
 namespace TalbeVio.Defaults.Model
@@ -41,7 +42,7 @@ namespace TalbeVio.Defaults.Model
             }
             catch (Exception ex)
             {
-                _request.Result.Success = 1;
+                _request.Result.Success = (int)ErrorLevel.Failed;
                 _request.Result.ErrorMessage = ex.Message;
                 throw new TalbeVioComputationalException("DairyProductionDefaultModel", ex.Message, ex);
             }

@@ -3,6 +3,7 @@ using System.Linq;
 using TalbeVio.Farm;
 using TalbeVio.Farm.GreenHouseGas;
 using TalbeVio.Generic;
+using TalbeVio.Generic.ErrorHandling;
 using TalbeVio.Generic.ErrorHandling.Exceptions;
 using TalbeVio.Schema;
 
@@ -85,7 +86,7 @@ namespace TalbeVio.Defaults.Model
             {
                 // The failure is recorded on the result before rethrowing, so the caller sees the
                 // message even if it only reads the result.
-                _request.Result.Success = 1;
+                _request.Result.Success = (int)ErrorLevel.Failed;
                 _request.Result.ErrorMessage = ex.Message;
 
                 throw new TalbeVioComputationalException("GreenHouseGasDefaultModel", ex.Message, ex);

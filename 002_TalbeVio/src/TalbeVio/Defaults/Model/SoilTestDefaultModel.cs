@@ -4,6 +4,7 @@ using TalbeVio.Farm;
 using TalbeVio.Farm.Block;
 using TalbeVio.Farm.Block.ObjectModel;
 using TalbeVio.Generic;
+using TalbeVio.Generic.ErrorHandling;
 using TalbeVio.Generic.ErrorHandling.Exceptions;
 using TalbeVio.Nutrients;
 using TalbeVio.Schema;
@@ -37,7 +38,7 @@ namespace TalbeVio.Defaults.Model {
         public void Calculate() {
             try {
                 // Success is 0 and failure is 1, matching the Job status codes.
-                Request.Result.Success = 0;
+                Request.Result.Success = (int)ErrorLevel.Success;
 
                 var manager = new FarmManagement();
                 // A fixed nearest town is used, so defaults do not depend on where the requesting
@@ -70,7 +71,7 @@ namespace TalbeVio.Defaults.Model {
                 Request.Result.ASC = Convert.ToInt32(block.Soil.AnionStorageCapcity);
 
             } catch (Exception e) {
-                Request.Result.Success = 1;
+                Request.Result.Success = (int)ErrorLevel.Failed;
                 Request.Result.ErrorMessage = e.Message;
                 throw new TalbeVioComputationalException("SoilTestDefaultModel", e.Message, e);
             }

@@ -1,5 +1,6 @@
 using System;
 using TalbeVio.Generic;
+using TalbeVio.Generic.ErrorHandling;
 using TalbeVio.Generic.ErrorHandling.Exceptions;
 using TalbeVio.Supplements;
 using TalbeVio.Schema;
@@ -79,13 +80,13 @@ namespace TalbeVio.Defaults.Model
                 Supplements.DryMatterAmountCalculator model = new DryMatterAmountCalculator();
                 _request.Result.Value = model.Calculate(args).Round(1);
                 // 0 marks success and 1 marks failure.
-                _request.Result.Success = 0;
+                _request.Result.Success = (int)ErrorLevel.Success;
             }
             catch (Exception ex)
             {
                 // The result is filled in before rethrowing so the caller can read the error from
                 // the request.
-                _request.Result.Success = 1;
+                _request.Result.Success = (int)ErrorLevel.Failed;
                 _request.Result.ErrorMessage = ex.Message;
                 throw new TalbeVioComputationalException("SupplementDryMatterAmountConversionModel", ex.Message, ex);
             }
