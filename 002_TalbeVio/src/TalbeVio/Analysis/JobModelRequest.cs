@@ -42,12 +42,12 @@ namespace TalbeVio.Analysis
                 {
                     outputModel = OverseerModelRequestIO.Serialise(engineModelRequests).ToString();
                 }
-                return (result.Success) ? 0 : 1;
+                return (result.Success) ? Job.Success : Job.Failure;
             }
             catch (Exception ex)
             {
                 messages = messages + ex.Message;
-                return 1;
+                return Job.Failure;
             }
         }
 
