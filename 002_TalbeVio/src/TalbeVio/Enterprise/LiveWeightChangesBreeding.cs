@@ -54,7 +54,7 @@ namespace TalbeVio.Enterprise
       }
 
       // Eleven months are summed but divided by twelve.
-      double averageWeight = weights.Where(p => p.Key > MonthEnum.January).Sum(p => p.Value)/12;
+      double averageWeight = weights.Where(p => p.Key > MonthEnum.January).Sum(p => p.Value)/CalendarHelper.MONTHS_IN_YEAR;
 
       // With breeding females the sold weight is average weight times females times replacement
       // rate, and the replacement bought or sold steps below are skipped. Example: 500 kg times

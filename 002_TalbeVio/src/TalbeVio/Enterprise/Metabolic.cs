@@ -167,9 +167,9 @@ namespace TalbeVio.Enterprise
                 if (month >= monthStart)
                     monthAge = startAgeMonth + (month - monthStart);
                 else
-                    monthAge = startAgeMonth + (12 - (int)monthStart) + (int)month;
+                    monthAge = startAgeMonth + (CalendarHelper.MONTHS_IN_YEAR - (int)monthStart) + (int)month;
 
-                double startDayAge = (monthAge * DataConstants.DaysInYear) / 12.0;
+                double startDayAge = (monthAge * DataConstants.DaysInYear) / CalendarHelper.MONTHS_IN_YEAR;
                 DayAge = startDayAge.Round();
 
                 MonthlyCalculations(month, DayAge, srw, birthParams);

@@ -187,10 +187,10 @@ namespace TalbeVio.Enterprise.Dairy
                 {
                     // Moves the calendar month onto an age-month index where the birth month maps
                     // to 1; e.g. birth month 8 and calendar month 3 give 1+12-8+3=8.
-                    int shiftedYearOne = 1 + 12 - (int)birthMonth + (int)monthStartingIn;
-                    if (shiftedYearOne > 12)
+                    int shiftedYearOne = 1 + CalendarHelper.MONTHS_IN_YEAR - (int)birthMonth + (int)monthStartingIn;
+                    if (shiftedYearOne > CalendarHelper.MONTHS_IN_YEAR)
                     {
-                        shiftedYearOne = shiftedYearOne - 12;
+                        shiftedYearOne = shiftedYearOne - CalendarHelper.MONTHS_IN_YEAR;
                     }
 
                     double mePerMonth = met.MEmonth[monthStartingIn] * yearOneNumbersPerMonth[monthStartingIn];
