@@ -70,8 +70,7 @@ namespace TalbeVio.Enterprise
         /// </summary>
         protected int GetNumberReared(int breedingNumber, double replacementRate)
         {
-            double tmp = breedingNumber * (1 - replacementRate);
-            return Utils.SpecialDelphiRound(tmp).Round();
+            return Utils.SpecialDelphiRound(breedingNumber * (1 - replacementRate)).Round();
         }
 
         /// <summary>
