@@ -53,7 +53,6 @@ namespace TalbeVio
 
                 // Due to the different ways the Mg is stored in the schema and previous database/nutrient model, we need to check if the type is there or not for product.
                 // In NUT the radio button can only be non-chelated Mg if there is an Mg value entered (output in the FormMain) and vice versa.
-                // See bug 1116 and 866 for more information.
                 if (fertilizerProduct.MgType == NutrientMgTypeEnum.None && nutrients.ListOfNutrients.Get(NutrientEnum.Mg).Value > 0)
                 {
                     fertilizerProduct.MgType = NutrientMgTypeEnum.Other;
