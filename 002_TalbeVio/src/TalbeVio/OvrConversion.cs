@@ -86,7 +86,7 @@ namespace TalbeVio {
             CharSet = CharSet.Ansi)]
         public static extern bool ConvertString(string fileContents,
                                                 string fileExt,
-                                                ref string refputStringBuffer,
+                                                ref string outputStringBuffer,
                                                 ref int outputStringBufferSize,
                                                 ref string errorMsgBuffer,
                                                 ref int errorMsgBufferSize);
