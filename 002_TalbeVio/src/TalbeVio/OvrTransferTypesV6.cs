@@ -411,7 +411,7 @@ namespace TalbeVio
         /// </summary>
         public bool HasSheepNumbers()
         {
-            bool hasfirm = false;
+            bool hasNumbers = false;
             // The outer index runs through 29, and indexes 23 to 29 hit the getter default and
             // give 0. The scan cost is 30 × 19 getter calls when nothing is found, and each call
             // splits its string again.
@@ -421,17 +421,17 @@ namespace TalbeVio
                 // stored at positions 19 to 29 does not make this return true.
                 for (int inner = 0; inner < 19; inner++)
                 {
-                    hasfirm = GetSheepNumbers(outer, inner) > 0;
-                    if (hasfirm)
+                    hasNumbers = GetSheepNumbers(outer, inner) > 0;
+                    if (hasNumbers)
                     {
-                        return hasfirm;
+                        return hasNumbers;
                     }
                 }
             }
             // Reached only when no column value is positive. Any one positive setting then marks
             // sheep data as present, even with no stock numbers entered.
-            hasfirm = lambingpercent > 0 || SheepReplacements > 0 || lambingday > 0 || lambingmonth > 0 || Sheepweaningday > 0 || Sheepweaningmonth > 0 || Sheepweanwt > 0;
-            return hasfirm;
+            hasNumbers = lambingpercent > 0 || SheepReplacements > 0 || lambingday > 0 || lambingmonth > 0 || Sheepweaningday > 0 || Sheepweaningmonth > 0 || Sheepweanwt > 0;
+            return hasNumbers;
         }
         /// <summary>
         /// Beef counterpart of HasSheepNumbers. It checks the same row range and then the calving
@@ -439,20 +439,20 @@ namespace TalbeVio
         /// </summary>
         public bool HasBeefNumbers()
         {
-            bool hasfirm = false;
+            bool hasNumbers = false;
             for (int outer = 0; outer < MaxAnimalNumbers; outer++)
             {
                 for (int inner = 0; inner < 19; inner++)
                 {
-                    hasfirm = GetBeefNumbers(outer, inner) > 0;
-                    if (hasfirm)
+                    hasNumbers = GetBeefNumbers(outer, inner) > 0;
+                    if (hasNumbers)
                     {
-                        return hasfirm;
+                        return hasNumbers;
                     }
                 }
             }
-            hasfirm = calvingpercent > 0 || BeefReplacements > 0 || calvingday > 0 || calvingmonth > 0 || Beefweaningday > 0 || Beefweaningmonth > 0 || Beefweanwt > 0;
-            return hasfirm;
+            hasNumbers = calvingpercent > 0 || BeefReplacements > 0 || calvingday > 0 || calvingmonth > 0 || Beefweaningday > 0 || Beefweaningmonth > 0 || Beefweanwt > 0;
+            return hasNumbers;
         }
         /// <summary>
         /// Deer counterpart of HasSheepNumbers. It checks the same row range and then the fawning
@@ -460,20 +460,20 @@ namespace TalbeVio
         /// </summary>
         public bool HasDeerNumbers()
         {
-            bool hasfirm = false;
+            bool hasNumbers = false;
             for (int outer = 0; outer < MaxAnimalNumbers; outer++)
             {
                 for (int inner = 0; inner < 19; inner++)
                 {
-                    hasfirm = GetDeerNumbers(outer, inner) > 0;
-                    if (hasfirm)
+                    hasNumbers = GetDeerNumbers(outer, inner) > 0;
+                    if (hasNumbers)
                     {
-                        return hasfirm;
+                        return hasNumbers;
                     }
                 }
             }
-            hasfirm = fawningpercent > 0 || DeerReplacements > 0 || fawningday > 0 || fawningmonth > 0 || Deerweaningday > 0 || Deerweaningmonth > 0 || Deerweanwt > 0;
-            return hasfirm;
+            hasNumbers = fawningpercent > 0 || DeerReplacements > 0 || fawningday > 0 || fawningmonth > 0 || Deerweaningday > 0 || Deerweaningmonth > 0 || Deerweanwt > 0;
+            return hasNumbers;
         }
         /// <summary>
         /// Looks only at the packed dairy columns. No separate dairy setting is checked after the
@@ -481,19 +481,19 @@ namespace TalbeVio
         /// </summary>
         public bool HasDairyNumbers()
         {
-            bool hasfirm = false;
+            bool hasNumbers = false;
             for (int outer = 0; outer < MaxAnimalNumbers; outer++)
             {
                 for (int inner = 0; inner < 19; inner++)
                 {
-                    hasfirm = GetDairyNumbers(outer, inner) > 0;
-                    if (hasfirm)
+                    hasNumbers = GetDairyNumbers(outer, inner) > 0;
+                    if (hasNumbers)
                     {
-                        return hasfirm;
+                        return hasNumbers;
                     }
                 }
             }
-            return hasfirm;
+            return hasNumbers;
         }
         /// <summary>
         /// Looks only at the packed goat columns. The kidding and goat weaning properties are not
@@ -501,19 +501,19 @@ namespace TalbeVio
         /// </summary>
         public bool HasDairyGoatNumbers()
         {
-            bool hasfirm = false;
+            bool hasNumbers = false;
             for (int outer = 0; outer < MaxAnimalNumbers; outer++)
             {
                 for (int inner = 0; inner < 19; inner++)
                 {
-                    hasfirm = GetDairyGoatNumbers(outer, inner) > 0;
-                    if (hasfirm)
+                    hasNumbers = GetDairyGoatNumbers(outer, inner) > 0;
+                    if (hasNumbers)
                     {
-                        return hasfirm;
+                        return hasNumbers;
                     }
                 }
             }
-            return hasfirm;
+            return hasNumbers;
         }
         /// <summary>
         /// True if any species has a positive column value at row positions 0 to 18, or if any of
@@ -525,26 +525,26 @@ namespace TalbeVio
         {
             get
             {
-                bool gotakill = false;
+                bool hasData = false;
                 for (int outer = 0; outer < MaxAnimalNumbers; outer++)
                 {
                     for (int inner = 0; inner < 19; inner++)
                     {
-                        gotakill = GetDairyNumbers(outer, inner) > 0 || GetSheepNumbers(outer, inner) > 0 || GetBeefNumbers(outer, inner) > 0 || GetDeerNumbers(outer, inner) > 0 || GetDairyGoatNumbers(outer, inner) > 0;
+                        hasData = GetDairyNumbers(outer, inner) > 0 || GetSheepNumbers(outer, inner) > 0 || GetBeefNumbers(outer, inner) > 0 || GetDeerNumbers(outer, inner) > 0 || GetDairyGoatNumbers(outer, inner) > 0;
 
-                        if (gotakill)
+                        if (hasData)
                         {
-                            return gotakill;
+                            return hasData;
                         }
                     }
                 }
                 // Reached only after the full scan finds nothing. Of the goat settings, only
                 // GoatReplacements takes part here.
-                gotakill = lambingpercent > 0 || SheepReplacements > 0 || lambingday > 0 || lambingmonth > 0 || Sheepweaningday > 0 || Sheepweaningmonth > 0 || Sheepweanwt > 0
+                hasData = lambingpercent > 0 || SheepReplacements > 0 || lambingday > 0 || lambingmonth > 0 || Sheepweaningday > 0 || Sheepweaningmonth > 0 || Sheepweanwt > 0
                     || calvingpercent > 0 || BeefReplacements > 0 || calvingday > 0 || calvingmonth > 0 || Beefweaningday > 0 || Beefweaningmonth > 0 || Beefweanwt > 0
                     || fawningpercent > 0 || DeerReplacements > 0 || fawningday > 0 || fawningmonth > 0 || Deerweaningday > 0 || Deerweaningmonth > 0 || Deerweanwt > 0
                     || GoatReplacements > 0;
-                return gotakill;
+                return hasData;
             }
         }
         /// <summary>
