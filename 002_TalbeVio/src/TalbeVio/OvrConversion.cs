@@ -675,11 +675,11 @@ namespace TalbeVio {
                     var ripBlock = block as RiparianBlockType;
 
                     foreach (var riparianRecord in ripBlock.RiparianStrip.ListOfBlocks) {
-                        var c1 = riparianRecord.BlockID;
+                        var blockIndex = riparianRecord.BlockID;
                         // The stored BlockID is used as a position in the block list, so an index
                         // outside the list will throw.
-                        var c2 = this._resources.ListOfBlocks[c1];
-                        riparianRecord.BlockID = c2.ID;
+                        var indexedBlock = this._resources.ListOfBlocks[blockIndex];
+                        riparianRecord.BlockID = indexedBlock.ID;
                     }
                 }
             }
@@ -749,11 +749,11 @@ namespace TalbeVio {
                     var wetBlock = block as WetlandsBlockType;
 
                     foreach (var wetlandRecord in wetBlock.Wetland.ListOfBlocks) {
-                        var c1 = wetlandRecord.BlockID;
+                        var blockIndex = wetlandRecord.BlockID;
                         // The stored BlockID is used as a position in the block list, so an index
                         // outside the list will throw.
-                        var c2 = this._resources.ListOfBlocks[c1];
-                        wetlandRecord.BlockID = c2.ID;
+                        var indexedBlock = this._resources.ListOfBlocks[blockIndex];
+                        wetlandRecord.BlockID = indexedBlock.ID;
                     }
                 }
             }
