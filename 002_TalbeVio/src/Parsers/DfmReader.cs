@@ -142,13 +142,13 @@ namespace Parsers
         {
             var node = new DfmDataNode();
 
-            var htmlTag = objectData.ElementAt(0);
-            int indexOfEquals = htmlTag.IndexOf("=");
+            var headerLine = objectData.ElementAt(0);
+            int indexOfEquals = headerLine.IndexOf("=");
 
             if (indexOfEquals > -1)
             {
                 // Taking indexOfEquals - 1 assumes a space before "=".
-                node.PropertyName = htmlTag.Substring(0, indexOfEquals - 1).Trim();
+                node.PropertyName = headerLine.Substring(0, indexOfEquals - 1).Trim();
                 node.PropertyType = "items";
                 ItemCounter.Reset();
             }
@@ -178,23 +178,23 @@ namespace Parsers
 			string inheritedStr = "inherited";
             var node = new DfmDataNode();
 
-            var htmlTag = objectData.ElementAt(0);
-			int indexOfObject = htmlTag.IndexOf(objectStr) + objectStr.Length;
+            var headerLine = objectData.ElementAt(0);
+			int indexOfObject = headerLine.IndexOf(objectStr) + objectStr.Length;
 			node.PropertyType = objectStr; // "object"
 			// IndexOf gives -1 when "object" is missing, so the sum equals length - 1; that
 			// signals an "inherited" header.
 			if (indexOfObject == objectStr.Length - 1)
 			{
-				indexOfObject = htmlTag.IndexOf(inheritedStr) + inheritedStr.Length;
+				indexOfObject = headerLine.IndexOf(inheritedStr) + inheritedStr.Length;
 				node.PropertyType = inheritedStr; // "inherited"
 			}
-			int indexOfColon = htmlTag.IndexOf(":");
+			int indexOfColon = headerLine.IndexOf(":");
 			// With no colon the name is empty and the whole rest after that point becomes the
 			// class.
 			indexOfColon = (indexOfColon > -1) ? indexOfColon : (indexOfObject + 1);
 			node.Parent = parent;
-			node.PropertyName = htmlTag.Substring(indexOfObject + 1, indexOfColon - indexOfObject - 1).Trim();
-			node.PropertyClass = htmlTag.Substring(indexOfColon + 1, htmlTag.Length - indexOfColon - 1).Trim();
+			node.PropertyName = headerLine.Substring(indexOfObject + 1, indexOfColon - indexOfObject - 1).Trim();
+			node.PropertyClass = headerLine.Substring(indexOfColon + 1, headerLine.Length - indexOfColon - 1).Trim();
 			node.PropertyValue = node;
 
 			int index = 0, len = objectData.Count() - 2; //ignore first and last tags
@@ -216,33 +216,33 @@ namespace Parsers
 
             if (line.Trim() == "item") //test if the start tag is an html object
             {
-                var testString = line.Substring(0, line.IndexOf("item"));
+                var indent = line.Substring(0, line.IndexOf("item"));
                 // The block end is the first later line with the same leading indentation followed
                 // by "end", matched as the whole line.
-                endOfSubObject = objectData.IndexOf(testString + "end", startIndex);
+                endOfSubObject = objectData.IndexOf(indent + "end", startIndex);
 				if (endOfSubObject == -1)
 				{
-					endOfSubObject = objectData.IndexOf(testString + "end>", startIndex);
+					endOfSubObject = objectData.IndexOf(indent + "end>", startIndex);
 				}
                 node = this.ReadItemsProperties(objectData.GetRange(startIndex, endOfSubObject - startIndex + 1), parent); //recursive call        
             }
             else if (line.TrimStart().StartsWith("inherited "))
             {
-                var testString = line.Substring(0, line.IndexOf("inherited"));
-                endOfSubObject = objectData.IndexOf(testString + "end", startIndex);
+                var indent = line.Substring(0, line.IndexOf("inherited"));
+                endOfSubObject = objectData.IndexOf(indent + "end", startIndex);
                 node = this.ReadObjectProperties(objectData.GetRange(startIndex, endOfSubObject - startIndex + 1), parent); //recursive call        
             }
             else if (line.TrimStart().StartsWith("object "))
             {
-                var testString = line.Substring(0, line.IndexOf("object"));
-                endOfSubObject = objectData.IndexOf(testString + "end", startIndex);
+                var indent = line.Substring(0, line.IndexOf("object"));
+                endOfSubObject = objectData.IndexOf(indent + "end", startIndex);
                 node = this.ReadObjectProperties(objectData.GetRange(startIndex, endOfSubObject - startIndex + 1), parent); //recursive call        
             }
             else
             {
-                int part1 = line.IndexOf("=");
+                int indexOfEquals = line.IndexOf("=");
                 node = new DfmDataNode();
-                node.PropertyName = line.Substring(0, part1 - 1).Trim();
+                node.PropertyName = line.Substring(0, indexOfEquals - 1).Trim();
                 node.Parent = parent;
 
                 // Lines starting with a quote or "#" hold string data and are never treated as
@@ -254,15 +254,15 @@ namespace Parsers
 
                 if (allowed && (startsAtNewLine || isBinaryData || startsAtAnotherLine))
                 {
-                    const string separatorStop = ")", separatorStop2 = "}", separatorStop3 = ">";
-                    string endTerm = separatorStop;
+                    const string recordEnd = ")", binaryEnd = "}", listEnd = ">";
+                    string endTerm = recordEnd;
                     if (isBinaryData)
                     {
-                        endTerm = separatorStop2;
+                        endTerm = binaryEnd;
                     }
                     if (startsAtAnotherLine)
                     {
-                        endTerm = separatorStop3;
+                        endTerm = listEnd;
                     }
                     // The value ends at the first later line ending with the closing mark; lines
                     // ending "<>" (empty lists) are skipped.
@@ -291,7 +291,7 @@ namespace Parsers
                 }
                 else
                 {
-                    node.PropertyValue = line.Substring(part1 + 1, line.Length - part1 - 1).Trim();
+                    node.PropertyValue = line.Substring(indexOfEquals + 1, line.Length - indexOfEquals - 1).Trim();
                     // A quote or "#" anywhere on the line marks the value as a string.
                     if (line.Contains("'") || line.Contains("#"))
                     {
@@ -385,18 +385,18 @@ namespace Parsers
         {
             // Two spaces per level; level 2 gives four spaces.
             int identCount = identLevel * 2;
-            const string spaceString = " ", spaceString2 = " = ", spaceString3 = ": ", spaceString4 = "<", spaceString5 = ">", spaceString6 = "end";
+            const string space = " ", equalsSeparator = " = ", colonSeparator = ": ", listOpen = "<", listClose = ">", endKeyword = "end";
             string spaces = string.Empty;
             for (int index = 0; index < identCount; index++)
             {
-                spaces += spaceString; //identations
+                spaces += space; //identations
             }
 
             switch (node.PropertyType)
             {
                 case "object":
                 case "inherited":
-					fileContent.Add(spaces + node.PropertyType + spaceString + node.PropertyName + spaceString3 + node.PropertyClass);
+					fileContent.Add(spaces + node.PropertyType + space + node.PropertyName + colonSeparator + node.PropertyClass);
                     if (this.NewItem != null)
                     {
                         var eventArgs = new DfmEventArgs(node.PropertyClass, node.PropertyName, node.PropertyValue.ToString(), node.IdentLevel);
@@ -404,24 +404,24 @@ namespace Parsers
                     }
                     // Children are written before the closing "end" at the parent's indentation.
                     this.WriteNodes(fileContent, ++identLevel, node);
-                    fileContent.Add(spaces + spaceString6);
+                    fileContent.Add(spaces + endKeyword);
                     break;
                 case "items":
-                    fileContent.Add(spaces + node.PropertyName + spaceString2 + spaceString4);
+                    fileContent.Add(spaces + node.PropertyName + equalsSeparator + listOpen);
                     this.WriteNodes(fileContent, ++identLevel, node);
                     // The ">" is appended to the last line written for the list, or to the header
                     // itself when the list is empty.
-                    fileContent[fileContent.Count - 1] = fileContent[fileContent.Count - 1] + spaceString5; //set the tagstring at right position
+                    fileContent[fileContent.Count - 1] = fileContent[fileContent.Count - 1] + listClose; //set the tagstring at right position
                     break;
                 case "item":
                     fileContent.Add(spaces + node.PropertyType);
                     this.WriteNodes(fileContent, ++identLevel, node);
-                    fileContent.Add(spaces + spaceString6);
+                    fileContent.Add(spaces + endKeyword);
                     break;
                 case "record":
                 case "binary":
                     var propertyValue = node.PropertyValue as List<string>;
-                    fileContent.Add(spaces + node.PropertyName + spaceString2 + propertyValue[0]);
+                    fileContent.Add(spaces + node.PropertyName + equalsSeparator + propertyValue[0]);
                     // All is used only to walk every line; the lambda always returns true, so
                     // nothing is skipped.
                     propertyValue.Skip(1).All(s => { fileContent.Add(s); return true; });
@@ -430,7 +430,7 @@ namespace Parsers
                 case "number":
                 case "boolean":
                 case "unknown":
-                    fileContent.Add(spaces + node.PropertyName + spaceString2 + node.PropertyValue);
+                    fileContent.Add(spaces + node.PropertyName + equalsSeparator + node.PropertyValue);
                     if (this.NewItem != null)
                     {
                         var eventArgs = new DfmEventArgs(node.PropertyClass, node.PropertyName, node.PropertyValue.ToString(), node.IdentLevel);
