@@ -118,31 +118,31 @@ namespace TalbeVio.Reports
             return item;
         }
 
-        public virtual ParametersSectionItemNameUnitValueReportType CreateItem(string name, object value2)
+        public virtual ParametersSectionItemNameUnitValueReportType CreateItem(string name, object value)
         {
-            return CreateItem(name, string.Empty, value2);
+            return CreateItem(name, string.Empty, value);
         }
 
-        public virtual ParametersSectionItemNameUnitValueReportType CreateItem(string name, object value1, object value2)
+        public virtual ParametersSectionItemNameUnitValueReportType CreateItem(string name, object units, object value)
         {
-            return CreateItem(name, value1, value2, null);
+            return CreateItem(name, units, value, null);
         }
 
         /// <summary>
         /// The minimum function, when given, rewrites the value before formatting, e.g. ZeroOrMore.
         /// </summary>
-        public virtual ParametersSectionItemNameUnitValueReportType CreateItem(string name, object value1, object value2, Func<object, object> minimum)
+        public virtual ParametersSectionItemNameUnitValueReportType CreateItem(string name, object units, object value, Func<object, object> minimum)
         {
             if (minimum != null)
             {
-                value2 = minimum(value2);
+                value = minimum(value);
             }
 
             var item = new ParametersSectionItemNameUnitValueReportType()
                            {
                                Name = name,
-                               Units = Format(value1),
-                               Value = Format(value2)
+                               Units = Format(units),
+                               Value = Format(value)
                            };
 
             AddToCurrentSectionIfSet(item);
