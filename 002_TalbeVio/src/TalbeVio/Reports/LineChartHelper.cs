@@ -73,10 +73,10 @@ namespace TalbeVio.Reports
             chart.SaveImage(newStream, ChartImageFormat.Png);
             newStream.Position = 0;
 
-            var test = new Bitmap(newStream);
+            var bitmap = new Bitmap(newStream);
             // The JPEG is written after the PNG in the same stream; rewinding makes the image load
             // from the start of the stream.
-            test.Save(newStream, ImageFormat.Jpeg);
+            bitmap.Save(newStream, ImageFormat.Jpeg);
             newStream.Position = 0;
 
             var iS = new BitmapImage();

@@ -207,8 +207,8 @@ namespace TalbeVio.Reports.Document.Xps
                     document = CreateFixedDocument(farmCommentsTemplate);
                     break;
                 case "FarmEnergyUse":
-                    var farmEnregyUse = GetScenarioReport<ScenarioEnergyReportType>();
-                    var farmEnergyUsePage = new Templates.FarmEnergyUse(farmEnregyUse);
+                    var farmEnergyUse = GetScenarioReport<ScenarioEnergyReportType>();
+                    var farmEnergyUsePage = new Templates.FarmEnergyUse(farmEnergyUse);
                     document = CreateFixedDocument(farmEnergyUsePage);
                     break;
                 case "FarmGreenHouseGasEmissions":
@@ -290,8 +290,8 @@ namespace TalbeVio.Reports.Document.Xps
                     // block in one control. That control goes on a single unnumbered page.
                     var blockNitrogen = GetRequestedBlocks().ToList();
                     var blockNitrogenReports = GetScenarioReport<ScenarioNitrogenReportType>();
-                    var temp = new BlockNitrogen(blockNitrogen, blockNitrogenReports);
-                    document = CreateFixedDocument(temp);
+                    var blockNitrogenPage = new BlockNitrogen(blockNitrogen, blockNitrogenReports);
+                    document = CreateFixedDocument(blockNitrogenPage);
 
                     break;
                 case "BlockEffluent":

@@ -19,11 +19,11 @@ namespace TalbeVio.Reports.Document.Xps
         {
             // The current year fills both {0} slots, so the title follows the clock rather than
             // the analysis.
-            int curerntYear = DateTime.Now.Year;
+            int currentYear = DateTime.Now.Year;
 
             string template = "Report from OVERSEER® Nutrient budgets {0}, Copyright© {0} Example Nutrient Partners.  All rights Reserved.  {1}{2}";
             
-            return string.Format(template, curerntYear,"Version " + Version, ", on " + GeneratedOn);
+            return string.Format(template, currentYear,"Version " + Version, ", on " + GeneratedOn);
 
             } }
         public string Version { get; private set; }
