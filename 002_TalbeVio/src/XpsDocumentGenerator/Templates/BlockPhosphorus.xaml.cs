@@ -14,7 +14,7 @@ namespace XpsDocumentGenerator.Templates
         /// </summary>
         public BlockPhosphorus(List<BlockType> blocks, bool finalPage, ScenarioPhosphorusReportType scenario)
         {
-            var hasWaringsForBlocks = false;
+            var hasWarningsForBlocks = false;
             this.InitializeComponent();
             foreach (var block in blocks)
             {
@@ -28,14 +28,14 @@ namespace XpsDocumentGenerator.Templates
                     this.AddValuesToRow(mainGrid.RowDefinitions.IndexOf(newRow), phosphorus.TotalLost.ToString(), phosphorus.LostToWater.ToString(), RunOffStatusEnumDescription(phosphorus.Soil), RunOffStatusEnumDescription(phosphorus.Fertiliser), RunOffStatusEnumDescription(phosphorus.Effluent), phosphorus.FlagFertiliserWarning);
                     if (phosphorus.FlagFertiliserWarning)
                     {
-                        hasWaringsForBlocks = true;
+                        hasWarningsForBlocks = true;
                     }
                 }
             }
             // The scenario rows must follow all block rows so the totals line sits below every
             // block.
             AddScenarioRows(scenario);
-            if (hasWaringsForBlocks)
+            if (hasWarningsForBlocks)
             {
                 AddPWarning();
             }
@@ -43,7 +43,7 @@ namespace XpsDocumentGenerator.Templates
             // pond footnote only adds a separator when no "**" footnote precedes it.
             if (scenario.PondLossIncluded)
             {
-                AddPondLossWarning(!hasWaringsForBlocks);
+                AddPondLossWarning(!hasWarningsForBlocks);
             }
         }
 
