@@ -85,22 +85,22 @@ namespace TalbeVio
         /// Same as GetPadmonProp but parses doubles; any row that is not 12 parts, or a null or
         /// empty string, leaves every month at 0.
         /// </summary>
-        public bool GetPadmonTime(ref double[] padMonProp, string inString)
+        public bool GetPadmonTime(ref double[] padMonTime, string inString)
         {
             for (int mi = 0; mi < 12; mi++)
             {
-                padMonProp[mi] = 0;
+                padMonTime[mi] = 0;
             }
             if (!string.IsNullOrEmpty(inString))
             {
-                double tempInt;
+                double tempValue;
                 List<string> mT = Utils.SpecialSplit30(inString);
                 if (mT.Count == 12)
                 {
                     for (int mi = 0; mi < 12; mi++)
                     {
-                        double.TryParse(mT[mi], out tempInt);
-                        padMonProp[mi] = tempInt;
+                        double.TryParse(mT[mi], out tempValue);
+                        padMonTime[mi] = tempValue;
                     }
                     return true;
                 }
