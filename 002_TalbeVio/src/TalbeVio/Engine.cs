@@ -128,9 +128,7 @@ namespace TalbeVio
             Assembly assembly = Assembly.GetExecutingAssembly();
             // Reads the product version from the assembly file on disk, so it needs a real file
             // location for the executing assembly.
-            string version = FileVersionInfo.GetVersionInfo(assembly.Location).ProductVersion;
-
-            return version;
+            return FileVersionInfo.GetVersionInfo(assembly.Location).ProductVersion;
         }
 
         public int Evaluate(string securitykey
