@@ -25,7 +25,7 @@ namespace TalbeVio.Reports.Extraction
         public override string GetFileHeader()
         {
             // The column order here must match the append order in GetReportLine.
-            string headerText = "RunID," + //1
+            return "RunID," + //1
                                "BadFilePath," + //2
                                "BadFilename," + //3
                                "OVPDateStamp," + //4
@@ -33,7 +33,6 @@ namespace TalbeVio.Reports.Extraction
                                "ErrorMessage," +
                                "ParentFileName," +
                                "RunDateStamp";
-            return headerText;
 
         }
 

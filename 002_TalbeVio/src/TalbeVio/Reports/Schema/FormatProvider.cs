@@ -51,9 +51,8 @@ namespace TalbeVio.Reports.Schema
         /// </summary>
         private NutrientBudgetLineType FormatLine(NutrientBudgetLineType obj)
         {
-            NutrientBudgetLineType nutrientLine = obj;
             int round = 0;
-            foreach (var n in nutrientLine.ListOfNutrients)
+            foreach (var n in obj.ListOfNutrients)
             {
                 // The acidity factor gets its own number of places, one by default, while every
                 // other nutrient gets the nutrient rounding, zero by default.

@@ -49,12 +49,9 @@ namespace TalbeVio.Reports.Xps
         {
             String reportLocation = options.ReportName.ToLower();
 
-            byte[] BufferOut = null;
-
             XpsDocumentGenerator document = new XpsDocumentGenerator(consultant, options);
-            BufferOut = document.GetXpsDocument();
 
-            return BufferOut;
+            return document.GetXpsDocument();
         }
     }
 }

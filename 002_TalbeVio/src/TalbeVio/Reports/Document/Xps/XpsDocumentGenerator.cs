@@ -248,9 +248,8 @@ namespace TalbeVio.Reports.Document.Xps
                                                                 {
                                                                     comments.AddRange(comment.Comments);
                                                                 }
-                                                                var commentTemplate = new Templates.Comments(comments)
+                                                                return new Templates.Comments(comments)
                                                                                                  .GetComments();
-                                                                return commentTemplate;
                                                             });
 
                     document = CreateFixedDocument(commentPages);
@@ -392,14 +391,12 @@ namespace TalbeVio.Reports.Document.Xps
         private Size GetLandscapeDimensions()
         {
             // A4 at 96 units per inch, about 11.69 × 8.27 in.
-            var pageSize = new Size(1122.24, 793.92);
-            return pageSize;
+            return new Size(1122.24, 793.92);
         }
 
         private Size GetPortraitDimensions()
         {
-            var pageSize = new Size(793.92, 1122.24);
-            return pageSize;
+            return new Size(793.92, 1122.24);
         }
 
         /// <summary>
