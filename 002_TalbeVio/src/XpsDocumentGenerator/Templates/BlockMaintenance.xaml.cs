@@ -24,7 +24,6 @@ namespace XpsDocumentGenerator.Templates
         {
             InitializeComponent();
 
-            bool isFinalPage = finalPage;
             foreach (Schema.BlockType block in blocks)
             {
                 var rowDef = new RowDefinition();
@@ -92,7 +91,7 @@ namespace XpsDocumentGenerator.Templates
 
             // The explanatory text is moved into a fresh row after all block rows so it prints
             // below the table, only on the final page.
-            if (isFinalPage)
+            if (finalPage)
             {
                 var rowDef = new RowDefinition();
                 rowDef.Height = GridLength.Auto;
