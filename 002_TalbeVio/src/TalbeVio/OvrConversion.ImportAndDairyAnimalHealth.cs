@@ -280,8 +280,7 @@ namespace TalbeVio
 
             LoadReportingOptions();
 
-            var result = OverseerSchemaIO.Serialise(_engineReq).ToString();
-            return result;
+            return OverseerSchemaIO.Serialise(_engineReq).ToString();
         }
 
         bool ImportPreOverseer55(ref string errorMessage)

@@ -490,8 +490,7 @@ LogMessageToFile(message);
 private int PreDeterminedEnterpriseCount()
 {
 // Counts every enterprise, not only dairy ones.
-int dairyCount = _resources.ListOfEnterprises.Count();
-return dairyCount;
+return _resources.ListOfEnterprises.Count();
 }
 private void SetApplicationRotation(List<DCDApplicationRotationType> rotations, MonthEnum month, int rotation)
 {
