@@ -882,24 +882,23 @@ namespace TalbeVio
    // The buffer is discarded once the cell is read, so each call re-parses the whole string;
    // callers reading many cells should use the ref overload below instead.
    Double[,] numArray = new Double[2, 12];
-   Int32 num = animaltype;
    // Codes match the constants above: 0 Dairy, 1 Sheep, 2 Beef, 3 Deer; Other (4) and any unknown
    // code have no graze-off string.
-   if (num == 2)
+   if (animaltype == 2)
    {
     Getpadmonvec(this.spadmongrazeoffBeef, ref numArray);
    }
-   else if (num == 3)
+   else if (animaltype == 3)
    {
     Getpadmonvec(this.spadmongrazeoffDeer, ref numArray);
    }
-   else if (num == 1)
+   else if (animaltype == 1)
    {
     Getpadmonvec(this.spadmongrazeoffSheep, ref numArray);
    }
    else
    {
-    if (num != 0)
+    if (animaltype != 0)
     {
      // Unknown animal types read as 0 rather than failing, so a caller cannot tell "no graze-off"
      // from "unsupported type".
@@ -914,22 +913,21 @@ namespace TalbeVio
 
   public Boolean GetPadMonGrazeOff(Int32 animaltype, ref Double[,] padmonvec)
   {
-   Int32 num = animaltype;
-   if (num == 2)
+   if (animaltype == 2)
    {
     Getpadmonvec(this.spadmongrazeoffBeef, ref padmonvec);
    }
-   else if (num == 3)
+   else if (animaltype == 3)
    {
     Getpadmonvec(this.spadmongrazeoffDeer, ref padmonvec);
    }
-   else if (num == 1)
+   else if (animaltype == 1)
    {
     Getpadmonvec(this.spadmongrazeoffSheep, ref padmonvec);
    }
    else
    {
-    if (num != 0)
+    if (animaltype != 0)
     {
      // Returning false leaves padmonvec untouched, so it may still hold whatever the caller put in
      // it; UseGrazeOff relies on this false to stop early.
@@ -1003,9 +1001,7 @@ namespace TalbeVio
    {
     return false;
    }
-   Int32 num = animaltype;
-   Boolean flag = num == 2 ? this.UseGrazeOff(this.Grazeoffmonthoff_beef, this.Grazeoffmonthreturn_beef, this.GrazeoffAutumnHard_beef, (Double)this.Grazeoffprop_beef, numArray) : (num == 3 ? this.UseGrazeOff(this.Grazeoffmonthoff_deer, this.Grazeoffmonthreturn_deer, this.GrazeoffAutumnHard_deer, (Double)this.Grazeoffprop_deer, numArray) : (num == 1 ? this.UseGrazeOff(this.Grazeoffmonthoff_sheep, this.Grazeoffmonthreturn_sheep, this.GrazeoffAutumnHard_sheep, (Double)this.Grazeoffprop_sheep, numArray) : (num == 0 ? this.UseGrazeOff(this.Grazeoffmonthoff_dairy, this.Grazeoffmonthreturn_dairy, this.GrazeoffAutumnHard_dairy, (Double)this.Grazeoffprop_dairy, numArray) : false)));
-   return flag;
+   return animaltype == 2 ? this.UseGrazeOff(this.Grazeoffmonthoff_beef, this.Grazeoffmonthreturn_beef, this.GrazeoffAutumnHard_beef, (Double)this.Grazeoffprop_beef, numArray) : (animaltype == 3 ? this.UseGrazeOff(this.Grazeoffmonthoff_deer, this.Grazeoffmonthreturn_deer, this.GrazeoffAutumnHard_deer, (Double)this.Grazeoffprop_deer, numArray) : (animaltype == 1 ? this.UseGrazeOff(this.Grazeoffmonthoff_sheep, this.Grazeoffmonthreturn_sheep, this.GrazeoffAutumnHard_sheep, (Double)this.Grazeoffprop_sheep, numArray) : (animaltype == 0 ? this.UseGrazeOff(this.Grazeoffmonthoff_dairy, this.Grazeoffmonthreturn_dairy, this.GrazeoffAutumnHard_dairy, (Double)this.Grazeoffprop_dairy, numArray) : false)));
   }
 
   /// <summary>

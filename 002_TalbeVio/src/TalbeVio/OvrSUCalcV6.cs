@@ -163,32 +163,26 @@ namespace TalbeVio
 
         public bool HasSheepNumbers()
         {
-            bool HasSheepNumbers = ((this.SUsheepbreed > 0) || (this.SUewenumber > 0)
+            return ((this.SUsheepbreed > 0) || (this.SUewenumber > 0)
                            || (this.SUeweweight > 0) || (this.SUlambsweaned > 0)
                            || (this.SUweaningwt > 0) || (this.SUhoggetreplacement > 0)
                            || (this.SUrams > 0) || (this.SUsheeplambingmonth > 0)
                            || (this.SUsheepweaningmonth > 0) || (this.SUhoggetlambed));
-
-            return HasSheepNumbers;
         }
 
         public bool HasBeefNumbers()
         {
-            bool HasBeefNumbers = ((this.SUbeefbreed > 0) || (this.SUcownumber > 0) ||
+            return ((this.SUbeefbreed > 0) || (this.SUcownumber > 0) ||
                          (this.SUcowweight > 0) || (this.SUcowweaningmonth > 0) ||
                          (this.SUR1heifers > 0) || (this.SUR2Heifers > 0) ||
                          (this.SUbulls > 0) || (this.SUheifercalved));
-
-            return HasBeefNumbers;
         }
 
         public bool HasDeerNumbers()
         {
-            bool HasDeerNumbers = ((this.SUdeerbreed > 0) || (this.SUdeernumber > 0) ||
+            return ((this.SUdeerbreed > 0) || (this.SUdeernumber > 0) ||
                          (this.SUdeerweight > 0) || (this.SUdeerweaningmonth > 0) ||
                          (this.SUR1hinds > 0) || (this.SUR2hinds > 0) || (this.SUstags > 0));
-
-            return HasDeerNumbers;
         }
 
         /// <summary>
