@@ -408,7 +408,7 @@ namespace TalbeVio{
 			int enterpriseID = 0;
 			// Species indices 0 to 3 are dairy, sheep, beef and deer. Grazing off for a species
 			// with no enterprise aborts the whole conversion.
-			if (_farmV6.UseGrazeOff(0)){
+			if (_farmV6.UseGrazeOff(OvrFarmV6.Dairy)){
 				if (FindEnterprise(AnimalSystemsEnum.Dairy, out enterpriseID) == false)
 					throw new InvalidDataException(
 						"OvrConversion::LoadWinterGrazingOff():  Dairy animals are defined for grazing off but no animal is defined on the farm");
@@ -416,11 +416,11 @@ namespace TalbeVio{
 				winter.EnterpriseID = enterpriseID;
 				winter.IsGrazedOutFirst = _farmV6.GrazeoffAutumnHard_dairy;
 				_management.ListOfStockManagementRules.Add(winter);
-				if (_farmV6.GetPadMonGrazeOff(0, ref padmon))
+				if (_farmV6.GetPadMonGrazeOff(OvrFarmV6.Dairy, ref padmon))
 					LoadWinterMonth(winter, padmon);
 			}
 
-			if (_farmV6.UseGrazeOff(1)){
+			if (_farmV6.UseGrazeOff(OvrFarmV6.Sheep)){
 				if (FindEnterprise(AnimalSystemsEnum.Sheep, out enterpriseID) == false)
 					throw new InvalidDataException(
 						"OvrConversion::LoadWinterGrazingOff():  Sheep animals are defined for grazing off but no animal is defined on the farm");
@@ -428,11 +428,11 @@ namespace TalbeVio{
 				winter.EnterpriseID = enterpriseID;
 				winter.IsGrazedOutFirst = _farmV6.GrazeoffAutumnHard_sheep;
 				_management.ListOfStockManagementRules.Add(winter);
-				if (_farmV6.GetPadMonGrazeOff(1, ref padmon))
+				if (_farmV6.GetPadMonGrazeOff(OvrFarmV6.Sheep, ref padmon))
 					LoadWinterMonth(winter, padmon);
 			}
 
-			if (_farmV6.UseGrazeOff(2)){
+			if (_farmV6.UseGrazeOff(OvrFarmV6.Beef)){
 				if (FindEnterprise(AnimalSystemsEnum.Beef, out enterpriseID) == false)
 					throw new InvalidDataException(
 						"OvrConversion::LoadWinterGrazingOff():  Beef animals are defined for grazing off but no animal is defined on the farm");
@@ -440,11 +440,11 @@ namespace TalbeVio{
 				winter.EnterpriseID = enterpriseID;
 				winter.IsGrazedOutFirst = _farmV6.GrazeoffAutumnHard_beef;
 				_management.ListOfStockManagementRules.Add(winter);
-				if (_farmV6.GetPadMonGrazeOff(2, ref padmon))
+				if (_farmV6.GetPadMonGrazeOff(OvrFarmV6.Beef, ref padmon))
 					LoadWinterMonth(winter, padmon);
 			}
 
-			if (_farmV6.UseGrazeOff(3)){
+			if (_farmV6.UseGrazeOff(OvrFarmV6.Deer)){
 				if (FindEnterprise(AnimalSystemsEnum.Deer, out enterpriseID) == false)
 					throw new InvalidDataException(
 						"OvrConversion::LoadWinterGrazingOff():  Deer animals are defined for grazing off but no animal is defined on the farm");
@@ -452,7 +452,7 @@ namespace TalbeVio{
 				winter.EnterpriseID = enterpriseID;
 				winter.IsGrazedOutFirst = _farmV6.GrazeoffAutumnHard_deer;
 				_management.ListOfStockManagementRules.Add(winter);
-				if (_farmV6.GetPadMonGrazeOff(3, ref padmon))
+				if (_farmV6.GetPadMonGrazeOff(OvrFarmV6.Deer, ref padmon))
 					LoadWinterMonth(winter, padmon);
 			}
 		}

@@ -884,21 +884,21 @@ namespace TalbeVio
    Double[,] numArray = new Double[2, 12];
    // Codes match the constants above: 0 Dairy, 1 Sheep, 2 Beef, 3 Deer; Other (4) and any unknown
    // code have no graze-off string.
-   if (animaltype == 2)
+   if (animaltype == Beef)
    {
     Getpadmonvec(this.spadmongrazeoffBeef, ref numArray);
    }
-   else if (animaltype == 3)
+   else if (animaltype == Deer)
    {
     Getpadmonvec(this.spadmongrazeoffDeer, ref numArray);
    }
-   else if (animaltype == 1)
+   else if (animaltype == Sheep)
    {
     Getpadmonvec(this.spadmongrazeoffSheep, ref numArray);
    }
    else
    {
-    if (animaltype != 0)
+    if (animaltype != Dairy)
     {
      // Unknown animal types read as 0 rather than failing, so a caller cannot tell "no graze-off"
      // from "unsupported type".
@@ -913,21 +913,21 @@ namespace TalbeVio
 
   public Boolean GetPadMonGrazeOff(Int32 animaltype, ref Double[,] padmonvec)
   {
-   if (animaltype == 2)
+   if (animaltype == Beef)
    {
     Getpadmonvec(this.spadmongrazeoffBeef, ref padmonvec);
    }
-   else if (animaltype == 3)
+   else if (animaltype == Deer)
    {
     Getpadmonvec(this.spadmongrazeoffDeer, ref padmonvec);
    }
-   else if (animaltype == 1)
+   else if (animaltype == Sheep)
    {
     Getpadmonvec(this.spadmongrazeoffSheep, ref padmonvec);
    }
    else
    {
-    if (animaltype != 0)
+    if (animaltype != Dairy)
     {
      // Returning false leaves padmonvec untouched, so it may still hold whatever the caller put in
      // it; UseGrazeOff relies on this false to stop early.
@@ -1001,7 +1001,7 @@ namespace TalbeVio
    {
     return false;
    }
-   return animaltype == 2 ? this.UseGrazeOff(this.Grazeoffmonthoff_beef, this.Grazeoffmonthreturn_beef, this.GrazeoffAutumnHard_beef, (Double)this.Grazeoffprop_beef, numArray) : (animaltype == 3 ? this.UseGrazeOff(this.Grazeoffmonthoff_deer, this.Grazeoffmonthreturn_deer, this.GrazeoffAutumnHard_deer, (Double)this.Grazeoffprop_deer, numArray) : (animaltype == 1 ? this.UseGrazeOff(this.Grazeoffmonthoff_sheep, this.Grazeoffmonthreturn_sheep, this.GrazeoffAutumnHard_sheep, (Double)this.Grazeoffprop_sheep, numArray) : (animaltype == 0 ? this.UseGrazeOff(this.Grazeoffmonthoff_dairy, this.Grazeoffmonthreturn_dairy, this.GrazeoffAutumnHard_dairy, (Double)this.Grazeoffprop_dairy, numArray) : false)));
+   return animaltype == Beef ? this.UseGrazeOff(this.Grazeoffmonthoff_beef, this.Grazeoffmonthreturn_beef, this.GrazeoffAutumnHard_beef, (Double)this.Grazeoffprop_beef, numArray) : (animaltype == Deer ? this.UseGrazeOff(this.Grazeoffmonthoff_deer, this.Grazeoffmonthreturn_deer, this.GrazeoffAutumnHard_deer, (Double)this.Grazeoffprop_deer, numArray) : (animaltype == Sheep ? this.UseGrazeOff(this.Grazeoffmonthoff_sheep, this.Grazeoffmonthreturn_sheep, this.GrazeoffAutumnHard_sheep, (Double)this.Grazeoffprop_sheep, numArray) : (animaltype == Dairy ? this.UseGrazeOff(this.Grazeoffmonthoff_dairy, this.Grazeoffmonthreturn_dairy, this.GrazeoffAutumnHard_dairy, (Double)this.Grazeoffprop_dairy, numArray) : false)));
   }
 
   /// <summary>
