@@ -19,7 +19,7 @@ namespace TalbeVio
         void LoadDairyGoatAnimalHealth()
         {
             // Find the dairy goat enterprise
-            var enterprise = _resources.ListOfEnterprises.OfType<DairyGoatEnterpriseType>().SingleOrDefault() as LivestockEnterpriseType;
+            var enterprise = _resources.ListOfEnterprises.OfType<DairyGoatEnterpriseType>().SingleOrDefault();
 
             if (enterprise == null)
                 return;

@@ -424,7 +424,7 @@ namespace TalbeVio {
             // such mob, so the first, second and later mobs take the first, second and third
             // calving sets.
             if (newDairyMob.ReproStatus == ReproStatusEnum.Pregnant) {
-                ((DairyStockClassType)newDairyMob).CalvingTimes = GetCalvingTime(calvingTimesMobIndex++);
+                newDairyMob.CalvingTimes = GetCalvingTime(calvingTimesMobIndex++);
             }
 
             return newDairyMob;

@@ -857,7 +857,7 @@ namespace TalbeVio
     animalFedVec[num] = 0;
    }
    List<String> strArrays = Utils.SpecialSplit30(inString);
-   if ((Int32)strArrays.Count == 12)
+   if (strArrays.Count == 12)
    {
     for (Int32 i = 0; i < 12; i++)
     {
@@ -959,7 +959,7 @@ namespace TalbeVio
     List<String> strArrays = Utils.SpecialSplit30(inString);
     // Only an exact count of 24 tokens is accepted; 23 or 25 leave the whole grid at zero rather
     // than filling it partly.
-    if ((Int32)strArrays.Count == 24)
+    if (strArrays.Count == 24)
     {
      for (Int32 k = 0; k < 2; k++)
      {
