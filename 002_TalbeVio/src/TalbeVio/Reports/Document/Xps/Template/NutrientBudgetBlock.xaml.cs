@@ -132,27 +132,27 @@ namespace TalbeVio.Reports.Document.Xps.Template
             // rounding or units. For example, 12.5 prints as "12.5" under an English culture and
             // "12,5" under one that uses a comma decimal separator.
             this.NutAddedLine1N.Text =
-                ((NutrientBudgetMultiplePool) reportType.NutrientsAdded.Fertiliser).Total.ListOfNutrients.Get(
+                reportType.NutrientsAdded.Fertiliser.Total.ListOfNutrients.Get(
                     NutrientEnum.N).Value.ToString();
             this.NutAddedLine1P.Text =
-                ((NutrientBudgetMultiplePool) reportType.NutrientsAdded.Fertiliser).Total.ListOfNutrients.Get(
+                reportType.NutrientsAdded.Fertiliser.Total.ListOfNutrients.Get(
                     NutrientEnum.P).Value.ToString();
             this.NutAddedLine1K.Text =
-                ((NutrientBudgetMultiplePool) reportType.NutrientsAdded.Fertiliser).Total.ListOfNutrients.Get(
+                reportType.NutrientsAdded.Fertiliser.Total.ListOfNutrients.Get(
                     NutrientEnum.K).Value.ToString();
             this.NutAddedLine1S.Text =
-                ((NutrientBudgetMultiplePool) reportType.NutrientsAdded.Fertiliser).Total.ListOfNutrients.Get(
+                reportType.NutrientsAdded.Fertiliser.Total.ListOfNutrients.Get(
                     NutrientEnum.S).Value.ToString();
             this.NutAddedLine1Ca.Text =
-                ((NutrientBudgetMultiplePool) reportType.NutrientsAdded.Fertiliser).Total.ListOfNutrients.Get(
+                reportType.NutrientsAdded.Fertiliser.Total.ListOfNutrients.Get(
                     NutrientEnum.Ca).Value.ToString();
             this.NutAddedLine1Mg.Text =
-                ((NutrientBudgetMultiplePool) reportType.NutrientsAdded.Fertiliser).Total.ListOfNutrients.Get(
+                reportType.NutrientsAdded.Fertiliser.Total.ListOfNutrients.Get(
                     NutrientEnum.Mg).Value.ToString();
             this.NutAddedLine1Na.Text =
-                ((NutrientBudgetMultiplePool) reportType.NutrientsAdded.Fertiliser).Total.ListOfNutrients.Get(
+                reportType.NutrientsAdded.Fertiliser.Total.ListOfNutrients.Get(
                     NutrientEnum.Na).Value.ToString();
-            this.NutAddedLine1H.Text = ((NutrientBudgetMultiplePool) reportType.NutrientsAdded.Fertiliser).Total.ListOfNutrients.Get(
+            this.NutAddedLine1H.Text = reportType.NutrientsAdded.Fertiliser.Total.ListOfNutrients.Get(
                     NutrientEnum.H).Value.ToString();
 
             //Rain available
@@ -160,27 +160,27 @@ namespace TalbeVio.Reports.Document.Xps.Template
             this.NutrientsAddedLine2.Height = System.Windows.GridLength.Auto;
             this.NutrientsAddedLine2Title.Text = "Rain/clover N fixation";
             this.NutAddedLine2N.Text =
-                ((NutrientBudgetMultiplePool) reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(
+                reportType.NutrientsAdded.Atmospheric.Total.ListOfNutrients.Get(
                     NutrientEnum.N).Value.ToString();
             this.NutAddedLine2P.Text =
-                ((NutrientBudgetMultiplePool) reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(
+                reportType.NutrientsAdded.Atmospheric.Total.ListOfNutrients.Get(
                     NutrientEnum.P).Value.ToString();
             this.NutAddedLine2K.Text =
-                ((NutrientBudgetMultiplePool) reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(
+                reportType.NutrientsAdded.Atmospheric.Total.ListOfNutrients.Get(
                     NutrientEnum.K).Value.ToString();
             this.NutAddedLine2S.Text =
-                ((NutrientBudgetMultiplePool) reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(
+                reportType.NutrientsAdded.Atmospheric.Total.ListOfNutrients.Get(
                     NutrientEnum.S).Value.ToString();
             this.NutAddedLine2Ca.Text =
-                ((NutrientBudgetMultiplePool) reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(
+                reportType.NutrientsAdded.Atmospheric.Total.ListOfNutrients.Get(
                     NutrientEnum.Ca).Value.ToString();
             this.NutAddedLine2Mg.Text =
-                ((NutrientBudgetMultiplePool) reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(
+                reportType.NutrientsAdded.Atmospheric.Total.ListOfNutrients.Get(
                     NutrientEnum.Mg).Value.ToString();
             this.NutAddedLine2Na.Text =
-                ((NutrientBudgetMultiplePool) reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(
+                reportType.NutrientsAdded.Atmospheric.Total.ListOfNutrients.Get(
                     NutrientEnum.Na).Value.ToString();
-            this.NutAddedLine2H.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(
+            this.NutAddedLine2H.Text = reportType.NutrientsAdded.Atmospheric.Total.ListOfNutrients.Get(
                     NutrientEnum.H).Value.ToString();
 
             //Irrigation
@@ -236,27 +236,27 @@ namespace TalbeVio.Reports.Document.Xps.Template
                 this.NutrientsAddedLine5.Height = System.Windows.GridLength.Auto;
                 this.NutrientsAddedLine5Title.Text = "Effluent added";
                 this.NutAddedLine5N.Text =
-                    ((NutrientBudgetMultiplePool) reportType.NutrientsAdded.Effluent).Total.ListOfNutrients.Get(
+                    reportType.NutrientsAdded.Effluent.Total.ListOfNutrients.Get(
                         NutrientEnum.N).Value.ToString();
                 this.NutAddedLine5P.Text =
-                    ((NutrientBudgetMultiplePool) reportType.NutrientsAdded.Effluent).Total.ListOfNutrients.Get(
+                    reportType.NutrientsAdded.Effluent.Total.ListOfNutrients.Get(
                         NutrientEnum.P).Value.ToString();
                 this.NutAddedLine5K.Text =
-                    ((NutrientBudgetMultiplePool) reportType.NutrientsAdded.Effluent).Total.ListOfNutrients.Get(
+                    reportType.NutrientsAdded.Effluent.Total.ListOfNutrients.Get(
                         NutrientEnum.K).Value.ToString();
                 this.NutAddedLine5S.Text =
-                    ((NutrientBudgetMultiplePool) reportType.NutrientsAdded.Effluent).Total.ListOfNutrients.Get(
+                    reportType.NutrientsAdded.Effluent.Total.ListOfNutrients.Get(
                         NutrientEnum.S).Value.ToString();
                 this.NutAddedLine5Ca.Text =
-                    ((NutrientBudgetMultiplePool) reportType.NutrientsAdded.Effluent).Total.ListOfNutrients.Get(
+                    reportType.NutrientsAdded.Effluent.Total.ListOfNutrients.Get(
                         NutrientEnum.Ca).Value.ToString();
                 this.NutAddedLine5Mg.Text =
-                    ((NutrientBudgetMultiplePool) reportType.NutrientsAdded.Effluent).Total.ListOfNutrients.Get(
+                    reportType.NutrientsAdded.Effluent.Total.ListOfNutrients.Get(
                         NutrientEnum.Mg).Value.ToString();
                 this.NutAddedLine5Na.Text =
-                    ((NutrientBudgetMultiplePool) reportType.NutrientsAdded.Effluent).Total.ListOfNutrients.Get(
+                    reportType.NutrientsAdded.Effluent.Total.ListOfNutrients.Get(
                         NutrientEnum.Na).Value.ToString();
-                this.NutAddedLine5H.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Effluent).Total.ListOfNutrients.Get(
+                this.NutAddedLine5H.Text = reportType.NutrientsAdded.Effluent.Total.ListOfNutrients.Get(
                     NutrientEnum.H).Value.ToString();
             }
 
@@ -322,63 +322,63 @@ namespace TalbeVio.Reports.Document.Xps.Template
             // only when BudgetHelper.HasTransfers is true.
             this.NutrientsRemovedLine3.Height = System.Windows.GridLength.Auto;
             this.NutrientsRemovedLine3Title.Text = "Net transfer by animals";
-            this.NutRemovedLine3N.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Transfer).Total.ListOfNutrients.Get(NutrientEnum.N).Value.ToString();
-            this.NutRemovedLine3P.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Transfer).Total.ListOfNutrients.Get(NutrientEnum.P).Value.ToString();
-            this.NutRemovedLine3K.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Transfer).Total.ListOfNutrients.Get(NutrientEnum.K).Value.ToString();
-            this.NutRemovedLine3S.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Transfer).Total.ListOfNutrients.Get(NutrientEnum.S).Value.ToString();
-            this.NutRemovedLine3Ca.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Transfer).Total.ListOfNutrients.Get(NutrientEnum.Ca).Value.ToString();
-            this.NutRemovedLine3Mg.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Transfer).Total.ListOfNutrients.Get(NutrientEnum.Mg).Value.ToString();
-            this.NutRemovedLine3Na.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Transfer).Total.ListOfNutrients.Get(NutrientEnum.Na).Value.ToString();
-            this.NutRemovedLine3H.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Transfer).Total.ListOfNutrients.Get(NutrientEnum.H).Value.ToString();
+            this.NutRemovedLine3N.Text = reportType.NutrientsRemoved.Transfer.Total.ListOfNutrients.Get(NutrientEnum.N).Value.ToString();
+            this.NutRemovedLine3P.Text = reportType.NutrientsRemoved.Transfer.Total.ListOfNutrients.Get(NutrientEnum.P).Value.ToString();
+            this.NutRemovedLine3K.Text = reportType.NutrientsRemoved.Transfer.Total.ListOfNutrients.Get(NutrientEnum.K).Value.ToString();
+            this.NutRemovedLine3S.Text = reportType.NutrientsRemoved.Transfer.Total.ListOfNutrients.Get(NutrientEnum.S).Value.ToString();
+            this.NutRemovedLine3Ca.Text = reportType.NutrientsRemoved.Transfer.Total.ListOfNutrients.Get(NutrientEnum.Ca).Value.ToString();
+            this.NutRemovedLine3Mg.Text = reportType.NutrientsRemoved.Transfer.Total.ListOfNutrients.Get(NutrientEnum.Mg).Value.ToString();
+            this.NutRemovedLine3Na.Text = reportType.NutrientsRemoved.Transfer.Total.ListOfNutrients.Get(NutrientEnum.Na).Value.ToString();
+            this.NutRemovedLine3H.Text = reportType.NutrientsRemoved.Transfer.Total.ListOfNutrients.Get(NutrientEnum.H).Value.ToString();
 
             //Add NRemovedAtmospheric
             this.NutrientsRemovedLine4.Height = System.Windows.GridLength.Auto;
             this.NutrientsRemovedLine4Title.Text = "To atmospheric";
-            this.NutRemovedLine4N.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Atmospheric).Total.ListOfNutrients.Get(NutrientEnum.N).Value.ToString();
-            this.NutRemovedLine4P.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Atmospheric).Total.ListOfNutrients.Get(NutrientEnum.P).Value.ToString();
-            this.NutRemovedLine4K.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Atmospheric).Total.ListOfNutrients.Get(NutrientEnum.K).Value.ToString();
-            this.NutRemovedLine4S.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Atmospheric).Total.ListOfNutrients.Get(NutrientEnum.S).Value.ToString();
-            this.NutRemovedLine4Ca.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Atmospheric).Total.ListOfNutrients.Get(NutrientEnum.Ca).Value.ToString();
-            this.NutRemovedLine4Mg.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Atmospheric).Total.ListOfNutrients.Get(NutrientEnum.Mg).Value.ToString();
-            this.NutRemovedLine4Na.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Atmospheric).Total.ListOfNutrients.Get(NutrientEnum.Na).Value.ToString();
-            this.NutRemovedLine4H.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Atmospheric).Total.ListOfNutrients.Get(NutrientEnum.H).Value.ToString();
+            this.NutRemovedLine4N.Text = reportType.NutrientsRemoved.Atmospheric.Total.ListOfNutrients.Get(NutrientEnum.N).Value.ToString();
+            this.NutRemovedLine4P.Text = reportType.NutrientsRemoved.Atmospheric.Total.ListOfNutrients.Get(NutrientEnum.P).Value.ToString();
+            this.NutRemovedLine4K.Text = reportType.NutrientsRemoved.Atmospheric.Total.ListOfNutrients.Get(NutrientEnum.K).Value.ToString();
+            this.NutRemovedLine4S.Text = reportType.NutrientsRemoved.Atmospheric.Total.ListOfNutrients.Get(NutrientEnum.S).Value.ToString();
+            this.NutRemovedLine4Ca.Text = reportType.NutrientsRemoved.Atmospheric.Total.ListOfNutrients.Get(NutrientEnum.Ca).Value.ToString();
+            this.NutRemovedLine4Mg.Text = reportType.NutrientsRemoved.Atmospheric.Total.ListOfNutrients.Get(NutrientEnum.Mg).Value.ToString();
+            this.NutRemovedLine4Na.Text = reportType.NutrientsRemoved.Atmospheric.Total.ListOfNutrients.Get(NutrientEnum.Na).Value.ToString();
+            this.NutRemovedLine4H.Text = reportType.NutrientsRemoved.Atmospheric.Total.ListOfNutrients.Get(NutrientEnum.H).Value.ToString();
 
             //Removed
             //Add NRemovedWater
             this.NutrientsRemovedLine5.Height = System.Windows.GridLength.Auto;
             this.NutrientsRemovedLine5Title.Text = "To water";
-            this.NutRemovedLine5N.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(NutrientEnum.N).Value.ToString();
-            this.NutRemovedLine5P.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(NutrientEnum.P).Value.ToString();
-            this.NutRemovedLine5K.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(NutrientEnum.K).Value.ToString();
-            this.NutRemovedLine5S.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(NutrientEnum.S).Value.ToString();
-            this.NutRemovedLine5Ca.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(NutrientEnum.Ca).Value.ToString();
-            this.NutRemovedLine5Mg.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(NutrientEnum.Mg).Value.ToString();
-            this.NutRemovedLine5Na.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(NutrientEnum.Na).Value.ToString();
-            this.NutRemovedLine5H.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(NutrientEnum.H).Value.ToString();
+            this.NutRemovedLine5N.Text = reportType.NutrientsRemoved.Water.Total.ListOfNutrients.Get(NutrientEnum.N).Value.ToString();
+            this.NutRemovedLine5P.Text = reportType.NutrientsRemoved.Water.Total.ListOfNutrients.Get(NutrientEnum.P).Value.ToString();
+            this.NutRemovedLine5K.Text = reportType.NutrientsRemoved.Water.Total.ListOfNutrients.Get(NutrientEnum.K).Value.ToString();
+            this.NutRemovedLine5S.Text = reportType.NutrientsRemoved.Water.Total.ListOfNutrients.Get(NutrientEnum.S).Value.ToString();
+            this.NutRemovedLine5Ca.Text = reportType.NutrientsRemoved.Water.Total.ListOfNutrients.Get(NutrientEnum.Ca).Value.ToString();
+            this.NutRemovedLine5Mg.Text = reportType.NutrientsRemoved.Water.Total.ListOfNutrients.Get(NutrientEnum.Mg).Value.ToString();
+            this.NutRemovedLine5Na.Text = reportType.NutrientsRemoved.Water.Total.ListOfNutrients.Get(NutrientEnum.Na).Value.ToString();
+            this.NutRemovedLine5H.Text = reportType.NutrientsRemoved.Water.Total.ListOfNutrients.Get(NutrientEnum.H).Value.ToString();
 
             //Add Organic
             this.ChangeInPoolsLine1.Height = System.Windows.GridLength.Auto;
             // Pastoral uses three of the five pool rows, so rows 4 and 5 stay hidden.
             this.ChangeInPoolsLine1Title.Text = "Organic pool";
-            this.ChangeInPoolsLine1N.Text = ((NutrientBudgetMultiplePool)reportType.ChangeInPools.Organic).Total.ListOfNutrients.Get(NutrientEnum.N).Value.ToString();
-            this.ChangeInPoolsLine1P.Text = ((NutrientBudgetMultiplePool)reportType.ChangeInPools.Organic).Total.ListOfNutrients.Get(NutrientEnum.P).Value.ToString();
-            this.ChangeInPoolsLine1K.Text = ((NutrientBudgetMultiplePool)reportType.ChangeInPools.Organic).Total.ListOfNutrients.Get(NutrientEnum.K).Value.ToString();
-            this.ChangeInPoolsLine1S.Text = ((NutrientBudgetMultiplePool)reportType.ChangeInPools.Organic).Total.ListOfNutrients.Get(NutrientEnum.S).Value.ToString();
-            this.ChangeInPoolsLine1Ca.Text = ((NutrientBudgetMultiplePool)reportType.ChangeInPools.Organic).Total.ListOfNutrients.Get(NutrientEnum.Ca).Value.ToString();
-            this.ChangeInPoolsLine1Mg.Text = ((NutrientBudgetMultiplePool)reportType.ChangeInPools.Organic).Total.ListOfNutrients.Get(NutrientEnum.Mg).Value.ToString();
-            this.ChangeInPoolsLine1Na.Text = ((NutrientBudgetMultiplePool)reportType.ChangeInPools.Organic).Total.ListOfNutrients.Get(NutrientEnum.Na).Value.ToString();
-            this.ChangeInPoolsLine1H.Text = ((NutrientBudgetMultiplePool)reportType.ChangeInPools.Organic).Total.ListOfNutrients.Get(NutrientEnum.H).Value.ToString();
+            this.ChangeInPoolsLine1N.Text = reportType.ChangeInPools.Organic.Total.ListOfNutrients.Get(NutrientEnum.N).Value.ToString();
+            this.ChangeInPoolsLine1P.Text = reportType.ChangeInPools.Organic.Total.ListOfNutrients.Get(NutrientEnum.P).Value.ToString();
+            this.ChangeInPoolsLine1K.Text = reportType.ChangeInPools.Organic.Total.ListOfNutrients.Get(NutrientEnum.K).Value.ToString();
+            this.ChangeInPoolsLine1S.Text = reportType.ChangeInPools.Organic.Total.ListOfNutrients.Get(NutrientEnum.S).Value.ToString();
+            this.ChangeInPoolsLine1Ca.Text = reportType.ChangeInPools.Organic.Total.ListOfNutrients.Get(NutrientEnum.Ca).Value.ToString();
+            this.ChangeInPoolsLine1Mg.Text = reportType.ChangeInPools.Organic.Total.ListOfNutrients.Get(NutrientEnum.Mg).Value.ToString();
+            this.ChangeInPoolsLine1Na.Text = reportType.ChangeInPools.Organic.Total.ListOfNutrients.Get(NutrientEnum.Na).Value.ToString();
+            this.ChangeInPoolsLine1H.Text = reportType.ChangeInPools.Organic.Total.ListOfNutrients.Get(NutrientEnum.H).Value.ToString();
 
             this.ChangeInPoolsLine2.Height = System.Windows.GridLength.Auto;
             this.ChangeInPoolsLine2Title.Text = "Inorganic mineral";
-            this.ChangeInPoolsLine2N.Text = ((NutrientBudgetMultiplePool)reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(NutrientEnum.N).Value.ToString();
-            this.ChangeInPoolsLine2P.Text = ((NutrientBudgetMultiplePool)reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(NutrientEnum.P).Value.ToString();
-            this.ChangeInPoolsLine2K.Text = ((NutrientBudgetMultiplePool)reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(NutrientEnum.K).Value.ToString();
-            this.ChangeInPoolsLine2S.Text = ((NutrientBudgetMultiplePool)reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(NutrientEnum.S).Value.ToString();
-            this.ChangeInPoolsLine2Ca.Text = ((NutrientBudgetMultiplePool)reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(NutrientEnum.Ca).Value.ToString();
-            this.ChangeInPoolsLine2Mg.Text = ((NutrientBudgetMultiplePool)reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(NutrientEnum.Mg).Value.ToString();
-            this.ChangeInPoolsLine2Na.Text = ((NutrientBudgetMultiplePool)reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(NutrientEnum.Na).Value.ToString();
-            this.ChangeInPoolsLine2H.Text = ((NutrientBudgetMultiplePool)reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(NutrientEnum.H).Value.ToString();
+            this.ChangeInPoolsLine2N.Text = reportType.ChangeInPools.InOrganic.Total.ListOfNutrients.Get(NutrientEnum.N).Value.ToString();
+            this.ChangeInPoolsLine2P.Text = reportType.ChangeInPools.InOrganic.Total.ListOfNutrients.Get(NutrientEnum.P).Value.ToString();
+            this.ChangeInPoolsLine2K.Text = reportType.ChangeInPools.InOrganic.Total.ListOfNutrients.Get(NutrientEnum.K).Value.ToString();
+            this.ChangeInPoolsLine2S.Text = reportType.ChangeInPools.InOrganic.Total.ListOfNutrients.Get(NutrientEnum.S).Value.ToString();
+            this.ChangeInPoolsLine2Ca.Text = reportType.ChangeInPools.InOrganic.Total.ListOfNutrients.Get(NutrientEnum.Ca).Value.ToString();
+            this.ChangeInPoolsLine2Mg.Text = reportType.ChangeInPools.InOrganic.Total.ListOfNutrients.Get(NutrientEnum.Mg).Value.ToString();
+            this.ChangeInPoolsLine2Na.Text = reportType.ChangeInPools.InOrganic.Total.ListOfNutrients.Get(NutrientEnum.Na).Value.ToString();
+            this.ChangeInPoolsLine2H.Text = reportType.ChangeInPools.InOrganic.Total.ListOfNutrients.Get(NutrientEnum.H).Value.ToString();
 
             this.ChangeInPoolsLine3.Height = System.Windows.GridLength.Auto;
             // The same InOrganicSoilPool value is titled "Inorganic soil pool" here and in cut and
@@ -420,25 +420,25 @@ namespace TalbeVio.Reports.Document.Xps.Template
             this.NutrientsAddedLine1.Height = System.Windows.GridLength.Auto;
             this.NutrientsAddedLine1Title.Text = "Fertiliser, lime & organic";
             this.NutAddedLine1N.Text =
-                ((NutrientBudgetMultiplePool) reportType.NutrientsAdded.Fertiliser).Total.ListOfNutrients.Get(
+                reportType.NutrientsAdded.Fertiliser.Total.ListOfNutrients.Get(
                     NutrientEnum.N).Value.ToString();
             this.NutAddedLine1P.Text =
-                ((NutrientBudgetMultiplePool) reportType.NutrientsAdded.Fertiliser).Total.ListOfNutrients.Get(
+                reportType.NutrientsAdded.Fertiliser.Total.ListOfNutrients.Get(
                     NutrientEnum.P).Value.ToString();
             this.NutAddedLine1K.Text =
-                ((NutrientBudgetMultiplePool) reportType.NutrientsAdded.Fertiliser).Total.ListOfNutrients.Get(
+                reportType.NutrientsAdded.Fertiliser.Total.ListOfNutrients.Get(
                     NutrientEnum.K).Value.ToString();
             this.NutAddedLine1S.Text =
-                ((NutrientBudgetMultiplePool) reportType.NutrientsAdded.Fertiliser).Total.ListOfNutrients.Get(
+                reportType.NutrientsAdded.Fertiliser.Total.ListOfNutrients.Get(
                     NutrientEnum.S).Value.ToString();
             this.NutAddedLine1Ca.Text =
-                ((NutrientBudgetMultiplePool) reportType.NutrientsAdded.Fertiliser).Total.ListOfNutrients.Get(
+                reportType.NutrientsAdded.Fertiliser.Total.ListOfNutrients.Get(
                     NutrientEnum.Ca).Value.ToString();
             this.NutAddedLine1Mg.Text =
-                ((NutrientBudgetMultiplePool) reportType.NutrientsAdded.Fertiliser).Total.ListOfNutrients.Get(
+                reportType.NutrientsAdded.Fertiliser.Total.ListOfNutrients.Get(
                     NutrientEnum.Mg).Value.ToString();
             this.NutAddedLine1Na.Text =
-                ((NutrientBudgetMultiplePool) reportType.NutrientsAdded.Fertiliser).Total.ListOfNutrients.Get(
+                reportType.NutrientsAdded.Fertiliser.Total.ListOfNutrients.Get(
                     NutrientEnum.Na).Value.ToString();
 
 
@@ -447,25 +447,25 @@ namespace TalbeVio.Reports.Document.Xps.Template
             this.NutrientsAddedLine2.Height = System.Windows.GridLength.Auto;
             this.NutrientsAddedLine2Title.Text = "Rain/clover N fixation";
             this.NutAddedLine2N.Text =
-                ((NutrientBudgetMultiplePool) reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(
+                reportType.NutrientsAdded.Atmospheric.Total.ListOfNutrients.Get(
                     NutrientEnum.N).Value.ToString();
             this.NutAddedLine2P.Text =
-                ((NutrientBudgetMultiplePool) reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(
+                reportType.NutrientsAdded.Atmospheric.Total.ListOfNutrients.Get(
                     NutrientEnum.P).Value.ToString();
             this.NutAddedLine2K.Text =
-                ((NutrientBudgetMultiplePool) reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(
+                reportType.NutrientsAdded.Atmospheric.Total.ListOfNutrients.Get(
                     NutrientEnum.K).Value.ToString();
             this.NutAddedLine2S.Text =
-                ((NutrientBudgetMultiplePool) reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(
+                reportType.NutrientsAdded.Atmospheric.Total.ListOfNutrients.Get(
                     NutrientEnum.S).Value.ToString();
             this.NutAddedLine2Ca.Text =
-                ((NutrientBudgetMultiplePool) reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(
+                reportType.NutrientsAdded.Atmospheric.Total.ListOfNutrients.Get(
                     NutrientEnum.Ca).Value.ToString();
             this.NutAddedLine2Mg.Text =
-                ((NutrientBudgetMultiplePool) reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(
+                reportType.NutrientsAdded.Atmospheric.Total.ListOfNutrients.Get(
                     NutrientEnum.Mg).Value.ToString();
             this.NutAddedLine2Na.Text =
-                ((NutrientBudgetMultiplePool) reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(
+                reportType.NutrientsAdded.Atmospheric.Total.ListOfNutrients.Get(
                     NutrientEnum.Na).Value.ToString();
 
             //Irrigation
@@ -495,7 +495,7 @@ namespace TalbeVio.Reports.Document.Xps.Template
 
             // The effluent row shows only if at least one nutrient is strictly above zero. A block
             // whose effluent values are all zero or negative keeps the row hidden.
-            if (((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Effluent).Total.ListOfNutrients.Exists(p => p.Value > 0.0))
+            if (reportType.NutrientsAdded.Effluent.Total.ListOfNutrients.Exists(p => p.Value > 0.0))
             {
                 //Effluent added
                 this.NutrientsAddedLine4.Height = System.Windows.GridLength.Auto;
@@ -503,55 +503,55 @@ namespace TalbeVio.Reports.Document.Xps.Template
                 // picked per layout, not per source.
                 this.NutrientsAddedLine4Title.Text = "Effluent added";
                 this.NutAddedLine4N.Text =
-                    ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Effluent).Total.ListOfNutrients.Get(
+                    reportType.NutrientsAdded.Effluent.Total.ListOfNutrients.Get(
                         NutrientEnum.N).Value.ToString();
                 this.NutAddedLine4P.Text =
-                    ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Effluent).Total.ListOfNutrients.Get(
+                    reportType.NutrientsAdded.Effluent.Total.ListOfNutrients.Get(
                         NutrientEnum.P).Value.ToString();
                 this.NutAddedLine4K.Text =
-                    ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Effluent).Total.ListOfNutrients.Get(
+                    reportType.NutrientsAdded.Effluent.Total.ListOfNutrients.Get(
                         NutrientEnum.K).Value.ToString();
                 this.NutAddedLine4S.Text =
-                    ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Effluent).Total.ListOfNutrients.Get(
+                    reportType.NutrientsAdded.Effluent.Total.ListOfNutrients.Get(
                         NutrientEnum.S).Value.ToString();
                 this.NutAddedLine4Ca.Text =
-                    ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Effluent).Total.ListOfNutrients.Get(
+                    reportType.NutrientsAdded.Effluent.Total.ListOfNutrients.Get(
                         NutrientEnum.Ca).Value.ToString();
                 this.NutAddedLine4Mg.Text =
-                    ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Effluent).Total.ListOfNutrients.Get(
+                    reportType.NutrientsAdded.Effluent.Total.ListOfNutrients.Get(
                         NutrientEnum.Mg).Value.ToString();
                 this.NutAddedLine4Na.Text =
-                    ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Effluent).Total.ListOfNutrients.Get(
+                    reportType.NutrientsAdded.Effluent.Total.ListOfNutrients.Get(
                         NutrientEnum.Na).Value.ToString();
             }
 
             //Add Imported Supplements
-            if (((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Supplements).Total.ListOfNutrients.Exists(
+            if (reportType.NutrientsAdded.Supplements.Total.ListOfNutrients.Exists(
                 p => p.Value > 0.0))
             {
                 //Supplements added
                 this.NutrientsAddedLine5.Height = System.Windows.GridLength.Auto;
                 this.NutrientsAddedLine5Title.Text = "Supplements";
                 this.NutAddedLine5N.Text =
-                    ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Supplements).Total.ListOfNutrients.Get(
+                    reportType.NutrientsAdded.Supplements.Total.ListOfNutrients.Get(
                         NutrientEnum.N).Value.ToString();
                 this.NutAddedLine5P.Text =
-                    ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Supplements).Total.ListOfNutrients.Get(
+                    reportType.NutrientsAdded.Supplements.Total.ListOfNutrients.Get(
                         NutrientEnum.P).Value.ToString();
                 this.NutAddedLine5K.Text =
-                    ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Supplements).Total.ListOfNutrients.Get(
+                    reportType.NutrientsAdded.Supplements.Total.ListOfNutrients.Get(
                         NutrientEnum.K).Value.ToString();
                 this.NutAddedLine5S.Text =
-                    ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Supplements).Total.ListOfNutrients.Get(
+                    reportType.NutrientsAdded.Supplements.Total.ListOfNutrients.Get(
                         NutrientEnum.S).Value.ToString();
                 this.NutAddedLine5Ca.Text =
-                    ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Supplements).Total.ListOfNutrients.Get(
+                    reportType.NutrientsAdded.Supplements.Total.ListOfNutrients.Get(
                         NutrientEnum.Ca).Value.ToString();
                 this.NutAddedLine5Mg.Text =
-                    ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Supplements).Total.ListOfNutrients.Get(
+                    reportType.NutrientsAdded.Supplements.Total.ListOfNutrients.Get(
                         NutrientEnum.Mg).Value.ToString();
                 this.NutAddedLine5Na.Text =
-                    ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Supplements).Total.ListOfNutrients.Get(
+                    reportType.NutrientsAdded.Supplements.Total.ListOfNutrients.Get(
                         NutrientEnum.Na).Value.ToString();
             }
 
@@ -591,25 +591,25 @@ namespace TalbeVio.Reports.Document.Xps.Template
                 // All three read the same Transfer Total.
                 this.NutrientsRemovedLine2Title.Text = "As transfers";
                 this.NutRemovedLine2N.Text =
-                    ((NutrientBudgetMultiplePool) reportType.NutrientsRemoved.Transfer).Total.ListOfNutrients.Get(
+                    reportType.NutrientsRemoved.Transfer.Total.ListOfNutrients.Get(
                         NutrientEnum.N).Value.ToString();
                 this.NutRemovedLine2P.Text =
-                    ((NutrientBudgetMultiplePool) reportType.NutrientsRemoved.Transfer).Total.ListOfNutrients.Get(
+                    reportType.NutrientsRemoved.Transfer.Total.ListOfNutrients.Get(
                         NutrientEnum.P).Value.ToString();
                 this.NutRemovedLine2K.Text =
-                    ((NutrientBudgetMultiplePool) reportType.NutrientsRemoved.Transfer).Total.ListOfNutrients.Get(
+                    reportType.NutrientsRemoved.Transfer.Total.ListOfNutrients.Get(
                         NutrientEnum.K).Value.ToString();
                 this.NutRemovedLine2S.Text =
-                    ((NutrientBudgetMultiplePool) reportType.NutrientsRemoved.Transfer).Total.ListOfNutrients.Get(
+                    reportType.NutrientsRemoved.Transfer.Total.ListOfNutrients.Get(
                         NutrientEnum.S).Value.ToString();
                 this.NutRemovedLine2Ca.Text =
-                    ((NutrientBudgetMultiplePool) reportType.NutrientsRemoved.Transfer).Total.ListOfNutrients.Get(
+                    reportType.NutrientsRemoved.Transfer.Total.ListOfNutrients.Get(
                         NutrientEnum.Ca).Value.ToString();
                 this.NutRemovedLine2Mg.Text =
-                    ((NutrientBudgetMultiplePool) reportType.NutrientsRemoved.Transfer).Total.ListOfNutrients.Get(
+                    reportType.NutrientsRemoved.Transfer.Total.ListOfNutrients.Get(
                         NutrientEnum.Mg).Value.ToString();
                 this.NutRemovedLine2Na.Text =
-                    ((NutrientBudgetMultiplePool) reportType.NutrientsRemoved.Transfer).Total.ListOfNutrients.Get(
+                    reportType.NutrientsRemoved.Transfer.Total.ListOfNutrients.Get(
                         NutrientEnum.Na).Value.ToString();
             }
 
@@ -653,25 +653,25 @@ namespace TalbeVio.Reports.Document.Xps.Template
             this.NutrientsRemovedLine4Title.Text = "To atmospheric";
 
             this.NutRemovedLine4N.Text =
-                ((NutrientBudgetMultiplePool) reportType.NutrientsRemoved.Atmospheric).Total.ListOfNutrients.Get(
+                reportType.NutrientsRemoved.Atmospheric.Total.ListOfNutrients.Get(
                     NutrientEnum.N).Value.ToString();
             this.NutRemovedLine4P.Text =
-                ((NutrientBudgetMultiplePool) reportType.NutrientsRemoved.Atmospheric).Total.ListOfNutrients.Get(
+                reportType.NutrientsRemoved.Atmospheric.Total.ListOfNutrients.Get(
                     NutrientEnum.P).Value.ToString();
             this.NutRemovedLine4K.Text =
-                ((NutrientBudgetMultiplePool) reportType.NutrientsRemoved.Atmospheric).Total.ListOfNutrients.Get(
+                reportType.NutrientsRemoved.Atmospheric.Total.ListOfNutrients.Get(
                     NutrientEnum.K).Value.ToString();
             this.NutRemovedLine4S.Text =
-                ((NutrientBudgetMultiplePool) reportType.NutrientsRemoved.Atmospheric).Total.ListOfNutrients.Get(
+                reportType.NutrientsRemoved.Atmospheric.Total.ListOfNutrients.Get(
                     NutrientEnum.S).Value.ToString();
             this.NutRemovedLine4Ca.Text =
-                ((NutrientBudgetMultiplePool) reportType.NutrientsRemoved.Atmospheric).Total.ListOfNutrients.Get(
+                reportType.NutrientsRemoved.Atmospheric.Total.ListOfNutrients.Get(
                     NutrientEnum.Ca).Value.ToString();
             this.NutRemovedLine4Mg.Text =
-                ((NutrientBudgetMultiplePool) reportType.NutrientsRemoved.Atmospheric).Total.ListOfNutrients.Get(
+                reportType.NutrientsRemoved.Atmospheric.Total.ListOfNutrients.Get(
                     NutrientEnum.Mg).Value.ToString();
             this.NutRemovedLine4Na.Text =
-                ((NutrientBudgetMultiplePool) reportType.NutrientsRemoved.Atmospheric).Total.ListOfNutrients.Get(
+                reportType.NutrientsRemoved.Atmospheric.Total.ListOfNutrients.Get(
                     NutrientEnum.Na).Value.ToString();
 
 
@@ -680,25 +680,25 @@ namespace TalbeVio.Reports.Document.Xps.Template
             this.NutrientsRemovedLine5.Height = System.Windows.GridLength.Auto;
             this.NutrientsRemovedLine5Title.Text = "To water";
             this.NutRemovedLine5N.Text =
-                ((NutrientBudgetMultiplePool) reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(
+                reportType.NutrientsRemoved.Water.Total.ListOfNutrients.Get(
                     NutrientEnum.N).Value.ToString();
             this.NutRemovedLine5P.Text =
-                ((NutrientBudgetMultiplePool) reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(
+                reportType.NutrientsRemoved.Water.Total.ListOfNutrients.Get(
                     NutrientEnum.P).Value.ToString();
             this.NutRemovedLine5K.Text =
-                ((NutrientBudgetMultiplePool) reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(
+                reportType.NutrientsRemoved.Water.Total.ListOfNutrients.Get(
                     NutrientEnum.K).Value.ToString();
             this.NutRemovedLine5S.Text =
-                ((NutrientBudgetMultiplePool) reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(
+                reportType.NutrientsRemoved.Water.Total.ListOfNutrients.Get(
                     NutrientEnum.S).Value.ToString();
             this.NutRemovedLine5Ca.Text =
-                ((NutrientBudgetMultiplePool) reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(
+                reportType.NutrientsRemoved.Water.Total.ListOfNutrients.Get(
                     NutrientEnum.Ca).Value.ToString();
             this.NutRemovedLine5Mg.Text =
-                ((NutrientBudgetMultiplePool) reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(
+                reportType.NutrientsRemoved.Water.Total.ListOfNutrients.Get(
                     NutrientEnum.Mg).Value.ToString();
             this.NutRemovedLine5Na.Text =
-                ((NutrientBudgetMultiplePool) reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(
+                reportType.NutrientsRemoved.Water.Total.ListOfNutrients.Get(
                     NutrientEnum.Na).Value.ToString();
 
             //Add Standing plant material
@@ -759,50 +759,50 @@ namespace TalbeVio.Reports.Document.Xps.Template
             this.ChangeInPoolsLine3.Height = System.Windows.GridLength.Auto;
             this.ChangeInPoolsLine3Title.Text = "Organic pool";
             this.ChangeInPoolsLine3N.Text =
-                ((NutrientBudgetMultiplePool) reportType.ChangeInPools.Organic).Total.ListOfNutrients.Get(
+                reportType.ChangeInPools.Organic.Total.ListOfNutrients.Get(
                     NutrientEnum.N).Value.ToString();
             this.ChangeInPoolsLine3P.Text =
-                ((NutrientBudgetMultiplePool) reportType.ChangeInPools.Organic).Total.ListOfNutrients.Get(
+                reportType.ChangeInPools.Organic.Total.ListOfNutrients.Get(
                     NutrientEnum.P).Value.ToString();
             this.ChangeInPoolsLine3K.Text =
-                ((NutrientBudgetMultiplePool) reportType.ChangeInPools.Organic).Total.ListOfNutrients.Get(
+                reportType.ChangeInPools.Organic.Total.ListOfNutrients.Get(
                     NutrientEnum.K).Value.ToString();
             this.ChangeInPoolsLine3S.Text =
-                ((NutrientBudgetMultiplePool) reportType.ChangeInPools.Organic).Total.ListOfNutrients.Get(
+                reportType.ChangeInPools.Organic.Total.ListOfNutrients.Get(
                     NutrientEnum.S).Value.ToString();
             this.ChangeInPoolsLine3Ca.Text =
-                ((NutrientBudgetMultiplePool) reportType.ChangeInPools.Organic).Total.ListOfNutrients.Get(
+                reportType.ChangeInPools.Organic.Total.ListOfNutrients.Get(
                     NutrientEnum.Ca).Value.ToString();
             this.ChangeInPoolsLine3Mg.Text =
-                ((NutrientBudgetMultiplePool) reportType.ChangeInPools.Organic).Total.ListOfNutrients.Get(
+                reportType.ChangeInPools.Organic.Total.ListOfNutrients.Get(
                     NutrientEnum.Mg).Value.ToString();
             this.ChangeInPoolsLine3Na.Text =
-                ((NutrientBudgetMultiplePool) reportType.ChangeInPools.Organic).Total.ListOfNutrients.Get(
+                reportType.ChangeInPools.Organic.Total.ListOfNutrients.Get(
                     NutrientEnum.Na).Value.ToString();
 
             //Add Inorganic Mineral
             this.ChangeInPoolsLine4.Height = System.Windows.GridLength.Auto;
             this.ChangeInPoolsLine4Title.Text = "Inorganic mineral";
             this.ChangeInPoolsLine4N.Text =
-                ((NutrientBudgetMultiplePool) reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(
+                reportType.ChangeInPools.InOrganic.Total.ListOfNutrients.Get(
                     NutrientEnum.N).Value.ToString();
             this.ChangeInPoolsLine4P.Text =
-                ((NutrientBudgetMultiplePool) reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(
+                reportType.ChangeInPools.InOrganic.Total.ListOfNutrients.Get(
                     NutrientEnum.P).Value.ToString();
             this.ChangeInPoolsLine4K.Text =
-                ((NutrientBudgetMultiplePool) reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(
+                reportType.ChangeInPools.InOrganic.Total.ListOfNutrients.Get(
                     NutrientEnum.K).Value.ToString();
             this.ChangeInPoolsLine4S.Text =
-                ((NutrientBudgetMultiplePool) reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(
+                reportType.ChangeInPools.InOrganic.Total.ListOfNutrients.Get(
                     NutrientEnum.S).Value.ToString();
             this.ChangeInPoolsLine4Ca.Text =
-                ((NutrientBudgetMultiplePool) reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(
+                reportType.ChangeInPools.InOrganic.Total.ListOfNutrients.Get(
                     NutrientEnum.Ca).Value.ToString();
             this.ChangeInPoolsLine4Mg.Text =
-                ((NutrientBudgetMultiplePool) reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(
+                reportType.ChangeInPools.InOrganic.Total.ListOfNutrients.Get(
                     NutrientEnum.Mg).Value.ToString();
             this.ChangeInPoolsLine4Na.Text =
-                ((NutrientBudgetMultiplePool) reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(
+                reportType.ChangeInPools.InOrganic.Total.ListOfNutrients.Get(
                     NutrientEnum.Na).Value.ToString();
 
             //Add Inorganic Soil pool
@@ -843,25 +843,25 @@ namespace TalbeVio.Reports.Document.Xps.Template
             this.NutrientsAddedLine1.Height = System.Windows.GridLength.Auto;
             this.NutrientsAddedLine1Title.Text = "Fertiliser, lime & organic";
             this.NutAddedLine1N.Text =
-                ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Fertiliser).Total.ListOfNutrients.Get(
+                reportType.NutrientsAdded.Fertiliser.Total.ListOfNutrients.Get(
                     NutrientEnum.N).Value.ToString();
             this.NutAddedLine1P.Text =
-                ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Fertiliser).Total.ListOfNutrients.Get(
+                reportType.NutrientsAdded.Fertiliser.Total.ListOfNutrients.Get(
                     NutrientEnum.P).Value.ToString();
             this.NutAddedLine1K.Text =
-                ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Fertiliser).Total.ListOfNutrients.Get(
+                reportType.NutrientsAdded.Fertiliser.Total.ListOfNutrients.Get(
                     NutrientEnum.K).Value.ToString();
             this.NutAddedLine1S.Text =
-                ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Fertiliser).Total.ListOfNutrients.Get(
+                reportType.NutrientsAdded.Fertiliser.Total.ListOfNutrients.Get(
                     NutrientEnum.S).Value.ToString();
             this.NutAddedLine1Ca.Text =
-                ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Fertiliser).Total.ListOfNutrients.Get(
+                reportType.NutrientsAdded.Fertiliser.Total.ListOfNutrients.Get(
                     NutrientEnum.Ca).Value.ToString();
             this.NutAddedLine1Mg.Text =
-                ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Fertiliser).Total.ListOfNutrients.Get(
+                reportType.NutrientsAdded.Fertiliser.Total.ListOfNutrients.Get(
                     NutrientEnum.Mg).Value.ToString();
             this.NutAddedLine1Na.Text =
-                ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Fertiliser).Total.ListOfNutrients.Get(
+                reportType.NutrientsAdded.Fertiliser.Total.ListOfNutrients.Get(
                     NutrientEnum.Na).Value.ToString();
 
 
@@ -870,25 +870,25 @@ namespace TalbeVio.Reports.Document.Xps.Template
             this.NutrientsAddedLine2.Height = System.Windows.GridLength.Auto;
             this.NutrientsAddedLine2Title.Text = "Rain/clover N fixation";
             this.NutAddedLine2N.Text =
-                ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(
+                reportType.NutrientsAdded.Atmospheric.Total.ListOfNutrients.Get(
                     NutrientEnum.N).Value.ToString();
             this.NutAddedLine2P.Text =
-                ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(
+                reportType.NutrientsAdded.Atmospheric.Total.ListOfNutrients.Get(
                     NutrientEnum.P).Value.ToString();
             this.NutAddedLine2K.Text =
-                ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(
+                reportType.NutrientsAdded.Atmospheric.Total.ListOfNutrients.Get(
                     NutrientEnum.K).Value.ToString();
             this.NutAddedLine2S.Text =
-                ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(
+                reportType.NutrientsAdded.Atmospheric.Total.ListOfNutrients.Get(
                     NutrientEnum.S).Value.ToString();
             this.NutAddedLine2Ca.Text =
-                ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(
+                reportType.NutrientsAdded.Atmospheric.Total.ListOfNutrients.Get(
                     NutrientEnum.Ca).Value.ToString();
             this.NutAddedLine2Mg.Text =
-                ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(
+                reportType.NutrientsAdded.Atmospheric.Total.ListOfNutrients.Get(
                     NutrientEnum.Mg).Value.ToString();
             this.NutAddedLine2Na.Text =
-                ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(
+                reportType.NutrientsAdded.Atmospheric.Total.ListOfNutrients.Get(
                     NutrientEnum.Na).Value.ToString();
 
             //Irrigation
@@ -917,31 +917,31 @@ namespace TalbeVio.Reports.Document.Xps.Template
                     NutrientEnum.Na).Value.ToString();
 
             // Shown only when some effluent nutrient is above zero, as in fodder crop and fruit.
-            if (((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Effluent).Total.ListOfNutrients.Exists(p => p.Value > 0.0))
+            if (reportType.NutrientsAdded.Effluent.Total.ListOfNutrients.Exists(p => p.Value > 0.0))
             {
                 //Effluent added
                 this.NutrientsAddedLine4.Height = System.Windows.GridLength.Auto;
                 this.NutrientsAddedLine4Title.Text = "Effluent added";
                 this.NutAddedLine4N.Text =
-                    ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Effluent).Total.ListOfNutrients.Get(
+                    reportType.NutrientsAdded.Effluent.Total.ListOfNutrients.Get(
                         NutrientEnum.N).Value.ToString();
                 this.NutAddedLine4P.Text =
-                    ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Effluent).Total.ListOfNutrients.Get(
+                    reportType.NutrientsAdded.Effluent.Total.ListOfNutrients.Get(
                         NutrientEnum.P).Value.ToString();
                 this.NutAddedLine4K.Text =
-                    ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Effluent).Total.ListOfNutrients.Get(
+                    reportType.NutrientsAdded.Effluent.Total.ListOfNutrients.Get(
                         NutrientEnum.K).Value.ToString();
                 this.NutAddedLine4S.Text =
-                    ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Effluent).Total.ListOfNutrients.Get(
+                    reportType.NutrientsAdded.Effluent.Total.ListOfNutrients.Get(
                         NutrientEnum.S).Value.ToString();
                 this.NutAddedLine4Ca.Text =
-                    ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Effluent).Total.ListOfNutrients.Get(
+                    reportType.NutrientsAdded.Effluent.Total.ListOfNutrients.Get(
                         NutrientEnum.Ca).Value.ToString();
                 this.NutAddedLine4Mg.Text =
-                    ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Effluent).Total.ListOfNutrients.Get(
+                    reportType.NutrientsAdded.Effluent.Total.ListOfNutrients.Get(
                         NutrientEnum.Mg).Value.ToString();
                 this.NutAddedLine4Na.Text =
-                    ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Effluent).Total.ListOfNutrients.Get(
+                    reportType.NutrientsAdded.Effluent.Total.ListOfNutrients.Get(
                         NutrientEnum.Na).Value.ToString();
             }
 
@@ -979,25 +979,25 @@ namespace TalbeVio.Reports.Document.Xps.Template
             this.NutrientsRemovedLine2Title.Text = "To atmospheric";
 
             this.NutRemovedLine2N.Text =
-                ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Atmospheric).Total.ListOfNutrients.Get(
+                reportType.NutrientsRemoved.Atmospheric.Total.ListOfNutrients.Get(
                     NutrientEnum.N).Value.ToString();
             this.NutRemovedLine2P.Text =
-                ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Atmospheric).Total.ListOfNutrients.Get(
+                reportType.NutrientsRemoved.Atmospheric.Total.ListOfNutrients.Get(
                     NutrientEnum.P).Value.ToString();
             this.NutRemovedLine2K.Text =
-                ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Atmospheric).Total.ListOfNutrients.Get(
+                reportType.NutrientsRemoved.Atmospheric.Total.ListOfNutrients.Get(
                     NutrientEnum.K).Value.ToString();
             this.NutRemovedLine2S.Text =
-                ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Atmospheric).Total.ListOfNutrients.Get(
+                reportType.NutrientsRemoved.Atmospheric.Total.ListOfNutrients.Get(
                     NutrientEnum.S).Value.ToString();
             this.NutRemovedLine2Ca.Text =
-                ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Atmospheric).Total.ListOfNutrients.Get(
+                reportType.NutrientsRemoved.Atmospheric.Total.ListOfNutrients.Get(
                     NutrientEnum.Ca).Value.ToString();
             this.NutRemovedLine2Mg.Text =
-                ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Atmospheric).Total.ListOfNutrients.Get(
+                reportType.NutrientsRemoved.Atmospheric.Total.ListOfNutrients.Get(
                     NutrientEnum.Mg).Value.ToString();
             this.NutRemovedLine2Na.Text =
-                ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Atmospheric).Total.ListOfNutrients.Get(
+                reportType.NutrientsRemoved.Atmospheric.Total.ListOfNutrients.Get(
                     NutrientEnum.Na).Value.ToString();
 
 
@@ -1006,75 +1006,75 @@ namespace TalbeVio.Reports.Document.Xps.Template
             this.NutrientsRemovedLine3.Height = System.Windows.GridLength.Auto;
             this.NutrientsRemovedLine3Title.Text = "To water";
             this.NutRemovedLine3N.Text =
-                ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(
+                reportType.NutrientsRemoved.Water.Total.ListOfNutrients.Get(
                     NutrientEnum.N).Value.ToString();
             this.NutRemovedLine3P.Text =
-                ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(
+                reportType.NutrientsRemoved.Water.Total.ListOfNutrients.Get(
                     NutrientEnum.P).Value.ToString();
             this.NutRemovedLine3K.Text =
-                ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(
+                reportType.NutrientsRemoved.Water.Total.ListOfNutrients.Get(
                     NutrientEnum.K).Value.ToString();
             this.NutRemovedLine3S.Text =
-                ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(
+                reportType.NutrientsRemoved.Water.Total.ListOfNutrients.Get(
                     NutrientEnum.S).Value.ToString();
             this.NutRemovedLine3Ca.Text =
-                ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(
+                reportType.NutrientsRemoved.Water.Total.ListOfNutrients.Get(
                     NutrientEnum.Ca).Value.ToString();
             this.NutRemovedLine3Mg.Text =
-                ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(
+                reportType.NutrientsRemoved.Water.Total.ListOfNutrients.Get(
                     NutrientEnum.Mg).Value.ToString();
             this.NutRemovedLine3Na.Text =
-                ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(
+                reportType.NutrientsRemoved.Water.Total.ListOfNutrients.Get(
                     NutrientEnum.Na).Value.ToString();
 
             //Add Organic
             this.ChangeInPoolsLine1.Height = System.Windows.GridLength.Auto;
             this.ChangeInPoolsLine1Title.Text = "Organic pool";
             this.ChangeInPoolsLine1N.Text =
-                ((NutrientBudgetMultiplePool)reportType.ChangeInPools.Organic).Total.ListOfNutrients.Get(
+                reportType.ChangeInPools.Organic.Total.ListOfNutrients.Get(
                     NutrientEnum.N).Value.ToString();
             this.ChangeInPoolsLine1P.Text =
-                ((NutrientBudgetMultiplePool)reportType.ChangeInPools.Organic).Total.ListOfNutrients.Get(
+                reportType.ChangeInPools.Organic.Total.ListOfNutrients.Get(
                     NutrientEnum.P).Value.ToString();
             this.ChangeInPoolsLine1K.Text =
-                ((NutrientBudgetMultiplePool)reportType.ChangeInPools.Organic).Total.ListOfNutrients.Get(
+                reportType.ChangeInPools.Organic.Total.ListOfNutrients.Get(
                     NutrientEnum.K).Value.ToString();
             this.ChangeInPoolsLine1S.Text =
-                ((NutrientBudgetMultiplePool)reportType.ChangeInPools.Organic).Total.ListOfNutrients.Get(
+                reportType.ChangeInPools.Organic.Total.ListOfNutrients.Get(
                     NutrientEnum.S).Value.ToString();
             this.ChangeInPoolsLine1Ca.Text =
-                ((NutrientBudgetMultiplePool)reportType.ChangeInPools.Organic).Total.ListOfNutrients.Get(
+                reportType.ChangeInPools.Organic.Total.ListOfNutrients.Get(
                     NutrientEnum.Ca).Value.ToString();
             this.ChangeInPoolsLine1Mg.Text =
-                ((NutrientBudgetMultiplePool)reportType.ChangeInPools.Organic).Total.ListOfNutrients.Get(
+                reportType.ChangeInPools.Organic.Total.ListOfNutrients.Get(
                     NutrientEnum.Mg).Value.ToString();
             this.ChangeInPoolsLine1Na.Text =
-                ((NutrientBudgetMultiplePool)reportType.ChangeInPools.Organic).Total.ListOfNutrients.Get(
+                reportType.ChangeInPools.Organic.Total.ListOfNutrients.Get(
                     NutrientEnum.Na).Value.ToString();
 
             //Add Inorganic Mineral
             this.ChangeInPoolsLine2.Height = System.Windows.GridLength.Auto;
             this.ChangeInPoolsLine2Title.Text = "Inorganic mineral";
             this.ChangeInPoolsLine2N.Text =
-                ((NutrientBudgetMultiplePool)reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(
+                reportType.ChangeInPools.InOrganic.Total.ListOfNutrients.Get(
                     NutrientEnum.N).Value.ToString();
             this.ChangeInPoolsLine2P.Text =
-                ((NutrientBudgetMultiplePool)reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(
+                reportType.ChangeInPools.InOrganic.Total.ListOfNutrients.Get(
                     NutrientEnum.P).Value.ToString();
             this.ChangeInPoolsLine2K.Text =
-                ((NutrientBudgetMultiplePool)reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(
+                reportType.ChangeInPools.InOrganic.Total.ListOfNutrients.Get(
                     NutrientEnum.K).Value.ToString();
             this.ChangeInPoolsLine2S.Text =
-                ((NutrientBudgetMultiplePool)reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(
+                reportType.ChangeInPools.InOrganic.Total.ListOfNutrients.Get(
                     NutrientEnum.S).Value.ToString();
             this.ChangeInPoolsLine2Ca.Text =
-                ((NutrientBudgetMultiplePool)reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(
+                reportType.ChangeInPools.InOrganic.Total.ListOfNutrients.Get(
                     NutrientEnum.Ca).Value.ToString();
             this.ChangeInPoolsLine2Mg.Text =
-                ((NutrientBudgetMultiplePool)reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(
+                reportType.ChangeInPools.InOrganic.Total.ListOfNutrients.Get(
                     NutrientEnum.Mg).Value.ToString();
             this.ChangeInPoolsLine2Na.Text =
-                ((NutrientBudgetMultiplePool)reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(
+                reportType.ChangeInPools.InOrganic.Total.ListOfNutrients.Get(
                     NutrientEnum.Na).Value.ToString();
             //Add Inorganic Soil pool
             this.ChangeInPoolsLine3.Height = System.Windows.GridLength.Auto;
@@ -1114,25 +1114,25 @@ namespace TalbeVio.Reports.Document.Xps.Template
             this.NutrientsAddedLine1.Height = System.Windows.GridLength.Auto;
             this.NutrientsAddedLine1Title.Text = "Rain/clover N fixation";
             this.NutAddedLine1N.Text =
-                ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(
+                reportType.NutrientsAdded.Atmospheric.Total.ListOfNutrients.Get(
                     NutrientEnum.N).Value.ToString();
             this.NutAddedLine1P.Text =
-                ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(
+                reportType.NutrientsAdded.Atmospheric.Total.ListOfNutrients.Get(
                     NutrientEnum.P).Value.ToString();
             this.NutAddedLine1K.Text =
-                ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(
+                reportType.NutrientsAdded.Atmospheric.Total.ListOfNutrients.Get(
                     NutrientEnum.K).Value.ToString();
             this.NutAddedLine1S.Text =
-                ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(
+                reportType.NutrientsAdded.Atmospheric.Total.ListOfNutrients.Get(
                     NutrientEnum.S).Value.ToString();
             this.NutAddedLine1Ca.Text =
-                ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(
+                reportType.NutrientsAdded.Atmospheric.Total.ListOfNutrients.Get(
                     NutrientEnum.Ca).Value.ToString();
             this.NutAddedLine1Mg.Text =
-                ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(
+                reportType.NutrientsAdded.Atmospheric.Total.ListOfNutrients.Get(
                     NutrientEnum.Mg).Value.ToString();
             this.NutAddedLine1Na.Text =
-                ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(
+                reportType.NutrientsAdded.Atmospheric.Total.ListOfNutrients.Get(
                     NutrientEnum.Na).Value.ToString();
 
 
@@ -1141,50 +1141,50 @@ namespace TalbeVio.Reports.Document.Xps.Template
             this.NutrientsRemovedLine1.Height = System.Windows.GridLength.Auto;
             this.NutrientsRemovedLine1Title.Text = "To water";
             this.NutRemovedLine1N.Text =
-                ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(
+                reportType.NutrientsRemoved.Water.Total.ListOfNutrients.Get(
                     NutrientEnum.N).Value.ToString();
             this.NutRemovedLine1P.Text =
-                ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(
+                reportType.NutrientsRemoved.Water.Total.ListOfNutrients.Get(
                     NutrientEnum.P).Value.ToString();
             this.NutRemovedLine1K.Text =
-                ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(
+                reportType.NutrientsRemoved.Water.Total.ListOfNutrients.Get(
                     NutrientEnum.K).Value.ToString();
             this.NutRemovedLine1S.Text =
-                ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(
+                reportType.NutrientsRemoved.Water.Total.ListOfNutrients.Get(
                     NutrientEnum.S).Value.ToString();
             this.NutRemovedLine1Ca.Text =
-                ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(
+                reportType.NutrientsRemoved.Water.Total.ListOfNutrients.Get(
                     NutrientEnum.Ca).Value.ToString();
             this.NutRemovedLine1Mg.Text =
-                ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(
+                reportType.NutrientsRemoved.Water.Total.ListOfNutrients.Get(
                     NutrientEnum.Mg).Value.ToString();
             this.NutRemovedLine1Na.Text =
-                ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(
+                reportType.NutrientsRemoved.Water.Total.ListOfNutrients.Get(
                     NutrientEnum.Na).Value.ToString();
 
             //Add Inorganic Mineral
             this.ChangeInPoolsLine1.Height = System.Windows.GridLength.Auto;
             this.ChangeInPoolsLine1Title.Text = "Inorganic mineral";
             this.ChangeInPoolsLine1N.Text =
-                ((NutrientBudgetMultiplePool)reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(
+                reportType.ChangeInPools.InOrganic.Total.ListOfNutrients.Get(
                     NutrientEnum.N).Value.ToString();
             this.ChangeInPoolsLine1P.Text =
-                ((NutrientBudgetMultiplePool)reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(
+                reportType.ChangeInPools.InOrganic.Total.ListOfNutrients.Get(
                     NutrientEnum.P).Value.ToString();
             this.ChangeInPoolsLine1K.Text =
-                ((NutrientBudgetMultiplePool)reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(
+                reportType.ChangeInPools.InOrganic.Total.ListOfNutrients.Get(
                     NutrientEnum.K).Value.ToString();
             this.ChangeInPoolsLine1S.Text =
-                ((NutrientBudgetMultiplePool)reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(
+                reportType.ChangeInPools.InOrganic.Total.ListOfNutrients.Get(
                     NutrientEnum.S).Value.ToString();
             this.ChangeInPoolsLine1Ca.Text =
-                ((NutrientBudgetMultiplePool)reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(
+                reportType.ChangeInPools.InOrganic.Total.ListOfNutrients.Get(
                     NutrientEnum.Ca).Value.ToString();
             this.ChangeInPoolsLine1Mg.Text =
-                ((NutrientBudgetMultiplePool)reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(
+                reportType.ChangeInPools.InOrganic.Total.ListOfNutrients.Get(
                     NutrientEnum.Mg).Value.ToString();
             this.ChangeInPoolsLine1Na.Text =
-                ((NutrientBudgetMultiplePool)reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(
+                reportType.ChangeInPools.InOrganic.Total.ListOfNutrients.Get(
                     NutrientEnum.Na).Value.ToString();
         }
 
@@ -1198,25 +1198,25 @@ namespace TalbeVio.Reports.Document.Xps.Template
             this.NutrientsAddedLine1.Height = System.Windows.GridLength.Auto;
             this.NutrientsAddedLine1Title.Text = "Rain/clover N fixation";
             this.NutAddedLine1N.Text =
-                ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(
+                reportType.NutrientsAdded.Atmospheric.Total.ListOfNutrients.Get(
                     NutrientEnum.N).Value.ToString();
             this.NutAddedLine1P.Text =
-                ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(
+                reportType.NutrientsAdded.Atmospheric.Total.ListOfNutrients.Get(
                     NutrientEnum.P).Value.ToString();
             this.NutAddedLine1K.Text =
-                ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(
+                reportType.NutrientsAdded.Atmospheric.Total.ListOfNutrients.Get(
                     NutrientEnum.K).Value.ToString();
             this.NutAddedLine1S.Text =
-                ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(
+                reportType.NutrientsAdded.Atmospheric.Total.ListOfNutrients.Get(
                     NutrientEnum.S).Value.ToString();
             this.NutAddedLine1Ca.Text =
-                ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(
+                reportType.NutrientsAdded.Atmospheric.Total.ListOfNutrients.Get(
                     NutrientEnum.Ca).Value.ToString();
             this.NutAddedLine1Mg.Text =
-                ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(
+                reportType.NutrientsAdded.Atmospheric.Total.ListOfNutrients.Get(
                     NutrientEnum.Mg).Value.ToString();
             this.NutAddedLine1Na.Text =
-                ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(
+                reportType.NutrientsAdded.Atmospheric.Total.ListOfNutrients.Get(
                     NutrientEnum.Na).Value.ToString();
 
 
@@ -1277,25 +1277,25 @@ namespace TalbeVio.Reports.Document.Xps.Template
             this.NutrientsRemovedLine2.Height = System.Windows.GridLength.Auto;
             this.NutrientsRemovedLine2Title.Text = "To atmospheric";
             this.NutRemovedLine2N.Text =
-                ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Atmospheric).Total.ListOfNutrients.Get(
+                reportType.NutrientsRemoved.Atmospheric.Total.ListOfNutrients.Get(
                     NutrientEnum.N).Value.ToString();
             this.NutRemovedLine2P.Text =
-                ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Atmospheric).Total.ListOfNutrients.Get(
+                reportType.NutrientsRemoved.Atmospheric.Total.ListOfNutrients.Get(
                     NutrientEnum.P).Value.ToString();
             this.NutRemovedLine2K.Text =
-                ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Atmospheric).Total.ListOfNutrients.Get(
+                reportType.NutrientsRemoved.Atmospheric.Total.ListOfNutrients.Get(
                     NutrientEnum.K).Value.ToString();
             this.NutRemovedLine2S.Text =
-                ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Atmospheric).Total.ListOfNutrients.Get(
+                reportType.NutrientsRemoved.Atmospheric.Total.ListOfNutrients.Get(
                     NutrientEnum.S).Value.ToString();
             this.NutRemovedLine2Ca.Text =
-                ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Atmospheric).Total.ListOfNutrients.Get(
+                reportType.NutrientsRemoved.Atmospheric.Total.ListOfNutrients.Get(
                     NutrientEnum.Ca).Value.ToString();
             this.NutRemovedLine2Mg.Text =
-                ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Atmospheric).Total.ListOfNutrients.Get(
+                reportType.NutrientsRemoved.Atmospheric.Total.ListOfNutrients.Get(
                     NutrientEnum.Mg).Value.ToString();
             this.NutRemovedLine2Na.Text =
-                ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Atmospheric).Total.ListOfNutrients.Get(
+                reportType.NutrientsRemoved.Atmospheric.Total.ListOfNutrients.Get(
                     NutrientEnum.Na).Value.ToString();
 
 
@@ -1304,25 +1304,25 @@ namespace TalbeVio.Reports.Document.Xps.Template
             this.NutrientsRemovedLine3.Height = System.Windows.GridLength.Auto;
             this.NutrientsRemovedLine3Title.Text = "To water";
             this.NutRemovedLine3N.Text =
-                ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(
+                reportType.NutrientsRemoved.Water.Total.ListOfNutrients.Get(
                     NutrientEnum.N).Value.ToString();
             this.NutRemovedLine3P.Text =
-                ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(
+                reportType.NutrientsRemoved.Water.Total.ListOfNutrients.Get(
                     NutrientEnum.P).Value.ToString();
             this.NutRemovedLine3K.Text =
-                ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(
+                reportType.NutrientsRemoved.Water.Total.ListOfNutrients.Get(
                     NutrientEnum.K).Value.ToString();
             this.NutRemovedLine3S.Text =
-                ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(
+                reportType.NutrientsRemoved.Water.Total.ListOfNutrients.Get(
                     NutrientEnum.S).Value.ToString();
             this.NutRemovedLine3Ca.Text =
-                ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(
+                reportType.NutrientsRemoved.Water.Total.ListOfNutrients.Get(
                     NutrientEnum.Ca).Value.ToString();
             this.NutRemovedLine3Mg.Text =
-                ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(
+                reportType.NutrientsRemoved.Water.Total.ListOfNutrients.Get(
                     NutrientEnum.Mg).Value.ToString();
             this.NutRemovedLine3Na.Text =
-                ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(
+                reportType.NutrientsRemoved.Water.Total.ListOfNutrients.Get(
                     NutrientEnum.Na).Value.ToString();
 
             //Add Organic
@@ -1331,50 +1331,50 @@ namespace TalbeVio.Reports.Document.Xps.Template
             // elsewhere.
             this.ChangeInPoolsLine1Title.Text = "Organic";
             this.ChangeInPoolsLine1N.Text =
-                ((NutrientBudgetMultiplePool)reportType.ChangeInPools.Organic).Total.ListOfNutrients.Get(
+                reportType.ChangeInPools.Organic.Total.ListOfNutrients.Get(
                     NutrientEnum.N).Value.ToString();
             this.ChangeInPoolsLine1P.Text =
-                ((NutrientBudgetMultiplePool)reportType.ChangeInPools.Organic).Total.ListOfNutrients.Get(
+                reportType.ChangeInPools.Organic.Total.ListOfNutrients.Get(
                     NutrientEnum.P).Value.ToString();
             this.ChangeInPoolsLine1K.Text =
-                ((NutrientBudgetMultiplePool)reportType.ChangeInPools.Organic).Total.ListOfNutrients.Get(
+                reportType.ChangeInPools.Organic.Total.ListOfNutrients.Get(
                     NutrientEnum.K).Value.ToString();
             this.ChangeInPoolsLine1S.Text =
-                ((NutrientBudgetMultiplePool)reportType.ChangeInPools.Organic).Total.ListOfNutrients.Get(
+                reportType.ChangeInPools.Organic.Total.ListOfNutrients.Get(
                     NutrientEnum.S).Value.ToString();
             this.ChangeInPoolsLine1Ca.Text =
-                ((NutrientBudgetMultiplePool)reportType.ChangeInPools.Organic).Total.ListOfNutrients.Get(
+                reportType.ChangeInPools.Organic.Total.ListOfNutrients.Get(
                     NutrientEnum.Ca).Value.ToString();
             this.ChangeInPoolsLine1Mg.Text =
-                ((NutrientBudgetMultiplePool)reportType.ChangeInPools.Organic).Total.ListOfNutrients.Get(
+                reportType.ChangeInPools.Organic.Total.ListOfNutrients.Get(
                     NutrientEnum.Mg).Value.ToString();
             this.ChangeInPoolsLine1Na.Text =
-                ((NutrientBudgetMultiplePool)reportType.ChangeInPools.Organic).Total.ListOfNutrients.Get(
+                reportType.ChangeInPools.Organic.Total.ListOfNutrients.Get(
                     NutrientEnum.Na).Value.ToString();
 
             //Add Inorganic Mineral
             this.ChangeInPoolsLine2.Height = System.Windows.GridLength.Auto;
             this.ChangeInPoolsLine2Title.Text = "Inorganic mineral";
             this.ChangeInPoolsLine2N.Text =
-                ((NutrientBudgetMultiplePool)reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(
+                reportType.ChangeInPools.InOrganic.Total.ListOfNutrients.Get(
                     NutrientEnum.N).Value.ToString();
             this.ChangeInPoolsLine2P.Text =
-                ((NutrientBudgetMultiplePool)reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(
+                reportType.ChangeInPools.InOrganic.Total.ListOfNutrients.Get(
                     NutrientEnum.P).Value.ToString();
             this.ChangeInPoolsLine2K.Text =
-                ((NutrientBudgetMultiplePool)reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(
+                reportType.ChangeInPools.InOrganic.Total.ListOfNutrients.Get(
                     NutrientEnum.K).Value.ToString();
             this.ChangeInPoolsLine2S.Text =
-                ((NutrientBudgetMultiplePool)reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(
+                reportType.ChangeInPools.InOrganic.Total.ListOfNutrients.Get(
                     NutrientEnum.S).Value.ToString();
             this.ChangeInPoolsLine2Ca.Text =
-                ((NutrientBudgetMultiplePool)reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(
+                reportType.ChangeInPools.InOrganic.Total.ListOfNutrients.Get(
                     NutrientEnum.Ca).Value.ToString();
             this.ChangeInPoolsLine2Mg.Text =
-                ((NutrientBudgetMultiplePool)reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(
+                reportType.ChangeInPools.InOrganic.Total.ListOfNutrients.Get(
                     NutrientEnum.Mg).Value.ToString();
             this.ChangeInPoolsLine2Na.Text =
-                ((NutrientBudgetMultiplePool)reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(
+                reportType.ChangeInPools.InOrganic.Total.ListOfNutrients.Get(
                     NutrientEnum.Na).Value.ToString();
         }
 
@@ -1388,25 +1388,25 @@ namespace TalbeVio.Reports.Document.Xps.Template
             this.NutrientsAddedLine1.Height = System.Windows.GridLength.Auto;
             this.NutrientsAddedLine1Title.Text = "Fertiliser, lime & organic";
             this.NutAddedLine1N.Text =
-                ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Fertiliser).Total.ListOfNutrients.Get(
+                reportType.NutrientsAdded.Fertiliser.Total.ListOfNutrients.Get(
                     NutrientEnum.N).Value.ToString();
             this.NutAddedLine1P.Text =
-                ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Fertiliser).Total.ListOfNutrients.Get(
+                reportType.NutrientsAdded.Fertiliser.Total.ListOfNutrients.Get(
                     NutrientEnum.P).Value.ToString();
             this.NutAddedLine1K.Text =
-                ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Fertiliser).Total.ListOfNutrients.Get(
+                reportType.NutrientsAdded.Fertiliser.Total.ListOfNutrients.Get(
                     NutrientEnum.K).Value.ToString();
             this.NutAddedLine1S.Text =
-                ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Fertiliser).Total.ListOfNutrients.Get(
+                reportType.NutrientsAdded.Fertiliser.Total.ListOfNutrients.Get(
                     NutrientEnum.S).Value.ToString();
             this.NutAddedLine1Ca.Text =
-                ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Fertiliser).Total.ListOfNutrients.Get(
+                reportType.NutrientsAdded.Fertiliser.Total.ListOfNutrients.Get(
                     NutrientEnum.Ca).Value.ToString();
             this.NutAddedLine1Mg.Text =
-                ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Fertiliser).Total.ListOfNutrients.Get(
+                reportType.NutrientsAdded.Fertiliser.Total.ListOfNutrients.Get(
                     NutrientEnum.Mg).Value.ToString();
             this.NutAddedLine1Na.Text =
-                ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Fertiliser).Total.ListOfNutrients.Get(
+                reportType.NutrientsAdded.Fertiliser.Total.ListOfNutrients.Get(
                     NutrientEnum.Na).Value.ToString();
 
 
@@ -1415,25 +1415,25 @@ namespace TalbeVio.Reports.Document.Xps.Template
             this.NutrientsAddedLine2.Height = System.Windows.GridLength.Auto;
             this.NutrientsAddedLine2Title.Text = "Rain/clover N fixation";
             this.NutAddedLine2N.Text =
-                ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(
+                reportType.NutrientsAdded.Atmospheric.Total.ListOfNutrients.Get(
                     NutrientEnum.N).Value.ToString();
             this.NutAddedLine2P.Text =
-                ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(
+                reportType.NutrientsAdded.Atmospheric.Total.ListOfNutrients.Get(
                     NutrientEnum.P).Value.ToString();
             this.NutAddedLine2K.Text =
-                ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(
+                reportType.NutrientsAdded.Atmospheric.Total.ListOfNutrients.Get(
                     NutrientEnum.K).Value.ToString();
             this.NutAddedLine2S.Text =
-                ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(
+                reportType.NutrientsAdded.Atmospheric.Total.ListOfNutrients.Get(
                     NutrientEnum.S).Value.ToString();
             this.NutAddedLine2Ca.Text =
-                ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(
+                reportType.NutrientsAdded.Atmospheric.Total.ListOfNutrients.Get(
                     NutrientEnum.Ca).Value.ToString();
             this.NutAddedLine2Mg.Text =
-                ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(
+                reportType.NutrientsAdded.Atmospheric.Total.ListOfNutrients.Get(
                     NutrientEnum.Mg).Value.ToString();
             this.NutAddedLine2Na.Text =
-                ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(
+                reportType.NutrientsAdded.Atmospheric.Total.ListOfNutrients.Get(
                     NutrientEnum.Na).Value.ToString();
 
             //Irrigation
@@ -1489,31 +1489,31 @@ namespace TalbeVio.Reports.Document.Xps.Template
                     NutrientEnum.Na).Value.ToString();
 
             // Effluent takes added slot 5 here because slot 4 holds the foliar sprays.
-            if (((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Effluent).Total.ListOfNutrients.Exists(p => p.Value > 0.0))
+            if (reportType.NutrientsAdded.Effluent.Total.ListOfNutrients.Exists(p => p.Value > 0.0))
             {
                 //Effluent added
                 this.NutrientsAddedLine5.Height = System.Windows.GridLength.Auto;
                 this.NutrientsAddedLine5Title.Text = "Effluent added";
                 this.NutAddedLine5N.Text =
-                    ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Effluent).Total.ListOfNutrients.Get(
+                    reportType.NutrientsAdded.Effluent.Total.ListOfNutrients.Get(
                         NutrientEnum.N).Value.ToString();
                 this.NutAddedLine5P.Text =
-                    ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Effluent).Total.ListOfNutrients.Get(
+                    reportType.NutrientsAdded.Effluent.Total.ListOfNutrients.Get(
                         NutrientEnum.P).Value.ToString();
                 this.NutAddedLine5K.Text =
-                    ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Effluent).Total.ListOfNutrients.Get(
+                    reportType.NutrientsAdded.Effluent.Total.ListOfNutrients.Get(
                         NutrientEnum.K).Value.ToString();
                 this.NutAddedLine5S.Text =
-                    ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Effluent).Total.ListOfNutrients.Get(
+                    reportType.NutrientsAdded.Effluent.Total.ListOfNutrients.Get(
                         NutrientEnum.S).Value.ToString();
                 this.NutAddedLine5Ca.Text =
-                    ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Effluent).Total.ListOfNutrients.Get(
+                    reportType.NutrientsAdded.Effluent.Total.ListOfNutrients.Get(
                         NutrientEnum.Ca).Value.ToString();
                 this.NutAddedLine5Mg.Text =
-                    ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Effluent).Total.ListOfNutrients.Get(
+                    reportType.NutrientsAdded.Effluent.Total.ListOfNutrients.Get(
                         NutrientEnum.Mg).Value.ToString();
                 this.NutAddedLine5Na.Text =
-                    ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Effluent).Total.ListOfNutrients.Get(
+                    reportType.NutrientsAdded.Effluent.Total.ListOfNutrients.Get(
                         NutrientEnum.Na).Value.ToString();
             }
 
@@ -1576,19 +1576,19 @@ namespace TalbeVio.Reports.Document.Xps.Template
                 this.NutrientsRemovedLine3.Height = System.Windows.GridLength.Auto;
                 this.NutrientsRemovedLine3Title.Text = "Net transfer by animals";
                 this.NutRemovedLine3N.Text =
-                    ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Transfer).Total.ListOfNutrients.Get(NutrientEnum.N).Value.ToString();
+                    reportType.NutrientsRemoved.Transfer.Total.ListOfNutrients.Get(NutrientEnum.N).Value.ToString();
                 this.NutRemovedLine3P.Text =
-                    ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Transfer).Total.ListOfNutrients.Get(NutrientEnum.P).Value.ToString();
+                    reportType.NutrientsRemoved.Transfer.Total.ListOfNutrients.Get(NutrientEnum.P).Value.ToString();
                 this.NutRemovedLine3K.Text =
-                    ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Transfer).Total.ListOfNutrients.Get(NutrientEnum.K).Value.ToString();
+                    reportType.NutrientsRemoved.Transfer.Total.ListOfNutrients.Get(NutrientEnum.K).Value.ToString();
                 this.NutRemovedLine3S.Text =
-                    ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Transfer).Total.ListOfNutrients.Get(NutrientEnum.S).Value.ToString();
+                    reportType.NutrientsRemoved.Transfer.Total.ListOfNutrients.Get(NutrientEnum.S).Value.ToString();
                 this.NutRemovedLine3Ca.Text =
-                    ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Transfer).Total.ListOfNutrients.Get(NutrientEnum.Ca).Value.ToString();
+                    reportType.NutrientsRemoved.Transfer.Total.ListOfNutrients.Get(NutrientEnum.Ca).Value.ToString();
                 this.NutRemovedLine3Mg.Text =
-                    ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Transfer).Total.ListOfNutrients.Get(NutrientEnum.Mg).Value.ToString();
+                    reportType.NutrientsRemoved.Transfer.Total.ListOfNutrients.Get(NutrientEnum.Mg).Value.ToString();
                 this.NutRemovedLine3Na.Text =
-                    ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Transfer).Total.ListOfNutrients.Get(NutrientEnum.Na).Value.ToString();
+                    reportType.NutrientsRemoved.Transfer.Total.ListOfNutrients.Get(NutrientEnum.Na).Value.ToString();
             }
 
             //Add NRemovedAtmospheric
@@ -1596,25 +1596,25 @@ namespace TalbeVio.Reports.Document.Xps.Template
             this.NutrientsRemovedLine4Title.Text = "To atmospheric";
 
             this.NutRemovedLine4N.Text =
-                ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Atmospheric).Total.ListOfNutrients.Get(
+                reportType.NutrientsRemoved.Atmospheric.Total.ListOfNutrients.Get(
                     NutrientEnum.N).Value.ToString();
             this.NutRemovedLine4P.Text =
-                ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Atmospheric).Total.ListOfNutrients.Get(
+                reportType.NutrientsRemoved.Atmospheric.Total.ListOfNutrients.Get(
                     NutrientEnum.P).Value.ToString();
             this.NutRemovedLine4K.Text =
-                ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Atmospheric).Total.ListOfNutrients.Get(
+                reportType.NutrientsRemoved.Atmospheric.Total.ListOfNutrients.Get(
                     NutrientEnum.K).Value.ToString();
             this.NutRemovedLine4S.Text =
-                ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Atmospheric).Total.ListOfNutrients.Get(
+                reportType.NutrientsRemoved.Atmospheric.Total.ListOfNutrients.Get(
                     NutrientEnum.S).Value.ToString();
             this.NutRemovedLine4Ca.Text =
-                ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Atmospheric).Total.ListOfNutrients.Get(
+                reportType.NutrientsRemoved.Atmospheric.Total.ListOfNutrients.Get(
                     NutrientEnum.Ca).Value.ToString();
             this.NutRemovedLine4Mg.Text =
-                ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Atmospheric).Total.ListOfNutrients.Get(
+                reportType.NutrientsRemoved.Atmospheric.Total.ListOfNutrients.Get(
                     NutrientEnum.Mg).Value.ToString();
             this.NutRemovedLine4Na.Text =
-                ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Atmospheric).Total.ListOfNutrients.Get(
+                reportType.NutrientsRemoved.Atmospheric.Total.ListOfNutrients.Get(
                     NutrientEnum.Na).Value.ToString();
 
 
@@ -1623,25 +1623,25 @@ namespace TalbeVio.Reports.Document.Xps.Template
             this.NutrientsRemovedLine5.Height = System.Windows.GridLength.Auto;
             this.NutrientsRemovedLine5Title.Text = "To water";
             this.NutRemovedLine5N.Text =
-                ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(
+                reportType.NutrientsRemoved.Water.Total.ListOfNutrients.Get(
                     NutrientEnum.N).Value.ToString();
             this.NutRemovedLine5P.Text =
-                ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(
+                reportType.NutrientsRemoved.Water.Total.ListOfNutrients.Get(
                     NutrientEnum.P).Value.ToString();
             this.NutRemovedLine5K.Text =
-                ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(
+                reportType.NutrientsRemoved.Water.Total.ListOfNutrients.Get(
                     NutrientEnum.K).Value.ToString();
             this.NutRemovedLine5S.Text =
-                ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(
+                reportType.NutrientsRemoved.Water.Total.ListOfNutrients.Get(
                     NutrientEnum.S).Value.ToString();
             this.NutRemovedLine5Ca.Text =
-                ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(
+                reportType.NutrientsRemoved.Water.Total.ListOfNutrients.Get(
                     NutrientEnum.Ca).Value.ToString();
             this.NutRemovedLine5Mg.Text =
-                ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(
+                reportType.NutrientsRemoved.Water.Total.ListOfNutrients.Get(
                     NutrientEnum.Mg).Value.ToString();
             this.NutRemovedLine5Na.Text =
-                ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(
+                reportType.NutrientsRemoved.Water.Total.ListOfNutrients.Get(
                     NutrientEnum.Na).Value.ToString();
 
             //Add Crop framework
@@ -1675,50 +1675,50 @@ namespace TalbeVio.Reports.Document.Xps.Template
             this.ChangeInPoolsLine2.Height = System.Windows.GridLength.Auto;
             this.ChangeInPoolsLine2Title.Text = "Organic pool";
             this.ChangeInPoolsLine2N.Text =
-                ((NutrientBudgetMultiplePool) reportType.ChangeInPools.Organic).Total.ListOfNutrients.Get(
+                reportType.ChangeInPools.Organic.Total.ListOfNutrients.Get(
                     NutrientEnum.N).Value.ToString();
             this.ChangeInPoolsLine2P.Text =
-                ((NutrientBudgetMultiplePool) reportType.ChangeInPools.Organic).Total.ListOfNutrients.Get(
+                reportType.ChangeInPools.Organic.Total.ListOfNutrients.Get(
                     NutrientEnum.P).Value.ToString();
             this.ChangeInPoolsLine2K.Text =
-                ((NutrientBudgetMultiplePool) reportType.ChangeInPools.Organic).Total.ListOfNutrients.Get(
+                reportType.ChangeInPools.Organic.Total.ListOfNutrients.Get(
                     NutrientEnum.K).Value.ToString();
             this.ChangeInPoolsLine2S.Text =
-                ((NutrientBudgetMultiplePool) reportType.ChangeInPools.Organic).Total.ListOfNutrients.Get(
+                reportType.ChangeInPools.Organic.Total.ListOfNutrients.Get(
                     NutrientEnum.S).Value.ToString();
             this.ChangeInPoolsLine2Ca.Text =
-                ((NutrientBudgetMultiplePool) reportType.ChangeInPools.Organic).Total.ListOfNutrients.Get(
+                reportType.ChangeInPools.Organic.Total.ListOfNutrients.Get(
                     NutrientEnum.Ca).Value.ToString();
             this.ChangeInPoolsLine2Mg.Text =
-                ((NutrientBudgetMultiplePool) reportType.ChangeInPools.Organic).Total.ListOfNutrients.Get(
+                reportType.ChangeInPools.Organic.Total.ListOfNutrients.Get(
                     NutrientEnum.Mg).Value.ToString();
             this.ChangeInPoolsLine2Na.Text =
-                ((NutrientBudgetMultiplePool) reportType.ChangeInPools.Organic).Total.ListOfNutrients.Get(
+                reportType.ChangeInPools.Organic.Total.ListOfNutrients.Get(
                     NutrientEnum.Na).Value.ToString();
 
             //Add Inorganic Mineral
             this.ChangeInPoolsLine3.Height = System.Windows.GridLength.Auto;
             this.ChangeInPoolsLine3Title.Text = "Inorganic mineral";
             this.ChangeInPoolsLine3N.Text =
-                ((NutrientBudgetMultiplePool) reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(
+                reportType.ChangeInPools.InOrganic.Total.ListOfNutrients.Get(
                     NutrientEnum.N).Value.ToString();
             this.ChangeInPoolsLine3P.Text =
-                ((NutrientBudgetMultiplePool) reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(
+                reportType.ChangeInPools.InOrganic.Total.ListOfNutrients.Get(
                     NutrientEnum.P).Value.ToString();
             this.ChangeInPoolsLine3K.Text =
-                ((NutrientBudgetMultiplePool) reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(
+                reportType.ChangeInPools.InOrganic.Total.ListOfNutrients.Get(
                     NutrientEnum.K).Value.ToString();
             this.ChangeInPoolsLine3S.Text =
-                ((NutrientBudgetMultiplePool) reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(
+                reportType.ChangeInPools.InOrganic.Total.ListOfNutrients.Get(
                     NutrientEnum.S).Value.ToString();
             this.ChangeInPoolsLine3Ca.Text =
-                ((NutrientBudgetMultiplePool) reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(
+                reportType.ChangeInPools.InOrganic.Total.ListOfNutrients.Get(
                     NutrientEnum.Ca).Value.ToString();
             this.ChangeInPoolsLine3Mg.Text =
-                ((NutrientBudgetMultiplePool) reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(
+                reportType.ChangeInPools.InOrganic.Total.ListOfNutrients.Get(
                     NutrientEnum.Mg).Value.ToString();
             this.ChangeInPoolsLine3Na.Text =
-                ((NutrientBudgetMultiplePool)reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(
+                reportType.ChangeInPools.InOrganic.Total.ListOfNutrients.Get(
                     NutrientEnum.Na).Value.ToString();
 
             //Add Inorganic Soil Pool
