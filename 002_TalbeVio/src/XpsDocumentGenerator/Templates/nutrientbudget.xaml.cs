@@ -88,19 +88,16 @@ namespace XpsDocumentGenerator.Templates
         /// </summary>
         private void InjectData(NutrientBudgetReportType reportType)
         {
-            // These pools are cast to NutrientBudgetMultiplePool so their Total can be read. If
-            // the runtime type differs, the explicit cast throws InvalidCastException and the
-            // control is never constructed.
-            NutAddedAsProductN.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Fertiliser).Total.ListOfNutrients.Get(NutrientEnum.N).Value.ToString();
-            NutAddedAsProductP.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Fertiliser).Total.ListOfNutrients.Get(NutrientEnum.P).Value.ToString();
-            NutAddedAsProductK.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Fertiliser).Total.ListOfNutrients.Get(NutrientEnum.K).Value.ToString();
-            NutAddedAsProductS.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Fertiliser).Total.ListOfNutrients.Get(NutrientEnum.S).Value.ToString();
-            NutAddedAsProductCa.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Fertiliser).Total.ListOfNutrients.Get(NutrientEnum.Ca).Value.ToString();
-            NutAddedAsProductMg.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Fertiliser).Total.ListOfNutrients.Get(NutrientEnum.Mg).Value.ToString();
-            NutAddedAsProductNa.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Fertiliser).Total.ListOfNutrients.Get(NutrientEnum.Na).Value.ToString();
+            NutAddedAsProductN.Text = reportType.NutrientsAdded.Fertiliser.Total.ListOfNutrients.Get(NutrientEnum.N).Value.ToString();
+            NutAddedAsProductP.Text = reportType.NutrientsAdded.Fertiliser.Total.ListOfNutrients.Get(NutrientEnum.P).Value.ToString();
+            NutAddedAsProductK.Text = reportType.NutrientsAdded.Fertiliser.Total.ListOfNutrients.Get(NutrientEnum.K).Value.ToString();
+            NutAddedAsProductS.Text = reportType.NutrientsAdded.Fertiliser.Total.ListOfNutrients.Get(NutrientEnum.S).Value.ToString();
+            NutAddedAsProductCa.Text = reportType.NutrientsAdded.Fertiliser.Total.ListOfNutrients.Get(NutrientEnum.Ca).Value.ToString();
+            NutAddedAsProductMg.Text = reportType.NutrientsAdded.Fertiliser.Total.ListOfNutrients.Get(NutrientEnum.Mg).Value.ToString();
+            NutAddedAsProductNa.Text = reportType.NutrientsAdded.Fertiliser.Total.ListOfNutrients.Get(NutrientEnum.Na).Value.ToString();
 
-            // Imported supplements are read directly from their ListOfNutrients without a Total or
-            // a cast. This section sits in grid row 4 even though it is filled second.
+            // Imported supplements are read directly from their ListOfNutrients without a Total.
+            // This section sits in grid row 4 even though it is filled second.
             NutAddedAsSupplementN.Text = reportType.NutrientsAdded.Supplements.Imported.ListOfNutrients.Get(NutrientEnum.N).Value.ToString();
             NutAddedAsSupplementP.Text = reportType.NutrientsAdded.Supplements.Imported.ListOfNutrients.Get(NutrientEnum.P).Value.ToString();
             NutAddedAsSupplementK.Text = reportType.NutrientsAdded.Supplements.Imported.ListOfNutrients.Get(NutrientEnum.K).Value.ToString();
@@ -109,15 +106,15 @@ namespace XpsDocumentGenerator.Templates
             NutAddedAsSupplementMg.Text = reportType.NutrientsAdded.Supplements.Imported.ListOfNutrients.Get(NutrientEnum.Mg).Value.ToString();
             NutAddedAsSupplementNa.Text = reportType.NutrientsAdded.Supplements.Imported.ListOfNutrients.Get(NutrientEnum.Na).Value.ToString();
 
-            NutAddedToAtmosphericN.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(NutrientEnum.N).Value.ToString();
-            NutAddedToAtmosphericP.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(NutrientEnum.P).Value.ToString();
-            NutAddedToAtmosphericK.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(NutrientEnum.K).Value.ToString();
-            NutAddedToAtmosphericS.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(NutrientEnum.S).Value.ToString();
-            NutAddedToAtmosphericCa.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(NutrientEnum.Ca).Value.ToString();
-            NutAddedToAtmosphericMg.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(NutrientEnum.Mg).Value.ToString();
-            NutAddedToAtmosphericNa.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsAdded.Atmospheric).Total.ListOfNutrients.Get(NutrientEnum.Na).Value.ToString();
+            NutAddedToAtmosphericN.Text = reportType.NutrientsAdded.Atmospheric.Total.ListOfNutrients.Get(NutrientEnum.N).Value.ToString();
+            NutAddedToAtmosphericP.Text = reportType.NutrientsAdded.Atmospheric.Total.ListOfNutrients.Get(NutrientEnum.P).Value.ToString();
+            NutAddedToAtmosphericK.Text = reportType.NutrientsAdded.Atmospheric.Total.ListOfNutrients.Get(NutrientEnum.K).Value.ToString();
+            NutAddedToAtmosphericS.Text = reportType.NutrientsAdded.Atmospheric.Total.ListOfNutrients.Get(NutrientEnum.S).Value.ToString();
+            NutAddedToAtmosphericCa.Text = reportType.NutrientsAdded.Atmospheric.Total.ListOfNutrients.Get(NutrientEnum.Ca).Value.ToString();
+            NutAddedToAtmosphericMg.Text = reportType.NutrientsAdded.Atmospheric.Total.ListOfNutrients.Get(NutrientEnum.Mg).Value.ToString();
+            NutAddedToAtmosphericNa.Text = reportType.NutrientsAdded.Atmospheric.Total.ListOfNutrients.Get(NutrientEnum.Na).Value.ToString();
 
-            // Irrigation is read directly, without a cast, and fills grid row 3 of the page.
+            // Irrigation is read directly, without a Total, and fills grid row 3 of the page.
             NutAddedToWaterN.Text = reportType.NutrientsAdded.Irrigation.ListOfNutrients.Get(NutrientEnum.N).Value.ToString();
             NutAddedToWaterP.Text = reportType.NutrientsAdded.Irrigation.ListOfNutrients.Get(NutrientEnum.P).Value.ToString();
             NutAddedToWaterK.Text = reportType.NutrientsAdded.Irrigation.ListOfNutrients.Get(NutrientEnum.K).Value.ToString();
@@ -150,58 +147,57 @@ namespace XpsDocumentGenerator.Templates
             // This Total covers the whole combined pool. Besides the supplements, residuals,
             // prunings and defoliation members tested above, it may include any other members the
             // pool holds.
-            NutRemovedAsSupplementsN.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.SupplementsAndResidues).Total.ListOfNutrients.Get(NutrientEnum.N).Value.ToString();
-            NutRemovedAsSupplementsP.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.SupplementsAndResidues).Total.ListOfNutrients.Get(NutrientEnum.P).Value.ToString();
-            NutRemovedAsSupplementsK.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.SupplementsAndResidues).Total.ListOfNutrients.Get(NutrientEnum.K).Value.ToString();
-            NutRemovedAsSupplementsS.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.SupplementsAndResidues).Total.ListOfNutrients.Get(NutrientEnum.S).Value.ToString();
-            NutRemovedAsSupplementsCa.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.SupplementsAndResidues).Total.ListOfNutrients.Get(NutrientEnum.Ca).Value.ToString();
-            NutRemovedAsSupplementsMg.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.SupplementsAndResidues).Total.ListOfNutrients.Get(NutrientEnum.Mg).Value.ToString();
-            NutRemovedAsSupplementsNa.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.SupplementsAndResidues).Total.ListOfNutrients.Get(NutrientEnum.Na).Value.ToString();
+            NutRemovedAsSupplementsN.Text = reportType.NutrientsRemoved.SupplementsAndResidues.Total.ListOfNutrients.Get(NutrientEnum.N).Value.ToString();
+            NutRemovedAsSupplementsP.Text = reportType.NutrientsRemoved.SupplementsAndResidues.Total.ListOfNutrients.Get(NutrientEnum.P).Value.ToString();
+            NutRemovedAsSupplementsK.Text = reportType.NutrientsRemoved.SupplementsAndResidues.Total.ListOfNutrients.Get(NutrientEnum.K).Value.ToString();
+            NutRemovedAsSupplementsS.Text = reportType.NutrientsRemoved.SupplementsAndResidues.Total.ListOfNutrients.Get(NutrientEnum.S).Value.ToString();
+            NutRemovedAsSupplementsCa.Text = reportType.NutrientsRemoved.SupplementsAndResidues.Total.ListOfNutrients.Get(NutrientEnum.Ca).Value.ToString();
+            NutRemovedAsSupplementsMg.Text = reportType.NutrientsRemoved.SupplementsAndResidues.Total.ListOfNutrients.Get(NutrientEnum.Mg).Value.ToString();
+            NutRemovedAsSupplementsNa.Text = reportType.NutrientsRemoved.SupplementsAndResidues.Total.ListOfNutrients.Get(NutrientEnum.Na).Value.ToString();
 
-            NutRemovedToAtmosphericN.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Atmospheric).Total.ListOfNutrients.Get(NutrientEnum.N).Value.ToString();
-            NutRemovedToAtmosphericP.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Atmospheric).Total.ListOfNutrients.Get(NutrientEnum.P).Value.ToString();
-            NutRemovedToAtmosphericK.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Atmospheric).Total.ListOfNutrients.Get(NutrientEnum.K).Value.ToString();
-            NutRemovedToAtmosphericS.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Atmospheric).Total.ListOfNutrients.Get(NutrientEnum.S).Value.ToString();
-            NutRemovedToAtmosphericCa.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Atmospheric).Total.ListOfNutrients.Get(NutrientEnum.Ca).Value.ToString();
-            NutRemovedToAtmosphericMg.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Atmospheric).Total.ListOfNutrients.Get(NutrientEnum.Mg).Value.ToString();
-            NutRemovedToAtmosphericNa.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Atmospheric).Total.ListOfNutrients.Get(NutrientEnum.Na).Value.ToString();
+            NutRemovedToAtmosphericN.Text = reportType.NutrientsRemoved.Atmospheric.Total.ListOfNutrients.Get(NutrientEnum.N).Value.ToString();
+            NutRemovedToAtmosphericP.Text = reportType.NutrientsRemoved.Atmospheric.Total.ListOfNutrients.Get(NutrientEnum.P).Value.ToString();
+            NutRemovedToAtmosphericK.Text = reportType.NutrientsRemoved.Atmospheric.Total.ListOfNutrients.Get(NutrientEnum.K).Value.ToString();
+            NutRemovedToAtmosphericS.Text = reportType.NutrientsRemoved.Atmospheric.Total.ListOfNutrients.Get(NutrientEnum.S).Value.ToString();
+            NutRemovedToAtmosphericCa.Text = reportType.NutrientsRemoved.Atmospheric.Total.ListOfNutrients.Get(NutrientEnum.Ca).Value.ToString();
+            NutRemovedToAtmosphericMg.Text = reportType.NutrientsRemoved.Atmospheric.Total.ListOfNutrients.Get(NutrientEnum.Mg).Value.ToString();
+            NutRemovedToAtmosphericNa.Text = reportType.NutrientsRemoved.Atmospheric.Total.ListOfNutrients.Get(NutrientEnum.Na).Value.ToString();
 
-            NutRemovedToWaterN.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(NutrientEnum.N).Value.ToString();
-            NutRemovedToWaterP.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(NutrientEnum.P).Value.ToString();
-            NutRemovedToWaterK.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(NutrientEnum.K).Value.ToString();
-            NutRemovedToWaterS.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(NutrientEnum.S).Value.ToString();
-            NutRemovedToWaterCa.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(NutrientEnum.Ca).Value.ToString();
-            NutRemovedToWaterMg.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(NutrientEnum.Mg).Value.ToString();
-            NutRemovedToWaterNa.Text = ((NutrientBudgetMultiplePool)reportType.NutrientsRemoved.Water).Total.ListOfNutrients.Get(NutrientEnum.Na).Value.ToString();
+            NutRemovedToWaterN.Text = reportType.NutrientsRemoved.Water.Total.ListOfNutrients.Get(NutrientEnum.N).Value.ToString();
+            NutRemovedToWaterP.Text = reportType.NutrientsRemoved.Water.Total.ListOfNutrients.Get(NutrientEnum.P).Value.ToString();
+            NutRemovedToWaterK.Text = reportType.NutrientsRemoved.Water.Total.ListOfNutrients.Get(NutrientEnum.K).Value.ToString();
+            NutRemovedToWaterS.Text = reportType.NutrientsRemoved.Water.Total.ListOfNutrients.Get(NutrientEnum.S).Value.ToString();
+            NutRemovedToWaterCa.Text = reportType.NutrientsRemoved.Water.Total.ListOfNutrients.Get(NutrientEnum.Ca).Value.ToString();
+            NutRemovedToWaterMg.Text = reportType.NutrientsRemoved.Water.Total.ListOfNutrients.Get(NutrientEnum.Mg).Value.ToString();
+            NutRemovedToWaterNa.Text = reportType.NutrientsRemoved.Water.Total.ListOfNutrients.Get(NutrientEnum.Na).Value.ToString();
 
             // The change-in-pools rows show signed changes, so negative values can appear and are
             // printed with the culture's negative sign.
-            ChangeInPoolsPlantMaterialN.Text = ((NutrientBudgetMultiplePool)reportType.ChangeInPools.PlantMaterial).Total.ListOfNutrients.Get(NutrientEnum.N).Value.ToString();
-            ChangeInPoolsPlantMaterialP.Text = ((NutrientBudgetMultiplePool)reportType.ChangeInPools.PlantMaterial).Total.ListOfNutrients.Get(NutrientEnum.P).Value.ToString();
-            ChangeInPoolsPlantMaterialK.Text = ((NutrientBudgetMultiplePool)reportType.ChangeInPools.PlantMaterial).Total.ListOfNutrients.Get(NutrientEnum.K).Value.ToString();
-            ChangeInPoolsPlantMaterialS.Text = ((NutrientBudgetMultiplePool)reportType.ChangeInPools.PlantMaterial).Total.ListOfNutrients.Get(NutrientEnum.S).Value.ToString();
-            ChangeInPoolsPlantMaterialCa.Text = ((NutrientBudgetMultiplePool)reportType.ChangeInPools.PlantMaterial).Total.ListOfNutrients.Get(NutrientEnum.Ca).Value.ToString();
-            ChangeInPoolsPlantMaterialMg.Text = ((NutrientBudgetMultiplePool)reportType.ChangeInPools.PlantMaterial).Total.ListOfNutrients.Get(NutrientEnum.Mg).Value.ToString();
-            ChangeInPoolsPlantMaterialNa.Text = ((NutrientBudgetMultiplePool)reportType.ChangeInPools.PlantMaterial).Total.ListOfNutrients.Get(NutrientEnum.Na).Value.ToString();
+            ChangeInPoolsPlantMaterialN.Text = reportType.ChangeInPools.PlantMaterial.Total.ListOfNutrients.Get(NutrientEnum.N).Value.ToString();
+            ChangeInPoolsPlantMaterialP.Text = reportType.ChangeInPools.PlantMaterial.Total.ListOfNutrients.Get(NutrientEnum.P).Value.ToString();
+            ChangeInPoolsPlantMaterialK.Text = reportType.ChangeInPools.PlantMaterial.Total.ListOfNutrients.Get(NutrientEnum.K).Value.ToString();
+            ChangeInPoolsPlantMaterialS.Text = reportType.ChangeInPools.PlantMaterial.Total.ListOfNutrients.Get(NutrientEnum.S).Value.ToString();
+            ChangeInPoolsPlantMaterialCa.Text = reportType.ChangeInPools.PlantMaterial.Total.ListOfNutrients.Get(NutrientEnum.Ca).Value.ToString();
+            ChangeInPoolsPlantMaterialMg.Text = reportType.ChangeInPools.PlantMaterial.Total.ListOfNutrients.Get(NutrientEnum.Mg).Value.ToString();
+            ChangeInPoolsPlantMaterialNa.Text = reportType.ChangeInPools.PlantMaterial.Total.ListOfNutrients.Get(NutrientEnum.Na).Value.ToString();
 
-            ChangeInPoolsOrganicPoolN.Text = ((NutrientBudgetMultiplePool)reportType.ChangeInPools.Organic).Total.ListOfNutrients.Get(NutrientEnum.N).Value.ToString();
-            ChangeInPoolsOrganicPoolP.Text = ((NutrientBudgetMultiplePool)reportType.ChangeInPools.Organic).Total.ListOfNutrients.Get(NutrientEnum.P).Value.ToString();
-            ChangeInPoolsOrganicPoolK.Text = ((NutrientBudgetMultiplePool)reportType.ChangeInPools.Organic).Total.ListOfNutrients.Get(NutrientEnum.K).Value.ToString();
-            ChangeInPoolsOrganicPoolS.Text = ((NutrientBudgetMultiplePool)reportType.ChangeInPools.Organic).Total.ListOfNutrients.Get(NutrientEnum.S).Value.ToString();
-            ChangeInPoolsOrganicPoolCa.Text = ((NutrientBudgetMultiplePool)reportType.ChangeInPools.Organic).Total.ListOfNutrients.Get(NutrientEnum.Ca).Value.ToString();
-            ChangeInPoolsOrganicPoolMg.Text = ((NutrientBudgetMultiplePool)reportType.ChangeInPools.Organic).Total.ListOfNutrients.Get(NutrientEnum.Mg).Value.ToString();
-            ChangeInPoolsOrganicPoolNa.Text = ((NutrientBudgetMultiplePool)reportType.ChangeInPools.Organic).Total.ListOfNutrients.Get(NutrientEnum.Na).Value.ToString();
+            ChangeInPoolsOrganicPoolN.Text = reportType.ChangeInPools.Organic.Total.ListOfNutrients.Get(NutrientEnum.N).Value.ToString();
+            ChangeInPoolsOrganicPoolP.Text = reportType.ChangeInPools.Organic.Total.ListOfNutrients.Get(NutrientEnum.P).Value.ToString();
+            ChangeInPoolsOrganicPoolK.Text = reportType.ChangeInPools.Organic.Total.ListOfNutrients.Get(NutrientEnum.K).Value.ToString();
+            ChangeInPoolsOrganicPoolS.Text = reportType.ChangeInPools.Organic.Total.ListOfNutrients.Get(NutrientEnum.S).Value.ToString();
+            ChangeInPoolsOrganicPoolCa.Text = reportType.ChangeInPools.Organic.Total.ListOfNutrients.Get(NutrientEnum.Ca).Value.ToString();
+            ChangeInPoolsOrganicPoolMg.Text = reportType.ChangeInPools.Organic.Total.ListOfNutrients.Get(NutrientEnum.Mg).Value.ToString();
+            ChangeInPoolsOrganicPoolNa.Text = reportType.ChangeInPools.Organic.Total.ListOfNutrients.Get(NutrientEnum.Na).Value.ToString();
 
-            ChangeInPoolsInorganicMineralN.Text = ((NutrientBudgetMultiplePool)reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(NutrientEnum.N).Value.ToString();
-            ChangeInPoolsInorganicMineralP.Text = ((NutrientBudgetMultiplePool)reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(NutrientEnum.P).Value.ToString();
-            ChangeInPoolsInorganicMineralK.Text = ((NutrientBudgetMultiplePool)reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(NutrientEnum.K).Value.ToString();
-            ChangeInPoolsInorganicMineralS.Text = ((NutrientBudgetMultiplePool)reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(NutrientEnum.S).Value.ToString();
-            ChangeInPoolsInorganicMineralCa.Text = ((NutrientBudgetMultiplePool)reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(NutrientEnum.Ca).Value.ToString();
-            ChangeInPoolsInorganicMineralMg.Text = ((NutrientBudgetMultiplePool)reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(NutrientEnum.Mg).Value.ToString();
-            ChangeInPoolsInorganicMineralNa.Text = ((NutrientBudgetMultiplePool)reportType.ChangeInPools.InOrganic).Total.ListOfNutrients.Get(NutrientEnum.Na).Value.ToString();
+            ChangeInPoolsInorganicMineralN.Text = reportType.ChangeInPools.InOrganic.Total.ListOfNutrients.Get(NutrientEnum.N).Value.ToString();
+            ChangeInPoolsInorganicMineralP.Text = reportType.ChangeInPools.InOrganic.Total.ListOfNutrients.Get(NutrientEnum.P).Value.ToString();
+            ChangeInPoolsInorganicMineralK.Text = reportType.ChangeInPools.InOrganic.Total.ListOfNutrients.Get(NutrientEnum.K).Value.ToString();
+            ChangeInPoolsInorganicMineralS.Text = reportType.ChangeInPools.InOrganic.Total.ListOfNutrients.Get(NutrientEnum.S).Value.ToString();
+            ChangeInPoolsInorganicMineralCa.Text = reportType.ChangeInPools.InOrganic.Total.ListOfNutrients.Get(NutrientEnum.Ca).Value.ToString();
+            ChangeInPoolsInorganicMineralMg.Text = reportType.ChangeInPools.InOrganic.Total.ListOfNutrients.Get(NutrientEnum.Mg).Value.ToString();
+            ChangeInPoolsInorganicMineralNa.Text = reportType.ChangeInPools.InOrganic.Total.ListOfNutrients.Get(NutrientEnum.Na).Value.ToString();
 
-            // The inorganic soil pool is read directly, unlike the InOrganic total above it, so it
-            // needs no cast.
+            // The inorganic soil pool is read directly, unlike the InOrganic total above it.
             ChangeInPoolsInorganicSoilPoolN.Text = reportType.ChangeInPools.InOrganicSoilPool.ListOfNutrients.Get(NutrientEnum.N).Value.ToString();
             ChangeInPoolsInorganicSoilPoolP.Text = reportType.ChangeInPools.InOrganicSoilPool.ListOfNutrients.Get(NutrientEnum.P).Value.ToString();
             ChangeInPoolsInorganicSoilPoolK.Text = reportType.ChangeInPools.InOrganicSoilPool.ListOfNutrients.Get(NutrientEnum.K).Value.ToString();
