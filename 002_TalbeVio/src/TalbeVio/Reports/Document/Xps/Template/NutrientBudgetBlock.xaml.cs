@@ -187,16 +187,15 @@ namespace TalbeVio.Reports.Document.Xps.Template
             this.NutrientsAddedLine3.Height = System.Windows.GridLength.Auto;
             this.NutrientsAddedLine3Title.Text = "Irrigation";
             // Irrigation is read as a plain nutrient list, not as a multiple-pool Total as
-            // fertiliser and atmospheric are. The cast throws if the stored object is of another
-            // type.
-            this.NutAddedLine3N.Text = ((ListOfNutrientType)reportType.NutrientsAdded.Irrigation).ListOfNutrients.Get(NutrientEnum.N).Value.ToString();
-            this.NutAddedLine3P.Text = ((ListOfNutrientType)reportType.NutrientsAdded.Irrigation).ListOfNutrients.Get(NutrientEnum.P).Value.ToString();
-            this.NutAddedLine3K.Text = ((ListOfNutrientType)reportType.NutrientsAdded.Irrigation).ListOfNutrients.Get(NutrientEnum.K).Value.ToString();
-            this.NutAddedLine3S.Text = ((ListOfNutrientType)reportType.NutrientsAdded.Irrigation).ListOfNutrients.Get(NutrientEnum.S).Value.ToString();
-            this.NutAddedLine3Ca.Text = ((ListOfNutrientType)reportType.NutrientsAdded.Irrigation).ListOfNutrients.Get(NutrientEnum.Ca).Value.ToString();
-            this.NutAddedLine3Mg.Text = ((ListOfNutrientType)reportType.NutrientsAdded.Irrigation).ListOfNutrients.Get(NutrientEnum.Mg).Value.ToString();
-            this.NutAddedLine3Na.Text = ((ListOfNutrientType)reportType.NutrientsAdded.Irrigation).ListOfNutrients.Get(NutrientEnum.Na).Value.ToString();
-            this.NutAddedLine3H.Text = ((ListOfNutrientType)reportType.NutrientsAdded.Irrigation).ListOfNutrients.Get(NutrientEnum.H).Value.ToString();
+            // fertiliser and atmospheric are.
+            this.NutAddedLine3N.Text = reportType.NutrientsAdded.Irrigation.ListOfNutrients.Get(NutrientEnum.N).Value.ToString();
+            this.NutAddedLine3P.Text = reportType.NutrientsAdded.Irrigation.ListOfNutrients.Get(NutrientEnum.P).Value.ToString();
+            this.NutAddedLine3K.Text = reportType.NutrientsAdded.Irrigation.ListOfNutrients.Get(NutrientEnum.K).Value.ToString();
+            this.NutAddedLine3S.Text = reportType.NutrientsAdded.Irrigation.ListOfNutrients.Get(NutrientEnum.S).Value.ToString();
+            this.NutAddedLine3Ca.Text = reportType.NutrientsAdded.Irrigation.ListOfNutrients.Get(NutrientEnum.Ca).Value.ToString();
+            this.NutAddedLine3Mg.Text = reportType.NutrientsAdded.Irrigation.ListOfNutrients.Get(NutrientEnum.Mg).Value.ToString();
+            this.NutAddedLine3Na.Text = reportType.NutrientsAdded.Irrigation.ListOfNutrients.Get(NutrientEnum.Na).Value.ToString();
+            this.NutAddedLine3H.Text = reportType.NutrientsAdded.Irrigation.ListOfNutrients.Get(NutrientEnum.H).Value.ToString();
 
             //Add Imported Supplements
             this.NutrientsAddedLine4.Height = System.Windows.GridLength.Auto;
@@ -204,27 +203,27 @@ namespace TalbeVio.Reports.Document.Xps.Template
             // Supplements.Imported.
             this.NutrientsAddedLine4Title.Text = "Supplements fed on block";
             this.NutAddedLine4N.Text =
-                ((ListOfNutrientType) reportType.NutrientsAdded.Supplements.Imported).ListOfNutrients.Get(
+                reportType.NutrientsAdded.Supplements.Imported.ListOfNutrients.Get(
                     NutrientEnum.N).Value.ToString();
             this.NutAddedLine4P.Text =
-                ((ListOfNutrientType) reportType.NutrientsAdded.Supplements.Imported).ListOfNutrients.Get(
+                reportType.NutrientsAdded.Supplements.Imported.ListOfNutrients.Get(
                     NutrientEnum.P).Value.ToString();
             this.NutAddedLine4K.Text =
-                ((ListOfNutrientType) reportType.NutrientsAdded.Supplements.Imported).ListOfNutrients.Get(
+                reportType.NutrientsAdded.Supplements.Imported.ListOfNutrients.Get(
                     NutrientEnum.K).Value.ToString();
             this.NutAddedLine4S.Text =
-                ((ListOfNutrientType) reportType.NutrientsAdded.Supplements.Imported).ListOfNutrients.Get(
+                reportType.NutrientsAdded.Supplements.Imported.ListOfNutrients.Get(
                     NutrientEnum.S).Value.ToString();
             this.NutAddedLine4Ca.Text =
-                ((ListOfNutrientType) reportType.NutrientsAdded.Supplements.Imported).ListOfNutrients.Get(
+                reportType.NutrientsAdded.Supplements.Imported.ListOfNutrients.Get(
                     NutrientEnum.Ca).Value.ToString();
             this.NutAddedLine4Mg.Text =
-                ((ListOfNutrientType) reportType.NutrientsAdded.Supplements.Imported).ListOfNutrients.Get(
+                reportType.NutrientsAdded.Supplements.Imported.ListOfNutrients.Get(
                     NutrientEnum.Mg).Value.ToString();
             this.NutAddedLine4Na.Text =
-                ((ListOfNutrientType) reportType.NutrientsAdded.Supplements.Imported).ListOfNutrients.Get(
+                reportType.NutrientsAdded.Supplements.Imported.ListOfNutrients.Get(
                     NutrientEnum.Na).Value.ToString();
-            this.NutAddedLine4H.Text = ((ListOfNutrientType)reportType.NutrientsAdded.Supplements.Imported).ListOfNutrients.Get(
+            this.NutAddedLine4H.Text = reportType.NutrientsAdded.Supplements.Imported.ListOfNutrients.Get(
                     NutrientEnum.H).Value.ToString();
 
             // This row is gated by whether the block applies liquid effluent, not by its values.
@@ -266,27 +265,27 @@ namespace TalbeVio.Reports.Document.Xps.Template
             // the same slot for other sources, so a row number means nothing outside its layout.
             this.NutrientsRemovedLine1Title.Text = "As animal products";
             this.NutRemovedLine1N.Text =
-                ((ListOfNutrientType) reportType.NutrientsRemoved.Product).ListOfNutrients.Get(
+                reportType.NutrientsRemoved.Product.ListOfNutrients.Get(
                     NutrientEnum.N).Value.ToString();
             this.NutRemovedLine1P.Text =
-                ((ListOfNutrientType) reportType.NutrientsRemoved.Product).ListOfNutrients.Get(
+                reportType.NutrientsRemoved.Product.ListOfNutrients.Get(
                     NutrientEnum.P).Value.ToString();
             this.NutRemovedLine1K.Text =
-                ((ListOfNutrientType) reportType.NutrientsRemoved.Product).ListOfNutrients.Get(
+                reportType.NutrientsRemoved.Product.ListOfNutrients.Get(
                     NutrientEnum.K).Value.ToString();
             this.NutRemovedLine1S.Text =
-                ((ListOfNutrientType) reportType.NutrientsRemoved.Product).ListOfNutrients.Get(
+                reportType.NutrientsRemoved.Product.ListOfNutrients.Get(
                     NutrientEnum.S).Value.ToString();
             this.NutRemovedLine1Ca.Text =
-                ((ListOfNutrientType) reportType.NutrientsRemoved.Product).ListOfNutrients.Get(
+                reportType.NutrientsRemoved.Product.ListOfNutrients.Get(
                     NutrientEnum.Ca).Value.ToString();
             this.NutRemovedLine1Mg.Text =
-                ((ListOfNutrientType) reportType.NutrientsRemoved.Product).ListOfNutrients.Get(
+                reportType.NutrientsRemoved.Product.ListOfNutrients.Get(
                     NutrientEnum.Mg).Value.ToString();
             this.NutRemovedLine1Na.Text =
-                ((ListOfNutrientType) reportType.NutrientsRemoved.Product).ListOfNutrients.Get(
+                reportType.NutrientsRemoved.Product.ListOfNutrients.Get(
                     NutrientEnum.Na).Value.ToString();
-            this.NutRemovedLine1H.Text = ((ListOfNutrientType)reportType.NutrientsRemoved.Product).ListOfNutrients.Get(
+            this.NutRemovedLine1H.Text = reportType.NutrientsRemoved.Product.ListOfNutrients.Get(
                     NutrientEnum.H).Value.ToString(); 
 
             //Add Supplements/Residues
@@ -385,28 +384,28 @@ namespace TalbeVio.Reports.Document.Xps.Template
             // carry, but "Inorganic plant available" in the fodder crop and fruit layouts.
             this.ChangeInPoolsLine3Title.Text = "Inorganic soil pool";
             this.ChangeInPoolsLine3N.Text =
-                ((ListOfNutrientType) reportType.ChangeInPools.InOrganicSoilPool).ListOfNutrients.Get(
+                reportType.ChangeInPools.InOrganicSoilPool.ListOfNutrients.Get(
                     NutrientEnum.N).Value.ToString();
             this.ChangeInPoolsLine3P.Text =
-                ((ListOfNutrientType) reportType.ChangeInPools.InOrganicSoilPool).ListOfNutrients.Get(
+                reportType.ChangeInPools.InOrganicSoilPool.ListOfNutrients.Get(
                     NutrientEnum.P).Value.ToString();
             this.ChangeInPoolsLine3K.Text =
-                ((ListOfNutrientType) reportType.ChangeInPools.InOrganicSoilPool).ListOfNutrients.Get(
+                reportType.ChangeInPools.InOrganicSoilPool.ListOfNutrients.Get(
                     NutrientEnum.K).Value.ToString();
             this.ChangeInPoolsLine3S.Text =
-                ((ListOfNutrientType) reportType.ChangeInPools.InOrganicSoilPool).ListOfNutrients.Get(
+                reportType.ChangeInPools.InOrganicSoilPool.ListOfNutrients.Get(
                     NutrientEnum.S).Value.ToString();
             this.ChangeInPoolsLine3Ca.Text =
-                ((ListOfNutrientType) reportType.ChangeInPools.InOrganicSoilPool).ListOfNutrients.Get(
+                reportType.ChangeInPools.InOrganicSoilPool.ListOfNutrients.Get(
                     NutrientEnum.Ca).Value.ToString();
             this.ChangeInPoolsLine3Mg.Text =
-                ((ListOfNutrientType) reportType.ChangeInPools.InOrganicSoilPool).ListOfNutrients.Get(
+                reportType.ChangeInPools.InOrganicSoilPool.ListOfNutrients.Get(
                     NutrientEnum.Mg).Value.ToString();
             this.ChangeInPoolsLine3Na.Text =
-                ((ListOfNutrientType) reportType.ChangeInPools.InOrganicSoilPool).ListOfNutrients.Get(
+                reportType.ChangeInPools.InOrganicSoilPool.ListOfNutrients.Get(
                     NutrientEnum.Na).Value.ToString();
             this.ChangeInPoolsLine3H.Text =
-                ((ListOfNutrientType)reportType.ChangeInPools.InOrganicSoilPool).ListOfNutrients.Get(
+                reportType.ChangeInPools.InOrganicSoilPool.ListOfNutrients.Get(
                     NutrientEnum.H).Value.ToString();
         }
 
@@ -472,25 +471,25 @@ namespace TalbeVio.Reports.Document.Xps.Template
             this.NutrientsAddedLine3.Height = System.Windows.GridLength.Auto;
             this.NutrientsAddedLine3Title.Text = "Irrigation";
             this.NutAddedLine3N.Text =
-                ((ListOfNutrientType)reportType.NutrientsAdded.Irrigation).ListOfNutrients.Get(
+                reportType.NutrientsAdded.Irrigation.ListOfNutrients.Get(
                     NutrientEnum.N).Value.ToString();
             this.NutAddedLine3P.Text =
-                ((ListOfNutrientType)reportType.NutrientsAdded.Irrigation).ListOfNutrients.Get(
+                reportType.NutrientsAdded.Irrigation.ListOfNutrients.Get(
                     NutrientEnum.P).Value.ToString();
             this.NutAddedLine3K.Text =
-                ((ListOfNutrientType)reportType.NutrientsAdded.Irrigation).ListOfNutrients.Get(
+                reportType.NutrientsAdded.Irrigation.ListOfNutrients.Get(
                     NutrientEnum.K).Value.ToString();
             this.NutAddedLine3S.Text =
-                ((ListOfNutrientType)reportType.NutrientsAdded.Irrigation).ListOfNutrients.Get(
+                reportType.NutrientsAdded.Irrigation.ListOfNutrients.Get(
                     NutrientEnum.S).Value.ToString();
             this.NutAddedLine3Ca.Text =
-                ((ListOfNutrientType)reportType.NutrientsAdded.Irrigation).ListOfNutrients.Get(
+                reportType.NutrientsAdded.Irrigation.ListOfNutrients.Get(
                     NutrientEnum.Ca).Value.ToString();
             this.NutAddedLine3Mg.Text =
-                ((ListOfNutrientType)reportType.NutrientsAdded.Irrigation).ListOfNutrients.Get(
+                reportType.NutrientsAdded.Irrigation.ListOfNutrients.Get(
                     NutrientEnum.Mg).Value.ToString();
             this.NutAddedLine3Na.Text =
-                ((ListOfNutrientType)reportType.NutrientsAdded.Irrigation).ListOfNutrients.Get(
+                reportType.NutrientsAdded.Irrigation.ListOfNutrients.Get(
                     NutrientEnum.Na).Value.ToString();
 
             // The effluent row shows only if at least one nutrient is strictly above zero. A block
@@ -562,25 +561,25 @@ namespace TalbeVio.Reports.Document.Xps.Template
             // the same Product member.
             this.NutrientsRemovedLine1Title.Text = "As product";
             this.NutRemovedLine1N.Text =
-                ((ListOfNutrientType) reportType.NutrientsRemoved.Product).ListOfNutrients.Get(
+                reportType.NutrientsRemoved.Product.ListOfNutrients.Get(
                     NutrientEnum.N).Value.ToString();
             this.NutRemovedLine1P.Text =
-                ((ListOfNutrientType) reportType.NutrientsRemoved.Product).ListOfNutrients.Get(
+                reportType.NutrientsRemoved.Product.ListOfNutrients.Get(
                     NutrientEnum.P).Value.ToString();
             this.NutRemovedLine1K.Text =
-                ((ListOfNutrientType) reportType.NutrientsRemoved.Product).ListOfNutrients.Get(
+                reportType.NutrientsRemoved.Product.ListOfNutrients.Get(
                     NutrientEnum.K).Value.ToString();
             this.NutRemovedLine1S.Text =
-                ((ListOfNutrientType) reportType.NutrientsRemoved.Product).ListOfNutrients.Get(
+                reportType.NutrientsRemoved.Product.ListOfNutrients.Get(
                     NutrientEnum.S).Value.ToString();
             this.NutRemovedLine1Ca.Text =
-                ((ListOfNutrientType) reportType.NutrientsRemoved.Product).ListOfNutrients.Get(
+                reportType.NutrientsRemoved.Product.ListOfNutrients.Get(
                     NutrientEnum.Ca).Value.ToString();
             this.NutRemovedLine1Mg.Text =
-                ((ListOfNutrientType) reportType.NutrientsRemoved.Product).ListOfNutrients.Get(
+                reportType.NutrientsRemoved.Product.ListOfNutrients.Get(
                     NutrientEnum.Mg).Value.ToString();
             this.NutRemovedLine1Na.Text =
-                ((ListOfNutrientType) reportType.NutrientsRemoved.Product).ListOfNutrients.Get(
+                reportType.NutrientsRemoved.Product.ListOfNutrients.Get(
                     NutrientEnum.Na).Value.ToString();
 
             //Removed: Nutrients Removed Line 2
@@ -811,25 +810,25 @@ namespace TalbeVio.Reports.Document.Xps.Template
             // That matters to CanAdd, since the comment space shrinks to match.
             this.ChangeInPoolsLine5Title.Text = "Inorganic plant available";
             this.ChangeInPoolsLine5N.Text =
-                ((ListOfNutrientType) reportType.ChangeInPools.InOrganicSoilPool).ListOfNutrients.Get(
+                reportType.ChangeInPools.InOrganicSoilPool.ListOfNutrients.Get(
                     NutrientEnum.N).Value.ToString();
             this.ChangeInPoolsLine5P.Text =
-                ((ListOfNutrientType) reportType.ChangeInPools.InOrganicSoilPool).ListOfNutrients.Get(
+                reportType.ChangeInPools.InOrganicSoilPool.ListOfNutrients.Get(
                     NutrientEnum.P).Value.ToString();
             this.ChangeInPoolsLine5K.Text =
-                ((ListOfNutrientType) reportType.ChangeInPools.InOrganicSoilPool).ListOfNutrients.Get(
+                reportType.ChangeInPools.InOrganicSoilPool.ListOfNutrients.Get(
                     NutrientEnum.K).Value.ToString();
             this.ChangeInPoolsLine5S.Text =
-                ((ListOfNutrientType) reportType.ChangeInPools.InOrganicSoilPool).ListOfNutrients.Get(
+                reportType.ChangeInPools.InOrganicSoilPool.ListOfNutrients.Get(
                     NutrientEnum.S).Value.ToString();
             this.ChangeInPoolsLine5Ca.Text =
-                ((ListOfNutrientType) reportType.ChangeInPools.InOrganicSoilPool).ListOfNutrients.Get(
+                reportType.ChangeInPools.InOrganicSoilPool.ListOfNutrients.Get(
                     NutrientEnum.Ca).Value.ToString();
             this.ChangeInPoolsLine5Mg.Text =
-                ((ListOfNutrientType) reportType.ChangeInPools.InOrganicSoilPool).ListOfNutrients.Get(
+                reportType.ChangeInPools.InOrganicSoilPool.ListOfNutrients.Get(
                     NutrientEnum.Mg).Value.ToString();
             this.ChangeInPoolsLine5Na.Text =
-                ((ListOfNutrientType) reportType.ChangeInPools.InOrganicSoilPool).ListOfNutrients.Get(
+                reportType.ChangeInPools.InOrganicSoilPool.ListOfNutrients.Get(
                     NutrientEnum.Na).Value.ToString();
         }
 
@@ -895,25 +894,25 @@ namespace TalbeVio.Reports.Document.Xps.Template
             this.NutrientsAddedLine3.Height = System.Windows.GridLength.Auto;
             this.NutrientsAddedLine3Title.Text = "Irrigation";
             this.NutAddedLine3N.Text =
-                ((ListOfNutrientType)reportType.NutrientsAdded.Irrigation).ListOfNutrients.Get(
+                reportType.NutrientsAdded.Irrigation.ListOfNutrients.Get(
                     NutrientEnum.N).Value.ToString();
             this.NutAddedLine3P.Text =
-                ((ListOfNutrientType)reportType.NutrientsAdded.Irrigation).ListOfNutrients.Get(
+                reportType.NutrientsAdded.Irrigation.ListOfNutrients.Get(
                     NutrientEnum.P).Value.ToString();
             this.NutAddedLine3K.Text =
-                ((ListOfNutrientType)reportType.NutrientsAdded.Irrigation).ListOfNutrients.Get(
+                reportType.NutrientsAdded.Irrigation.ListOfNutrients.Get(
                     NutrientEnum.K).Value.ToString();
             this.NutAddedLine3S.Text =
-                ((ListOfNutrientType)reportType.NutrientsAdded.Irrigation).ListOfNutrients.Get(
+                reportType.NutrientsAdded.Irrigation.ListOfNutrients.Get(
                     NutrientEnum.S).Value.ToString();
             this.NutAddedLine3Ca.Text =
-                ((ListOfNutrientType)reportType.NutrientsAdded.Irrigation).ListOfNutrients.Get(
+                reportType.NutrientsAdded.Irrigation.ListOfNutrients.Get(
                     NutrientEnum.Ca).Value.ToString();
             this.NutAddedLine3Mg.Text =
-                ((ListOfNutrientType)reportType.NutrientsAdded.Irrigation).ListOfNutrients.Get(
+                reportType.NutrientsAdded.Irrigation.ListOfNutrients.Get(
                     NutrientEnum.Mg).Value.ToString();
             this.NutAddedLine3Na.Text =
-                ((ListOfNutrientType)reportType.NutrientsAdded.Irrigation).ListOfNutrients.Get(
+                reportType.NutrientsAdded.Irrigation.ListOfNutrients.Get(
                     NutrientEnum.Na).Value.ToString();
 
             // Shown only when some effluent nutrient is above zero, as in fodder crop and fruit.
@@ -1080,25 +1079,25 @@ namespace TalbeVio.Reports.Document.Xps.Template
             this.ChangeInPoolsLine3.Height = System.Windows.GridLength.Auto;
             this.ChangeInPoolsLine3Title.Text = "Inorganic soil pool";
             this.ChangeInPoolsLine3N.Text =
-                ((ListOfNutrientType)reportType.ChangeInPools.InOrganicSoilPool).ListOfNutrients.Get(
+                reportType.ChangeInPools.InOrganicSoilPool.ListOfNutrients.Get(
                     NutrientEnum.N).Value.ToString();
             this.ChangeInPoolsLine3P.Text =
-                ((ListOfNutrientType)reportType.ChangeInPools.InOrganicSoilPool).ListOfNutrients.Get(
+                reportType.ChangeInPools.InOrganicSoilPool.ListOfNutrients.Get(
                     NutrientEnum.P).Value.ToString();
             this.ChangeInPoolsLine3K.Text =
-                ((ListOfNutrientType)reportType.ChangeInPools.InOrganicSoilPool).ListOfNutrients.Get(
+                reportType.ChangeInPools.InOrganicSoilPool.ListOfNutrients.Get(
                     NutrientEnum.K).Value.ToString();
             this.ChangeInPoolsLine3S.Text =
-                ((ListOfNutrientType)reportType.ChangeInPools.InOrganicSoilPool).ListOfNutrients.Get(
+                reportType.ChangeInPools.InOrganicSoilPool.ListOfNutrients.Get(
                     NutrientEnum.S).Value.ToString();
             this.ChangeInPoolsLine3Ca.Text =
-                ((ListOfNutrientType)reportType.ChangeInPools.InOrganicSoilPool).ListOfNutrients.Get(
+                reportType.ChangeInPools.InOrganicSoilPool.ListOfNutrients.Get(
                     NutrientEnum.Ca).Value.ToString();
             this.ChangeInPoolsLine3Mg.Text =
-                ((ListOfNutrientType)reportType.ChangeInPools.InOrganicSoilPool).ListOfNutrients.Get(
+                reportType.ChangeInPools.InOrganicSoilPool.ListOfNutrients.Get(
                     NutrientEnum.Mg).Value.ToString();
             this.ChangeInPoolsLine3Na.Text =
-                ((ListOfNutrientType)reportType.ChangeInPools.InOrganicSoilPool).ListOfNutrients.Get(
+                reportType.ChangeInPools.InOrganicSoilPool.ListOfNutrients.Get(
                     NutrientEnum.Na).Value.ToString();
         }
 
@@ -1225,25 +1224,25 @@ namespace TalbeVio.Reports.Document.Xps.Template
             // The value comes from the Irrigation member but is printed as sewage loading.
             this.NutrientsAddedLine2Title.Text = "Sewage loading";
             this.NutAddedLine2N.Text =
-                ((ListOfNutrientType)reportType.NutrientsAdded.Irrigation).ListOfNutrients.Get(
+                reportType.NutrientsAdded.Irrigation.ListOfNutrients.Get(
                     NutrientEnum.N).Value.ToString();
             this.NutAddedLine2P.Text =
-                ((ListOfNutrientType)reportType.NutrientsAdded.Irrigation).ListOfNutrients.Get(
+                reportType.NutrientsAdded.Irrigation.ListOfNutrients.Get(
                     NutrientEnum.P).Value.ToString();
             this.NutAddedLine2K.Text =
-                ((ListOfNutrientType)reportType.NutrientsAdded.Irrigation).ListOfNutrients.Get(
+                reportType.NutrientsAdded.Irrigation.ListOfNutrients.Get(
                     NutrientEnum.K).Value.ToString();
             this.NutAddedLine2S.Text =
-                ((ListOfNutrientType)reportType.NutrientsAdded.Irrigation).ListOfNutrients.Get(
+                reportType.NutrientsAdded.Irrigation.ListOfNutrients.Get(
                     NutrientEnum.S).Value.ToString();
             this.NutAddedLine2Ca.Text =
-                ((ListOfNutrientType)reportType.NutrientsAdded.Irrigation).ListOfNutrients.Get(
+                reportType.NutrientsAdded.Irrigation.ListOfNutrients.Get(
                     NutrientEnum.Ca).Value.ToString();
             this.NutAddedLine2Mg.Text =
-                ((ListOfNutrientType)reportType.NutrientsAdded.Irrigation).ListOfNutrients.Get(
+                reportType.NutrientsAdded.Irrigation.ListOfNutrients.Get(
                     NutrientEnum.Mg).Value.ToString();
             this.NutAddedLine2Na.Text =
-                ((ListOfNutrientType)reportType.NutrientsAdded.Irrigation).ListOfNutrients.Get(
+                reportType.NutrientsAdded.Irrigation.ListOfNutrients.Get(
                     NutrientEnum.Na).Value.ToString();
 
             //Removed
@@ -1252,25 +1251,25 @@ namespace TalbeVio.Reports.Document.Xps.Template
             // Reads EffluentExported, a member no other layout shows.
             this.NutrientsRemovedLine1Title.Text = "Exported";
             this.NutRemovedLine1N.Text =
-                ((ListOfNutrientType)reportType.NutrientsRemoved.EffluentExported).ListOfNutrients.Get(
+                reportType.NutrientsRemoved.EffluentExported.ListOfNutrients.Get(
                     NutrientEnum.N).Value.ToString();
             this.NutRemovedLine1P.Text =
-                ((ListOfNutrientType)reportType.NutrientsRemoved.EffluentExported).ListOfNutrients.Get(
+                reportType.NutrientsRemoved.EffluentExported.ListOfNutrients.Get(
                     NutrientEnum.P).Value.ToString();
             this.NutRemovedLine1K.Text =
-                ((ListOfNutrientType)reportType.NutrientsRemoved.EffluentExported).ListOfNutrients.Get(
+                reportType.NutrientsRemoved.EffluentExported.ListOfNutrients.Get(
                     NutrientEnum.K).Value.ToString();
             this.NutRemovedLine1S.Text =
-                ((ListOfNutrientType)reportType.NutrientsRemoved.EffluentExported).ListOfNutrients.Get(
+                reportType.NutrientsRemoved.EffluentExported.ListOfNutrients.Get(
                     NutrientEnum.S).Value.ToString();
             this.NutRemovedLine1Ca.Text =
-                ((ListOfNutrientType)reportType.NutrientsRemoved.EffluentExported).ListOfNutrients.Get(
+                reportType.NutrientsRemoved.EffluentExported.ListOfNutrients.Get(
                     NutrientEnum.Ca).Value.ToString();
             this.NutRemovedLine1Mg.Text =
-                ((ListOfNutrientType)reportType.NutrientsRemoved.EffluentExported).ListOfNutrients.Get(
+                reportType.NutrientsRemoved.EffluentExported.ListOfNutrients.Get(
                     NutrientEnum.Mg).Value.ToString();
             this.NutRemovedLine1Na.Text =
-                ((ListOfNutrientType)reportType.NutrientsRemoved.EffluentExported).ListOfNutrients.Get(
+                reportType.NutrientsRemoved.EffluentExported.ListOfNutrients.Get(
                     NutrientEnum.Na).Value.ToString();
 
             //Add NRemovedAtmospheric
@@ -1440,25 +1439,25 @@ namespace TalbeVio.Reports.Document.Xps.Template
             this.NutrientsAddedLine3.Height = System.Windows.GridLength.Auto;
             this.NutrientsAddedLine3Title.Text = "Irrigation";
             this.NutAddedLine3N.Text =
-                ((ListOfNutrientType)reportType.NutrientsAdded.Irrigation).ListOfNutrients.Get(
+                reportType.NutrientsAdded.Irrigation.ListOfNutrients.Get(
                     NutrientEnum.N).Value.ToString();
             this.NutAddedLine3P.Text =
-                ((ListOfNutrientType)reportType.NutrientsAdded.Irrigation).ListOfNutrients.Get(
+                reportType.NutrientsAdded.Irrigation.ListOfNutrients.Get(
                     NutrientEnum.P).Value.ToString();
             this.NutAddedLine3K.Text =
-                ((ListOfNutrientType)reportType.NutrientsAdded.Irrigation).ListOfNutrients.Get(
+                reportType.NutrientsAdded.Irrigation.ListOfNutrients.Get(
                     NutrientEnum.K).Value.ToString();
             this.NutAddedLine3S.Text =
-                ((ListOfNutrientType)reportType.NutrientsAdded.Irrigation).ListOfNutrients.Get(
+                reportType.NutrientsAdded.Irrigation.ListOfNutrients.Get(
                     NutrientEnum.S).Value.ToString();
             this.NutAddedLine3Ca.Text =
-                ((ListOfNutrientType)reportType.NutrientsAdded.Irrigation).ListOfNutrients.Get(
+                reportType.NutrientsAdded.Irrigation.ListOfNutrients.Get(
                     NutrientEnum.Ca).Value.ToString();
             this.NutAddedLine3Mg.Text =
-                ((ListOfNutrientType)reportType.NutrientsAdded.Irrigation).ListOfNutrients.Get(
+                reportType.NutrientsAdded.Irrigation.ListOfNutrients.Get(
                     NutrientEnum.Mg).Value.ToString();
             this.NutAddedLine3Na.Text =
-                ((ListOfNutrientType)reportType.NutrientsAdded.Irrigation).ListOfNutrients.Get(
+                reportType.NutrientsAdded.Irrigation.ListOfNutrients.Get(
                     NutrientEnum.Na).Value.ToString();
 
             //Add Foliar sprays
@@ -1467,25 +1466,25 @@ namespace TalbeVio.Reports.Document.Xps.Template
             // Sprays are read from inside the fertiliser entry (Fertiliser.Spray) as a plain
             // nutrient list.
             this.NutAddedLine4N.Text =
-                ((ListOfNutrientType)reportType.NutrientsAdded.Fertiliser.Spray).ListOfNutrients.Get(
+                reportType.NutrientsAdded.Fertiliser.Spray.ListOfNutrients.Get(
                     NutrientEnum.N).Value.ToString();
             this.NutAddedLine4P.Text =
-                ((ListOfNutrientType)reportType.NutrientsAdded.Fertiliser.Spray).ListOfNutrients.Get(
+                reportType.NutrientsAdded.Fertiliser.Spray.ListOfNutrients.Get(
                     NutrientEnum.P).Value.ToString();
             this.NutAddedLine4K.Text =
-                ((ListOfNutrientType)reportType.NutrientsAdded.Fertiliser.Spray).ListOfNutrients.Get(
+                reportType.NutrientsAdded.Fertiliser.Spray.ListOfNutrients.Get(
                     NutrientEnum.K).Value.ToString();
             this.NutAddedLine4S.Text =
-                ((ListOfNutrientType)reportType.NutrientsAdded.Fertiliser.Spray).ListOfNutrients.Get(
+                reportType.NutrientsAdded.Fertiliser.Spray.ListOfNutrients.Get(
                     NutrientEnum.S).Value.ToString();
             this.NutAddedLine4Ca.Text =
-                ((ListOfNutrientType)reportType.NutrientsAdded.Fertiliser.Spray).ListOfNutrients.Get(
+                reportType.NutrientsAdded.Fertiliser.Spray.ListOfNutrients.Get(
                     NutrientEnum.Ca).Value.ToString();
             this.NutAddedLine4Mg.Text =
-                ((ListOfNutrientType)reportType.NutrientsAdded.Fertiliser.Spray).ListOfNutrients.Get(
+                reportType.NutrientsAdded.Fertiliser.Spray.ListOfNutrients.Get(
                     NutrientEnum.Mg).Value.ToString();
             this.NutAddedLine4Na.Text =
-                ((ListOfNutrientType)reportType.NutrientsAdded.Fertiliser.Spray).ListOfNutrients.Get(
+                reportType.NutrientsAdded.Fertiliser.Spray.ListOfNutrients.Get(
                     NutrientEnum.Na).Value.ToString();
 
             // Effluent takes added slot 5 here because slot 4 holds the foliar sprays.
@@ -1522,25 +1521,25 @@ namespace TalbeVio.Reports.Document.Xps.Template
             this.NutrientsRemovedLine1.Height = System.Windows.GridLength.Auto;
             this.NutrientsRemovedLine1Title.Text = "As product";
             this.NutRemovedLine1N.Text =
-                ((ListOfNutrientType)reportType.NutrientsRemoved.Product).ListOfNutrients.Get(
+                reportType.NutrientsRemoved.Product.ListOfNutrients.Get(
                     NutrientEnum.N).Value.ToString();
             this.NutRemovedLine1P.Text =
-                ((ListOfNutrientType)reportType.NutrientsRemoved.Product).ListOfNutrients.Get(
+                reportType.NutrientsRemoved.Product.ListOfNutrients.Get(
                     NutrientEnum.P).Value.ToString();
             this.NutRemovedLine1K.Text =
-                ((ListOfNutrientType)reportType.NutrientsRemoved.Product).ListOfNutrients.Get(
+                reportType.NutrientsRemoved.Product.ListOfNutrients.Get(
                     NutrientEnum.K).Value.ToString();
             this.NutRemovedLine1S.Text =
-                ((ListOfNutrientType)reportType.NutrientsRemoved.Product).ListOfNutrients.Get(
+                reportType.NutrientsRemoved.Product.ListOfNutrients.Get(
                     NutrientEnum.S).Value.ToString();
             this.NutRemovedLine1Ca.Text =
-                ((ListOfNutrientType)reportType.NutrientsRemoved.Product).ListOfNutrients.Get(
+                reportType.NutrientsRemoved.Product.ListOfNutrients.Get(
                     NutrientEnum.Ca).Value.ToString();
             this.NutRemovedLine1Mg.Text =
-                ((ListOfNutrientType)reportType.NutrientsRemoved.Product).ListOfNutrients.Get(
+                reportType.NutrientsRemoved.Product.ListOfNutrients.Get(
                     NutrientEnum.Mg).Value.ToString();
             this.NutRemovedLine1Na.Text =
-                ((ListOfNutrientType)reportType.NutrientsRemoved.Product).ListOfNutrients.Get(
+                reportType.NutrientsRemoved.Product.ListOfNutrients.Get(
                     NutrientEnum.Na).Value.ToString();
 
             //Add Pruning residues
@@ -1549,25 +1548,25 @@ namespace TalbeVio.Reports.Document.Xps.Template
             // Prunings come from SupplementsAndResidues, the same parent that other layouts use
             // for supplements.
             this.NutRemovedLine2N.Text =
-                ((ListOfNutrientType)reportType.NutrientsRemoved.SupplementsAndResidues.Prunings).ListOfNutrients.Get(
+                reportType.NutrientsRemoved.SupplementsAndResidues.Prunings.ListOfNutrients.Get(
                     NutrientEnum.N).Value.ToString();
             this.NutRemovedLine2P.Text =
-                ((ListOfNutrientType)reportType.NutrientsRemoved.SupplementsAndResidues.Prunings).ListOfNutrients.Get(
+                reportType.NutrientsRemoved.SupplementsAndResidues.Prunings.ListOfNutrients.Get(
                     NutrientEnum.P).Value.ToString();
             this.NutRemovedLine2K.Text =
-                ((ListOfNutrientType)reportType.NutrientsRemoved.SupplementsAndResidues.Prunings).ListOfNutrients.Get(
+                reportType.NutrientsRemoved.SupplementsAndResidues.Prunings.ListOfNutrients.Get(
                     NutrientEnum.K).Value.ToString();
             this.NutRemovedLine2S.Text =
-                ((ListOfNutrientType)reportType.NutrientsRemoved.SupplementsAndResidues.Prunings).ListOfNutrients.Get(
+                reportType.NutrientsRemoved.SupplementsAndResidues.Prunings.ListOfNutrients.Get(
                     NutrientEnum.S).Value.ToString();
             this.NutRemovedLine2Ca.Text =
-                ((ListOfNutrientType)reportType.NutrientsRemoved.SupplementsAndResidues.Prunings).ListOfNutrients.Get(
+                reportType.NutrientsRemoved.SupplementsAndResidues.Prunings.ListOfNutrients.Get(
                     NutrientEnum.Ca).Value.ToString();
             this.NutRemovedLine2Mg.Text =
-                ((ListOfNutrientType)reportType.NutrientsRemoved.SupplementsAndResidues.Prunings).ListOfNutrients.Get(
+                reportType.NutrientsRemoved.SupplementsAndResidues.Prunings.ListOfNutrients.Get(
                     NutrientEnum.Mg).Value.ToString();
             this.NutRemovedLine2Na.Text =
-                ((ListOfNutrientType)reportType.NutrientsRemoved.SupplementsAndResidues.Prunings).ListOfNutrients.Get(
+                reportType.NutrientsRemoved.SupplementsAndResidues.Prunings.ListOfNutrients.Get(
                     NutrientEnum.Na).Value.ToString();
 
             //Removed: Nutrients Removed Line 3
@@ -1650,25 +1649,25 @@ namespace TalbeVio.Reports.Document.Xps.Template
             // so inorganic plant available ends at slot 4.
             this.ChangeInPoolsLine1Title.Text = "Crop framework";
             this.ChangeInPoolsLine1N.Text =
-                ((ListOfNutrientType)reportType.ChangeInPools.CropFrameWork).ListOfNutrients.Get(NutrientEnum.N).Value.
+                reportType.ChangeInPools.CropFrameWork.ListOfNutrients.Get(NutrientEnum.N).Value.
                     ToString();
             this.ChangeInPoolsLine1P.Text =
-                ((ListOfNutrientType)reportType.ChangeInPools.CropFrameWork).ListOfNutrients.Get(NutrientEnum.P).Value.
+                reportType.ChangeInPools.CropFrameWork.ListOfNutrients.Get(NutrientEnum.P).Value.
                     ToString();
             this.ChangeInPoolsLine1K.Text =
-                ((ListOfNutrientType)reportType.ChangeInPools.CropFrameWork).ListOfNutrients.Get(NutrientEnum.K).Value.
+                reportType.ChangeInPools.CropFrameWork.ListOfNutrients.Get(NutrientEnum.K).Value.
                     ToString();
             this.ChangeInPoolsLine1S.Text =
-                ((ListOfNutrientType)reportType.ChangeInPools.CropFrameWork).ListOfNutrients.Get(NutrientEnum.S).Value.
+                reportType.ChangeInPools.CropFrameWork.ListOfNutrients.Get(NutrientEnum.S).Value.
                     ToString();
             this.ChangeInPoolsLine1Ca.Text =
-                ((ListOfNutrientType)reportType.ChangeInPools.CropFrameWork).ListOfNutrients.Get(NutrientEnum.Ca).Value.
+                reportType.ChangeInPools.CropFrameWork.ListOfNutrients.Get(NutrientEnum.Ca).Value.
                     ToString();
             this.ChangeInPoolsLine1Mg.Text =
-                ((ListOfNutrientType)reportType.ChangeInPools.CropFrameWork).ListOfNutrients.Get(NutrientEnum.Mg).Value.
+                reportType.ChangeInPools.CropFrameWork.ListOfNutrients.Get(NutrientEnum.Mg).Value.
                     ToString();
             this.ChangeInPoolsLine1Na.Text =
-                ((ListOfNutrientType)reportType.ChangeInPools.CropFrameWork).ListOfNutrients.Get(NutrientEnum.Na).Value.
+                reportType.ChangeInPools.CropFrameWork.ListOfNutrients.Get(NutrientEnum.Na).Value.
                     ToString();
 
             //Add Organic
@@ -1725,25 +1724,25 @@ namespace TalbeVio.Reports.Document.Xps.Template
             this.ChangeInPoolsLine4.Height = System.Windows.GridLength.Auto;
             this.ChangeInPoolsLine4Title.Text = "Inorganic plant available";
             this.ChangeInPoolsLine4N.Text =
-                ((ListOfNutrientType) reportType.ChangeInPools.InOrganicSoilPool).ListOfNutrients.Get(
+                reportType.ChangeInPools.InOrganicSoilPool.ListOfNutrients.Get(
                     NutrientEnum.N).Value.ToString();
             this.ChangeInPoolsLine4P.Text =
-                ((ListOfNutrientType) reportType.ChangeInPools.InOrganicSoilPool).ListOfNutrients.Get(
+                reportType.ChangeInPools.InOrganicSoilPool.ListOfNutrients.Get(
                     NutrientEnum.P).Value.ToString();
             this.ChangeInPoolsLine4K.Text =
-                ((ListOfNutrientType) reportType.ChangeInPools.InOrganicSoilPool).ListOfNutrients.Get(
+                reportType.ChangeInPools.InOrganicSoilPool.ListOfNutrients.Get(
                     NutrientEnum.K).Value.ToString();
             this.ChangeInPoolsLine4S.Text =
-                ((ListOfNutrientType) reportType.ChangeInPools.InOrganicSoilPool).ListOfNutrients.Get(
+                reportType.ChangeInPools.InOrganicSoilPool.ListOfNutrients.Get(
                     NutrientEnum.S).Value.ToString();
             this.ChangeInPoolsLine4Ca.Text =
-                ((ListOfNutrientType) reportType.ChangeInPools.InOrganicSoilPool).ListOfNutrients.Get(
+                reportType.ChangeInPools.InOrganicSoilPool.ListOfNutrients.Get(
                     NutrientEnum.Ca).Value.ToString();
             this.ChangeInPoolsLine4Mg.Text =
-                ((ListOfNutrientType) reportType.ChangeInPools.InOrganicSoilPool).ListOfNutrients.Get(
+                reportType.ChangeInPools.InOrganicSoilPool.ListOfNutrients.Get(
                     NutrientEnum.Mg).Value.ToString();
             this.ChangeInPoolsLine4Na.Text =
-                ((ListOfNutrientType) reportType.ChangeInPools.InOrganicSoilPool).ListOfNutrients.Get(
+                reportType.ChangeInPools.InOrganicSoilPool.ListOfNutrients.Get(
                     NutrientEnum.Na).Value.ToString();
         }
 
