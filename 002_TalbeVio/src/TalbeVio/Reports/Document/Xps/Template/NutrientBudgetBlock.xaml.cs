@@ -290,31 +290,29 @@ namespace TalbeVio.Reports.Document.Xps.Template
 
             //Add Supplements/Residues
             this.NutrientsRemovedLine2.Height = System.Windows.GridLength.Auto;
-            // Here supplements removed are read through a single-pool cast. The fodder crop and
-            // cut and carry layouts read the same member without a cast.
             this.NutrientsRemovedLine2Title.Text = "As supplements";
             this.NutRemovedLine2N.Text =
-                ((NutrientBudgetSinglePool) reportType.NutrientsRemoved.SupplementsAndResidues.Supplements)
+                reportType.NutrientsRemoved.SupplementsAndResidues.Supplements
                     .ListOfNutrients.Get(NutrientEnum.N).Value.ToString();
             this.NutRemovedLine2P.Text =
-                ((NutrientBudgetSinglePool) reportType.NutrientsRemoved.SupplementsAndResidues.Supplements)
+                reportType.NutrientsRemoved.SupplementsAndResidues.Supplements
                     .ListOfNutrients.Get(NutrientEnum.P).Value.ToString();
             this.NutRemovedLine2K.Text =
-                ((NutrientBudgetSinglePool) reportType.NutrientsRemoved.SupplementsAndResidues.Supplements)
+                reportType.NutrientsRemoved.SupplementsAndResidues.Supplements
                     .ListOfNutrients.Get(NutrientEnum.K).Value.ToString();
             this.NutRemovedLine2S.Text =
-                ((NutrientBudgetSinglePool) reportType.NutrientsRemoved.SupplementsAndResidues.Supplements)
+                reportType.NutrientsRemoved.SupplementsAndResidues.Supplements
                     .ListOfNutrients.Get(NutrientEnum.S).Value.ToString();
             this.NutRemovedLine2Ca.Text =
-                ((NutrientBudgetSinglePool) reportType.NutrientsRemoved.SupplementsAndResidues.Supplements)
+                reportType.NutrientsRemoved.SupplementsAndResidues.Supplements
                     .ListOfNutrients.Get(NutrientEnum.Ca).Value.ToString();
             this.NutRemovedLine2Mg.Text =
-                ((NutrientBudgetSinglePool) reportType.NutrientsRemoved.SupplementsAndResidues.Supplements)
+                reportType.NutrientsRemoved.SupplementsAndResidues.Supplements
                     .ListOfNutrients.Get(NutrientEnum.Mg).Value.ToString();
             this.NutRemovedLine2Na.Text =
-                ((NutrientBudgetSinglePool) reportType.NutrientsRemoved.SupplementsAndResidues.Supplements)
+                reportType.NutrientsRemoved.SupplementsAndResidues.Supplements
                     .ListOfNutrients.Get(NutrientEnum.Na).Value.ToString();
-            this.NutRemovedLine2H.Text = ((NutrientBudgetSinglePool)reportType.NutrientsRemoved.SupplementsAndResidues.Supplements)
+            this.NutRemovedLine2H.Text = reportType.NutrientsRemoved.SupplementsAndResidues.Supplements
                     .ListOfNutrients.Get(NutrientEnum.H).Value.ToString();
 
             // In pastoral the transfer row always shows. The fodder crop and fruit layouts show it
