@@ -65,21 +65,6 @@ namespace TalbeVio.Schema
         public Int32 All { get { return this.allField; } set { this.allField = value; } }
     }
 
-    /// <summary>
-    /// A budget line read only through its list of nutrients, as the report templates do: they
-    /// cast the lines (plain NutrientBudgetLineType objects) to it, so the cast shares the line's
-    /// nutrients rather than being a downcast that would fail.
-    /// </summary>
-    public class ListOfNutrientType
-    {
-        public List<NutrientItemType> ListOfNutrients { get; private set; }
-
-        public static explicit operator ListOfNutrientType(NutrientBudgetLineType line)
-        {
-            return new ListOfNutrientType { ListOfNutrients = line.ListOfNutrients };
-        }
-    }
-
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "2.0.50727.3082")]
     [XmlType(Namespace = "overseer.org.nz")]
     [XmlInclude(typeof(NutrientBudgetInOrganicType))]
