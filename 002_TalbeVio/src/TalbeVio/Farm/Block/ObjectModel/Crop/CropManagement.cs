@@ -39,7 +39,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
         /// <summary>
         /// Residual stover nutrients when pasture was ploughed
         /// </summary>
-        private static CompositeNutrient _initialPastureResidualStover = CompositeNutrient.Create(20, 4, 12, 1.5, 7, 3, 1, 0); //#7874
+        private static CompositeNutrient _initialPastureResidualStover = CompositeNutrient.Create(20, 4, 12, 1.5, 7, 3, 1, 0);
 
         /// <summary>
         /// Residual roots nutrients when pasture was ploughed
@@ -213,7 +213,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
         {
             // Only rules for this block are kept, ordered by Year. FindYearOfAssessment and
             // FindManagementPolicy rely on this order when returning the first match.
-            foreach (CropRotationManagementRuleType cropRotation in rotation.Where((record) => { return record.BlockID == blockOfLand.Block.ID; }).OrderBy((record) => { return record.Year; }).ToList()) //#7715
+            foreach (CropRotationManagementRuleType cropRotation in rotation.Where((record) => { return record.BlockID == blockOfLand.Block.ID; }).OrderBy((record) => { return record.Year; }).ToList())
             {
                 if (cropRotation.BlockID == blockOfLand.Block.ID)
                 {
@@ -406,14 +406,14 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                         // A grazed phase in the final month of the assessment, followed by initial
                         // pasture, needs a crop between them unless the block always allows
                         // initial grazing.
-                        if (isFinalMonth && !this._block.InitialGrazingAlwaysAllowed) //#6119
+                        if (isFinalMonth && !this._block.InitialGrazingAlwaysAllowed)
                         {
                             isAllowed = false;
                             errorMessage = string.Format("There must be a crop between 2 pasture/fallow phases for {0}", land.Month);
                         }
                     }
                 }
-            } //#3602 //#3568
+            }
             else if (land.CropDetail.ManagementOption == CropManagementEnum.Defoliation)
             {
                 // Whether a crop allows defoliation is a table flag equal to 1.
@@ -447,7 +447,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
 
                 if (!isAllowed)
                 {
-                    errorMessage = string.Format("Crop harvest is not allowed for {0}", land.Month); //#13521
+                    errorMessage = string.Format("Crop harvest is not allowed for {0}", land.Month);
                 }
             }
             else if (land.CropDetail.ManagementOption == CropManagementEnum.Endcrop && !this.IsEndCropAllowed(land, out errorMessage))
@@ -475,7 +475,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
             // Fallow periods have no crop to end.
             if (usage.CropUsed == CropSeqNumEnum.Cultivatedfallow || usage.CropUsed == CropSeqNumEnum.Grazed)
             {
-                errorMessage = string.Format("End crop can not occur during a fallow period in {0}", usage.Month); //#13638 #13606
+                errorMessage = string.Format("End crop can not occur during a fallow period in {0}", usage.Month);
             }
 
             return string.IsNullOrEmpty(errorMessage);
@@ -493,13 +493,13 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
 
             if (usage.CropUsed == CropSeqNumEnum.Cultivatedfallow || usage.CropUsed == CropSeqNumEnum.Grazed)
             {
-                errorMessage = string.Format("End uptake can not occur during a fallow period in {0}", usage.Month); //#13638 #13606
+                errorMessage = string.Format("End uptake can not occur during a fallow period in {0}", usage.Month);
             }
-            else if (usage.CropUsed == CropSeqNumEnum.Grazedpasture || usage.CropUsed == CropSeqNumEnum.Fallow || usage.CropUsed == CropSeqNumEnum.Regrowthseedclover || usage.CropUsed == CropSeqNumEnum.Regrowthseedryegrass) //#13638 //#13703 //#13708
+            else if (usage.CropUsed == CropSeqNumEnum.Grazedpasture || usage.CropUsed == CropSeqNumEnum.Fallow || usage.CropUsed == CropSeqNumEnum.Regrowthseedclover || usage.CropUsed == CropSeqNumEnum.Regrowthseedryegrass)
             {
                 errorMessage = string.Format("End uptake can not occur during a pasture phase in {0}", usage.Month);
             }
-            else if (usage.CropUsed == CropSeqNumEnum.Cutandcarry || usage.CropUsed == CropSeqNumEnum.Cutandcarry) //#13638
+            else if (usage.CropUsed == CropSeqNumEnum.Cutandcarry || usage.CropUsed == CropSeqNumEnum.Cutandcarry)
             {
                 errorMessage = string.Format("End uptake can not occur during a seed crop re-growth in {0}", usage.Month);
             }
@@ -533,13 +533,13 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                         current.ProportionOfTotalUptake = 0;
                         isPostDefolEndUptake = false;
                     }
-                    else if (current.DefoliationThermalTime > 0) //#5878
+                    else if (current.DefoliationThermalTime > 0)
                     {
                         current.ProportionOfTotalUptake = this.GetProportionOfUptakeDemandDefoliation(current);
                     }
                     else
                     {
-                        current.ProportionOfTotalUptake = this.GetProportionOfUptakeDemand(current); //#6011
+                        current.ProportionOfTotalUptake = this.GetProportionOfUptakeDemand(current);
                     }
 
                     // Anything above 0.95 counts as full uptake. Without this, the test for two
@@ -563,7 +563,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                             for (CropLandUsage tempCalc = current; !tempCalc.IsDefinedForPriorUsage; tempCalc = this.LandManagement.Previous(tempCalc))
                             {
                                 tempCalc.ProportionOfTotalUptake /= temporaryUptake;
-                                if (current.Index != tempCalc.Index && tempCalc.CropDetail.ManagementOption == CropManagementEnum.Cropsown) //#6107
+                                if (current.Index != tempCalc.Index && tempCalc.CropDetail.ManagementOption == CropManagementEnum.Cropsown)
                                 {
                                     break;
                                 }
@@ -661,7 +661,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                 // before it.
                 if (!isFirst && current.CropUsed != previousMonth.CropUsed && current.DefoliationThermalTime == 0)
                 {
-                    defoliatonProportionLeft[tempIndex] = 0; //#5873
+                    defoliatonProportionLeft[tempIndex] = 0;
                 }
 
                 // Non-defoliation months inside a carried span are marked as leaving everything
@@ -730,7 +730,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
             // Pasture, fallow and regrowth phases have no crop uptake curve. This check comes
             // before NoUptake, so these crops stay at 0 even when NoUptake is set.
             if (new CropSeqNumEnum[]{ CropSeqNumEnum.Cultivatedfallow , CropSeqNumEnum.Fallow, CropSeqNumEnum.Grazed, CropSeqNumEnum.Cutandcarry,
-                CropSeqNumEnum.Cutandcarry, CropSeqNumEnum.Annualryegrass, CropSeqNumEnum.Grazedpasture, CropSeqNumEnum.Regrowthseedclover, CropSeqNumEnum.Regrowthseedryegrass }.Contains( usage.CropUsed )) //#6022 #13675 #13708
+                CropSeqNumEnum.Cutandcarry, CropSeqNumEnum.Annualryegrass, CropSeqNumEnum.Grazedpasture, CropSeqNumEnum.Regrowthseedclover, CropSeqNumEnum.Regrowthseedryegrass }.Contains( usage.CropUsed ))
             {
                 return 0;
             }
@@ -804,7 +804,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
             // Energy of the prior crop is looked up using the first year's final-month land entry.
             double metabolicEnergy = this.GetMetabolisableEnergyFromCode(this.PriorUsageOfLand.CropUsed, this.LandManagement.Get(this.IndexOfFirstYearData, this.LandManagement.FinalMonth));
             // The prior-usage month uses the temperature factor of the final month.
-            double fTemp = this._block.Climate.GetFTemp(this._block.Climate.MonthlyTemperature[this.LandManagement.FinalMonth]); //#8914
+            double fTemp = this._block.Climate.GetFTemp(this._block.Climate.MonthlyTemperature[this.LandManagement.FinalMonth]);
 
             double fuelCapacity = soilWater.FieldCapacity;
             double wiltingPoint = soilWater.WiltingPoint;
@@ -813,7 +813,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
             // later sowing and is reset to NoTreatment after each crop end.
             CropResiduesEnum residualTreatment = CropResiduesEnum.Retained;
             PastureNutrients pasture = new PastureNutrients();
-            CompositeNutrient nutrientConcentration = new CompositeNutrient(); //'#8913
+            CompositeNutrient nutrientConcentration = new CompositeNutrient();
             MonthDataDouble assessmentMonthlyNitrogen = new MonthDataDouble();
 
             this.LandManagement.Last();
@@ -850,7 +850,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                 fMoisture = waterLoss / this._block.Climate.MonthlyPET[this.LandManagement.FinalMonth] * 0.5 + 0.5 * (soilMoisture[this.IndexOfFirstYearData][this.LandManagement.StartMonth] - wiltingPoint) / soilWater.PotentialAvailableWater;
                 // Roots of the prior pasture start at their maximum.
                 pasture.Root.Nutrients.Copy( pasture.Root.MaxNutrients );
-                pasture.Top.Yield = GrowingPastureType(this.PriorUsageOfLand, pasture, nutrientConcentration, assessmentMonthlyNitrogen[this.LandManagement.FinalMonth], fTemp, fMoisture, nitrogenCurrent, nitrogenPrevious, initialTopYield, ref defoliationYield); //#8750 #8971
+                pasture.Top.Yield = GrowingPastureType(this.PriorUsageOfLand, pasture, nutrientConcentration, assessmentMonthlyNitrogen[this.LandManagement.FinalMonth], fTemp, fMoisture, nitrogenCurrent, nitrogenPrevious, initialTopYield, ref defoliationYield);
 
                 #region "Dig up the pasture"
 
@@ -858,13 +858,13 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                 // assigned, not added, so anything already there is replaced.
                 foreach (NutrientEnum nutrient in Enum.GetValues(typeof(NutrientEnum)))
                 {
-                    this.PriorUsageOfLand.ResidualStoverNutrients[nutrient].Value = _initialPastureResidualStover[nutrient].Value;    //Add 20kg Nitrogen to stover (top) residues  //#7874
+                    this.PriorUsageOfLand.ResidualStoverNutrients[nutrient].Value = _initialPastureResidualStover[nutrient].Value;    //Add 20kg Nitrogen to stover (top) residues
                     this.PriorUsageOfLand.ResidualRootNutrients[nutrient].Value = _initialPastureResidualRoots[nutrient].Value;        // 'Add 38kg Nitrogen to root residues
                 }
 
                 // These Ko values are later divided by residual stover N in SetLandKoStover.
-                this.PriorUsageOfLand.KoRoots = 0.32 * BlockModelHelper.GetOtherRootNutrientFactor(NutrientEnum.N); //#8749
-                this.PriorUsageOfLand.KoStover = 0.2; //#8766
+                this.PriorUsageOfLand.KoRoots = 0.32 * BlockModelHelper.GetOtherRootNutrientFactor(NutrientEnum.N);
+                this.PriorUsageOfLand.KoStover = 0.2;
                 #endregion
 
                 // Prior pasture is grazed and cut and carried. This method and fate carry into the
@@ -888,8 +888,8 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                     this.PriorUsageOfLand.ResidualRootNutrients[nutrient].Value = _initialRyeGrassResidualRoots[nutrient].Value;
                 }
 
-                this.PriorUsageOfLand.KoRoots = 10 * CropData.GetCropData(this.LandManagement.PriorLandUsage.CropUsed, CropDataEnum.Crop_Nconc_Stover) / 100 * BlockModelHelper.GetOtherRootNutrientFactor(NutrientEnum.N);  //#7905 #7906
-                this.PriorUsageOfLand.KoStover = 0.2;   //#7908
+                this.PriorUsageOfLand.KoRoots = 10 * CropData.GetCropData(this.LandManagement.PriorLandUsage.CropUsed, CropDataEnum.Crop_Nconc_Stover) / 100 * BlockModelHelper.GetOtherRootNutrientFactor(NutrientEnum.N);
+                this.PriorUsageOfLand.KoStover = 0.2;
                 #endregion
 
             }
@@ -932,7 +932,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
             foreach (CropLandUsage cur in this.LandManagement)
             {
                 CropManagementEnum cropManagement = cur.CropDetail.ManagementOption;
-                bool isCurrentAssessmentYear = this.IsCurrentAssessmentYear(cur.Year);  //#8915 #8916
+                bool isCurrentAssessmentYear = this.IsCurrentAssessmentYear(cur.Year);
 
                 // The farm-animal grazing flag is cleared outside the assessment year. Inside it,
                 // the flag is set from the previous month's grazing and stays set until a
@@ -970,16 +970,16 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                     pasture.Product.Yield = 0; // Deducting the sold/harvested Product
                     // Tests the previous month's crop. Only pasture and lucerne phases are grazed
                     // off in full at sowing.
-                    if( new CropSeqNumEnum[] { CropSeqNumEnum.Grazedpasture, CropSeqNumEnum.Fallow, CropSeqNumEnum.Cutandcarry, CropSeqNumEnum.Cutandcarry }.Contains( land.CropUsed ) ) //#8750
+                    if( new CropSeqNumEnum[] { CropSeqNumEnum.Grazedpasture, CropSeqNumEnum.Fallow, CropSeqNumEnum.Cutandcarry, CropSeqNumEnum.Cutandcarry }.Contains( land.CropUsed ) )
                     {
-                        proportionRemoved = 1; //#8918
+                        proportionRemoved = 1;
                         // The grazing works on a copy, so pasture.Top.Nutrients is not changed by
                         // this removal.
                         CompositeNutrient tempTopNut = pasture.Top.Nutrients.Clone();
                         defoliationUtilisation = animals.GetPastureUtilisation( 0 );
-                        pasture.Top.Yield = this.ManagementCropDefoliation(cur, defoliationMethod, defoliationFate, cate, proportionRemoved, isFarmAnimalsGrazingPrior, animals, defoliationUtilisation, cropWetWeight, metabolicEnergy, productRemoved, tempTopNut, pasture.Top.Yield);    //#8918
+                        pasture.Top.Yield = this.ManagementCropDefoliation(cur, defoliationMethod, defoliationFate, cate, proportionRemoved, isFarmAnimalsGrazingPrior, animals, defoliationUtilisation, cropWetWeight, metabolicEnergy, productRemoved, tempTopNut, pasture.Top.Yield);
                     }
-                    this.ManagementResiduals(cur, residualTreatment, metabolicEnergy, utilisation, pasture.Residue);// #8751
+                    this.ManagementResiduals(cur, residualTreatment, metabolicEnergy, utilisation, pasture.Residue);
                     this.AddResidualRoots(cur, pasture.Root.Nutrients);
                     // The treatment is used once. Later residue handling for the next crop starts
                     // from no treatment until a sowing sets one.
@@ -996,18 +996,18 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
 #region "Grazing phase"
 
                 // Grazing counts only after more than 3 months from cultivation.
-                if ( cur.IsCropGrazed() && cur.MonthsAfterCropCultivation > 3 ) //#8754 //#13912
+                if ( cur.IsCropGrazed() && cur.MonthsAfterCropCultivation > 3 )
                 {
-                    proportionRemoved = 1; //#8921
+                    proportionRemoved = 1;
 
                     defoliationUtilisation = animals.GetPastureUtilisation( 0 );
-                    pasture.Top.Yield = ManagementCropDefoliation(cur, defoliationMethod, defoliationFate, cate, proportionRemoved, isFarmAnimalsGrazingPrior, animals, defoliationUtilisation, cropWetWeight, metabolicEnergy, productRemoved, pasture.Top.Nutrients, pasture.Top.Yield);//#8921
+                    pasture.Top.Yield = ManagementCropDefoliation(cur, defoliationMethod, defoliationFate, cate, proportionRemoved, isFarmAnimalsGrazingPrior, animals, defoliationUtilisation, cropWetWeight, metabolicEnergy, productRemoved, pasture.Top.Nutrients, pasture.Top.Yield);
 
                     // 30% of the nutrients grazed off are moved from live roots to residual roots.
                     // Example: 10 kg N removed moves 3 kg N.
                     CompositeNutrient nutrientConc = new CompositeNutrient( productRemoved );
                     foreach (NutrientEnum nut2 in Enum.GetValues(typeof(NutrientEnum)))
-                    { //#8755
+                    {
                         nutrientConc[nut2].Value *= 0.3;
                         pasture.Root.Nutrients[nut2].Value -= nutrientConc[nut2].Value;
                     }
@@ -1028,7 +1028,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                     defoliationMethod = cur.CropDetail.CropDefoliationGrazing.DefoliationMethod;
                     defoliationFate = cur.CropDetail.CropDefoliationGrazing.DefoliationFate;
 
-                    if (cate == CropCategoriesEnum.Fodder)    //#4007
+                    if (cate == CropCategoriesEnum.Fodder)
                     {
                         // defoliationYield was set at sowing as maximum yield ÷ defoliations.
                         // Example: 12000 kg over 3 defoliations removes 1/3 each time.
@@ -1038,7 +1038,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                         defoliationUtilisation = this.GetFodderUtilisationProportion(cur.CropUsed, defoliationTopYield);
                         isFarmAnimalsGrazingPrior = UseFarmAnimalsOnDefoliation(cur.CropDetail.CropDefoliationGrazing);
                     }
-                    else if (cate == CropCategoriesEnum.Forages)   //#4007
+                    else if (cate == CropCategoriesEnum.Forages)
                     {
                         proportionRemoved = defoliationYield / pasture.Top.MaxYield;
                         defoliationNutrients = pasture.Top.MaxNutrients.Clone();
@@ -1047,7 +1047,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                         isFarmAnimalsGrazingPrior = UseFarmAnimalsOnDefoliation(cur.CropDetail.CropDefoliationGrazing);
                     }
                     else if (cur.DefoliationProportionLeft > 0)
-                    { //#7907
+                    {
                         proportionRemoved = 1 - cur.DefoliationProportionLeft;
                         defoliationNutrients = pasture.Product.MaxNutrients.Clone();
                         defoliationTopYield = pasture.Product.MaxYield;
@@ -1055,7 +1055,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                         isFarmAnimalsGrazingPrior = UseFarmAnimalsOnDefoliation(cur.CropDetail.CropDefoliationGrazing);
                     }
                     else
-                    {   //#7907
+                    {
                         // Otherwise the whole standing top is removed. The farm-animal flag keeps
                         // its previous value.
                         proportionRemoved = 1;
@@ -1069,29 +1069,29 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                     // Fodder and lucerne count down their remaining defoliations and restart the
                     // top from 0. Fodder ends the crop when the count reaches 0.
                     if (cate == CropCategoriesEnum.Fodder || cate == CropCategoriesEnum.Forages || cur.CropUsed == CropSeqNumEnum.Cutandcarry || cur.CropUsed ==  CropSeqNumEnum.Cutandcarry)
-                    { //#7910
+                    {
                         defoliationsLeft--;
                         pasture.Top.Yield = 0;
                         if (cate == CropCategoriesEnum.Fodder)
-                        { //#7926
+                        {
                             // Feed crops lose a fixed share of their maximum product per
                             // defoliation, plus the nutrients actually removed.
-                            pasture.Product.Yield -= proportionRemoved * pasture.Product.MaxYield;    //#7918
-                            pasture.Product.Nutrients.MinusEquals( productRemoved );   //#7919
+                            pasture.Product.Yield -= proportionRemoved * pasture.Product.MaxYield;
+                            pasture.Product.Nutrients.MinusEquals( productRemoved );
                         }
                         else if (cate == CropCategoriesEnum.Forages)
                         {
-                            pasture.Top.Yield -= proportionRemoved * pasture.Top.MaxYield; //#7666
+                            pasture.Top.Yield -= proportionRemoved * pasture.Top.MaxYield;
                             // Top yield is kept from going negative after the subtraction.
-                            if (pasture.Top.Yield <= 0) //#13627
+                            if (pasture.Top.Yield <= 0)
                             {
                                 pasture.Top.Yield = 0;  
                             }
-                            pasture.Top.Nutrients.MinusEquals( productRemoved );     //#7920
+                            pasture.Top.Nutrients.MinusEquals( productRemoved );
                         }
                         else if (cur.CropUsed == CropSeqNumEnum.Cutandcarry || cur.CropUsed == CropSeqNumEnum.Cutandcarry)
                         {
-                            pasture.Top.Nutrients.MinusEquals( productRemoved );     //#7935
+                            pasture.Top.Nutrients.MinusEquals( productRemoved );
                         }
                         else
                         {
@@ -1099,7 +1099,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                             {
                                 // Other crops keep their maximum top nutrients less what this
                                 // defoliation removed.
-                                pasture.Top.Nutrients[nutrient].Value = pasture.Top.MaxNutrients[nutrient].Value - productRemoved[nutrient].Value; //#7921
+                                pasture.Top.Nutrients[nutrient].Value = pasture.Top.MaxNutrients[nutrient].Value - productRemoved[nutrient].Value;
                             }
                         }
                     }
@@ -1179,7 +1179,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                         {
                             // Only ordinary crops use the residue disposal chosen by the user.
                             // Fixers and fodder always incorporate.
-                            residualTreatment = cur.CropDetail.Crop.ResidualDisposalMethod; //#5906
+                            residualTreatment = cur.CropDetail.Crop.ResidualDisposalMethod;
                         }
                     }
 
@@ -1201,7 +1201,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
 
                 // Senescence runs before growth, so this month's growth is added on top of a
                 // trimmed pasture.
-                if (cur.CropUsed == CropSeqNumEnum.Annualryegrass || cur.CropUsed == CropSeqNumEnum.Cutandcarry || cur.CropUsed == CropSeqNumEnum.Cutandcarry || cur.CropUsed == CropSeqNumEnum.Regrowthseedclover || cur.CropUsed == CropSeqNumEnum.Regrowthseedryegrass) //#8745 #8747 #8749 #8750
+                if (cur.CropUsed == CropSeqNumEnum.Annualryegrass || cur.CropUsed == CropSeqNumEnum.Cutandcarry || cur.CropUsed == CropSeqNumEnum.Cutandcarry || cur.CropUsed == CropSeqNumEnum.Regrowthseedclover || cur.CropUsed == CropSeqNumEnum.Regrowthseedryegrass)
                 {
                     SenescencePasture(cur, pasture);
                 }
@@ -1211,7 +1211,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
 
                 // Pasture-type crops grow from climate and fertiliser. All other crops follow
                 // their uptake curve in the else branch.
-                if (this.IsCropFromPasture(cur) || new CropSeqNumEnum[] { CropSeqNumEnum.Fallow, CropSeqNumEnum.Annualryegrass, CropSeqNumEnum.Cutandcarry, CropSeqNumEnum.Cutandcarry }.Contains(cur.CropUsed)) //#8756 #8757
+                if (this.IsCropFromPasture(cur) || new CropSeqNumEnum[] { CropSeqNumEnum.Fallow, CropSeqNumEnum.Annualryegrass, CropSeqNumEnum.Cutandcarry, CropSeqNumEnum.Cutandcarry }.Contains(cur.CropUsed))
                 {
                     fTemp = this._block.Climate.GetFTemp(this._block.Climate.MonthlyTemperature[cur.Month]);
                     waterLoss = waterEvaporationLoss[cur.Year][cur.Month] + waterTranspirationLoss[cur.Year][cur.Month];
@@ -1222,7 +1222,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                     // The first month has no previous fertiliser month in the grid.
                     if (cur.Index > 1)
                     {
-                        nitrogenPrevious = this._block.FertiliserManager.AnalysisOfNitrogen.Get(land.Year, land.Month).Sum(); //#5361 #6008
+                        nitrogenPrevious = this._block.FertiliserManager.AnalysisOfNitrogen.Get(land.Year, land.Month).Sum();
                     }
                     else
                     {
@@ -1246,11 +1246,11 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                         foreach (NutrientEnum nutrient in Enum.GetValues(typeof(NutrientEnum)))
                         {
                             productUptake = pasture.Product.MaxNutrients[nutrient].Value * monthlyUptake;
-                            pasture.Product.Nutrients[nutrient].Value += productUptake;   //#5878
+                            pasture.Product.Nutrients[nutrient].Value += productUptake;
                             topUptake = pasture.Top.MaxNutrients[nutrient].Value * monthlyUptake;
-                            pasture.Top.Nutrients[nutrient].Value += topUptake;       //#5878
+                            pasture.Top.Nutrients[nutrient].Value += topUptake;
                             rootUptake = pasture.Root.MaxNutrients[nutrient].Value * monthlyUptake;
-                            pasture.Root.Nutrients[nutrient].Value += rootUptake;      //#6091
+                            pasture.Root.Nutrients[nutrient].Value += rootUptake;
                             residueUptake = 0;
                             if (!this.IsCropFromPasture(cur) && !new CropSeqNumEnum[] { CropSeqNumEnum.Fallow, CropSeqNumEnum.Annualryegrass, CropSeqNumEnum.Cutandcarry, CropSeqNumEnum.Cutandcarry }.Contains(cur.CropUsed))
                             {
@@ -1281,14 +1281,14 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                     }
 
                     // Product is booked out every time the crop ends.
-                    this._block.AddProductOut(cur, pasture.Product.Nutrients); //#6100
+                    this._block.AddProductOut(cur, pasture.Product.Nutrients);
 
                     // Barley, wheat and lucerne harvests treat only the top as residue. Residue
                     // and roots stay for regrowth.
                     if (cropManagement == CropManagementEnum.Cropharvest && new CropSeqNumEnum[]{ CropSeqNumEnum.Barleyspring, CropSeqNumEnum.Wheatautumn, CropSeqNumEnum.Cutandcarry, CropSeqNumEnum.Cutandcarry }.Contains( cur.CropUsed ) )
                     {
-                        this.BlockResidueEmissions(cur.CropUsed, residualTreatment, pasture.Top);//#6907
-                        this.ManagementResiduals(cur, residualTreatment, metabolicEnergy, utilisation, pasture.Top);// #6906
+                        this.BlockResidueEmissions(cur.CropUsed, residualTreatment, pasture.Top);
+                        this.ManagementResiduals(cur, residualTreatment, metabolicEnergy, utilisation, pasture.Top);
                         if (cur.CropUsed == CropSeqNumEnum.Wheatautumn || cur.CropUsed == CropSeqNumEnum.Barleyspring)
                         {
                             // Barley and wheat are set up again as a regrowth seed crop after
@@ -1302,9 +1302,9 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                         // Residue is handled before top, and each emission is worked out before
                         // its nutrients are removed.
                         this.BlockResidueEmissions(cur.CropUsed, residualTreatment, pasture.Residue);
-                        this.ManagementResiduals(cur, residualTreatment, metabolicEnergy, utilisation, pasture.Residue);  //#6108
-                        this.BlockResidueEmissions(cur.CropUsed, residualTreatment, pasture.Top);               //#6108
-                        this.ManagementResiduals(cur, residualTreatment, metabolicEnergy, utilisation, pasture.Top);       //#6108
+                        this.ManagementResiduals(cur, residualTreatment, metabolicEnergy, utilisation, pasture.Residue);
+                        this.BlockResidueEmissions(cur.CropUsed, residualTreatment, pasture.Top);
+                        this.ManagementResiduals(cur, residualTreatment, metabolicEnergy, utilisation, pasture.Top);
                         this.AddResidualRoots(cur, pasture.Root.Nutrients);
                         residualTreatment = CropResiduesEnum.Undefined;
                         pasture.Top.Yield = 0;
@@ -1320,7 +1320,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                 // Pasture tillage becomes conventional in every month except the final month of
                 // the assessment.
                 if (!this.IsFinalMonthOfAssessment(cur))
-                { //#6869
+                {
                     if (cur.CultivationPractice == TillagesEnum.Pasture)
                     {
                         cur.CultivationPractice = TillagesEnum.Ploughed;    //&H6870
@@ -1332,7 +1332,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
 
                 // Pasture crops are excluded because ApplyMonthlyEndUptake has already recorded
                 // their uptake.
-                if (!new CropSeqNumEnum[]{CropSeqNumEnum.Fallow, CropSeqNumEnum.Regrowthseedclover, CropSeqNumEnum.Annualryegrass, CropSeqNumEnum.Cutandcarry, CropSeqNumEnum.Cutandcarry }.Contains(cur.CropUsed)) //#6686 #8746 #8747 #8749 #8750
+                if (!new CropSeqNumEnum[]{CropSeqNumEnum.Fallow, CropSeqNumEnum.Regrowthseedclover, CropSeqNumEnum.Annualryegrass, CropSeqNumEnum.Cutandcarry, CropSeqNumEnum.Cutandcarry }.Contains(cur.CropUsed))
                 {
                     if (cur.Month == this.LandManagement.FinalMonth)
                     {
@@ -1401,7 +1401,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
         {
             Func<NutrientEnum, double> getRootFactor = (NutrientEnum nutrient) =>
             {
-                return cropType == CropSeqNumEnum.Cutandcarry ? BlockModelHelper.GetLegumesRootNutrientFactor(nutrient) : BlockModelHelper.GetOtherRootNutrientFactor(nutrient); //#8750 #8752
+                return cropType == CropSeqNumEnum.Cutandcarry ? BlockModelHelper.GetLegumesRootNutrientFactor(nutrient) : BlockModelHelper.GetOtherRootNutrientFactor(nutrient);
             };
 
             // Root yield is (top + residue) ÷ 0.3, capped at 6000 kg. Example: 900 kg gives 3000
@@ -1409,7 +1409,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
             double rootYield = (pastureNutrients.Top.Yield + pastureNutrients.Residue.Yield) / 0.3;
             if( rootYield > 6000 )
             {
-                rootYield = 6000; //#7905
+                rootYield = 6000;
             }
             this.PrepareCropForGrowing(cropType, getRootFactor, rootYield, pastureNutrients);
         }
@@ -1426,7 +1426,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
         {
             // Lucerne year 2 and barley are capped at 3500 kg top. Everything else is capped at
             // 5000 kg.
-            if (cropType == CropSeqNumEnum.Cutandcarry || cropType == CropSeqNumEnum.Barleyspring) //#3608 #8745 #8750 #8752
+            if (cropType == CropSeqNumEnum.Cutandcarry || cropType == CropSeqNumEnum.Barleyspring)
             {
                 pastureNutrients.Top.MaxYield = 3500;
             }
@@ -1473,15 +1473,15 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                 {
                     // Maximum roots are always based on 6000 kg. N uses its own root
                     // concentration.
-                    pastureNutrients.Root.MaxNutrients[nutrient].Value = 6000 * CropData.GetCropData(cropType, CropDataEnum.Crop_Nconc_Roots) / 100; //#7905
+                    pastureNutrients.Root.MaxNutrients[nutrient].Value = 6000 * CropData.GetCropData(cropType, CropDataEnum.Crop_Nconc_Roots) / 100;
                     pastureNutrients.Root.Nutrients[nutrient].Value = rootYield * CropData.GetCropData(cropType, CropDataEnum.Crop_Nconc_Roots) / 100;
                 }
                 else
                 {
                     // For other nutrients, the root concentration is the product percentage scaled
                     // by the root factor.
-                    double concentration = pastureNutrient[nutrient].Value / 100  * getRootFactor.Invoke( nutrient ); //#7951
-                    pastureNutrients.Root.MaxNutrients[nutrient].Value = 6000 * concentration; //#7905
+                    double concentration = pastureNutrient[nutrient].Value / 100  * getRootFactor.Invoke( nutrient );
+                    pastureNutrients.Root.MaxNutrients[nutrient].Value = 6000 * concentration;
                     pastureNutrients.Root.Nutrients[nutrient].Value = rootYield * concentration;
                 }
             }
@@ -1514,7 +1514,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                 residualStover = totalCropDM;
                 dmProduct = 0;
                 dmTop = 0;
-                rootYield = (dmTop + dmProduct + residualStover) * CropData.GetCropData(land.CropUsed, CropDataEnum.Crop_p_Root); //#7914
+                rootYield = (dmTop + dmProduct + residualStover) * CropData.GetCropData(land.CropUsed, CropDataEnum.Crop_p_Root);
             }
             else
             {
@@ -1529,7 +1529,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
 
                 totalCropDM *= 1000;
 
-                if (category == CropCategoriesEnum.Fodder || category == CropCategoriesEnum.Forages) //#6275 #6276
+                if (category == CropCategoriesEnum.Fodder || category == CropCategoriesEnum.Forages)
                 {
                     // Fodder input is dry matter, and wet weight is worked back from it. Other
                     // crops are entered wet and converted to dry matter.
@@ -1556,7 +1556,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
 
                 if (land.CropUsed == CropSeqNumEnum.Cutandcarry || land.CropUsed == CropSeqNumEnum.Cutandcarry)
                 {
-                    if (land.CropDetail.Crop.ChineseCut)//#3948 #3954
+                    if (land.CropDetail.Crop.ChineseCut)
                     {
                         // A Chinese cut doubles the index for these crops before the clamp to 0–1.
                         dmHarvest *= 2;
@@ -1575,7 +1575,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                 // Example: 10000 kg dry product at a 0.5 index gives 20000 kg total, so 10000 kg
                 // is residual stover.
                 double totalCropYield = totalCropDM / dmHarvest;  // Total Crop Yield (Product + defoliation + remainder)
-                if (category == CropCategoriesEnum.Forages) //#8819
+                if (category == CropCategoriesEnum.Forages)
                 {
                     dmTop = totalCropDM;
                     dmProduct = 0;
@@ -1600,7 +1600,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                     }
                     else
                     {
-                        residualStover /= seedlingYieldAdjustment;   //#5872 #8750
+                        residualStover /= seedlingYieldAdjustment;
                     }
                 }
 
@@ -1610,7 +1610,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
 
             this.SetupCropMaxNutrientUptake(land.CropUsed, dmProduct, dmTop, rootYield, residualStover, pastureNutrients);
 
-            if (category == CropCategoriesEnum.Forages) //#8819
+            if (category == CropCategoriesEnum.Forages)
             {
                 pastureNutrients.Top.Yield = dmTop;
             } else {
@@ -1628,22 +1628,22 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
 
         private void OtherDefoliation(double pRemoved, double harvestEfficiency, CompositeNutrient residualStover, CompositeNutrient residualRemoved, CompositeNutrient top, ref double topYield, ref double totalDryMatterRemoved)
         {
-            totalDryMatterRemoved = topYield * pRemoved;    //#8932
-            topYield = topYield * (1 - pRemoved); // #8933
+            totalDryMatterRemoved = topYield * pRemoved;
+            topYield = topYield * (1 - pRemoved);
             double nutri = 0;
             double nutL = 0;
 
             foreach (NutrientEnum nutrient in Enum.GetValues(typeof(NutrientEnum)))
             {
-                nutL = top[nutrient].Value;                    // = yield * N% //#8899
+                nutL = top[nutrient].Value;                    // = yield * N%
                 nutri = nutL * pRemoved;
                 // Harvest efficiency is a percentage. At 100 all nutrients removed go to
                 // residualRemoved. Example: 50 kg N top, 0.4 removed: 20 kg removed, 30 kg left.
                 residualStover[nutrient].Value = nutri * (1 - harvestEfficiency / 100);
                 residualRemoved[nutrient].Value = nutri * harvestEfficiency / 100;
-                nutL = nutL - residualStover[nutrient].Value - residualRemoved[nutrient].Value;//#8899
+                nutL = nutL - residualStover[nutrient].Value - residualRemoved[nutrient].Value;
                 if (nutL < 0.0)
-                {       //#8899 #8933
+                {
                     top[nutrient].Value = 0;
                 } else {
                     top[nutrient].Value = nutL;
@@ -1680,7 +1680,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
             {
                 if (topNutrients[nutrient].Value > 0)
                 {
-                    nutri = grazeRemoved * topNutrients[nutrient].Value;                        //#7940
+                    nutri = grazeRemoved * topNutrients[nutrient].Value;
                     // The uneaten share of what was grazed becomes residual stover.
                     residualStover[nutrient].Value = nutri * proportionGone;
 
@@ -1694,12 +1694,12 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                     excretedToOthers = (utilisation - retainedByAnimals) * (1 - excretedToDairy);
                     excretedToDairy *= (utilisation - retainedByAnimals);
 
-                    if (excretedToOthers < 0)   //#7522
+                    if (excretedToOthers < 0)
                     {
                         excretedToOthers = 0;
                     }
 
-                    if (excretedToDairy < 0)    //#7943 
+                    if (excretedToDairy < 0)
                     {
                         excretedToDairy = 0;
                     }
@@ -1708,7 +1708,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                     dung[nutrient].Value = nutri * excretedToOthers;
                     product[nutrient].Value = nutri * retainedByAnimals;
 
-                    topNutrients[nutrient].Value -= nutri;//#8900
+                    topNutrients[nutrient].Value -= nutri;
 
                     if (topNutrients[nutrient].Value < 0.0)
                     {
@@ -1724,7 +1724,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                     urine[nutrient].Value = 0;
                     dung[nutrient].Value = 0;
                     product[nutrient].Value = 0;
-                    nutrientsRemoved[nutrient].Value = 0;   //#7705
+                    nutrientsRemoved[nutrient].Value = 0;
                 }
             }
 
@@ -1756,8 +1756,8 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
             // Grazed residue is fully grazed, and nothing goes to soil.
             if (residual == CropResiduesEnum.Grazed)
             {
-                this.GrazingRemoval( 1.0, metabolisableEnergyIn, utilisation, ref dryMatter, ref metabolisableEnergy, residualStover, urine, dung, product, eaten, removed, topNutrients, ref topYield ); //#7530
-                toSoil.Zero();  //#7529
+                this.GrazingRemoval( 1.0, metabolisableEnergyIn, utilisation, ref dryMatter, ref metabolisableEnergy, residualStover, urine, dung, product, eaten, removed, topNutrients, ref topYield );
+                toSoil.Zero();
                 return;
             }
 
@@ -1779,7 +1779,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
             foreach (NutrientEnum nutrient in Enum.GetValues(typeof(NutrientEnum)))
             {
                 if (residual == CropResiduesEnum.Burnt)
-                { //#7522
+                {
                     // Burning loses a per-nutrient share. The rest goes to soil and none stays as
                     // stover. Example: N loses 0.6 and 0.4 goes to soil.
                     proportionToRemove = this.GetResidueBurntLoss(nutrient);
@@ -1787,7 +1787,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                     proportionToSoil = 1 - proportionToRemove;
                 }
 
-                repositoryNutrients = topNutrients[nutrient].Value;//#3613
+                repositoryNutrients = topNutrients[nutrient].Value;
 
                 removed[nutrient].Value = repositoryNutrients * proportionToRemove;
                 toSoil[nutrient].Value = repositoryNutrients * proportionToSoil;
@@ -1824,11 +1824,11 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
         /// <param name="cropUsed">Type of Forage</param>
         /// <param name="land">Land Usage</param>
         /// <returns>Metabolizable energy kj/kg dry matter</returns>
-        private double GetMetabolisableEnergyFromCode(CropSeqNumEnum cropUsed, CropLandUsage land) //#5535
+        private double GetMetabolisableEnergyFromCode(CropSeqNumEnum cropUsed, CropLandUsage land)
         {
             // The first test uses the crop passed in and the others use the land's crop. Regional
             // monthly energy applies to fallow pasture, ryegrass and lucerne.
-            if (cropUsed == CropSeqNumEnum.Fallow || land.CropUsed == CropSeqNumEnum.Annualryegrass || land.CropUsed == CropSeqNumEnum.Cutandcarry || land.CropUsed == CropSeqNumEnum.Cutandcarry) //#8745 #8746 #8752
+            if (cropUsed == CropSeqNumEnum.Fallow || land.CropUsed == CropSeqNumEnum.Annualryegrass || land.CropUsed == CropSeqNumEnum.Cutandcarry || land.CropUsed == CropSeqNumEnum.Cutandcarry)
             {
                 return this._block.Region.GetMetabolicEnergyByCode(land.Month);
             }
@@ -1875,7 +1875,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
             {
                 // Soil moisture is always taken from the assessment year.
                 soilMoistureTemp[month] = blockSoilMoisture[this.IndexOfAssessmentYear][month]; //AccumSM
-                TemperatureConcentrationsTemp[month] = this._block.FertiliserManager.AnalysisOfNitrogen.Get( month ).Sum(); //AccumConc //#6001
+                TemperatureConcentrationsTemp[month] = this._block.FertiliserManager.AnalysisOfNitrogen.Get( month ).Sum(); //AccumConc
             }
 
             CompositeNutrient effluentData = this._block.CreateSolubleFertiliser( this._block.Budget.EffluentLiquid, false );
@@ -1887,7 +1887,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
             DrainageClassEnum soilQualityIndex = this._block.GetCurrentProfileDrainageClass();
 
             return PlantModel.GetNutrientConcentration(this._block, 0, this._block.Budget.FertiliserNutrients, soilConcentrations, 0.15, animals,
-                TemperatureConcentrationsTemp, soilMoistureTemp, fuelCapacity, ref nitrogenConcentration, soilQualityIndex, effluentData, limeProfile, this._block.PreviousLimeApplication.LimeCapitalYears); //#6446 #6447 #8157 #8750 #8752
+                TemperatureConcentrationsTemp, soilMoistureTemp, fuelCapacity, ref nitrogenConcentration, soilQualityIndex, effluentData, limeProfile, this._block.PreviousLimeApplication.LimeCapitalYears);
         }
 
         /// <summary>
@@ -1983,7 +1983,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
             residue.Yield = yield;
 
             this.AddResidualStover(land, addToStover);
-            this._block.AddAnimalProductOut(land.Year, product); //#6110
+            this._block.AddAnimalProductOut(land.Year, product);
             this._block.AddNutrientsToSoil(land, toSoil); // Treatment of this residual
             this._block.AddEnterpriseUrine(land.Year, land.Month, urine[NutrientEnum.N].Value, urine[NutrientEnum.K].Value);
             this._block.AddResidualRemoved(land, removed);   // Removing the proportion of total residual not taken up by plants
@@ -2034,7 +2034,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                 {
                     if (land.Index > 1)
                     {
-                        CropLandUsage previous = this.LandManagement.Previous(land); //#8897
+                        CropLandUsage previous = this.LandManagement.Previous(land);
                         if (previous.IsCropGrazed())
                         {
                             return previous;
@@ -2046,13 +2046,13 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                     return land;
                 };
 
-                CropLandUsage last = lambdaUsed.Invoke();   // Fixes issue #5319
+                CropLandUsage last = lambdaUsed.Invoke();
 
                 if (usesFarmAnimals)
                 {
                     // Material consumed by Farm animals
                     if (last.IsCropGrazed() == false)
-                    { //#6113
+                    {
                         // Material Consumed by Farm animals adjusted for metabolizable energy intake
                         this._block.AddFarmAnimals(last, dryMatter, metebolicEnergy, animals, eaten);
                     }
@@ -2071,7 +2071,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                     this.AddAnimalDung(last, dung);
                     if (this.IsCurrentAssessmentYear(land.Year))
                     {
-                        this.AllocateDMgsourceCrop(dryMatter); //#7978
+                        this.AllocateDMgsourceCrop(dryMatter);
                     }
                 }
             }
@@ -2087,7 +2087,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                 double dryMatterRemoved = dryMatter * this._block.Area;
                 double metabolicEnergy = metabolicEnergyIn * dryMatter * this._block.Area;
                 double digestability = Metabolic.ConvertMEToDigestability(metabolicEnergyIn);
-                this.AddCropRemovedDefoliation(land, defoliationFate, dryMatterRemoved, metabolicEnergy, digestability, wetWeight, nutrientsRemoved); //#5907
+                this.AddCropRemovedDefoliation(land, defoliationFate, dryMatterRemoved, metabolicEnergy, digestability, wetWeight, nutrientsRemoved);
             }
 
             return nutrientYield;
@@ -2111,7 +2111,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
             {
                 double export = 0;
 
-                if (destination == DefoliationFateEnum.Feedpad || destination == DefoliationFateEnum.Multiple || destination == DefoliationFateEnum.Onpastoralblocks || destination == DefoliationFateEnum.Winteringpadbarn) //#4889
+                if (destination == DefoliationFateEnum.Feedpad || destination == DefoliationFateEnum.Multiple || destination == DefoliationFateEnum.Onpastoralblocks || destination == DefoliationFateEnum.Winteringpadbarn)
                 {
                     foreach (CropGrazedByEnterpriseType grazedAnimals in land.CropDetail.CropDefoliationGrazing.ListOfCropGrazedByEnterprises)
                     {
@@ -2132,7 +2132,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                 foreach (NutrientEnum nutrient in Enum.GetValues(typeof(NutrientEnum)))
                 {
                     this.SupplementRemoved[nutrient].Value += nutrientsRemoved[nutrient].Value * (1 - export);
-                    this.DefoliationExported[nutrient].Value += nutrientsRemoved[nutrient].Value * export; //#3950
+                    this.DefoliationExported[nutrient].Value += nutrientsRemoved[nutrient].Value * export;
                 }
             }
 
@@ -2175,7 +2175,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                 percentageOnStructures = new MonthDataDouble();
 
                 if (destination == DefoliationFateEnum.Feedpad)
-                { //#4889
+                {
                     percentageOnStructures = this.GetPercentageOnStructure<Feedpad>(animalsGrazing.EnterpriseID);
                 }
                 else if (destination == DefoliationFateEnum.Multiple)
@@ -2192,7 +2192,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                     // any block.
                     foreach (MonthEnum grazingMonth in MonthEnumEnumerator.GetValues())
                     {
-                        foreach (BaseBlock block in this._block.FarmManager.Blocks) //#7637
+                        foreach (BaseBlock block in this._block.FarmManager.Blocks)
                         {
                             foreach (EnterpriseOnBlock enterprise in block.EnterpriseManager.Where(p => p.Enterprise.Id == animalsGrazing.EnterpriseID))
                             {
@@ -2221,7 +2221,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
             else
             {
                 // Not stored: the whole grazed share is fed in the defoliation month.
-                proportionFed[month] = animalsGrazing.GrazedPercentage / 100; //#4889
+                proportionFed[month] = animalsGrazing.GrazedPercentage / 100;
             }
 
             return proportionFed;
@@ -2240,7 +2240,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
         /// <param name="wetWeight">Wet weight of the dry material</param>
         /// <param name="nutrientsRemoved">Nutrient material removed</param>
         private void AddCropRemovedDefoliation(MonthEnum month, DefoliationFateEnum destination, bool storedPriorGrazing,
-            CropGrazedByEnterpriseType animalsGrazing, double metabolicEnergy, double digestibility, double dryMatterRemoved, double wetWeight, CompositeNutrient nutrientsRemoved) //#7892 #7893
+            CropGrazedByEnterpriseType animalsGrazing, double metabolicEnergy, double digestibility, double dryMatterRemoved, double wetWeight, CompositeNutrient nutrientsRemoved)
         {
             MonthDataDouble proportionFed = this.GetProportionFedToEnterprise(month, destination, storedPriorGrazing, animalsGrazing);
 
@@ -2277,7 +2277,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                 }
             };
 
-            if (destination == DefoliationFateEnum.Onpastoralblocks) //#5907
+            if (destination == DefoliationFateEnum.Onpastoralblocks)
             {
                 MonthData<SupplementComponent> components = getProportionedStoredFeeding.Invoke();
                 foreach( KeyValuePair<MonthEnum, SupplementComponent> component in components )
@@ -2288,14 +2288,14 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                         this._block.FarmManager.AnimalsOnBlock.AddCropDefoliation(component.Key, livestockEnterprise, destination, component.Value, this._block.Area);
                         foreach (NutrientEnum nutrient in Enum.GetValues(typeof(NutrientEnum)))
                         {
-                            this.SupplementDistributedToBlocks[nutrient].Value += nutrientsRemoved[nutrient].Value * proportionFed[component.Key]; //#8790
+                            this.SupplementDistributedToBlocks[nutrient].Value += nutrientsRemoved[nutrient].Value * proportionFed[component.Key];
                         }
                     }
                 }
 
                 // Wet weight counts only the defoliation month's share.
                 livestockEnterprise.SupplementConsumed.OnBlocks.FromCropCutAndCarry.WetWeight += wetWeight * this._block.Area * proportionFed[month];
-                livestockEnterprise.SupplementConsumed.OnFeedPad.FromCropCutAndCarry.WetWeight += wetWeight * this._block.Area * proportionFed[month]; //#5959 #7892 #7893
+                livestockEnterprise.SupplementConsumed.OnFeedPad.FromCropCutAndCarry.WetWeight += wetWeight * this._block.Area * proportionFed[month];
             }
             else
             {
@@ -2319,7 +2319,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
         /// <param name="month">The month being fed out.</param>
         /// <param name="component">The component.</param>
         /// <returns>Component allocated to the month</returns>
-        private MonthData<SupplementComponent> GetProportionedStoredFeeding( MonthEnum month, SupplementComponent component ) //#5939 //#5959
+        private MonthData<SupplementComponent> GetProportionedStoredFeeding( MonthEnum month, SupplementComponent component )
         {
             MonthData<SupplementComponent> monthComponent = new MonthData<SupplementComponent>();
             monthComponent[month] = component;
@@ -2332,7 +2332,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
         /// <param name="component">The component.</param>
         /// <param name="proportionFed">The proportion fed.</param>
         /// <returns>Component proportioned over the months</returns>
-        private MonthData<SupplementComponent> GetProportionedStoredFeeding(SupplementComponent component, MonthDataDouble proportionFed) //#5939
+        private MonthData<SupplementComponent> GetProportionedStoredFeeding(SupplementComponent component, MonthDataDouble proportionFed)
         {
             MonthData<SupplementComponent> monthComponent = new MonthData<SupplementComponent>();
             foreach (MonthEnum month in MonthEnumEnumerator.GetValues())
@@ -2369,14 +2369,14 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
         /// <param name="defoliationYield">Yield grown in the month</param>
         /// <returns>Top Yield of crop</returns>
         private double GrowingPastureType(CropLandUsage land, PastureNutrients pasture, CompositeNutrient nutrientConcentration, double nitrogenConcentration,
-            double temperature, double moisture, double fertiliserNitrogenCurrent, double fertiliserNitrogenPrevious, double topYield, ref double defoliationYield) //#8912
+            double temperature, double moisture, double fertiliserNitrogenCurrent, double fertiliserNitrogenPrevious, double topYield, ref double defoliationYield)
         {
             double a = 0;
             double b = 1;
             double c = 0;
 
             // creating growth potential wrt water and temperature
-            if (land.CropUsed == CropSeqNumEnum.Annualryegrass )  // Annual Ryegrass //#8750
+            if (land.CropUsed == CropSeqNumEnum.Annualryegrass )  // Annual Ryegrass
             {
                 // Ryegrass growth is driven by temperature, capped at 1.6, times moisture. It
                 // ramps up at 0.3 and 0.7 in its first two months.
@@ -2392,7 +2392,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
             }
             else
             {
-                if (land.CropUsed == CropSeqNumEnum.Cutandcarry) //#13674
+                if (land.CropUsed == CropSeqNumEnum.Cutandcarry)
                 {
                     // a weights temperature-driven growth against the nitrogen factor. Lucerne
                     // year 2 uses temperature alone and year 1 uses nitrogen alone.
@@ -2410,12 +2410,12 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                 // Fertiliser N averages this month and last month. The factor is capped at 2.
                 double nitrogenFactor = 1.2 * Math.Min(1.4, Math.Max(0, temperature - 0.2) * moisture) + 0.015 * (fertiliserNitrogenCurrent * 0.5 + fertiliserNitrogenPrevious * 0.5) * temperature * moisture;  
                 
-                if (nitrogenFactor > 2) //#6846 
+                if (nitrogenFactor > 2)
                 {
                     nitrogenFactor = 2;
                 }
 
-                c = 1.9 * Math.Min(1.2, Math.Max(0, temperature - 0.7) * moisture) * a + nitrogenFactor * (1 - a); //#13732
+                c = 1.9 * Math.Min(1.2, Math.Max(0, temperature - 0.7) * moisture) * a + nitrogenFactor * (1 - a);
 
                 // New sowings ramp up at 0.25, 0.5 and 0.75 over the first three months.
                 if (land.MonthsAfterCropSowen == 1)
@@ -2471,7 +2471,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
             // divided by dry-matter content as well.
             double totalRatio = 0.01;
             
-            if ( CropData.GetCropData(cropType, CropDataEnum.Crop_dryfresh) == 2) //#3466
+            if ( CropData.GetCropData(cropType, CropDataEnum.Crop_dryfresh) == 2)
             {
                 totalRatio = 1 / CropData.GetCropData(cropType, CropDataEnum.Crop_k_DM) * totalRatio;
             }
@@ -2523,11 +2523,11 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                         // product.
                         double residualPortion = totalYield * CropData.GetCropData(cropType, CropDataEnum.Crop_Nconc_Tops) / 100;
                         residualNutrient = residualYield * CropData.GetCropData(cropType, CropDataEnum.Crop_Nconc_Stover) / 100;
-                        residualPortion -= residualNutrient;//#8934
-                        totalYield = topYield + productYield; //#8734
+                        residualPortion -= residualNutrient;
+                        totalYield = topYield + productYield;
 
-                        productNutrient = residualPortion * productYield / totalYield;  //#7896
-                        topNutrients = residualPortion * topYield / totalYield;         //#7896
+                        productNutrient = residualPortion * productYield / totalYield;
+                        topNutrients = residualPortion * topYield / totalYield;
                     }
 
                     rootNutrient = rootYield * CropData.GetCropData(cropType, CropDataEnum.Crop_Nconc_Roots) / 100;
@@ -2626,7 +2626,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
         /// </summary>
         /// <param name="land">Land data for crop in the month</param>
         /// <param name="dung">Animal dung</param>
-        private void AddAnimalDung(CropLandUsage land, CompositeNutrient dung)    //#6110 #3606
+        private void AddAnimalDung(CropLandUsage land, CompositeNutrient dung)
         {
             land.ResidualStoverNutrients.PlusEquals(dung);
             // Dung stays in the same month and adds to KoStover at a weight of 0.2.
@@ -2641,18 +2641,18 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
         /// <returns>Monthly uptake for NPKS</returns>
         private double CalculateMonthlyUptake(CropLandUsage current, CropLandUsage previous)
         {
-            if (current.CropUsed == CropSeqNumEnum.Cultivatedfallow || current.CropUsed == CropSeqNumEnum.Grazed) //#6683
+            if (current.CropUsed == CropSeqNumEnum.Cultivatedfallow || current.CropUsed == CropSeqNumEnum.Grazed)
             {
                 return 0;
             }
 
             if (current.NoUptake)
             {
-                return 0; // #4469
+                return 0;
             }
 
             // Initial pasture and lucerne take up their full amount every month.
-            if (new CropSeqNumEnum[] { CropSeqNumEnum.Grazedpasture, CropSeqNumEnum.Cutandcarry, CropSeqNumEnum.Cutandcarry }.Contains(current.CropUsed)) //#8746 #8747 #8750 #8852
+            if (new CropSeqNumEnum[] { CropSeqNumEnum.Grazedpasture, CropSeqNumEnum.Cutandcarry, CropSeqNumEnum.Cutandcarry }.Contains(current.CropUsed))
             {
                 return 1;
             }
@@ -2663,12 +2663,12 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
 
             if (uptakeCurrent > 0.95)
             {
-                uptakeCurrent = 1; // #4469 // #4478
+                uptakeCurrent = 1;
             }
 
             if (uptakePrevious > 0.95)
             {
-                uptakePrevious = 1; // #4469 // #4478
+                uptakePrevious = 1;
             }
 
             // The first month after sowing takes the whole cumulative proportion. Later months
@@ -2839,7 +2839,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                     {
                         swedesHarvested++;
                     }
-                    else if (check.CropDetail.ManagementOption != CropManagementEnum.Undefined) //#8045
+                    else if (check.CropDetail.ManagementOption != CropManagementEnum.Undefined)
                     {
                         break;
                     }
@@ -2907,7 +2907,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
         {
             double ch4 = 0;
             double n2o = 0;
-            this._block.FarmManager.GreenhouseGas.BlockCropResidueEmissions(residualTreatment, cropUsed, residue.Yield, residue.Nutrients[NutrientEnum.N].Value, ref ch4, ref n2o); //#6682
+            this._block.FarmManager.GreenhouseGas.BlockCropResidueEmissions(residualTreatment, cropUsed, residue.Yield, residue.Nutrients[NutrientEnum.N].Value, ref ch4, ref n2o);
             this._block.AddCropGreenHouseResidue(ch4, n2o);
         }
 
@@ -2969,7 +2969,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
             // raw value.
             if (factor > 0)
             {
-                this.PriorUsageOfLand.KoStover /= factor; //#6518
+                this.PriorUsageOfLand.KoStover /= factor;
             }
 
             foreach (CropLandUsage usage in this.LandManagement)
