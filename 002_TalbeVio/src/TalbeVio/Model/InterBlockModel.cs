@@ -729,7 +729,7 @@ namespace TalbeVio.Model
 
             Dictionary<int, double> pastureProductionPerBlock = new Dictionary<int, double>();
             Dictionary<int, double> relativeBlockPasture = new Dictionary<int, double>();
-            Dictionary<EnterpriseOnBlock, double> blockCenterMorght = new Dictionary<EnterpriseOnBlock, double>();
+            Dictionary<EnterpriseOnBlock, double> enterpriseBlockWeight = new Dictionary<EnterpriseOnBlock, double>();
             Dictionary<int, double> dmKgPastureTotalPerEnterprise = new Dictionary<int, double>();
             Dictionary<int, double> dmKgPastureTotalPerEnterprise2 = new Dictionary<int, double>();
 
@@ -749,7 +749,7 @@ namespace TalbeVio.Model
 
             foreach (var onBlock in _analysis.AnimalsOnBlock)
             {
-                blockCenterMorght.Add(onBlock, 0);
+                enterpriseBlockWeight.Add(onBlock, 0);
             }
 
             // Ten fixed passes, with no convergence test. Each pass rescales relativeBlockPasture
@@ -788,7 +788,7 @@ namespace TalbeVio.Model
                     {
                         foreach (EnterpriseOnBlock enterpriseOnBlock in block.EnterpriseManager.GetEnterprisesGrazingPasture())
                         {
-                            blockCenterMorght[enterpriseOnBlock] = 0;
+                            enterpriseBlockWeight[enterpriseOnBlock] = 0;
                             // This is reset once for every grazing enterprise on the block, but it
                             // runs before that enterprise's intake is added in the next loop. So
                             // the block total is only built up from zero in the following loop.
@@ -804,12 +804,12 @@ namespace TalbeVio.Model
                                 pastureRemovedFromFarm = 1 - ((block.SupplementRemoval.DryMatterRemoved * enterpriseOnBlock.PercentageOfPastureConsumed / 100) * _pastureUtilisation[enterpriseOnBlock.Block.ID] / _animalIntake[enterpriseOnBlock.Block.ID]) *
                                     correction[enterpriseOnBlock.Enterprise.Id];
                                 pastureRemovedFromFarm = Math.Max(0.001, pastureRemovedFromFarm);
-                                blockCenterMorght[enterpriseOnBlock] = relativeBlockPasture[enterpriseOnBlock.Block.ID] * enterpriseOnBlock.PercentageOfPastureConsumed / 100 * block.Area / _areaGrazed * pastureRemovedFromFarm * _pastureUtilisation[enterpriseOnBlock.Block.ID];
+                                enterpriseBlockWeight[enterpriseOnBlock] = relativeBlockPasture[enterpriseOnBlock.Block.ID] * enterpriseOnBlock.PercentageOfPastureConsumed / 100 * block.Area / _areaGrazed * pastureRemovedFromFarm * _pastureUtilisation[enterpriseOnBlock.Block.ID];
                             }
                             else
-                                blockCenterMorght[enterpriseOnBlock] = relativeBlockPasture[enterpriseOnBlock.Block.ID] * enterpriseOnBlock.PercentageOfPastureConsumed / 100 * block.Area / _areaGrazed;
+                                enterpriseBlockWeight[enterpriseOnBlock] = relativeBlockPasture[enterpriseOnBlock.Block.ID] * enterpriseOnBlock.PercentageOfPastureConsumed / 100 * block.Area / _areaGrazed;
 
-                            dmKgPastureTotalPerEnterprise[enterpriseOnBlock.Enterprise.Id] = dmKgPastureTotalPerEnterprise[enterpriseOnBlock.Enterprise.Id] + blockCenterMorght[enterpriseOnBlock];
+                            dmKgPastureTotalPerEnterprise[enterpriseOnBlock.Enterprise.Id] = dmKgPastureTotalPerEnterprise[enterpriseOnBlock.Enterprise.Id] + enterpriseBlockWeight[enterpriseOnBlock];
                         }
                     }
                 }
@@ -825,7 +825,7 @@ namespace TalbeVio.Model
                             // its weight over the sum of its weights, then turned into a
                             // per-hectare figure. A block with a zero total weight for that
                             // enterprise gives a non-finite result here.
-                            enterprisePastureConsumed = enterpriseOnBlock.Enterprise.PastureIntake * blockCenterMorght[enterpriseOnBlock] / dmKgPastureTotalPerEnterprise[enterpriseOnBlock.Enterprise.Id] / block.Area;
+                            enterprisePastureConsumed = enterpriseOnBlock.Enterprise.PastureIntake * enterpriseBlockWeight[enterpriseOnBlock] / dmKgPastureTotalPerEnterprise[enterpriseOnBlock.Enterprise.Id] / block.Area;
                             enterpriseOnBlock.PastureConsumed = enterpriseOnBlock.PastureConsumed + enterprisePastureConsumed;
                             block.DryMatterPastureProduction = block.DryMatterPastureProduction + (enterprisePastureConsumed / _pastureUtilisation[enterpriseOnBlock.Block.ID]);
                             // This holds the production attributed to each enterprise, counting

@@ -832,9 +832,9 @@ namespace TalbeVio.Model
             // example, 6 h with 50% gives 0.25 × 0.5 = 0.125. Several structures of one type are
             // summed before the two terms are multiplied.
             var percentOfTime = structures.Sum(p => p.PercentageOfTime[month])/24;
-            var percectOfAnimals = structures.Sum(p => p.PercentageOfEnterprise[month])/100;
+            var percentOfAnimals = structures.Sum(p => p.PercentageOfEnterprise[month])/100;
 
-            var percentOfEffluent = percentOfTime*percectOfAnimals;
+            var percentOfEffluent = percentOfTime*percentOfAnimals;
 
             return percentOfEffluent;
         }

@@ -772,7 +772,7 @@ namespace TalbeVio.Model
 
             if (sum > 0)
             {
-                bool foundIncorrec = false;
+                bool foundIncorrect = false;
 
                 // Calculate all the values of ME Requirements from monthly distribution
                 // Consider above list with feed timing and ME Concentration Supplements Imported
@@ -790,11 +790,11 @@ namespace TalbeVio.Model
                     // If yes, then revert to ME Requirements.
                     if (monthlySupplement > enterprise.MEIntake.Requirements[month])
                     {
-                        foundIncorrec = true;
+                        foundIncorrect = true;
                         break;
                     }
                 }
-                if (foundIncorrec)
+                if (foundIncorrect)
                 {
                     monthProportion.Copy(enterprise.MEIntake.Requirements);
                     sum = monthProportion.Sum();

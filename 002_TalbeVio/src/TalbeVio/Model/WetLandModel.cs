@@ -287,12 +287,12 @@ namespace TalbeVio.Model
 
 	        //HAVE TO DIVIDE THIS BY 2 BECAUSE THE WATERSHED WIDTH IS HALF THE PERIPHERY
 	        double wettedWidth		= wetlandCatchmentArea / 2.0;	
-            double teatadAquidelValue = _aquitardSoil[GetAquitardDepth(wetland.CatchmentAquitardDepth)];
+            double aquitardValue = _aquitardSoil[GetAquitardDepth(wetland.CatchmentAquitardDepth)];
 	        // Dividing by 365000 covers 365 days and a factor of 1000, turning the summed drainage
 	        // into a daily figure on the same scale as the per-day terms below.
 	        double aquitardHydraulicConductivity	= phi * drainRunoff / 365000.0 * wettedWidth / hydroConductivity;
 	
-            double saturatedLateralDrainageRateLimited = teatadAquidelValue * wettedWidth * wetlandCatchmentArea;   // 1) - 3)
+            double saturatedLateralDrainageRateLimited = aquitardValue * wettedWidth * wetlandCatchmentArea;   // 1) - 3)
             double waterFlowLateralDrainageRate_A = 0.0;
             double convergence = _convergence[wetland.CatchmentConvergence];
             double denitrificationRate = _denitrificationRate[wetland.Condition];
@@ -305,14 +305,14 @@ namespace TalbeVio.Model
 
             // The next three lines of code ==> The if statement recalculates the flow below the limit if necessary by statring with 
             // the aquitard aquifer and adding catchment horizontal flow. 
-            if (aquitardHydraulicConductivity > teatadAquidelValue)
+            if (aquitardHydraulicConductivity > aquitardValue)
             {
                 // When the first estimate exceeds the aquitard value, it is recomputed with a
                 // square-root form, and the flux and lateral storage start from that state
                 // instead.
-                aquitardHydraulicConductivity = Math.Sqrt(phi * drainRunoff / 365000.0 * wettedWidth * teatadAquidelValue / hydroConductivity);
-                saturatedVerticalFluxFromCatchment = wettedWidth * (1.0 - (teatadAquidelValue / aquitardHydraulicConductivity));
-                waterFlowLateralDrainageRate_A = teatadAquidelValue * wetlandCatchmentArea * (wettedWidth + saturatedVerticalFluxFromCatchment) / 2.0;
+                aquitardHydraulicConductivity = Math.Sqrt(phi * drainRunoff / 365000.0 * wettedWidth * aquitardValue / hydroConductivity);
+                saturatedVerticalFluxFromCatchment = wettedWidth * (1.0 - (aquitardValue / aquitardHydraulicConductivity));
+                waterFlowLateralDrainageRate_A = aquitardValue * wetlandCatchmentArea * (wettedWidth + saturatedVerticalFluxFromCatchment) / 2.0;
             }
             else
             {
@@ -362,11 +362,11 @@ namespace TalbeVio.Model
 	                    drainageRunOffWetland /= totalCatchmentArea;
 	                    rainfallOnCatchment /= totalCatchmentArea;
                         
-                        if (aquitardHydraulicConductivity > teatadAquidelValue)
+                        if (aquitardHydraulicConductivity > aquitardValue)
                         {
                             // Dsaturated = 1, 2 -> see last page Section 4.5
-                            dsaturatedWaterFlow = potassiumSaturation * topographySlope * teatadAquidelValue * wetlandCatchmentArea;
-                            saturatedWaterFlow = potassiumSaturation * topographySlope * (aquitardHydraulicConductivity - teatadAquidelValue) * wetlandCatchmentArea;
+                            dsaturatedWaterFlow = potassiumSaturation * topographySlope * aquitardValue * wetlandCatchmentArea;
+                            saturatedWaterFlow = potassiumSaturation * topographySlope * (aquitardHydraulicConductivity - aquitardValue) * wetlandCatchmentArea;
                         }
                         else
                         {
@@ -400,7 +400,7 @@ namespace TalbeVio.Model
                         // 23) Re compute if you are below fc
                         if(waterFlowLateralDrainageRate_A > saturatedLateralDrainageRateLimited / 2.0)
                         {
-                            aquitardHydraulicConductivity = teatadAquidelValue / (2 * (1.0 - (waterFlowLateralDrainageRate_A) / saturatedLateralDrainageRateLimited));
+                            aquitardHydraulicConductivity = aquitardValue / (2 * (1.0 - (waterFlowLateralDrainageRate_A) / saturatedLateralDrainageRateLimited));
                         }
                         else
                         {
@@ -409,13 +409,13 @@ namespace TalbeVio.Model
 
                         // Flux from the catchment exists only while the level is at or above the
                         // aquitard value.
-                        if (aquitardHydraulicConductivity < teatadAquidelValue)
+                        if (aquitardHydraulicConductivity < aquitardValue)
                         {
                             saturatedVerticalFluxFromCatchment = 0.0;
                         }
                         else
                         {
-                            saturatedVerticalFluxFromCatchment = wettedWidth * (1.0 - (teatadAquidelValue / aquitardHydraulicConductivity) );
+                            saturatedVerticalFluxFromCatchment = wettedWidth * (1.0 - (aquitardValue / aquitardHydraulicConductivity) );
                         }
                        
                         
