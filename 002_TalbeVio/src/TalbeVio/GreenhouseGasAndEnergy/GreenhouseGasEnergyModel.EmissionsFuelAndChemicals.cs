@@ -666,10 +666,10 @@ namespace TalbeVio.GreenhouseGasAndEnergy
                     }
                     else
                     {
-                        double gulUsage = acids + otherChemicals * ent.GreenhouseGasEmissions.Emissions;
-                        if (gulUsage < 3.5 * milkingHeads)
+                        double estimatedChemicalUse = acids + otherChemicals * ent.GreenhouseGasEmissions.Emissions;
+                        if (estimatedChemicalUse < 3.5 * milkingHeads)
                         {
-                            ghgMilkingEffort = 3.5 * milkingHeads - gulUsage;
+                            ghgMilkingEffort = 3.5 * milkingHeads - estimatedChemicalUse;
                         }
                     }
 
