@@ -1151,7 +1151,7 @@ namespace TalbeVio.Farm.Block
                 if (IrrigationManager.IsIrrigationAppliedOnMonth(month1))
                 {
                     IrrigationData irrigationData = IrrigationManager.GetIrrigation(month1);
-                    Action<double> appyExtraIrrigation = delegate(double rate)
+                    Action<double> applyExtraIrrigation = delegate(double rate)
                     {
                         double totalLossByMonth = monthlyOutwashLoss[month1] + monthlyExtraDrainage[month1];
                         _monthlyIrrigation[month1] += rate + totalLossByMonth;
@@ -1175,10 +1175,10 @@ namespace TalbeVio.Farm.Block
                             irrigation = rateRunoff - irrigationMonthly[month1];
                         else
                             irrigation = 0;
-                        appyExtraIrrigation.Invoke(irrigation);
+                        applyExtraIrrigation.Invoke(irrigation);
                     }
                     else if (irrigationData.IsCalculated())
-                        appyExtraIrrigation.Invoke(0);
+                        applyExtraIrrigation.Invoke(0);
                 }
             }
           
@@ -2251,12 +2251,12 @@ namespace TalbeVio.Farm.Block
         protected virtual MonthDataDouble CalculateNitrogenFixation(double yield, double cloverContent, MonthDataDouble waterTranspirationLoss)
         {
             double total = 0;
-            double annualInorganicOther, anuaInorganicN = 0;
+            double annualInorganicOther, annualInorganicN = 0;
 
             annualInorganicOther = (_otherInOrganicN.Base.Sum() + _effluent.InOrganicN.Sum());
-            anuaInorganicN = Budget.FertiliserNutrients[NutrientEnum.N].Value - Budget.FertiliserNVolatisation.Sum() + Budget.IrrigationIn[NutrientEnum.N].Value + annualInorganicOther;
+            annualInorganicN = Budget.FertiliserNutrients[NutrientEnum.N].Value - Budget.FertiliserNVolatisation.Sum() + Budget.IrrigationIn[NutrientEnum.N].Value + annualInorganicOther;
 
-            MonthDataDouble fixa = GetPastureMonthlyNitrogenFixation(this.Climate.MonthlyTemperature, waterTranspirationLoss, this.Climate.MonthlyPET, cloverContent, yield, anuaInorganicN);
+            MonthDataDouble fixa = GetPastureMonthlyNitrogenFixation(this.Climate.MonthlyTemperature, waterTranspirationLoss, this.Climate.MonthlyPET, cloverContent, yield, annualInorganicN);
             total = fixa.Sum();
             this.Budget.NitrogenFixation[NutrientEnum.N].Value = total;
             return fixa;

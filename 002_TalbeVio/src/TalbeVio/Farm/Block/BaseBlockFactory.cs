@@ -78,9 +78,9 @@ namespace TalbeVio.Farm.Block
 
                 case "FodderCropBlockType":
                     var fodderblock = b as FodderCropBlockType;
-                    var farmbock = new FodderCropBlock(fodderblock, farmManager);
-                    farmbock.CreateFertiliserManagement();
-                    return farmbock;
+                    var fodderCropBlock = new FodderCropBlock(fodderblock, farmManager);
+                    fodderCropBlock.CreateFertiliserManagement();
+                    return fodderCropBlock;
 
                 case "CutAndCarryBlockType":
                     var cutAndCarryBlock = b as CutAndCarryBlockType;

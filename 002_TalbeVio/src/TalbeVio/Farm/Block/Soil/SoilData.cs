@@ -1151,17 +1151,17 @@ namespace TalbeVio.Farm.Block.Soil
             /// </summary>
             private Dictionary<SoilOrderEnum, double> GetSoilGroupForOrder()
             {
-                Dictionary<SoilOrderEnum, double> doiGrupForOrder = new Dictionary<SoilOrderEnum, double>();
+                Dictionary<SoilOrderEnum, double> soilGroupForOrder = new Dictionary<SoilOrderEnum, double>();
                 SoilDescriptionType description = new SoilDescriptionType();
 
                 foreach (SoilOrderEnum order in Enum.GetValues(typeof(SoilOrderEnum)))
                 {
                     if (order != SoilOrderEnum.NotSet)
                     {
-                        doiGrupForOrder.Add(order, (int)description.GetRelatedSoilGroup(order));
+                        soilGroupForOrder.Add(order, (int)description.GetRelatedSoilGroup(order));
                     }
                 }
-                return doiGrupForOrder;
+                return soilGroupForOrder;
             }
 
             /// <summary>
@@ -1171,17 +1171,17 @@ namespace TalbeVio.Farm.Block.Soil
             /// </summary>
             private Dictionary<SoilGroupEnum, double> SoilGroupElements(double[] data)
             {
-                Dictionary<SoilGroupEnum, double> doiGrupByName = new Dictionary<SoilGroupEnum, double>();
+                Dictionary<SoilGroupEnum, double> valueBySoilGroup = new Dictionary<SoilGroupEnum, double>();
                 int count = 0;
 
                 foreach (SoilGroupEnum group in Enum.GetValues(typeof(SoilGroupEnum)))
                 {
                     if (group != SoilGroupEnum.NotSet)
                     {
-                        doiGrupByName.Add(group, data[count++]);
+                        valueBySoilGroup.Add(group, data[count++]);
                     }
                 }
-                return doiGrupByName;
+                return valueBySoilGroup;
             }
 
             /// <summary>

@@ -962,7 +962,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
             CropFertiliserManagement fertiliserManager = FertiliserManager as CropFertiliserManagement;
             YearDataNutrient effluentSolidWastesOverMonth = new YearDataNutrient(CropYearData.CROP_YEARS);
             YearDataNutrient effluentLiquidWastesOverMonth = new YearDataNutrient(CropYearData.CROP_YEARS);
-            YearDataNutrient windingPadWastewaterOverMonth = new YearDataNutrient(CropYearData.CROP_YEARS);
+            YearDataNutrient winteringPadWastewaterOverMonth = new YearDataNutrient(CropYearData.CROP_YEARS);
             YearDataNutrient effluentImportedLiquidsForPigsOverMonth = new YearDataNutrient(CropYearData.CROP_YEARS);
             YearDataNutrient effluentImportedLiquidsForCowsOverMonth = new YearDataNutrient(CropYearData.CROP_YEARS);
             YearDataNutrient effluentImportedSolidWastesOverMonth = new YearDataNutrient(CropYearData.CROP_YEARS);
@@ -976,7 +976,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                 // into every crop year.
                 effluentSolidWastesOverMonth[year][month].Copy(_effluent.SolidsOverMonth[month]);
                 effluentLiquidWastesOverMonth[year][month].Copy(_effluent.LiquidsOverMonth[month]);
-                windingPadWastewaterOverMonth[year][month].Copy(_effluent.WinteringPadLiquidsOverMonth[month]);
+                winteringPadWastewaterOverMonth[year][month].Copy(_effluent.WinteringPadLiquidsOverMonth[month]);
                 effluentImportedLiquidsForPigsOverMonth[year][month].Copy(_effluent.ImportedPigOverMonth[month]);
                 effluentImportedLiquidsForCowsOverMonth[year][month].Copy(_effluent.ImportedDairyOverMonth[month]);
                 effluentImportedSolidWastesOverMonth[year][month].Copy(_effluent.SolidsImportedOverMonth[month]);
@@ -1064,7 +1064,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                         + CalculateOrganicDecomposition(NutrientEnum.N, liquidNContent, 0.5,
                         effluentLiquidWastesOverMonth[itemYear][itemMonth])
                         + CalculateOrganicDecomposition(NutrientEnum.N, liquidNContent, 0.5,
-                        windingPadWastewaterOverMonth[itemYear][itemMonth])
+                        winteringPadWastewaterOverMonth[itemYear][itemMonth])
                         + CalculateOrganicDecomposition(NutrientEnum.N, liquidImportedNContent, 0.5,
                         effluentImportedLiquidsForCowsOverMonth[itemYear][itemMonth])
                         + CalculateOrganicDecomposition(NutrientEnum.N, liquidImportedNContent, 0.5,
@@ -2493,12 +2493,12 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
             // capacity.
             var evaporationLayerWater = _soilWater.GetAtLayer(0);
             double availableEvaporation = evaporationLayerWater.FieldCapacity * GetEvaportationFactor(CropManager.LandManagement.FinalMonth);
-            var roomotPreviousDepth = CropManager.LandManagement.First().PotentialAvailableWaterInRoots;
+            var availableWaterInRoots = CropManager.LandManagement.First().PotentialAvailableWaterInRoots;
             // The water tracked for transpiration is bounded from wilting point up to the
             // available water in the root zone, scaled by total available water.
-            double transpirationThreshold = _soilWater.WiltingPoint * roomotPreviousDepth / TAW;
-            double limitedAvailableWater = transpirationThreshold + (AWCD - _soilWater.WiltingPoint) / TAW * roomotPreviousDepth;
-            double fieldWaterContentDepth075 = roomotPreviousDepth * 0.5;
+            double transpirationThreshold = _soilWater.WiltingPoint * availableWaterInRoots / TAW;
+            double limitedAvailableWater = transpirationThreshold + (AWCD - _soilWater.WiltingPoint) / TAW * availableWaterInRoots;
+            double fieldWaterContentDepth075 = availableWaterInRoots * 0.5;
             double dayRain = 0, dayRain150 = 0, snowFall = 0, rootDepthChange = 0;
             double dailyIrrigation = 0, extraDrainage = 0, outwash = 0, forecastedIrrigation = 0;
             int noDayOfWholeYear = 0;
@@ -2518,11 +2518,11 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                 {
                     // As roots deepen, the new layer's available water at the current fill level
                     // joins the water transpiration can reach.
-                    roomotPreviousDepth = land.PotentialAvailableWaterInRoots;
-                    rootDepthChange = roomotPreviousDepth - prevLand.PotentialAvailableWaterInRoots;
+                    availableWaterInRoots = land.PotentialAvailableWaterInRoots;
+                    rootDepthChange = availableWaterInRoots - prevLand.PotentialAvailableWaterInRoots;
                     limitedAvailableWater += AWCD * rootDepthChange / TAW;
-                    transpirationThreshold = _soilWater.WiltingPoint * roomotPreviousDepth / TAW;
-                    fieldWaterContentDepth075 = roomotPreviousDepth * 0.5;
+                    transpirationThreshold = _soilWater.WiltingPoint * availableWaterInRoots / TAW;
+                    fieldWaterContentDepth075 = availableWaterInRoots * 0.5;
                 }
                 prevLand = land;
                 for (int i = 0; i < noDayOfTemp; i++)

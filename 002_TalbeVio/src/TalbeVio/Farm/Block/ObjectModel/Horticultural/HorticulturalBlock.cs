@@ -628,7 +628,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural
 			double n_Fert_Urine = IrrigationManager.GetNitrogenConcentration();
 
 			double nPool_Fert = 0;
-			double nPoot_Irri = 0;
+			double nPool_Irri = 0;
 			double nPool_Min = 50;
 
 			double xe;
@@ -674,7 +674,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural
 					nPool_Fert = FertiliserManager.AnalysisOfNitrogen.Get(month).Sum();
 
 					//irri
-					nPoot_Irri = IrrigationData.CalculateNutrientConcentration(kp[month], n_Fert_Urine);
+					nPool_Irri = IrrigationData.CalculateNutrientConcentration(kp[month], n_Fert_Urine);
 
 					//up
 					up = _annualNitrogenUptake * HorticulturalSystem.GetPropNUptake(month);
@@ -747,7 +747,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural
 					leach = nInhibitor;
 
 					//calculae deficit
-					double balance = nPool_Min + nPool_Fert + nmOrgLitter + nPoot_Irri + prun + minSO + nmOrgEffluent + nRhizo - volN;
+					double balance = nPool_Min + nPool_Fert + nmOrgLitter + nPool_Irri + prun + minSO + nmOrgEffluent + nRhizo - volN;
 					balance -= minusSO + leach;
 
 					deficit = balance - up;
@@ -755,18 +755,18 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural
 					if (deficit < 0)
 					{
 						leach *= 0.1;
-						balance = nPool_Min + nPool_Fert + nmOrgLitter + nPoot_Irri + prun + minSO + nmOrgEffluent + nRhizo - volN - minusSO - leach;
+						balance = nPool_Min + nPool_Fert + nmOrgLitter + nPool_Irri + prun + minSO + nmOrgEffluent + nRhizo - volN - minusSO - leach;
 					}
 					deficit = Math.Max(0, up - balance);
 
-					nPool_Min += nPool_Fert + nmOrgLitter + nPoot_Irri + prun + deficit + nmOrgEffluent + minSO + acidC + nRhizo - volN - up - minusSO - leach;
+					nPool_Min += nPool_Fert + nmOrgLitter + nPool_Irri + prun + deficit + nmOrgEffluent + minSO + acidC + nRhizo - volN - up - minusSO - leach;
 					nPool_Min = Math.Max(0, nPool_Min); //cannot be below zero
 
 					//graphs
 					if (yearCount == YearData.BASE_YEAR)
 					{
 						ChangeInNPoolsReport.GetSeries("Fertiliser").AddPoint(month, nPool_Fert + nmOrgLitter);
-						ChangeInNPoolsReport.GetSeries("Irrigation").AddPoint(month, nPoot_Irri);
+						ChangeInNPoolsReport.GetSeries("Irrigation").AddPoint(month, nPool_Irri);
 						ChangeInNPoolsReport.GetSeries("SoilOrganicMatter").AddPoint(month, minSO); //(mineralisation)
 						ChangeInNPoolsReport.GetSeries("Residue").AddPoint(month, prun);
 						ChangeInNPoolsReport.GetSeries("Uptake").AddPoint(month, up);
@@ -778,14 +778,14 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural
 
 						NPoolsReport.GetSeries("SoilMineralN").AddPoint(month, nPool_Min);
 
-						Budget.IrrigationIn[NutrientEnum.N].Value += nPoot_Irri;
+						Budget.IrrigationIn[NutrientEnum.N].Value += nPool_Irri;
 						Budget.Immobilisation[NutrientEnum.N].Value += minSO + deficit;
 						Budget.Denitrification[NutrientEnum.N].Value += minusSO;
 						Budget.LeachOut[NutrientEnum.N].Value += leach;
 						Budget.AmmoniaVolatilisation[NutrientEnum.N].Value += volN;
 						Budget.NitrogenFixation[NutrientEnum.N].Value += nRhizo;
 
-						_addedNitrogen[month] = nPool_Fert + nmOrgLitter + nPoot_Irri + acidC + nmOrgEffluent - volN;
+						_addedNitrogen[month] = nPool_Fert + nmOrgLitter + nPool_Irri + acidC + nmOrgEffluent - volN;
 					}
 				} //month
 			} //year
@@ -1170,9 +1170,9 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural
 
 		private void ApplyGreenhouseGasEnergy(BlockGreenHouseGasEmissionFactors blockEmissionFactors)
 		{
-			double microIrridareWater = 0;
-			double centerPivotIrridareWater = 0;
-			double sprinklersIrridareWater = 0;
+			double microIrrigationWater = 0;
+			double centerPivotIrrigationWater = 0;
+			double sprinklersIrrigationWater = 0;
 
 			foreach (MonthEnum month in MonthEnumEnumerator.GetValues())
 			{
@@ -1184,18 +1184,18 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural
 					{
 						if (irrigation.Method == HortIrrigationMethodEnum.Dripirrigation || irrigation.Method == HortIrrigationMethodEnum.Undercanopy)
 						{
-							microIrridareWater += kp[month];
+							microIrrigationWater += kp[month];
 						}
 						else
 						{
-							sprinklersIrridareWater += kp[month];
+							sprinklersIrrigationWater += kp[month];
 						}
 					}
 				}
 			}
 
 			FarmManager.GreenhouseGas.BlockGreenHouseEmissionsFertiliser(this);
-			FarmManager.GreenhouseGas.BlockGreenhouseEmissionsOther(this, microIrridareWater, centerPivotIrridareWater, sprinklersIrridareWater);
+			FarmManager.GreenhouseGas.BlockGreenhouseEmissionsOther(this, microIrrigationWater, centerPivotIrrigationWater, sprinklersIrrigationWater);
 
 			ApplyGreenHouseGasNitrogenUrine(blockEmissionFactors.FactorN20);
 			ApplyGreenHouseGasNitrogenFertiliser(blockEmissionFactors.FactorN20, Budget.FertiliserNVolatisation);

@@ -999,7 +999,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Pastoral
             NutrientEnum type = NutrientEnum.N;
             // Total N input to the block. It is used as the divisor for every acidity share below,
             // so it must be non-zero when this runs.
-            double manleInput = Budget.FertiliserNutrients[type].Value +
+            double totalNitrogenInput = Budget.FertiliserNutrients[type].Value +
                  Budget.FertiliserNutrientsLime[type].Value +
                  Budget.FertiliserOrganicBudget.Other[type].Value +
                  Budget.RainNutrients[type].Value +
@@ -1019,7 +1019,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Pastoral
             // Negative immobilisation means N is released from the soil, so it counts as an input.
             if (Budget.Immobilisation[NutrientEnum.N].Value < 0)
             {
-                manleInput -= Budget.Immobilisation[NutrientEnum.N].Value;
+                totalNitrogenInput -= Budget.Immobilisation[NutrientEnum.N].Value;
             }
             double fertiliserAcidity = nitrogenToNitrification + nitrogenAcid;
             double inputsAcidity = 0.178 * clovers +
@@ -1036,20 +1036,20 @@ namespace TalbeVio.Farm.Block.ObjectModel.Pastoral
                  0.007 * nitrogenImportedDairy +
                  0.3 * nitrogenImportedPig +
                  0.5 * Budget.IrrigationIn[NutrientEnum.N].Value + 2;
-            Budget.Denitrification[NutrientEnum.H].Value = -0.07 * Budget.Denitrification[NutrientEnum.N].Value * inputsAcidity / manleInput +
-                                                              -0.07 * Budget.Denitrification[NutrientEnum.N].Value * fertiliserAcidity / manleInput +
-                                                              0.07 * Budget.Denitrification[NutrientEnum.N].Value * outputsAcidity / manleInput;
-            Budget.LeachOut[NutrientEnum.H].Value = -0.07 * Budget.LeachOut[NutrientEnum.N].Value * inputsAcidity / manleInput +
-                                                       -0.14 * Budget.LeachOut[NutrientEnum.N].Value * fertiliserAcidity / manleInput;
+            Budget.Denitrification[NutrientEnum.H].Value = -0.07 * Budget.Denitrification[NutrientEnum.N].Value * inputsAcidity / totalNitrogenInput +
+                                                              -0.07 * Budget.Denitrification[NutrientEnum.N].Value * fertiliserAcidity / totalNitrogenInput +
+                                                              0.07 * Budget.Denitrification[NutrientEnum.N].Value * outputsAcidity / totalNitrogenInput;
+            Budget.LeachOut[NutrientEnum.H].Value = -0.07 * Budget.LeachOut[NutrientEnum.N].Value * inputsAcidity / totalNitrogenInput +
+                                                       -0.14 * Budget.LeachOut[NutrientEnum.N].Value * fertiliserAcidity / totalNitrogenInput;
             Budget.UrineLeachOut[NutrientEnum.H].Value = -0.07 * Budget.UrineLeachOut[NutrientEnum.N].Value;
-            Budget.NitrogenFixation[NutrientEnum.H].Value = 0.07 * Budget.NitrogenFixation[NutrientEnum.N].Value * Budget.LeachOut[NutrientEnum.N].Value / manleInput;
+            Budget.NitrogenFixation[NutrientEnum.H].Value = 0.07 * Budget.NitrogenFixation[NutrientEnum.N].Value * Budget.LeachOut[NutrientEnum.N].Value / totalNitrogenInput;
             if (this.Budget.Immobilisation[NutrientEnum.N].Value < 0)
             {
-                Budget.LeachOut[NutrientEnum.H].Value = Budget.LeachOut[NutrientEnum.H].Value - 0.7 * Budget.LeachOut[NutrientEnum.N].Value * this.Budget.Immobilisation[NutrientEnum.N].Value / manleInput;
+                Budget.LeachOut[NutrientEnum.H].Value = Budget.LeachOut[NutrientEnum.H].Value - 0.7 * Budget.LeachOut[NutrientEnum.N].Value * this.Budget.Immobilisation[NutrientEnum.N].Value / totalNitrogenInput;
             }
             else if (this.Budget.Immobilisation[NutrientEnum.N].Value > 0)
             {
-                Budget.Immobilisation[NutrientEnum.H].Value = -0.07 * this.Budget.Immobilisation[NutrientEnum.N].Value * inputsAcidity / manleInput + 0.07 * this.Budget.Immobilisation[NutrientEnum.N].Value * outputsAcidity / manleInput;
+                Budget.Immobilisation[NutrientEnum.H].Value = -0.07 * this.Budget.Immobilisation[NutrientEnum.N].Value * inputsAcidity / totalNitrogenInput + 0.07 * this.Budget.Immobilisation[NutrientEnum.N].Value * outputsAcidity / totalNitrogenInput;
             }
 
             // Carbon build-up takes up acidity in proportion to how far soil pH is above 3.
@@ -1562,8 +1562,8 @@ namespace TalbeVio.Farm.Block.ObjectModel.Pastoral
 
             // Uses the same rating as effluent, but applied to soil P loss.
             var rating = GetPhosphorusLossEffluentRating(Budget.PhosphorusSoilLoss + Budget.PhosphorusSoilMoleLoss);
-            bool inClorose = rating == RunOffStatusEnum.High || rating == RunOffStatusEnum.Extreme;
-            if (inClorose)
+            bool isSoilPLossHigh = rating == RunOffStatusEnum.High || rating == RunOffStatusEnum.Extreme;
+            if (isSoilPLossHigh)
             {
                 AddComment(report, "Soil P loss status is high. Check Olsen P levels are within economic optimum levels.  ");
             }
@@ -1588,7 +1588,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Pastoral
             }
             // The text built above is added only when soil P loss rated high. Otherwise it is
             // dropped.
-            if (inClorose)
+            if (isSoilPLossHigh)
             {
                 if (IsBorderDykeApplied())
                 {
