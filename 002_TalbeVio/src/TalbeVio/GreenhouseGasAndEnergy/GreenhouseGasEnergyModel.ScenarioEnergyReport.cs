@@ -56,31 +56,26 @@ internal partial class GreenhouseGasEnergyModel
 		scenarioEnergyReport.Emissions.Replacement += _replacementEnergy.Sum(p => p.Value) / _farmManager.Area;
 		scenarioEnergyReport.Emissions.WinterOff += _winterOffEnergy.Sum(p => p.Value) / _farmManager.Area;
 		scenarioEnergyReport.Emissions.Capital += _capitalEnergy.Sum(p => p.Value) / _farmManager.Area;
-		EmissionsReportType emissions = scenarioEnergyReport.Emissions;
 		// The nitrogen subtotal is manufacture + transport + spreading for N fertiliser, the same
 		// three sources as lines 23 to 25. It is rounded once after adding, so it can differ from
 		// the sum of the three unrounded detail fields in the last digit.
-		emissions.NitrogenFertiliserTotal += TalbeVioExtensions.Round(_fertiliserNEnergy.Sum(p => p.Value) / _farmManager.Area + _fuelFertNTransportEnergy.Sum(p => p.Value) / _farmManager.Area + _fertSpreadEnergyNFertiliser.Sum(p => p.Value) / _farmManager.Area);
-		EmissionsReportType emissions2 = scenarioEnergyReport.Emissions;
+		scenarioEnergyReport.Emissions.NitrogenFertiliserTotal += TalbeVioExtensions.Round(_fertiliserNEnergy.Sum(p => p.Value) / _farmManager.Area + _fuelFertNTransportEnergy.Sum(p => p.Value) / _farmManager.Area + _fertSpreadEnergyNFertiliser.Sum(p => p.Value) / _farmManager.Area);
 		// This combines the fertiliser sources (lines 26 to 28) with the other-fertiliser
 		// transport and spreading (lines 32 and 33). Those two other-fertiliser sources have no
 		// subtotal of their own.
-		emissions2.FertiliserAndOrganicInputsTotal += TalbeVioExtensions.Round(_fertiliserEnergy.Sum(p => p.Value) / _farmManager.Area + _fuelFertTransportEnergy.Sum(p => p.Value) / _farmManager.Area + _fertSpreadEnergyFertiliser.Sum(p => p.Value) / _farmManager.Area + _fuelFertOtherTransportEnergy.Sum(p => p.Value) / _farmManager.Area + _fertSpreadEnergyFertiliserOther.Sum(p => p.Value) / _farmManager.Area);
-		EmissionsReportType emissions3 = scenarioEnergyReport.Emissions;
+		scenarioEnergyReport.Emissions.FertiliserAndOrganicInputsTotal += TalbeVioExtensions.Round(_fertiliserEnergy.Sum(p => p.Value) / _farmManager.Area + _fuelFertTransportEnergy.Sum(p => p.Value) / _farmManager.Area + _fertSpreadEnergyFertiliser.Sum(p => p.Value) / _farmManager.Area + _fuelFertOtherTransportEnergy.Sum(p => p.Value) / _farmManager.Area + _fertSpreadEnergyFertiliserOther.Sum(p => p.Value) / _farmManager.Area);
 		// The lime subtotal is the lime source plus its transport and spreading, matching lines 29
 		// to 31.
-		emissions3.LimeTotal += TalbeVioExtensions.Round(_limeEnergy.Sum(p => p.Value) / _farmManager.Area + _fuelFertLimeTransportEnergy.Sum(p => p.Value) / _farmManager.Area + _fertSpreadEnergyLime.Sum(p => p.Value) / _farmManager.Area);
-		EmissionsReportType emissions4 = scenarioEnergyReport.Emissions;
+		scenarioEnergyReport.Emissions.LimeTotal += TalbeVioExtensions.Round(_limeEnergy.Sum(p => p.Value) / _farmManager.Area + _fuelFertLimeTransportEnergy.Sum(p => p.Value) / _farmManager.Area + _fertSpreadEnergyLime.Sum(p => p.Value) / _farmManager.Area);
 		// The supplements subtotal is imported supplements plus import transport, making and
 		// feeding, matching lines 34 to 37.
-		emissions4.SupplementsTotal += TalbeVioExtensions.Round(_farmManager.Enterprises.Sum(p => p.GreenhouseGasEmissions.SupplementsImported.Energy) / _farmManager.Area + _fuelSupplementImportedTransportEnergy.Sum(p => p.Value) / _farmManager.Area + _fuelMakeSupplementEnergy.Sum(p => p.Value) / _farmManager.Area + _fuelSupplementFeedingEnergy.Sum(p => p.Value) / _farmManager.Area);
+		scenarioEnergyReport.Emissions.SupplementsTotal += TalbeVioExtensions.Round(_farmManager.Enterprises.Sum(p => p.GreenhouseGasEmissions.SupplementsImported.Energy) / _farmManager.Area + _fuelSupplementImportedTransportEnergy.Sum(p => p.Value) / _farmManager.Area + _fuelMakeSupplementEnergy.Sum(p => p.Value) / _farmManager.Area + _fuelSupplementFeedingEnergy.Sum(p => p.Value) / _farmManager.Area);
 		// The animal transport subtotal adds the enterprise transport, the single
 		// dairy-replacement value and the winter-off transport, matching lines 20 to 22.
 		scenarioEnergyReport.Emissions.AnimalTransportTotal += TalbeVioExtensions.Round(_farmManager.Enterprises.Sum(p => p.GreenhouseGasEmissions.FuelTransportBrought.Energy) / _farmManager.Area + _fuelAnimalTransportDairyRepEnergy / _farmManager.Area + _fuelAnimalTransportWinteroffEnergy.Sum(p => p.Value) / _farmManager.Area);
-		EmissionsReportType emissions5 = scenarioEnergyReport.Emissions;
 		// The other subtotal covers animal health, refrigeration loss, plastic, the three chemical
 		// sources, regrassing and other, matching lines 38 to 45.
-		emissions5.OtherTotal += TalbeVioExtensions.Round(_animalHealthEnergy.Sum(p => p.Value) / _farmManager.Area + _refrigerateLossEnergy.Sum(p => p.Value) / _farmManager.Area + _plasticEnergy.Sum(p => p.Value) / _farmManager.Area + _chemicalParasiteEnergy.Sum(p => p.Value) / _farmManager.Area + _chemicalSpraysEnergy.Sum(p => p.Value) / _farmManager.Area + _chemicalOtherEnergy.Sum(p => p.Value) / _farmManager.Area + _regrassingEnergy.Sum(p => p.Value) / _farmManager.Area + _otherEnergy.Sum(p => p.Value) / _farmManager.Area);
+		scenarioEnergyReport.Emissions.OtherTotal += TalbeVioExtensions.Round(_animalHealthEnergy.Sum(p => p.Value) / _farmManager.Area + _refrigerateLossEnergy.Sum(p => p.Value) / _farmManager.Area + _plasticEnergy.Sum(p => p.Value) / _farmManager.Area + _chemicalParasiteEnergy.Sum(p => p.Value) / _farmManager.Area + _chemicalSpraysEnergy.Sum(p => p.Value) / _farmManager.Area + _chemicalOtherEnergy.Sum(p => p.Value) / _farmManager.Area + _regrassingEnergy.Sum(p => p.Value) / _farmManager.Area + _otherEnergy.Sum(p => p.Value) / _farmManager.Area);
 		// Total is assigned, not added, so a repeated call overwrites it while the other fields
 		// keep accumulating. It adds the raw sources first and divides by Area once. The result
 		// therefore covers exactly the sources of the six subtotals plus electricity and fuel.
