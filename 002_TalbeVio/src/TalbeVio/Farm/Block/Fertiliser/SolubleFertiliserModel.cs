@@ -70,12 +70,12 @@ namespace TalbeVio.Farm.Block.Fertiliser
     /// </summary>
     public void AddApplication(FertiliserApplication application, MonthEnum month)
     {
-      double cost = Nutrients[NutrientEnum.P].Value / 0.093
+      double weight = Nutrients[NutrientEnum.P].Value / 0.093
                   + Nutrients[NutrientEnum.Ca].Value / 0.5
                   + Nutrients[NutrientEnum.Mg].Value / 0.2
                   + Nutrients[NutrientEnum.K].Value / 0.39;
 
-      application.AddApplication(month, cost);
+      application.AddApplication(month, weight);
     }
 
     /// <summary>
@@ -83,8 +83,8 @@ namespace TalbeVio.Farm.Block.Fertiliser
     /// </summary>
     public void AddUreaApplication(FertiliserApplication application, MonthEnum month)
     {
-      double cost = Nutrients[NutrientEnum.N].Value / 0.46;
-      application.AddApplication(month, cost);
+      double weight = Nutrients[NutrientEnum.N].Value / 0.46;
+      application.AddApplication(month, weight);
     }
 
     /// <summary>

@@ -96,25 +96,25 @@ namespace TalbeVio.Farm.Block.ObjectModel.Pastoral
 
       CreateItem("Pasture type", string.Empty, Block.TypeOfPastureApplied);
       var block = this.Block as PastoralBlock;
-      var type1 = (Block.Block as PastoralBlockType);
+      var pastoralType = (Block.Block as PastoralBlockType);
       // Clover details are listed only when something differs from the plain clover case with no
       // utilisation or N content set, so a default block shows no clover rows.
-      bool flag = block.CloverLevel != CloverLevelsEnum.Medium || type1.Pasture.PastureUtilisationPercentage > 0.0 || type1.Pasture.NitrogenConcentrationPercentage > 0.0;
+      bool flag = block.CloverLevel != CloverLevelsEnum.Medium || pastoralType.Pasture.PastureUtilisationPercentage > 0.0 || pastoralType.Pasture.NitrogenConcentrationPercentage > 0.0;
       if (flag)
       {
         CreateItem("Clover levels", block.CloverLevel);
         // Negative values are passed through ZeroOrMore before they are shown.
-        CreateItem("Pasture utilisation", "%", type1.Pasture.PastureUtilisationPercentage, new Func<object, object>(ZeroOrMore));
-        CreateItem("Average annual pasture N content", "%", type1.Pasture.NitrogenConcentrationPercentage, new Func<object, object>(ZeroOrMore));
+        CreateItem("Pasture utilisation", "%", pastoralType.Pasture.PastureUtilisationPercentage, new Func<object, object>(ZeroOrMore));
+        CreateItem("Average annual pasture N content", "%", pastoralType.Pasture.NitrogenConcentrationPercentage, new Func<object, object>(ZeroOrMore));
       }
 
       // Monthly pasture quality goes into its own section, built separately, so that the current
       // "Pasture" section is not extended.
-      if (type1.Pasture.AdvPastureQuality.ListOfMonths.IsNotEmpty())
+      if (pastoralType.Pasture.AdvPastureQuality.ListOfMonths.IsNotEmpty())
       {
         ParameterReportBuilder section = new ParameterReportBuilder();
         section.NewSection("Pasture quality");
-        foreach (PastureQualMonthType pastureQualMonthType in type1.Pasture.AdvPastureQuality.ListOfMonths)
+        foreach (PastureQualMonthType pastureQualMonthType in pastoralType.Pasture.AdvPastureQuality.ListOfMonths)
         {
           section.CreateItem(GetXmlEnumAttributeValue(pastureQualMonthType.Month), pastureQualMonthType.ME, pastureQualMonthType.Digestibility);
         }
@@ -148,12 +148,12 @@ namespace TalbeVio.Farm.Block.ObjectModel.Pastoral
     {
       base.AddSectionBlockDetails();
       var block = this.Block as PastoralBlock;
-      var type1 = (block.Block as PastoralBlockType);
+      var pastoralType = (block.Block as PastoralBlockType);
 
       // These items append to the details section that the base call left current.
       CreateItem("Relative productivity", Block.Block.RelativeProductivity);
 
-      CreateItem("Pasture block type", GetXmlEnumAttributeValue(type1.PastureBlockType));
+      CreateItem("Pasture block type", GetXmlEnumAttributeValue(pastoralType.PastureBlockType));
 
       CreateItem("Topography", GetXmlEnumAttributeValue(Block.Topography));
 
@@ -161,7 +161,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Pastoral
       CreateItem("Distance from coast",
                            GetXmlEnumAttributeValue(DistanceUnitEnum.Kilometres),
                            Block.DistanceFromCoast);
-      CreateItem("Cultivated in last 5 years", type1.PastureCultivated.ToString());
+      CreateItem("Cultivated in last 5 years", pastoralType.PastureCultivated.ToString());
 
       return CurrentSection;
     }
