@@ -1044,10 +1044,10 @@ namespace TalbeVio.Farm.Effluent
                         enterprise.NutrientToEffluent[NutrientEnum.N].Value = EffluentDistributionModel.CalculateNitrogenLossOff(enterprise, NitrogenLossAtmosphericStructureEnum.Lshed, enterprise.NutrientToEffluent[NutrientEnum.N].Value);
                     }
 
-                    holdingPondEffluent = enterprise.NutrientToEffluent[(NutrientEnum)nutrient].Value +
-                                          enterprise.Effluent.FromFeedPad.Liquids[(NutrientEnum)nutrient].Value +
-                                          enterprise.Effluent.FromWinteringPad.Liquids[(NutrientEnum)nutrient].Value +
-                                          enterprise.Effluent.FromStandOff.Liquids[(NutrientEnum)nutrient].Value;
+                    holdingPondEffluent = enterprise.NutrientToEffluent[nutrient].Value +
+                                          enterprise.Effluent.FromFeedPad.Liquids[nutrient].Value +
+                                          enterprise.Effluent.FromWinteringPad.Liquids[nutrient].Value +
+                                          enterprise.Effluent.FromStandOff.Liquids[nutrient].Value;
 
                     if (EffluentDisposal == EffluentDisposalEnum.Sprayfromsump)
                     {
@@ -1058,7 +1058,7 @@ namespace TalbeVio.Farm.Effluent
 
                         // Spraying straight to blocks keeps uneaten feed in the liquid stream. N
                         // is reduced for spray losses first.
-                        Distribution.SprayedOnBlocks[(NutrientEnum)nutrient].Value += holdingPondEffluent + unutilisedFeed;
+                        Distribution.SprayedOnBlocks[nutrient].Value += holdingPondEffluent + unutilisedFeed;
                     }
                     else if (EffluentDisposal == EffluentDisposalEnum.Item2ponddischarge)
                     {
@@ -1072,8 +1072,8 @@ namespace TalbeVio.Farm.Effluent
                         // In a two-pond system the sludge is a fixed fraction per nutrient, and
                         // the rest goes to PondToStream. The sludge N loss is applied after the
                         // stream split, so it lowers only the sludge.
-                        pondSludgeOut = holdingPondEffluent * HoldingPondEffluent.GetSludgeLongRatio((NutrientEnum)nutrient);
-                        PondToStream[(NutrientEnum)nutrient].Value += holdingPondEffluent - pondSludgeOut;
+                        pondSludgeOut = holdingPondEffluent * HoldingPondEffluent.GetSludgeLongRatio(nutrient);
+                        PondToStream[nutrient].Value += holdingPondEffluent - pondSludgeOut;
 
                         if (nutrient == NutrientEnum.N)
                         {
@@ -1082,18 +1082,18 @@ namespace TalbeVio.Farm.Effluent
 
                         if (PondsSolidsDisposal == SeparatedSolidsDisposalMethodEnum.Otherexported)
                         {
-                            ExportedSolids[(NutrientEnum)nutrient].Value += pondSludgeOut;
+                            ExportedSolids[nutrient].Value += pondSludgeOut;
                         }
                         else
                         {
-                            Distribution.PondSludge[(NutrientEnum)nutrient].Value += pondSludgeOut;
+                            Distribution.PondSludge[nutrient].Value += pondSludgeOut;
                         }
                     }
                     else if (EffluentDisposal == EffluentDisposalEnum.Holdingpond)
                     {
                         if (SolidSeparation)
                         {
-                            seperatedSolidsOut = holdingPondEffluent * Distribution.GetSeperatedSolidRatio((NutrientEnum)nutrient);
+                            seperatedSolidsOut = holdingPondEffluent * Distribution.GetSeperatedSolidRatio(nutrient);
 
                             holdingPondEffluent = holdingPondEffluent - seperatedSolidsOut;
 
@@ -1115,16 +1115,16 @@ namespace TalbeVio.Farm.Effluent
                                     storageMethod = StackStorageMethodEnum.Open;
                                 }
 
-                                seperatedSolidsOut = storageLeaching.GetStackLossAndAddNitrogenLossFactors((NutrientEnum)nutrient, TimeInStorage, storageMethod, seperatedSolidsOut);
+                                seperatedSolidsOut = storageLeaching.GetStackLossAndAddNitrogenLossFactors(nutrient, TimeInStorage, storageMethod, seperatedSolidsOut);
                             }
 
                             if (SeparatedSolidsDisposal == SeparatedSolidsDisposalMethodEnum.Otherexported)
                             {
-                                ExportedSolids[(NutrientEnum)nutrient].Value += seperatedSolidsOut;
+                                ExportedSolids[nutrient].Value += seperatedSolidsOut;
                             }
                             else
                             {
-                                Distribution.Solids[(NutrientEnum)nutrient].Value += seperatedSolidsOut;
+                                Distribution.Solids[nutrient].Value += seperatedSolidsOut;
                             }
                         }
 
@@ -1133,7 +1133,7 @@ namespace TalbeVio.Farm.Effluent
 
                         if (LiquidEffluentDisposal == LiquidEffluentDisposalMethodEnum.Liquidexported)
                         {
-                            ExportedLiquids[(NutrientEnum)nutrient].Value += liquid + unutilisedFeed;
+                            ExportedLiquids[nutrient].Value += liquid + unutilisedFeed;
 
                             if (nutrient == NutrientEnum.N)
                             {
@@ -1145,7 +1145,7 @@ namespace TalbeVio.Farm.Effluent
                                     // on the farm, while the numerator is only this enterprise's
                                     // liquid. So each enterprise's monthly exported N is its
                                     // liquid weighted by the farm-wide monthly N pattern.
-                                    totalInMonth += e.NutrientToEffluent[(NutrientEnum)nutrient].Value + e.Effluent.FromFeedPad.Liquids[(NutrientEnum)nutrient].Value + e.Effluent.FromWinteringPad.Liquids[(NutrientEnum)nutrient].Value + e.Effluent.FromStandOff.Liquids[(NutrientEnum)nutrient].Value;
+                                    totalInMonth += e.NutrientToEffluent[nutrient].Value + e.Effluent.FromFeedPad.Liquids[nutrient].Value + e.Effluent.FromWinteringPad.Liquids[nutrient].Value + e.Effluent.FromStandOff.Liquids[nutrient].Value;
                                 }
 
                                 if (totalInMonth > 0)
@@ -1174,22 +1174,22 @@ namespace TalbeVio.Farm.Effluent
                         }
                         else
                         {
-                            Distribution.SprayedOnBlocks[(NutrientEnum)nutrient].Value += liquid;
+                            Distribution.SprayedOnBlocks[nutrient].Value += liquid;
                         }
 
                         if (PondsSolidsDisposal == SeparatedSolidsDisposalMethodEnum.Otherexported)
                         {
-                            ExportedSolids[(NutrientEnum)nutrient].Value += pondSludgeOut;
+                            ExportedSolids[nutrient].Value += pondSludgeOut;
                         }
                         else
                         {
-                            Distribution.PondSludge[(NutrientEnum)nutrient].Value += pondSludgeOut;
+                            Distribution.PondSludge[nutrient].Value += pondSludgeOut;
                         }
                     }
                     else
                     {
                         // Any other disposal method exports all liquid and uneaten feed off farm.
-                        ExportedLiquids[(NutrientEnum)nutrient].Value += holdingPondEffluent + unutilisedFeed;
+                        ExportedLiquids[nutrient].Value += holdingPondEffluent + unutilisedFeed;
 
                         totalInMonth = 0;
 

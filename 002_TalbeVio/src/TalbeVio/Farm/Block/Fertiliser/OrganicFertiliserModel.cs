@@ -122,14 +122,14 @@ namespace TalbeVio.Farm.Block.Fertiliser
             _otherRateWeighted = _fertiliser.Rate * 1000 / Area;
 
             // The dry-matter share of the applied amount, for example 20 % of 200 = 40.
-            var DMContent = ((double)_fertiliser.DMContent / 100D) * (double)_otherRateWeighted;
+            var DMContent = ((double)_fertiliser.DMContent / 100D) * _otherRateWeighted;
 
             foreach (var nutrient in _fertiliser.NutrientAnalysis.ListOfNutrients)
             {
                 // The analysis is a percentage of dry matter, for example 40 x 2.5 / 100 = 1.
                 // Substitute nitrogen is always zeroed here.
                 if (nutrient.Nutrient != NutrientEnum.N)
-                    Nutrients[nutrient.Nutrient].Value = (double)(DMContent * nutrient.Value / 100D);
+                    Nutrients[nutrient.Nutrient].Value = DMContent * nutrient.Value / 100D;
                 else
                     Nutrients[nutrient.Nutrient].Value = 0D;
             }
@@ -140,7 +140,7 @@ namespace TalbeVio.Farm.Block.Fertiliser
             // the InorganicN percentage.
             if (_fertiliser.OtherType == OtherFertEnum.Otherorganicmaterial)
             {
-                InOrganicNitrogen = (double)Nutrients[NutrientEnum.N].Value * (double)_fertiliser.InorganicN / 100D;
+                InOrganicNitrogen = Nutrients[NutrientEnum.N].Value * (double)_fertiliser.InorganicN / 100D;
             }
 
             // Throws when the listed nutrient percentages add up to more than 90.
@@ -193,7 +193,7 @@ namespace TalbeVio.Farm.Block.Fertiliser
             EffluentLosses = new ImportedEffluentOtherLoss(Nutrients);
             OrganicConcentrationNitrogen = 2.5D;
             // 80 % of the nitrogen counts as inorganic, for every source.
-            InOrganicNitrogen = (double)Nutrients[NutrientEnum.N].Value * 0.8D;
+            InOrganicNitrogen = Nutrients[NutrientEnum.N].Value * 0.8D;
         }
 
         /// <summary>
@@ -215,27 +215,27 @@ namespace TalbeVio.Farm.Block.Fertiliser
             {
                 OrganicConcentrationNitrogen = 2.5D;
                 InOrganicNitrogen
-                = (double)Nutrients[NutrientEnum.N].Value * 0.68D;
+                = Nutrients[NutrientEnum.N].Value * 0.68D;
                 // Liquid and screened effluent use phosphorus x -0.69; for example P = 10 gives
                 // -6.9.
                 Nutrients[NutrientEnum.N].Value
-                = (double)Nutrients[NutrientEnum.P].Value * -0.23D * 3D;
+                = Nutrients[NutrientEnum.P].Value * -0.23D * 3D;
             }
             else if (_fertiliser.EffForm == EffluentFormEnum.Untreated)
             {
                 OrganicConcentrationNitrogen = 0.5D;
                 InOrganicNitrogen
-                = (double)Nutrients[NutrientEnum.N].Value * 0.12D;
+                = Nutrients[NutrientEnum.N].Value * 0.12D;
                 Nutrients[NutrientEnum.N].Value
-                = (double)Nutrients[NutrientEnum.P].Value * -0.105D;
+                = Nutrients[NutrientEnum.P].Value * -0.105D;
             }
             else // Default to screened effluent
             {
                 OrganicConcentrationNitrogen = 2.5D;
                 InOrganicNitrogen
-                = (double)Nutrients[NutrientEnum.N].Value * 0.56D;
+                = Nutrients[NutrientEnum.N].Value * 0.56D;
                 Nutrients[NutrientEnum.N].Value
-                = (double)Nutrients[NutrientEnum.P].Value * -0.23D * 3D;
+                = Nutrients[NutrientEnum.P].Value * -0.23D * 3D;
             }
 
             EffluentLosses = new ImportedEffluentPiggeryLoss(Nutrients, _fertiliser.EffForm);
@@ -257,16 +257,16 @@ namespace TalbeVio.Farm.Block.Fertiliser
             if (_fertiliser.EffForm == EffluentFormEnum.Untreated)
             {
                 InOrganicNitrogen
-                = (double)Nutrients[NutrientEnum.N].Value * 0.25D;
+                = Nutrients[NutrientEnum.N].Value * 0.25D;
                 Nutrients[NutrientEnum.N].Value
-                = (double)Nutrients[NutrientEnum.P].Value * -0.23D;
+                = Nutrients[NutrientEnum.P].Value * -0.23D;
             }
             else if (_fertiliser.EffForm == EffluentFormEnum.Liquids)
             {
                 InOrganicNitrogen
-                = (double)Nutrients[NutrientEnum.N].Value * 0.1D;
+                = Nutrients[NutrientEnum.N].Value * 0.1D;
                 Nutrients[NutrientEnum.N].Value
-                = (double)Nutrients[NutrientEnum.P].Value * -0.105D;
+                = Nutrients[NutrientEnum.P].Value * -0.105D;
             }
             else
             {

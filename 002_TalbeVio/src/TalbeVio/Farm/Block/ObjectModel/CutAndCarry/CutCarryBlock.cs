@@ -699,7 +699,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.CutAndCarry
                 LineChartPointReportType point = series.GetPoint(month);
                 if (point != null && point.Y > 10)
                 {
-                    monthsWithHighDeficit.Add(((MonthEnum)month).ToString());
+                    monthsWithHighDeficit.Add(month.ToString());
                 }
             }
 
