@@ -1197,7 +1197,7 @@ namespace TalbeVio.Model
                 {
                     // When there is no requirement, 100% is reported so the ratio does not divide
                     // by zero.
-                    int increase = totalAnimalIntake > 0 ? (int)((totalSuppliementFed / totalAnimalIntake - 1) * 100).Round() : 100;
+                    int increase = totalAnimalIntake > 0 ? ((totalSuppliementFed / totalAnimalIntake - 1) * 100).Round() : 100;
                     errorMessage = "Imported total ME content of supplements is " + increase +
                                    "% greater than ME intake for " + enterprise +
                                    ".  Please either decrease supplements brought on, or increase stocking rate to get a valid nutrient budget.  Supplements distributed include: ";
@@ -1208,7 +1208,7 @@ namespace TalbeVio.Model
 
                         if (metabolicEnergy > 0)
                         {
-                            int dist = (int)((metabolicEnergy / totalSuppliementFed) * 100).Round();
+                            int dist = ((metabolicEnergy / totalSuppliementFed) * 100).Round();
 
                             return string.Format("{0} {1}", dist, errorString);
                         }

@@ -881,7 +881,7 @@ namespace TalbeVio.Model
         private int GetEndDayOfLeaching(double totalDrainage)
         {
             // Day grows with drainage but is capped at 345.
-            return Math.Min(((int)(271 * Math.Exp(0.000082 * totalDrainage)).Round()), 345);
+            return Math.Min((271 * Math.Exp(0.000082 * totalDrainage)).Round(), 345);
         }
 
         private double GetNitrogenLossBlockBorderFactor(bool isBorderDyke, bool isStony, bool isShallow)

@@ -235,7 +235,7 @@ namespace TalbeVio.Model
 
 	        // Convert.ToInt32 rounds a double to the nearest integer, with halves going to the
 	        // even neighbour. For example, 2.5 becomes 2 and 3.5 becomes 4.
-	        int inDrianageClass		= (int)Convert.ToInt32(drainageClass);
+	        int inDrianageClass		= Convert.ToInt32(drainageClass);
             double percentNitrogenIn = 0;
 	        double percentNitrogenOut = 0;
 
