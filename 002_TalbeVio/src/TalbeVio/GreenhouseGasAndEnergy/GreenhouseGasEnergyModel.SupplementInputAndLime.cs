@@ -42,7 +42,7 @@ namespace TalbeVio.GreenhouseGasAndEnergy
                 {
                     // A wet weight is scaled by its dry-matter percentage. For example, 2500 kg at
                     // SupDM 35 gives 875 kg DM.
-                    supDryKgs *= ((double)rule.Supplement.SupDM / 100.0);
+                    supDryKgs *= (rule.Supplement.SupDM / 100.0);
                 }
 
                 // The Other category uses fixed per-type factors. Every other category looks up
