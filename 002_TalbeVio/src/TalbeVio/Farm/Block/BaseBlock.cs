@@ -1448,7 +1448,7 @@ namespace TalbeVio.Farm.Block
                 case NutrientEnum.K:
                     {
                         double kLeachPotential = CalculatePotassiumLeachPotential();
-                        double kRate = this.Soil.Tests.QTK * 27 + Budget.FertiliserNutrients[NutrientEnum.K].Value;
+                        double kRate = this.Soil.Tests.QTK * SoilData.QTK_Conv + Budget.FertiliserNutrients[NutrientEnum.K].Value;
                         Budget.LeachOut[NutrientEnum.K].Value = CalculateLeachingOfPotassium(kLeachPotential, kRate);
                         return;
                     }

@@ -295,7 +295,7 @@ namespace TalbeVio.Farm.Block.Soil
         public static double CalculatePotassium(double qtK)
         {
             // Fixed factor: a QTK of 10 gives 270.
-            return qtK * 27;
+            return qtK * SoilData.QTK_Conv;
         }
 
         public static double CalculateCalcium(double qtCa, SoilData soilData)

@@ -2031,7 +2031,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
             var urineLeaching = 0.0;
             var model = new UrineModel(this.FarmManager);
             // Potassium reserve is the QTK test × 27 plus fertiliser K.
-            double Q12 = (Soil.Tests.QTK * 27) + Budget.FertiliserNutrients[NutrientEnum.K].Value;
+            double Q12 = (Soil.Tests.QTK * SoilData.QTK_Conv) + Budget.FertiliserNutrients[NutrientEnum.K].Value;
             double K0L12 = CalculatePotassiumLeachPotential();
             double K_loss = BlockModelHelper.CalculatePotassiumLossFactor(this.Soil, K0L12, Q12, false);
             var monthlyPotassiumLoss = 0.0;

@@ -1864,7 +1864,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
             CompositeNutrient soilConcentrations = new CompositeNutrient();
             soilConcentrations[NutrientEnum.P].Value = SoilModel.CalculatePhosphorus( soilTest.OlsenP, this._block.Soil );
             // K concentration is the quick test value × 27.
-            soilConcentrations[NutrientEnum.K].Value = soilTest.QTK * 27;
+            soilConcentrations[NutrientEnum.K].Value = soilTest.QTK * SoilData.QTK_Conv;
             soilConcentrations[NutrientEnum.Ca].Value = soilTest.QTCa * this._block.Soil.ReadSoilData(SoilDataEnum.soiQTCaconv);
             soilConcentrations[NutrientEnum.Mg].Value = soilTest.QTMg * this._block.Soil.ReadSoilData(SoilDataEnum.soiQTMgconv);
             soilConcentrations[NutrientEnum.Na].Value = soilTest.QTNa * this._block.Soil.ReadSoilData(SoilDataEnum.soiQTNaconv);

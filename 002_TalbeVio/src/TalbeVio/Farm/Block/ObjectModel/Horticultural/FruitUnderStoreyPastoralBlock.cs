@@ -686,7 +686,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural
                 double potassiumLeached = 0;
                 // The soil QTK test is scaled by 27 and added to potassium fertiliser to give the
                 // available potassium pool.
-                double potassiumAvailable = _parent.Soil.Tests.QTK * 27.0 + _parent.Budget.FertiliserNutrients[NutrientEnum.K].Value;
+                double potassiumAvailable = _parent.Soil.Tests.QTK * SoilData.QTK_Conv + _parent.Budget.FertiliserNutrients[NutrientEnum.K].Value;
                 double leachPotential = CalculatePotassiumLeachPotential();
                 double lossFactor = BlockModelHelper.CalculatePotassiumLossFactor(Soil, leachPotential, potassiumAvailable, hasBorderDyke);
 

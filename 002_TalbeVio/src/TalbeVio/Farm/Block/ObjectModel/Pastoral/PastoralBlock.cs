@@ -880,7 +880,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Pastoral
 
             BlockUrineNitrogenLeachingReportType report = new BlockUrineNitrogenLeachingReportType() { BlockID = this.ID };
             // K available to leach: the soil test scaled by 27, plus fertiliser K.
-            double potassium = Soil.Tests.QTK * 27 + Budget.FertiliserNutrients[NutrientEnum.K].Value;
+            double potassium = Soil.Tests.QTK * SoilData.QTK_Conv + Budget.FertiliserNutrients[NutrientEnum.K].Value;
             double leachPotential = this.CalculatePotassiumLeachPotential();
             double potassiumLossFactor = BlockModelHelper.CalculatePotassiumLossFactor(Soil, leachPotential, potassium, IsBorderDykeApplied());
 
