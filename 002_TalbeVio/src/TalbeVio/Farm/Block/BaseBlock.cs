@@ -436,7 +436,7 @@ namespace TalbeVio.Farm.Block
             SoilWaterContentArgs topSoil = CalculateTopSoilWaterContentsLayers();
             SoilWaterContentArgs subSoil = CalculateSubSoilWaterContentsLayer();
             SoilWaterContentArgs parentMaterial = CalculateSubSoilParentMaterialContentsLayer(subSoil);
-            int soilLayers = 15;
+            int soilLayers = SoilData.SOIL_LAYERS;
             DepthLayersEnum depth = this.Soil.Description.DepthToStones;
             GetStoneDepthAndLayers(ref depth, ref soilLayers);
             double soilDepth = this.Soil.GetSoilDepth(depth);

@@ -1556,7 +1556,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
             depth = this.Soil.Description.DepthToStones;
             // The crop water model always uses 15 layers. This matches the layer cap in the water
             // balance.
-            soilLayers = 15;
+            soilLayers = SoilData.SOIL_LAYERS;
         }
 
         protected override bool IsBorderDykeApplied(MonthEnum month)

@@ -190,7 +190,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.CutAndCarry
         {
             // Ryegrass-clover uses 15 soil layers and other pastures use 6. No stones maps to
             // MostlyExtra, and with 6 layers, depths beyond MostlyExtra are capped to it.
-            soilLayers = this.TypeOfPastureApplied == PastureTypeEnum.Ryegrasswhiteclover ? 15 : 6;
+            soilLayers = this.TypeOfPastureApplied == PastureTypeEnum.Ryegrasswhiteclover ? SoilData.SOIL_LAYERS : 6;
             if (this.Soil.Description.DepthToStones == DepthLayersEnum.Undefined)
             {
                 depth = DepthLayersEnum.Item0608m;

@@ -218,7 +218,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural
         {
             // The soil profile is fixed at 15 layers for this block regardless of the value passed
             // in.
-            soilLayers = 15;
+            soilLayers = SoilData.SOIL_LAYERS;
 
             if (depth == DepthLayersEnum.Undefined)
             {

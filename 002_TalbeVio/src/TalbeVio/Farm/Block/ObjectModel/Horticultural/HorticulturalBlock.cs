@@ -527,7 +527,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural
 
 		protected override void GetStoneDepthAndLayers(ref DepthLayersEnum depth, ref int soilLayers)
 		{
-			soilLayers = 15;
+			soilLayers = SoilData.SOIL_LAYERS;
 
 			if (depth == DepthLayersEnum.Undefined)
 			{

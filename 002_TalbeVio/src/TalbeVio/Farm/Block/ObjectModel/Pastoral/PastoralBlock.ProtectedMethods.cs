@@ -699,7 +699,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Pastoral
         {
             if (this.TypeOfPastureApplied == PastureTypeEnum.Lucerne)
             {
-                soilLayers = 15;
+                soilLayers = SoilData.SOIL_LAYERS;
             }
             else
             {
