@@ -1106,7 +1106,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                 dn = n0 * 0.05 * Math.Max((potI - plantStressThreshold) / (1 - plantStressThreshold), 0) * (fTemp * 0.5);
                 // The leaching fraction grows with drainage relative to available water, at a
                 // power of 0.941, and is capped at 70% of available N.
-                qn = claySubsoil * Math.Pow(_waterDrainage[yearNum][monthNum] / _soilWater.PotentialAvailableWater, 0.941);
+                qn = claySubsoil * Math.Pow(_waterDrainage[yearNum][monthNum] / _soilWater.PotentialAvailableWater, BlockModelHelper.LEACH_B);
                 if (qn > 0.7)
                     qn = 0.7;
                 // N left for leaching after this month's gains and losses, including uptake.

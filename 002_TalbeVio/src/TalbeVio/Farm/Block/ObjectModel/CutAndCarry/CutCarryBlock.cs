@@ -433,7 +433,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.CutAndCarry
 
                     // The exponent is 0.6 when the ratio exceeds 1 and 0.941 otherwise. The
                     // drainage fraction is capped at 0.7 whatever the excess leaching value.
-                    fc = this.kr[month] / this._soilWater.PotentialAvailableWater > 1 ? 0.6 : 0.941;
+                    fc = this.kr[month] / this._soilWater.PotentialAvailableWater > 1 ? BlockModelHelper.LEACH_B_HIGH : BlockModelHelper.LEACH_B;
                     waterDrainage = Math.Min(excessLeachingN 
                         * Math.Pow(this.kr[month] / this._soilWater.PotentialAvailableWater, fc), 0.7);
 

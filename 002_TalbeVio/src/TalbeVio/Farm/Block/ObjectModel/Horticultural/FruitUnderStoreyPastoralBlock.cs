@@ -399,7 +399,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural
                     // Nitrogen leached out 
                     // 0.941 coefficient comes from a linear relationship between day fraction drained (x) and exponent to water stress (y)
                     // this was determined from a linear regression where x was known, y was iterated to best fit
-                    double dayFractionDrained = Math.Min((LeachFactorEffectOfSoilN * Math.Pow(drainageByMonth[month] / _soilWater.PotentialAvailableWater, 0.941)), 0.7);
+                    double dayFractionDrained = Math.Min((LeachFactorEffectOfSoilN * Math.Pow(drainageByMonth[month] / _soilWater.PotentialAvailableWater, BlockModelHelper.LEACH_B)), 0.7);
 
                     // This is the surplus N before leaching, excluding fixation. It is reassigned
                     // below as the actual leached amount.

@@ -740,7 +740,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural
 					xe = Math.Max(0.05 * (0.8 * (FwCtemp - 1) + FwCtemp), 0);
 					minusSO = xe * nPool_Min;
 
-					double nInhibitor = Math.Min(clayFactor * Math.Pow(kr[month] / _soilWater.PotentialAvailableWater, 0.941), 0.7);
+					double nInhibitor = Math.Min(clayFactor * Math.Pow(kr[month] / _soilWater.PotentialAvailableWater, BlockModelHelper.LEACH_B), 0.7);
 
 					//leaching
 					nInhibitor = nInhibitor * (nPool_Min + nPool_Fert + nmOrgLitter + prun + minSO + nmOrgEffluent + nRhizo - volN);

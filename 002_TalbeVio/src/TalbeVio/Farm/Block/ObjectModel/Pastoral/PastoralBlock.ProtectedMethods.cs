@@ -443,7 +443,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Pastoral
                     // The exponent depends on whether this month's drainage is above
                     // plant-available water. Next month's drainage sets the fraction, which is
                     // capped at 70 %.
-                    double exponent = kr[month] / bfm > 1 ? 0.6 : 0.941;
+                    double exponent = kr[month] / bfm > 1 ? BlockModelHelper.LEACH_B_HIGH : BlockModelHelper.LEACH_B;
                     double leachFraction = leachingFromSoil * Math.Pow(kr[MonthEnumEnumerator.Next(month)] / bfm, exponent);
                     leachFraction = Math.Min(leachFraction, 0.7);
 
