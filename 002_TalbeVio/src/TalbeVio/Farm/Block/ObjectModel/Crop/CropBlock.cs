@@ -1001,7 +1001,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                 // towards half the peak rate. At 1 month the factor is exp(-0.2) + 0.5 ≈ 1.32, and
                 // after 10 months it is about 0.64. Dry soil (potI) and cold (fTemp) scale the
                 // result down.
-                fn = ks5000 * (ark * ((1 * Math.Exp(-0.2 * land.MonthsAfterCropCultivation)) + 0.5)) * potI * fTemp;
+                fn = ks5000 * (ark * ((BlockModelHelper.SOM_A * Math.Exp(-BlockModelHelper.SOM_B * land.MonthsAfterCropCultivation)) + BlockModelHelper.SOM_XO)) * potI * fTemp;
                 uptake = CropManager.Uptake[yearNum][monthNum][NutrientEnum.N].Value;
                 fertiliserN = FertiliserManager.AnalysisOfNitrogen.Get(yearNum, monthNum).Sum();
                 // Grazed prior pasture gets its fixation from the estimated yearly pasture yield,

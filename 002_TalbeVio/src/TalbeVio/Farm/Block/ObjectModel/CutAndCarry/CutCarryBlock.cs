@@ -337,7 +337,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.CutAndCarry
                     // Exp(-24) is negligible, so mineraliseN is about 0.00225, and fnsw *
                     // mineraliseN is about 11.25 before the moisture, temperature and pete
                     // factors.
-                    mineraliseN = sfn * (1 * Math.Exp(-0.2 * decayTime) + 0.5);
+                    mineraliseN = sfn * (BlockModelHelper.SOM_A * Math.Exp(-BlockModelHelper.SOM_B * decayTime) + BlockModelHelper.SOM_XO);
 
                     // Mineralisation falls as soil mineral N rises and stops once it reaches 100.
                     // For example, finalSoilN = 10 gives pete = 0.9.

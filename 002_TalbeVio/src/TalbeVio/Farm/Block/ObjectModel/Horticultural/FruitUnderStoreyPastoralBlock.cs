@@ -269,7 +269,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural
 
             // Mineralisation
             double MineralisationSOM_Owen = yearsInPasture * 45 / 100000.0 * _dryMatterYield / 15000;
-            double MineralisationSOM_Devit = MineralisationSOM_Owen * (1 * Math.Exp(-0.2 * GetMonthsAfterCultivation()) + 0.5);
+            double MineralisationSOM_Devit = MineralisationSOM_Owen * (BlockModelHelper.SOM_A * Math.Exp(-BlockModelHelper.SOM_B * GetMonthsAfterCultivation()) + BlockModelHelper.SOM_XO);
             double SOM_Expt = 5000 - (10 - yearsInPasture) * 100;
 
 
