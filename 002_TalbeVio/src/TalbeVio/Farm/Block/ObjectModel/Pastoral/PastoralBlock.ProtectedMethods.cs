@@ -604,7 +604,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Pastoral
                 }
                 // P removed by the grass strip, per hectare, counts towards P immobilised.
                 double pra = pr + _riparian.Budget.PhosphorusRemoved / Area;
-                double pb = Budget.Immobilisation[NutrientEnum.N].Value * 0.1;
+                double pb = Budget.Immobilisation[NutrientEnum.N].Value * BlockModelHelper.OM_NP;
                 Budget.Immobilisation[NutrientEnum.P].Value = Math.Max(pb, pra);
             }
             else if (nutrient == NutrientEnum.S)
@@ -619,7 +619,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Pastoral
                 }
 
                 double osr = pes;
-                double mint = Budget.Immobilisation[NutrientEnum.N].Value * 0.1;
+                double mint = Budget.Immobilisation[NutrientEnum.N].Value * BlockModelHelper.OM_NS;
                 Budget.Immobilisation[NutrientEnum.S].Value = Math.Max(mint, osr);
             }
         }
