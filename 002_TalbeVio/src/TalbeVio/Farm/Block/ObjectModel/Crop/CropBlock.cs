@@ -1103,7 +1103,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                 // its full rate when the soil is saturated. For example, potI 0.9 gives (0.9 -
                 // 0.8) / 0.2 = 0.5.
                 double plantStressThreshold = 0.8;
-                dn = n0 * 0.05 * Math.Max((potI - plantStressThreshold) / (1 - plantStressThreshold), 0) * (fTemp * 0.5);
+                dn = n0 * BlockModelHelper.DENIT_A * Math.Max((potI - plantStressThreshold) / (1 - plantStressThreshold), 0) * (fTemp * 0.5);
                 // The leaching fraction grows with drainage relative to available water, at a
                 // power of 0.941, and is capped at 70% of available N.
                 qn = claySubsoil * Math.Pow(_waterDrainage[yearNum][monthNum] / _soilWater.PotentialAvailableWater, BlockModelHelper.LEACH_B);

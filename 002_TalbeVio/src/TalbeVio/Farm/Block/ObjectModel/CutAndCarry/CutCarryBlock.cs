@@ -428,8 +428,8 @@ namespace TalbeVio.Farm.Block.ObjectModel.CutAndCarry
 
                     // Denitrification starts only when the moisture factor is above 0.8. For
                     // example, 0.9 gives a factor of 0.5, and 0.8 or less gives 0.
-                    cropCoverFactor = Math.Max((moistureFactor - 0.8) / (1.0 - 0.8), 0);
-                    denitrify = finalSoilN * 0.05 * cropCoverFactor * (kTemp * 0.5);
+                    cropCoverFactor = Math.Max((moistureFactor - BlockModelHelper.DENIT_B) / (1.0 - BlockModelHelper.DENIT_B), 0);
+                    denitrify = finalSoilN * BlockModelHelper.DENIT_A * cropCoverFactor * (kTemp * 0.5);
 
                     // The exponent is 0.6 when the ratio exceeds 1 and 0.941 otherwise. The
                     // drainage fraction is capped at 0.7 whatever the excess leaching value.

@@ -393,7 +393,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural
                     }
 
                     // Denitrification
-                    double denitrificationProportion = Math.Max((soilWater - 0.8) / (1 - 0.8), 0);
+                    double denitrificationProportion = Math.Max((soilWater - BlockModelHelper.DENIT_B) / (1 - BlockModelHelper.DENIT_B), 0);
                     denitrification[month] = nitrogenMineralisationKG * proportionDenitrificationDue2Sand * denitrificationProportion * (soilWaterFactor / 2);
 
                     // Nitrogen leached out 

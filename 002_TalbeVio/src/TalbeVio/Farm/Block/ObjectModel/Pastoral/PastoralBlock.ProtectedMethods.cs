@@ -426,8 +426,8 @@ namespace TalbeVio.Farm.Block.ObjectModel.Pastoral
                     denFactor = CalculateDenitrificationPuggingFactorTime(month);
                     // Denitrification starts above 80 % of field capacity and rises to full at
                     // saturation, scaled by the pugging factor.
-                    double wetness = Math.Max((dis - 0.8) / (1 - 0.8), 0) * denFactor;
-                    denit = soilMineralN * 0.05 * wetness * (dri * 0.5);
+                    double wetness = Math.Max((dis - BlockModelHelper.DENIT_B) / (1 - BlockModelHelper.DENIT_B), 0) * denFactor;
+                    denit = soilMineralN * BlockModelHelper.DENIT_A * wetness * (dri * 0.5);
 
                     dcdSaved = 0;
                     if (FertiliserManager.RDCD[month] > 0)
