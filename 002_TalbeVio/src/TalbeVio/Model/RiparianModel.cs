@@ -180,7 +180,7 @@ namespace TalbeVio.Model
                 double k1 = 0, db = 0;
 
                 // Uses only the second year of the daily series, days 365 to 729.
-                for(int i = DataConstants.DaysInYear; i < 730; ++i) {
+                for(int i = DataConstants.DaysInYear; i < Generic.Calendar.CropYearData.CROP_YEAR_DAYS; ++i) {
 
                     // Both values must be positive: zero runoff adds nothing, and zero rain would
                     // make T divide by zero.

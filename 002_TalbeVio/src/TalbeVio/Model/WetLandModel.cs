@@ -175,7 +175,7 @@ namespace TalbeVio.Model
                     // the first 365 days are left out of this total. It is a plain sum of daily
                     // values, not a daily average; the later divisions by 365 turn it into a daily
                     // figure.
-                    for (Int32 i = 365; i < CropYearData.CROP_YEAR_DAYS; i++)
+                    for (Int32 i = Generic.DataConstants.DaysInYear; i < CropYearData.CROP_YEAR_DAYS; i++)
                     {
                         drainRunoff += block.DrainageRunOff[i] * useDrainFactor;
                     }
