@@ -282,7 +282,7 @@ namespace TalbeVio.Farm
                         // If drying off falls before calving, the lactation wraps past the end of
                         // the year. For example, calving on day 220 and drying off on day 150
                         // gives 365 - 220 + 150 = 295 days.
-                        result.LactationLength = Convert.ToInt32(365 - calvingDay + dryDay);
+                        result.LactationLength = Convert.ToInt32(DataConstants.DaysInYear - calvingDay + dryDay);
                     }
                 }
                 else if (source.LactationLength_days > 0)
