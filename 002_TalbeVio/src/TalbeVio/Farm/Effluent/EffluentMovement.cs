@@ -3,7 +3,6 @@ using TalbeVio.Generic.ErrorHandling.Exceptions;
 using TalbeVio.Generic.Calendar;
 using TalbeVio.Nutrients;
 using TalbeVio.Schema;
-using MonthlyFloat = TalbeVio.Generic.Calendar.MonthDataDouble;
 
 namespace TalbeVio.Farm.Effluent
 {
@@ -17,7 +16,7 @@ namespace TalbeVio.Farm.Effluent
         /// <summary>
         /// The monthly proportions give the share of nitrogen deposited in each month.
         /// </summary>
-        void ProportionOverMonths(EnterpriseOnStructure onStructure, MonthlyFloat proportionOfNitrogenDeposited);
+        void ProportionOverMonths(EnterpriseOnStructure onStructure, MonthDataDouble proportionOfNitrogenDeposited);
     }
 
     /// <summary>

@@ -1,6 +1,6 @@
 using System;
 using System.Linq;
-using Analytical = TalbeVio.Generic.Calendar;
+using Calendar = TalbeVio.Generic.Calendar;
 using Schema = TalbeVio.Schema;
 using TalbeVio.Generic;
 using TalbeVio.Reports;
@@ -64,7 +64,7 @@ namespace TalbeVio.Farm.Geographic
 		/// to initialise the values depending on permutations of region, slope,
 		/// and rainfall seasonailty factor. Also distance from coast.
 		/// </summary>
-		public Analytical.MonthDataDouble MonthlyRainFall
+		public Calendar.MonthDataDouble MonthlyRainFall
 		{
 			get
 			{
@@ -75,14 +75,14 @@ namespace TalbeVio.Farm.Geographic
 				_monthlyRainFall = value;
 			}
 		}
-		private Analytical.MonthDataDouble _monthlyRainFall = new Analytical.MonthDataDouble(0.0);
+		private Calendar.MonthDataDouble _monthlyRainFall = new Calendar.MonthDataDouble(0.0);
 
 		/// <summary>
 		/// Default values for monthly PET. Uses the GeographicRegion util
 		/// to initialise the values depending on permutations of region, slope, and
 		/// PET seasonality factor. Also distance from coast.
 		/// </summary>
-		public Analytical.MonthDataDouble MonthlyPET
+		public Calendar.MonthDataDouble MonthlyPET
 		{
 			get
 			{
@@ -93,14 +93,14 @@ namespace TalbeVio.Farm.Geographic
 				_monthlyPET = value;
 			}
 		}
-		private Analytical.MonthDataDouble _monthlyPET = new Analytical.MonthDataDouble(0.0);
+		private Calendar.MonthDataDouble _monthlyPET = new Calendar.MonthDataDouble(0.0);
 
 		/// <summary>
 		/// Default values for monthly temperature. Uses the GeographicRegion util
 		/// to initialise the values depending on permutations of region, latitude,
 		/// altitude, and distance from coast.
 		/// </summary>
-		public Analytical.MonthDataDouble MonthlyTemperature
+		public Calendar.MonthDataDouble MonthlyTemperature
 		{
 			get
 			{
@@ -111,7 +111,7 @@ namespace TalbeVio.Farm.Geographic
 				_monthlyTemperature = value;
 			}
 		}
-		private Analytical.MonthDataDouble _monthlyTemperature = new Analytical.MonthDataDouble(0.0);
+		private Calendar.MonthDataDouble _monthlyTemperature = new Calendar.MonthDataDouble(0.0);
 
 		/// <summary>
 		/// Build up the seasonal variation in rainfall
@@ -150,19 +150,19 @@ namespace TalbeVio.Farm.Geographic
 		}		
 
 		// Uninitialised snowfall list
-		private Analytical.MonthDataDouble _listOfSnowFall = null;
+		private Calendar.MonthDataDouble _listOfSnowFall = null;
 
 		/// <summary>
 		/// Snow fall value
 		/// </summary>
-		public Analytical.MonthDataDouble SnowFall
+		public Calendar.MonthDataDouble SnowFall
 		{
 			// Lazy initialisation
 			get
 			{
 				if( _listOfSnowFall == null )
 				{
-					_listOfSnowFall = new Analytical.MonthDataDouble();
+					_listOfSnowFall = new Calendar.MonthDataDouble();
 				}
 				return _listOfSnowFall;
 			}
