@@ -292,8 +292,7 @@ namespace TalbeVio.Model
             double remaining = GetDCDRemaining(_soilMoistureRate, drainage);
             // For example, half-life 72, remaining 0.5 and factor 1 give 72 * 0.5 * 0.8 / 100 =
             // 0.288.
-            double result = (halfLife * remaining) * 0.8 * longTermFactor / 100.0;
-            return result;
+            return (halfLife * remaining) * 0.8 * longTermFactor / 100.0;
         }
 
         private double GetDCDN2OEffect(double longTermFactor)

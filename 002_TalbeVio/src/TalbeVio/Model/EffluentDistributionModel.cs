@@ -180,9 +180,7 @@ namespace TalbeVio.Model
         {
             // Cloned so the movement calculation can change it without touching the deposited
             // record.
-            CompositeNutrient nutrients = onStructure.EffluentDeposited.Clone();
-
-            return nutrients;
+            return onStructure.EffluentDeposited.Clone();
         }
 
 
