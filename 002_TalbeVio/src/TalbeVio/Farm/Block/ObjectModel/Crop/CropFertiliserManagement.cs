@@ -74,13 +74,11 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
         /// </summary>
         public override bool IsFertiliserApplied(int cropID, MonthEnum month)
         {
-            var result =
+            return
                 (from record in
                      RuleApplication.OfType<FertiliserCropApplicationRuleType>()
                      .Where(record => record.CropID == cropID && record.ListOfFertAppMonths.Exists(p => p.Month == month))
                  select record).Any();
-
-            return result;
         }
 
         /// <summary>

@@ -171,8 +171,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
 
         public IEnumerable<CropLandUsage> GetLatestAssessment()
         {
-            var sortedCrop = _landManagement[YearData.BASE_YEAR].OrderBy(record => record.Value.Index).Select(record => record.Value);
-            return sortedCrop;
+            return _landManagement[YearData.BASE_YEAR].OrderBy(record => record.Value.Index).Select(record => record.Value);
         }
 
         IEnumerator IEnumerable.GetEnumerator()

@@ -1014,9 +1014,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural
 			double cloverContent = EnterpriseManager.GetCloverContent(CloverLevelsEnum.Medium);
 			CompositeNutrient fertApplied = Budget.FertiliserNutrients.Clone().MultiplyEquals(0.7);
 
-			var nutrients = CalculatePastureNutrientConcentration(0, liquidEffluent, fertApplied, ref _pastureNitrogenConcentration, cloverContent, GetCurrentProfileDrainageClass(), bandNFertiliser);
-
-			return nutrients;
+			return CalculatePastureNutrientConcentration(0, liquidEffluent, fertApplied, ref _pastureNitrogenConcentration, cloverContent, GetCurrentProfileDrainageClass(), bandNFertiliser);
 		}
 
 		private BlockGreenHouseGasEmissionFactors CalculateUnderStoreyAndGetEmissionFactors()

@@ -77,10 +77,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Pastoral
       // null.
       if (block.GrassFilterStrip.HasValues())
       {
-        ParametersSectionReportType report =
-        AddSection(new RiparianModel(block.GrassFilterStrip).CreateParameterReport("Riparian strips"));
-
-        return report;
+        return AddSection(new RiparianModel(block.GrassFilterStrip).CreateParameterReport("Riparian strips"));
       }
       return null;
     }
@@ -99,8 +96,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Pastoral
       var pastoralType = (Block.Block as PastoralBlockType);
       // Clover details are listed only when something differs from the plain clover case with no
       // utilisation or N content set, so a default block shows no clover rows.
-      bool flag = block.CloverLevel != CloverLevelsEnum.Medium || pastoralType.Pasture.PastureUtilisationPercentage > 0.0 || pastoralType.Pasture.NitrogenConcentrationPercentage > 0.0;
-      if (flag)
+      if (block.CloverLevel != CloverLevelsEnum.Medium || pastoralType.Pasture.PastureUtilisationPercentage > 0.0 || pastoralType.Pasture.NitrogenConcentrationPercentage > 0.0)
       {
         CreateItem("Clover levels", block.CloverLevel);
         // Negative values are passed through ZeroOrMore before they are shown.
