@@ -1118,17 +1118,17 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural
 
 			if (_block.HortAnimals)
 			{
-				bool isPutOffs = false;
+				bool hasBorderDyke = false;
 				foreach (MonthEnum month in MonthEnumEnumerator.GetValues())
 				{
-					isPutOffs = IsBorderDykeApplied(month);
-					if (isPutOffs)
+					hasBorderDyke = IsBorderDykeApplied(month);
+					if (hasBorderDyke)
 					{
 						break; // if it is used in one month, then I am done
 					}
 				}
 
-				pastoralBlock.CalculateUrineElements(isPutOffs, pastureGrowthRate, _addedNitrogen, Budget.TotalIrrigation);
+				pastoralBlock.CalculateUrineElements(hasBorderDyke, pastureGrowthRate, _addedNitrogen, Budget.TotalIrrigation);
 			}
 			return pastoralBlock.GreenhouseGasEmissions.EmissionFactors;
 		}
