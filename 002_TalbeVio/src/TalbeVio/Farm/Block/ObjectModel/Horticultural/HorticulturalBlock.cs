@@ -740,11 +740,11 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural
 					xe = Math.Max(0.05 * (0.8 * (FwCtemp - 1) + FwCtemp), 0);
 					minusSO = xe * nPool_Min;
 
-					double nInhibitor = Math.Min(clayFactor * Math.Pow(kr[month] / _soilWater.PotentialAvailableWater, BlockModelHelper.LEACH_B), 0.7);
+					double leachPortion = Math.Min(clayFactor * Math.Pow(kr[month] / _soilWater.PotentialAvailableWater, BlockModelHelper.LEACH_B), 0.7);
 
 					//leaching
-					nInhibitor = nInhibitor * (nPool_Min + nPool_Fert + nmOrgLitter + prun + minSO + nmOrgEffluent + nRhizo - volN);
-					leach = nInhibitor;
+					leachPortion = leachPortion * (nPool_Min + nPool_Fert + nmOrgLitter + prun + minSO + nmOrgEffluent + nRhizo - volN);
+					leach = leachPortion;
 
 					//calculae deficit
 					double balance = nPool_Min + nPool_Fert + nmOrgLitter + nPool_Irri + prun + minSO + nmOrgEffluent + nRhizo - volN;
