@@ -940,7 +940,7 @@ namespace TalbeVio.Farm
         }
         private void AdjustPercentageConsumedForFodderCrop()
         {
-            var enterprisesPerventageAdjusted = from record in AnimalsOnBlock
+            var enterprisesPercentageAdjusted = from record in AnimalsOnBlock
                                                 where record.Block.TypeOfBlock == BlockTypeEnum.Pastoral &&
                                                       record.Block.FodderCropRotatesThrough
                                                 group record by record.Enterprise
@@ -951,7 +951,7 @@ namespace TalbeVio.Farm
                                                                    PercentagePastureConsumed = g.Sum(p => p.PercentageOfPastureConsumed * p.Block.Area)
                                                                };
 
-            var totalPastureConsumedPercentage = enterprisesPerventageAdjusted.Sum(p => p.PercentagePastureConsumed);
+            var totalPastureConsumedPercentage = enterprisesPercentageAdjusted.Sum(p => p.PercentagePastureConsumed);
             if (totalPastureConsumedPercentage > 0)
             {
                 foreach (var block in this.GetBlocksOnFarm(BlockTypeEnum.Fodder))
@@ -966,7 +966,7 @@ namespace TalbeVio.Farm
 
                         foreach (var livestockEnterprise in Enterprises)
                         {
-                            foreach (var fodderProportion in enterprisesPerventageAdjusted)
+                            foreach (var fodderProportion in enterprisesPercentageAdjusted)
                             {
                                 if (livestockEnterprise.Id == fodderProportion.Enterprise.Id)
                                 {
@@ -995,7 +995,7 @@ namespace TalbeVio.Farm
                     else
                     {
                         //We have a percentages and we can reuse it
-                        foreach (var componentEnterprise in enterprisesPerventageAdjusted)
+                        foreach (var componentEnterprise in enterprisesPercentageAdjusted)
                         {
                             // SingleOrDefault throws if the block holds more than one record for
                             // the same enterprise.

@@ -2746,8 +2746,8 @@ namespace TalbeVio.Farm.Block
 
           double effluentImportedNitrogen = this.Budget.EffluentImportedLiquids[NutrientEnum.N].Value + this.Budget.EffluentImportedSolid[NutrientEnum.N].Value;
           double nitrogenImported = this.Budget.FertiliserOrganicBudget.GetImportedDairy(NutrientEnum.N) + this.Budget.FertiliserOrganicBudget.GetImportedPiggery(NutrientEnum.N);
-          double nitrogenDepositded = this.Budget.EffluentLiquid[NutrientEnum.N].Value + this.Budget.EffluentSolid[NutrientEnum.N].Value;
-          if (nitrogenDepositded + effluentImportedNitrogen + nitrogenImported > nRateEffluent)
+          double nitrogenDeposited = this.Budget.EffluentLiquid[NutrientEnum.N].Value + this.Budget.EffluentSolid[NutrientEnum.N].Value;
+          if (nitrogenDeposited + effluentImportedNitrogen + nitrogenImported > nRateEffluent)
           {
               string footer = string.Empty;
               StringBuilder newComment = new StringBuilder();

@@ -203,14 +203,14 @@ namespace TalbeVio.Farm.Geographic
 		{
 			// A new GeographicMetabolicEnergy is built from MECode on each call, so the two
 			// lookups below share no state.
-			var geogracicMetabolicEnergy = GetMetabolicCode();
-			return geogracicMetabolicEnergy.GetMetabolicEnergy(month);
+			var geographicMetabolicEnergy = GetMetabolicCode();
+			return geographicMetabolicEnergy.GetMetabolicEnergy(month);
 		} // GetMetabolicEnergyByCode
 
 		public double GetNitrogenConcentration()
 		{
-			var geogracicMetabolicEnergy = GetMetabolicCode();
-			return geogracicMetabolicEnergy.GetNitrogenConcentration();
+			var geographicMetabolicEnergy = GetMetabolicCode();
+			return geographicMetabolicEnergy.GetNitrogenConcentration();
 		}
 
           

@@ -63,7 +63,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural
 
         private MonthDataDouble _waterEvaporationLoss = new MonthDataDouble();
 
-        private MonthData<Boolean> _isAnimalGrazig = new MonthData<Boolean>();
+        private MonthData<Boolean> _isAnimalGrazing = new MonthData<Boolean>();
 
         // The monthly irrigation, soil water content and drainage (mm) of this block's water balance.
         private MonthDataDouble Irrigation => _monthlyIrrigation;
@@ -87,7 +87,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural
             _budget = new BasePastureNutrientBudget(this);
             _parent = parent;
             _dryMatterYield = dryMatterYield;
-            _isAnimalGrazig = animalGrazing;
+            _isAnimalGrazing = animalGrazing;
 
             // If side banded then the fertiliser is also in the trough
             if (!_parent.BandedNfert)
@@ -339,7 +339,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural
                     residueAccumulation[month] = 0;
                     // Grazed months leave 0.489 of uptake in the slower pool versus 1 when
                     // ungrazed. The faster pool gets 0.3 either way.
-                    if (_isAnimalGrazig[month])
+                    if (_isAnimalGrazing[month])
                     {
                         minusOneYear[year][month] = uptake * 0.3;
                         minusTwoYear[year][month] = uptake * 0.489;
@@ -648,7 +648,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural
                     if (urineNitrogen > 0)
                     {
                         urineModel.GetMonthUrineNitrogenLosses(month, Climate, _soilWater, SoilWaterContent, urineNitrogen, 0, 0, lossFactorArgs, (Budget.TotalIrrigation > 0),
-                            BlockModelHelper.CalculateDenitrificationPuggingFactorTime(this, month, _isAnimalGrazig[month]), Soil.Settings.NImmobilisationPotential,
+                            BlockModelHelper.CalculateDenitrificationPuggingFactorTime(this, month, _isAnimalGrazing[month]), Soil.Settings.NImmobilisationPotential,
                             GreenhouseGasEmissions.EmissionFactors.Denitrication[month], pastureAddedNitrogen, temperatureFactor, urineUptakeFactors, Drainage,
                             _waterTranspirationLoss, Climate.MonthlyPET, ref savedVolatisation, ref savedDenitrification, ref savedLeaching,
                             ref urineVolatisation, ref urineDenitrification, ref urineLeachOut);

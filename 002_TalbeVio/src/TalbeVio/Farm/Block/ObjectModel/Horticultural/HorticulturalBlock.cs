@@ -661,8 +661,8 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural
 
 			double cropCoverAtAge = GetCropCoverAtAge();
 
-            double uppastureInCrop = FruitUnderStoreyPastoralBlock.GetPastureInCrop(Management.UnderStorey, cropCoverAtAge);
-            double pastureYield = _estimatedPastureYield * PastureGrowthRate * uppastureInCrop;
+            double pastureInCrop = FruitUnderStoreyPastoralBlock.GetPastureInCrop(Management.UnderStorey, cropCoverAtAge);
+            double pastureYield = _estimatedPastureYield * PastureGrowthRate * pastureInCrop;
             double natFix = CalculateAnnualUnderStoreyNitrogenFixation(pastureYield);
 			for (int yearCount = CropYearData.CROP_YEARS - 1; yearCount >= 0; yearCount--)
 			{
@@ -680,7 +680,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural
 					up = _annualNitrogenUptake * HorticulturalSystem.GetPropNUptake(month);
 
                     double nRhizo = 0;
-					if (uppastureInCrop > 0)
+					if (pastureInCrop > 0)
 					{
 						up += pastureYield * _pastureProportionPerMonth[month] * _pastureNitrogenConcentration[month] / 100;
                         nRhizo = natFix * BlockModelHelper.GetProportionOfNitrogenFixation(month);
@@ -827,12 +827,12 @@ namespace TalbeVio.Farm.Block.ObjectModel.Horticultural
 		protected override void CreatePastureOtherValues(BlockOtherValuesReportType report)
 		{
 			double roundedFc = _soilWater.FieldCapacity.Round();
-			double prounedWiltingPoint = _soilWater.WiltingPoint.Round();
-			double rounedAwc = (_soilWater.FieldCapacity - _soilWater.WiltingPoint).Round();
+			double roundedWiltingPoint = _soilWater.WiltingPoint.Round();
+			double roundedAwc = (_soilWater.FieldCapacity - _soilWater.WiltingPoint).Round();
 
 			report.AddValue("FieldCapacityLucerne", "Field capacity (mm to 150cm)", roundedFc.ToString("0"));
-			report.AddValue("WiltingPointLucerne", "Wilting point (mm to 150 cm)", prounedWiltingPoint.ToString("0"));
-			report.AddValue("AWCLucerne", "AWC (mm to 150 cm)", rounedAwc.ToString("0"));
+			report.AddValue("WiltingPointLucerne", "Wilting point (mm to 150 cm)", roundedWiltingPoint.ToString("0"));
+			report.AddValue("AWCLucerne", "AWC (mm to 150 cm)", roundedAwc.ToString("0"));
 		}
 
 		protected override void CreateIrrigationOtherValues(BlockOtherValuesReportType report)
