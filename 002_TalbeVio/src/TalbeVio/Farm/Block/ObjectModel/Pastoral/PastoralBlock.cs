@@ -1375,23 +1375,23 @@ namespace TalbeVio.Farm.Block.ObjectModel.Pastoral
         /// </summary>
         private void AddCommentsReport()
         {
-            double influenceDraiange = 0;
+            double influenceDrainage = 0;
             if (this.Topography == SlopeEnum.Flat || this.Topography == SlopeEnum.Flat)
             {
-                influenceDraiange = 0;
+                influenceDrainage = 0;
             }
             else
             {
                 if (Budget.TotalDrainage == 0)
                 {
-                    influenceDraiange = 0;
+                    influenceDrainage = 0;
                 }
                 else
                 {
                     BlockNutrientBudgetReportType report = this.Block.ListOfReports.OfType<BlockNutrientBudgetReportType>().Single();
                     // N lost per unit of drainage, scaled by 100. For example, 30 kg N over 300 mm
                     // gives 10. It is passed on below as the drainage concentration.
-                    influenceDraiange = (report.Report.NutrientsRemoved.Water.Leaching.ListOfNutrients.Get(NutrientEnum.N).Value + report.Report.NutrientsRemoved.Water.Urine.ListOfNutrients.Get(NutrientEnum.N).Value) / Budget.TotalDrainage * 100;
+                    influenceDrainage = (report.Report.NutrientsRemoved.Water.Leaching.ListOfNutrients.Get(NutrientEnum.N).Value + report.Report.NutrientsRemoved.Water.Urine.ListOfNutrients.Get(NutrientEnum.N).Value) / Budget.TotalDrainage * 100;
                 }
             }
 
@@ -1405,7 +1405,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Pastoral
             CreateAndAddGrassFilterComments(comments);
             // 7.5 is the soil sampling depth in cm used to convert the soil change.
             CreateAndAddChangeInSoilComments(comments, Budget.InOrganicChanged, 7.5);
-            CreateAndAddNitrogenPastureComments(comments, influenceDraiange);
+            CreateAndAddNitrogenPastureComments(comments, influenceDrainage);
             CreateAndAddPhosphorusComments();
             CreateAndAddPotassiumSupplementComments(comments);
             CreateAndAddSoilComments(comments);
