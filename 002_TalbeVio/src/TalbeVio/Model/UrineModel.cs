@@ -766,23 +766,23 @@ namespace TalbeVio.Model
 
             passUptake = pastUptake;
 
-            double runnum = n03Pool.Sum();
+            double nitratePoolTotal = n03Pool.Sum();
 
-            if (passUptake > runnum)
+            if (passUptake > nitratePoolTotal)
             {
-                passUptake = runnum;
+                passUptake = nitratePoolTotal;
             }
             // The returned value through nH4Uptake is the part of demand the nitrate pools could
             // not meet.
             nH4Uptake = pastUptake - passUptake;
 
-            if (runnum > 0)
+            if (nitratePoolTotal > 0)
             {
                 foreach(MonthEnum monthEnum in n03Uptake.GetRange())
                 {
                     // Uptake is shared across the pools in proportion to their sizes so that no
                     // pool goes negative from uptake alone.
-                    n03Uptake.Set(monthEnum, passUptake * n03Pool.Get(monthEnum) / runnum);
+                    n03Uptake.Set(monthEnum, passUptake * n03Pool.Get(monthEnum) / nitratePoolTotal);
                 }
             }
             else
@@ -807,8 +807,8 @@ namespace TalbeVio.Model
             double testn = addedNitrogen * (1 - 0.05 * factorTemperature);
             double fxno3ln = testn * runningn;
 
-            double runum = n03Pool.Sum();
-            if (runum == 0)
+            double nitratePoolTotal = n03Pool.Sum();
+            if (nitratePoolTotal == 0)
             {
                 n03Pool.Add(MonthEnum.January, fxno3ln);
             }

@@ -235,7 +235,7 @@ namespace TalbeVio.Model
 
 	        // Convert.ToInt32 rounds a double to the nearest integer, with halves going to the
 	        // even neighbour. For example, 2.5 becomes 2 and 3.5 becomes 4.
-	        int inDrianageClass		= Convert.ToInt32(drainageClass);
+	        int roundedDrainageClass		= Convert.ToInt32(drainageClass);
             double percentNitrogenIn = 0;
 	        double percentNitrogenOut = 0;
 
@@ -254,17 +254,17 @@ namespace TalbeVio.Model
             DrainageClassEnum drainageClassEnum = DrainageClassEnum.Usedefault;
 	        // Clamps the rounded class to the range 1 to 5 before it is mapped to
 	        // DrainageClassEnum.
-	        if (inDrianageClass < 1)
+	        if (roundedDrainageClass < 1)
 	        {
                 drainageClassEnum = DrainageClassEnum.Well;
 	        }
-	        else if (inDrianageClass > 5)
+	        else if (roundedDrainageClass > 5)
 	        {
                 drainageClassEnum = DrainageClassEnum.VeryPoor;
 	        }
 	        else
 	        {
-                drainageClassEnum = Utils.GetEnum<DrainageClassEnum>(inDrianageClass);
+                drainageClassEnum = Utils.GetEnum<DrainageClassEnum>(roundedDrainageClass);
 	        } // endif	
 	
 	        //set some default values if the user hasn't supplied anything.
