@@ -367,11 +367,10 @@ namespace TalbeVio.Farm
 			// attached to an enterprise.
 			Func<NutrientEnum, double> getLandFill = nutrient => winteringPads.Sum(p => p.Structure.Effluent.SprayedOnBlocks[nutrient].Value);
 
-			double landspreadArea = 0.0;
-			double totalAreaPaddock = 0.0;
+			double effluentNitrogen = 0.0;
+			double effluentPotassium = 0.0;
 			// Gives kg of a nutrient from all effluent forms on a block: the per hectare rates
-			// multiplied by block area. The two running totals below hold N and K amounts, not
-			// areas.
+			// multiplied by block area.
 			Func<BaseBlock, NutrientEnum, double> applyFertiliser = (block, nutrient) => 
 			{
 				BlockNutrientBudgetReportType report = block.Block.ListOfReports.OfType<BlockNutrientBudgetReportType>().Single();
@@ -381,8 +380,8 @@ namespace TalbeVio.Farm
 
 			foreach (var block in farmManager.Blocks.Where(p => p.TypeOfBlock == BlockTypeEnum.Pastoral))
 			{
-				landspreadArea += applyFertiliser(block, NutrientEnum.N);
-				totalAreaPaddock += applyFertiliser(block, NutrientEnum.K);
+				effluentNitrogen += applyFertiliser(block, NutrientEnum.N);
+				effluentPotassium += applyFertiliser(block, NutrientEnum.K);
 			}
 
 			var scenarioEffluentReport = new ScenarioEffluentReportType();
@@ -390,28 +389,28 @@ namespace TalbeVio.Farm
             // When no pastoral block received any effluent N or K, the amounts come from
             // enterprise effluent instead. N is reduced by the shed and spray loss factors. For
             // example, 1000 kg with factors totalling 0.2 and 0.1 leaves 700 kg.
-            if (landspreadArea + totalAreaPaddock == 0)
+            if (effluentNitrogen + effluentPotassium == 0)
             {
                 foreach (LivestockEnterprise enterprise in farmManager.Enterprises)
                 {
-                    landspreadArea += enterprise.NutrientToEffluent[NutrientEnum.N].Value + enterprise.Effluent.FromFeedPad.Liquids[NutrientEnum.N].Value + enterprise.Effluent.FromStandOff.Liquids[NutrientEnum.N].Value + enterprise.Effluent.FromWinteringPad.Liquids[NutrientEnum.N].Value;
+                    effluentNitrogen += enterprise.NutrientToEffluent[NutrientEnum.N].Value + enterprise.Effluent.FromFeedPad.Liquids[NutrientEnum.N].Value + enterprise.Effluent.FromStandOff.Liquids[NutrientEnum.N].Value + enterprise.Effluent.FromWinteringPad.Liquids[NutrientEnum.N].Value;
                     
-                    totalAreaPaddock += enterprise.NutrientToEffluent[NutrientEnum.K].Value + enterprise.Effluent.FromFeedPad.Liquids[NutrientEnum.K].Value + enterprise.Effluent.FromStandOff.Liquids[NutrientEnum.K].Value + enterprise.Effluent.FromWinteringPad.Liquids[NutrientEnum.K].Value;
+                    effluentPotassium += enterprise.NutrientToEffluent[NutrientEnum.K].Value + enterprise.Effluent.FromFeedPad.Liquids[NutrientEnum.K].Value + enterprise.Effluent.FromStandOff.Liquids[NutrientEnum.K].Value + enterprise.Effluent.FromWinteringPad.Liquids[NutrientEnum.K].Value;
                 }
 
                 double atmLoss = EffluentDistributionModel.NitrogenAtmosphericLossFactors.GetValue(Farm.Effluent.NitrogenLossAtmosphericStructureEnum.Lshed, Farm.Effluent.NitrogenLossAtmosphericTypesEnum.Atvolat) + EffluentDistributionModel.NitrogenAtmosphericLossFactors.GetValue(Farm.Effluent.NitrogenLossAtmosphericStructureEnum.Lshed, Farm.Effluent.NitrogenLossAtmosphericTypesEnum.Atdenit) + EffluentDistributionModel.NitrogenAtmosphericLossFactors.GetValue(Farm.Effluent.NitrogenLossAtmosphericStructureEnum.Lshed, Farm.Effluent.NitrogenLossAtmosphericTypesEnum.AtN2O);
 
                 double leachLoss = EffluentDistributionModel.NitrogenAtmosphericLossFactors.GetValue(Farm.Effluent.NitrogenLossAtmosphericStructureEnum.Lspray, Farm.Effluent.NitrogenLossAtmosphericTypesEnum.Atvolat) + EffluentDistributionModel.NitrogenAtmosphericLossFactors.GetValue(Farm.Effluent.NitrogenLossAtmosphericStructureEnum.Lspray, Farm.Effluent.NitrogenLossAtmosphericTypesEnum.Atdenit) + EffluentDistributionModel.NitrogenAtmosphericLossFactors.GetValue(Farm.Effluent.NitrogenLossAtmosphericStructureEnum.Lspray, Farm.Effluent.NitrogenLossAtmosphericTypesEnum.AtN2O);
 
-                landspreadArea = landspreadArea - (landspreadArea * atmLoss) - (landspreadArea * leachLoss);
+                effluentNitrogen = effluentNitrogen - (effluentNitrogen * atmLoss) - (effluentNitrogen * leachLoss);
 
                 // The composite is filled only on this path.
-                effluent[NutrientEnum.N].Value = landspreadArea;
-                effluent[NutrientEnum.K].Value = totalAreaPaddock;
+                effluent[NutrientEnum.N].Value = effluentNitrogen;
+                effluent[NutrientEnum.K].Value = effluentPotassium;
             }
 
 			// The rest runs only when some effluent N exists from either source.
-			if (landspreadArea > 0)
+			if (effluentNitrogen > 0)
 			{
 				double maintenanceKApplied = 0.0;
 			    BlockNutrientBudgetReportType nutrientBudget = null;
@@ -461,27 +460,27 @@ namespace TalbeVio.Farm
 
 				// A ratio of effluent N to the target rate. For example, 3000 kg against a target
 				// of 150 gives 20.
-				scenarioEffluentReport.Achievement150kgN = landspreadArea / targetEffluentNitrogen;
+				scenarioEffluentReport.Achievement150kgN = effluentNitrogen / targetEffluentNitrogen;
 
                 // Below 0.9 the maintenance K is treated as absent and the achievement is reported
                 // as zero. This avoids dividing by a tiny value.
                 if (maintenanceKApplied > 0.9)
                 {
-				    scenarioEffluentReport.AchievementMaintenanceK = totalAreaPaddock / maintenanceKApplied;
+				    scenarioEffluentReport.AchievementMaintenanceK = effluentPotassium / maintenanceKApplied;
                 }
                 else
                 {
                     scenarioEffluentReport.AchievementMaintenanceK = 0.0;
                 }
-				scenarioEffluentReport.Achievement100kgK = totalAreaPaddock / 100;
+				scenarioEffluentReport.Achievement100kgK = effluentPotassium / 100;
 
 				// From here on, this variable holds the farm's total effluent N from enterprises
 				// plus wintering pad spreading. Block figures no longer apply.
-				landspreadArea = farmManager.Enterprises.Sum(enterprise => enterprise.NutrientToEffluent[NutrientEnum.N].Value + enterprise.Effluent.FromFeedPad.Liquids[NutrientEnum.N].Value + enterprise.Effluent.FromStandOff.Liquids[NutrientEnum.N].Value + enterprise.Effluent.FromWinteringPad.Liquids[NutrientEnum.N].Value);
+				effluentNitrogen = farmManager.Enterprises.Sum(enterprise => enterprise.NutrientToEffluent[NutrientEnum.N].Value + enterprise.Effluent.FromFeedPad.Liquids[NutrientEnum.N].Value + enterprise.Effluent.FromStandOff.Liquids[NutrientEnum.N].Value + enterprise.Effluent.FromWinteringPad.Liquids[NutrientEnum.N].Value);
 				double sheepDairyNitrogen = getLandFill(NutrientEnum.N);
-				landspreadArea = landspreadArea + sheepDairyNitrogen;
+				effluentNitrogen = effluentNitrogen + sheepDairyNitrogen;
 
-				if (landspreadArea > 0)
+				if (effluentNitrogen > 0)
 				{
 					if (farmManager.EffluentSystem.AreaOfPaddockEffluent > 0)
 					{
@@ -504,9 +503,9 @@ namespace TalbeVio.Farm
 
 					// Each source's share of total effluent N, as a percentage. For example, 600
 					// dairy shed N out of 800 is 75%.
-					scenarioEffluentReport.AverageEffluentDairy = effluentDairy / landspreadArea * 100;
-					scenarioEffluentReport.AverageEffluentWinteringPad = effluentWintering / landspreadArea * 100;
-					scenarioEffluentReport.AverageEffluentFeedpad = effluentFeedpad / landspreadArea * 100;
+					scenarioEffluentReport.AverageEffluentDairy = effluentDairy / effluentNitrogen * 100;
+					scenarioEffluentReport.AverageEffluentWinteringPad = effluentWintering / effluentNitrogen * 100;
+					scenarioEffluentReport.AverageEffluentFeedpad = effluentFeedpad / effluentNitrogen * 100;
 				}
 
 				if (farmManager.EffluentSystem.AreaOfLiquidEffluent > 0)
