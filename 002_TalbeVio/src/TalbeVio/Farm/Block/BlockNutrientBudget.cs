@@ -434,7 +434,7 @@ namespace TalbeVio.Farm.Block
 
             //We have to deal with a corner case here. If all the volatised nitrogen goes in to the soilWater_MemberLoad, 
             // it is considered part of the leaching budget, not the volatisation budget.  This causes the volatisation results to be wrong
-            outputs += nutrient == NutrientEnum.N ? this.FertiliserOrganicBudget.Volatisation : 0;
+            outputs += this.FertiliserOrganicBudget.VolatisationOf(nutrient);
 
             foreach (CompositeNutrient co in GetOutputs())
             {

@@ -40,6 +40,14 @@ namespace TalbeVio.Farm.Block.Fertiliser
     public double Dentrification { get; private set; }
     public double NitrateOxide { get; private set; }
 
+    /// <summary>
+    /// Volatilisation is a nitrogen loss, so every other nutrient has none.
+    /// </summary>
+    public double VolatisationOf(NutrientEnum nutrient)
+    {
+      return nutrient == NutrientEnum.N ? Volatisation : 0;
+    }
+
     public FertiliserEffluentBudget()
     {
       _dairy = new Dictionary<EffluentFormEnum, CompositeNutrient>{

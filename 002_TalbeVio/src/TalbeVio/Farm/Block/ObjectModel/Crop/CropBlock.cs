@@ -778,7 +778,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Crop
                 // Organic fertiliser volatilisation and denitrification are single per-hectare
                 // figures, volatilisation for N only and denitrification the same for every
                 // nutrient key. They overwrite rather than scale the volatilisation term.
-                Budget.VolatisationOther[n].Value = n == NutrientEnum.N ? Budget.FertiliserOrganicBudget.Volatisation * this.Area : 0;
+                Budget.VolatisationOther[n].Value = Budget.FertiliserOrganicBudget.VolatisationOf(n) * this.Area;
                 Budget.Denitrification[n].Value = (Budget.Denitrification[n].Value + Budget.FertiliserOrganicBudget.Dentrification) * this.Area;
                 Budget.LeachOut[n].Value *= this.Area;
                 Budget.StoverChange[n].Value *= this.Area;

@@ -612,7 +612,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.CutAndCarry
 
             var output = this.Budget.SupplementRemoved[nutrient].Value + this.Budget.AmmoniaVolatilisation[nutrient].Value
                        + this.Budget.Denitrification[nutrient].Value + this.Budget.FertiliserOrganicBudget.Dentrification
-                       + (nutrient == NutrientEnum.N ? this.Budget.FertiliserOrganicBudget.Volatisation : 0) + this.Budget.LeachOut[nutrient].Value
+                       + this.Budget.FertiliserOrganicBudget.VolatisationOf(nutrient) + this.Budget.LeachOut[nutrient].Value
                        + this.Budget.WaterRunOff[nutrient].Value + this.Budget.Drainage[nutrient].Value + this.Budget.Immobilisation[nutrient].Value
                        + this.Budget.IrrigationOutWashed[nutrient].Value + this.Budget.Adsorption[nutrient].Value + this.Budget.LimeDissolution[nutrient].Value
                        + this.Budget.InOrganicChanged[nutrient].Value;

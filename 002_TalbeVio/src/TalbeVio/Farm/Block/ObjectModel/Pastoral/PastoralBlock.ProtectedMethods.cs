@@ -638,7 +638,7 @@ namespace TalbeVio.Farm.Block.ObjectModel.Pastoral
 
             // Organic fertiliser denitrification is added for every nutrient, its volatilisation
             // (a nitrogen amount) only for N.
-            double outs = Budget.ProductOut[nutrient].Value + Budget.SupplementRemoved[nutrient].Value + Budget.AmmoniaVolatilisation[nutrient].Value + Budget.Denitrification[nutrient].Value + Budget.FertiliserOrganicBudget.Dentrification + (nutrient == NutrientEnum.N ? Budget.FertiliserOrganicBudget.Volatisation : 0) +
+            double outs = Budget.ProductOut[nutrient].Value + Budget.SupplementRemoved[nutrient].Value + Budget.AmmoniaVolatilisation[nutrient].Value + Budget.Denitrification[nutrient].Value + Budget.FertiliserOrganicBudget.Dentrification + Budget.FertiliserOrganicBudget.VolatisationOf(nutrient) +
                           Budget.LeachOut[nutrient].Value + Budget.WaterRunOff[nutrient].Value + Budget.Drainage[nutrient].Value + Budget.Immobilisation[nutrient].Value + Budget.IrrigationOutWashed[nutrient].Value + Budget.InOrganicChanged[nutrient].Value + Budget.Adsorption[nutrient].Value + Budget.LimeDissolution[nutrient].Value + GetNetPastureNutrientTransfer(nutrient) +
                           ExcretaTransferToStream[nutrient].Value + _transferToCamp[nutrient].Value;
 
