@@ -135,7 +135,7 @@ namespace TalbeVio.GreenhouseGasAndEnergy
       var clone = new GhGSourceDataCO2EnergyData();
       foreach (var item in this)
       {
-        clone[item.Key] = new CO2EnergyData { CO2 = item.Value.CO2, Energy = item.Value.Energy };
+        clone[item.Key] = new CO2EnergyData(item.Value.CO2, item.Value.Energy);
       }
       return clone;
     }
