@@ -19,6 +19,7 @@ namespace TalbeVio.Tests
         class Result
         {
             public ComputationalResult Messages;
+            public OverseerAnalysisTypeScenario Scenario;
             public BlockType Block;
             public BlockNitrogenReportType Nitrogen => Block.ListOfReports.OfType<BlockNitrogenReportType>().Single();
             public double NitrogenLost => Nitrogen.LostToWater;
@@ -54,7 +55,8 @@ namespace TalbeVio.Tests
             consultant.PreCalculate();
             if (result.Messages.Count == 0)
                 consultant.Calculate();
-            return new Result { Messages = result, Block = request.Analysis.ListOfScenarios.Single().Resources.ListOfBlocks.Last() };
+            var scenario = request.Analysis.ListOfScenarios.Single();
+            return new Result { Messages = result, Scenario = scenario, Block = scenario.Resources.ListOfBlocks.Last() };
         }
 
         static Result CalculateWithoutMessages(string xml)
@@ -119,30 +121,17 @@ namespace TalbeVio.Tests
         const string Wetland = "</ListOfNutrientProducts><ListOfNaturalWetlands><Wetland ID=\"80\" EffectiveArea=\"1\" Condition=\"Good\" CatchmentArea=\"50\" "
             + "CatchmentConvergence=\"LessThan10Pc\"><ListOfBlocks><Item BlockID=\"10\" Value=\"100\" /></ListOfBlocks></Wetland></ListOfNaturalWetlands>";
 
-        static System.Collections.Generic.List<ScenarioReportType> ScenarioReports(string xml)
-        {
-            TalbeVioRequest request = null;
-            OverseerSchemaIO.DeSerialise(xml, ref request);
-            var result = new ComputationalResult();
-            var consultant = new OverseerConsultant(request.Analysis, result);
-            consultant.PreCalculate();
-            if (result.Messages.Count == 0)
-                consultant.Calculate();
-            Assert.True(result.Success && result.Messages.Count == 0, result.ToString());
-            return request.Analysis.ListOfScenarios.Single().ListOfScenarioReports;
-        }
-
         [Fact]
         public void WetlandWithoutAquitardDepthRemovesNitrogen()
         {
-            var nitrogen = ScenarioReports(Farm().Replace("</ListOfNutrientProducts>", Wetland)).OfType<ScenarioNitrogenReportType>().Single();
+            var nitrogen = CalculateWithoutMessages(Farm().Replace("</ListOfNutrientProducts>", Wetland)).Scenario.ListOfScenarioReports.OfType<ScenarioNitrogenReportType>().Single();
             Assert.True(nitrogen.Wetlands > 0, nitrogen.Wetlands.ToString());
         }
 
         [Fact]
         public void GreenhouseGasTotalCountsNitrousOxideAsCO2Equivalent()
         {
-            var reports = ScenarioReports(Farm());
+            var reports = CalculateWithoutMessages(Farm()).Scenario.ListOfScenarioReports;
             var ghg = reports.OfType<ScenarioGreenhouseGasReportType>().Single();
             double nitrousOxide = ghg.N20EmissionsExcreta + ghg.N20EmissionsEffluent + ghg.N20EmissionsFert + ghg.N20EmissionsInDirect;
             Assert.Equal(ghg.MethaneTotal + nitrousOxide + ghg.Emissions.Total, ghg.Total, 6);
