@@ -80,7 +80,7 @@ namespace TalbeVio.Schema
                             , string.Format("Farm animals are specified as grazing a crop month however the AnimalType is also set to {0}.  Please specify one or the other.", AnimalType));
                 }
             } else if (AnimalSource == AnimalSourceEnum.Standalonegeneralisedanimaltype) {
-                if (AnimalTypeSpecified && AnimalType == AnimalTypesEnum.Undefined) {
+                if (!AnimalTypeSpecified || AnimalType == AnimalTypesEnum.Undefined) {
                     SchemaValidationHelper.AddError(errorHandler, errorKeys, "AnimalGrazingType.GeneralizedAnimal", "A type of animal is required for Animals grazing pasture on a Crop Block");
                     return;
                 } else if (ListOfCropGrazedByEnterprises.Any()) {

@@ -99,5 +99,14 @@ namespace TalbeVio.Tests
             Assert.Equal(SoilOrderEnum.Allophanic, soilTest.SoilOrder);
             Assert.True(soilTest.IsDairy);
         }
+
+        [Fact]
+        public void StandaloneGrazingWithNoAnimalTypeIsReported()
+        {
+            var grazing = new AnimalGrazingType { AnimalSource = AnimalSourceEnum.Standalonegeneralisedanimaltype };
+            var errors = new Errors();
+            grazing.ValidateGrazing(null, errors, null);
+            Assert.Contains("AnimalGrazingType.GeneralizedAnimal", errors.Keys);
+        }
     }
 }
