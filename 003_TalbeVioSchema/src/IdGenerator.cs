@@ -33,8 +33,8 @@ namespace TalbeVio.Schema
                 }else{
                     _value = Min;
                 }                
+                return _value;
             }
-            return _value;
         }
 
         /// <summary>
