@@ -164,5 +164,16 @@ namespace TalbeVio.Tests
             Assert.Equal(0, volatilised.Get(NutrientEnum.P).Value);
             Assert.Equal(0, volatilised.Get(NutrientEnum.K).Value);
         }
+
+        [Fact]
+        public void GrassFilterStripRemovesPhosphorusWhenNoRunoffIsCarriedByChannels()
+        {
+            Func<string, double> riparian = channels => CalculateWithoutMessages(Farm().Replace("Topography=\"Flat\"", "Topography=\"Rolling\"")
+                    .Replace("</Soil>", "</Soil><GrassFilterStrip Area_ha=\"50\" StripLength=\"500\" PathLength=\"10\" SurfaceDrainagePercentage=\"80\" "
+                        + "PondWaterUpslopePercentage=\"50\" StripAge=\"5\" EntryCondition=\"Bottom of hill\" RunoffChannels=\"" + channels + "\" />"))
+                .Scenario.ListOfScenarioReports.OfType<ScenarioPhosphorusReportType>().Single().Riparian;
+            double none = riparian("None"), all = riparian("All");
+            Assert.True(none > all, none + " <= " + all);
+        }
     }
 }

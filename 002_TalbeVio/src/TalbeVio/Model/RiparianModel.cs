@@ -27,7 +27,7 @@ namespace TalbeVio.Model
         /// Share of runoff that stays in channels; CalculateF2 uses 1 minus this as the part
         /// reaching the strip. The Unspecified key is absent, so callers must check for it first.
         /// </summary>
-        static readonly Dictionary<RiparianRunoffEnum, double> _channelRunOff = new Dictionary<RiparianRunoffEnum, double>() { {RiparianRunoffEnum.All, 0},  { RiparianRunoffEnum.Most, 0.25}, { RiparianRunoffEnum.Half, 0.5}, { RiparianRunoffEnum.Abit, 0.75}, { RiparianRunoffEnum.None, 1} };
+        static readonly Dictionary<RiparianRunoffEnum, double> _channelRunOff = new Dictionary<RiparianRunoffEnum, double>() { {RiparianRunoffEnum.All, 1},  { RiparianRunoffEnum.Most, 0.75}, { RiparianRunoffEnum.Half, 0.5}, { RiparianRunoffEnum.Abit, 0.25}, { RiparianRunoffEnum.None, 0} };
         static readonly Dictionary<RiparianConditionEnum, double>  _condition    = new Dictionary<RiparianConditionEnum, double>() { {RiparianConditionEnum.Rankfragileorclumpygrass,  0.1},  { RiparianConditionEnum.Densehealthygrass, 0.5},             { RiparianConditionEnum.Grassthentreesshrubsflax, 0.7},                      { RiparianConditionEnum.Treesshrubsflax, 0.4} };
         /// <summary>
         /// Manning roughness used for flow depth; an Unspecified condition falls back to Tussock
