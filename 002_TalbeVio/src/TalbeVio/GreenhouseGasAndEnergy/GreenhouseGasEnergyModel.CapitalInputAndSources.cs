@@ -573,8 +573,8 @@ namespace TalbeVio.GreenhouseGasAndEnergy
         }
 
         /// <summary>
-        /// All block plastic shares and the shared supplement field are cleared first. Each block
-        /// is then given whatever the shared supplement shares hold at that point in the loop.
+        /// All block plastic shares and the shared supplement field are cleared first. Each pasture
+        /// or supplement block is then given its own supplement shares; other blocks keep zero.
         /// </summary>
         private void SetGhGSourcesPlastic()
         {
@@ -588,10 +588,10 @@ namespace TalbeVio.GreenhouseGasAndEnergy
                 if (block.TypeOfBlock == BlockTypeEnum.CutAndCarry || block.TypeOfBlock == BlockTypeEnum.Pastoral)
                 {
                     SetBlockGhGSourceSupplements(block);
-                }
-                foreach (GhGSourceEnum source in Enum.GetValues(typeof(GhGSourceEnum)))
-                {
-                    block.GreenhouseGasEmissions.GhGSourcePlastic[source] = _supplementGhGSource[source];
+                    foreach (GhGSourceEnum source in Enum.GetValues(typeof(GhGSourceEnum)))
+                    {
+                        block.GreenhouseGasEmissions.GhGSourcePlastic[source] = _supplementGhGSource[source];
+                    }
                 }
 
             }
