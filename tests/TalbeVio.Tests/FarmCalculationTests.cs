@@ -175,5 +175,21 @@ namespace TalbeVio.Tests
             double none = riparian("None"), all = riparian("All");
             Assert.True(none > all, none + " <= " + all);
         }
+
+        [Fact]
+        public void ImportedPigEffluentMethaneIsCountedOnceWhateverTheEnterprises()
+        {
+            // Separated solids from 2000 baconers' effluent; Farm.xml's herd makes its replacements a second enterprise.
+            const string pigs = "<ListOfOtherManagementRules><ManagementRule xmlns:e=\"farm-engine.example\" xsi:type=\"e:EffluentFromPiggeryRuleType\" ID=\"61\" "
+                + "PigTreatmentMethod=\"Ponds (&lt; 2 weeks)\" Baconers=\"2000\" PigSeparation=\"true\" /></ListOfOtherManagementRules></Management>";
+            string beef = Farm().Replace("</ListOfEnterprises>", "<LivestockEnterprise xsi:type=\"o:BeefEnterpriseType\" ID=\"21\" Name=\"Beef\" Species=\"Beef\" "
+                    + "SpecificationMethod=\"RSU\" NumberOfRSU=\"300\" MalePercentage=\"50\" /></ListOfEnterprises>")
+                .Replace("PercenBlockPastureProd=\"100\"", "PercenBlockPastureProd=\"80\"")
+                .Replace("</ListOfAnimalTypes>", "<AnimalOnBlock xsi:type=\"o:BeefOnBlockType\" PercenBlockPastureProd=\"20\" EnterpriseID=\"21\" /></ListOfAnimalTypes>");
+            Func<string, double> methane = xml => CalculateWithoutMessages(xml).Scenario.ListOfScenarioReports.OfType<ScenarioGreenhouseGasReportType>().Single().EffluentMethane;
+            double pigMethane = methane(Farm().Replace("</Management>", pigs)) - methane(Farm());
+            Assert.True(pigMethane > 0);
+            Assert.Equal(pigMethane, methane(beef.Replace("</Management>", pigs)) - methane(beef), 6);
+        }
     }
 }

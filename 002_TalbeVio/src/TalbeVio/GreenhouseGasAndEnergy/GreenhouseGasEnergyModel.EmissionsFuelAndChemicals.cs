@@ -40,7 +40,7 @@ namespace TalbeVio.GreenhouseGasAndEnergy
                 ent.GreenhouseGasEmissions.MethaneEffluent +=
                    MethaneEffluentImported(
                         effluentPig.LiquidsImported[NutrientEnum.N].Value,
-                        effluentPig.SolidsImported[NutrientEnum.N].Value + effluentPig.SolidsSeperation[NutrientEnum.N].Value);
+                        effluentPig.SolidsImported[NutrientEnum.N].Value + effluentPig.SolidsSeperation[NutrientEnum.N].Value) * ent.GreenhouseGasEmissions.Emissions;
             }
         }
 
