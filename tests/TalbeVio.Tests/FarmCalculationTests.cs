@@ -191,5 +191,21 @@ namespace TalbeVio.Tests
             Assert.True(pigMethane > 0);
             Assert.Equal(pigMethane, methane(beef.Replace("</Management>", pigs)) - methane(beef), 6);
         }
+
+        [Fact]
+        public void DairyGoatMilkingCapitalIsEnergyWithATenthAsCO2()
+        {
+            // Farm.xml's herd replaced by 1500 Saanen does; default capital carries 0.107 kg CO2 per unit of energy, milking plant 0.1.
+            string months = string.Concat(new[] { "July", "August", "September", "October", "November", "December", "January", "February", "March", "April", "May", "June" }
+                .Select(m => "<MonthNumbers Month=\"" + m + "\" Number=\"1500\" />"));
+            string goats = "<LivestockEnterprise xmlns:g=\"farmmodel.example\" xsi:type=\"g:DairyGoatEnterpriseType\" ID=\"20\" Name=\"Goats\" Species=\"DairyGoat\" "
+                + "SpecificationMethod=\"MonthlyStockRec\" AnnualMilkSolidsYield_kgyr=\"90000\" ReplacementRate=\"20\"><ListOfMonthlyStockRecs><DairyGoatMonthlyStockClass ID=\"25\" "
+                + "Breed=\"Saanen\" Sex=\"Female\" ReproStatus=\"Pregnant\" Mature=\"true\" MixedAge=\"true\" Breeding=\"true\"><ListOfMonthNumbers>" + months
+                + "</ListOfMonthNumbers></DairyGoatMonthlyStockClass></ListOfMonthlyStockRecs></LivestockEnterprise>";
+            var reports = CalculateWithoutMessages(System.Text.RegularExpressions.Regex.Replace(Farm(), "<LivestockEnterprise[\\s\\S]*</LivestockEnterprise>", goats)
+                .Replace("o:DairyOnBlockType", "o:DairyGoatOnBlockType")).Scenario.ListOfScenarioReports;
+            double co2 = reports.OfType<ScenarioGreenhouseGasReportType>().Single().Emissions.Capital;
+            Assert.InRange(co2 / reports.OfType<ScenarioEnergyReportType>().Single().Emissions.Capital, 0.1, 0.107);
+        }
     }
 }

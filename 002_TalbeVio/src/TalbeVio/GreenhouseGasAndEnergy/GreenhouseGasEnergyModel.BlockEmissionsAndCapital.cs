@@ -371,10 +371,10 @@ namespace TalbeVio.GreenhouseGasAndEnergy
             {
                 goatmilk = CapitalGoatMilkingEnergy();
 
-                _capitalCO2[GhGSourceEnum.DairyGoats] += goatmilk;
-                // Goat milking energy is taken as one tenth of the CO2 figure returned by
-                // CapitalGoatMilkingEnergy.
-                _capitalEnergy[GhGSourceEnum.DairyGoats] += (goatmilk*0.1);
+                _capitalCO2[GhGSourceEnum.DairyGoats] += (goatmilk*0.1);
+                // Goat milking CO2 is taken as one tenth of the energy figure returned by
+                // CapitalGoatMilkingEnergy, as for the dairy milking plant.
+                _capitalEnergy[GhGSourceEnum.DairyGoats] += goatmilk;
             }
         }
         #region  Capital Calculations
