@@ -33,9 +33,11 @@ namespace XpsDocumentGenerator.Templates
             MemoryStream stream = new MemoryStream();
             helper.GetPieChart(stream, GetEmissions()); 
 
-            // The chart written by the helper is loaded, then written again as PNG into the same
-            // stream.
+            // The helper leaves the stream at its end, so it is rewound before the chart is loaded;
+            // the chart is then written again as PNG into a stream of its own.
+            stream.Position = 0;
             Bitmap image = new Bitmap(stream);
+            stream = new MemoryStream();
             image.Save(stream, ImageFormat.Png);
             // Rewinding lets BitmapImage decode from the first byte of the stream.
             stream.Position = 0;
