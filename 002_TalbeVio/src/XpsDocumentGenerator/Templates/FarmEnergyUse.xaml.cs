@@ -18,10 +18,12 @@ namespace XpsDocumentGenerator.Templates
             var results = GetEnergy(scenarioEnergyReportType.Emissions);
             var pieChartHelper = new PieChartHelper();
             var pieMemoryStream = new MemoryStream();
-            // The chart helper writes into the stream, which is then read back as a bitmap and
-            // saved again as JPEG into the same stream.
+            // The chart helper writes into the stream and leaves it at its end, so it is rewound
+            // before it is read back as a bitmap, which is saved again as JPEG into a stream of its own.
             pieChartHelper.GetPieChart(pieMemoryStream, results);
+            pieMemoryStream.Position = 0;
             var bmp = new System.Drawing.Bitmap(pieMemoryStream);
+            pieMemoryStream = new MemoryStream();
             bmp.Save(pieMemoryStream, System.Drawing.Imaging.ImageFormat.Jpeg);
             // Rewinding is required so the BitmapImage reads the stream from its start when
             // EndInit decodes it.
