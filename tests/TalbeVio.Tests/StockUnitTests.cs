@@ -110,5 +110,27 @@ namespace TalbeVio.Tests
             // With half the flock away, as much energy is eaten off the farm as on it.
             Assert.Equal(sheep.MEIntake.Requirements[MonthEnum.July], sheep.MERequirementsWinterOff[MonthEnum.July], 3);
         }
+
+        [Fact]
+        public void HeiferMobOfAStockReconciliationTakesNoShareOfTheMilk()
+        {
+            // The herd given as a monthly stock reconciliation: 280 milking cows all year.
+            Func<string, int, string> mob = (attributes, number) => "<DairyMonthlyStockClass " + attributes + " Breed=\"F x J cross\"><ListOfMonthNumbers>"
+                + string.Concat(MonthEnumEnumerator.GetValues().Cast<MonthEnum>().Select(m => "<MonthNumbers Month=\"" + m + "\" Number=\"" + number + "\" />")) + "</ListOfMonthNumbers>";
+            var herd = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "Farm.xml"))
+                .Replace("SpecificationMethod=\"DairyPeakCowNumbers\"", "SpecificationMethod=\"MonthlyStockRec\"")
+                .Replace("</PeakCowNumbers>", "</PeakCowNumbers><ListOfMonthlyStockRecs>" + mob("Sex=\"Female\" ReproStatus=\"Lactating\" Breeding=\"true\" Mature=\"true\" MixedAge=\"true\"", 280)
+                    + "<CalvingTimes MidCalvingDay=\"15\" MidCalvingMonth=\"August\" DryDay=\"20\" DryMonth=\"May\" CalvingHerdPercentage=\"100\" /></DairyMonthlyStockClass></ListOfMonthlyStockRecs>");
+            // 60 yearling heifers, not in milk, run with the herd.
+            var withHeifers = herd.Replace("</ListOfMonthlyStockRecs>", mob("Sex=\"Female\" ReproStatus=\"None\" Breeding=\"false\" StartAge_months=\"12\" StartWeight_kg=\"250\"", 60)
+                + "</DairyMonthlyStockClass></ListOfMonthlyStockRecs>");
+            StockUnitReportType report;
+            var cows = (Enterprise.Dairy.DairyEnterprise)Run(null, out report, herd).Enterprises.Single(p => p.Id == DairyId);
+            var heifers = (Enterprise.Dairy.DairyEnterprise)Run(null, out report, withHeifers).Enterprises.Single(p => p.Id == DairyId);
+
+            // The milk solids are shared among the milking cows only; the heifers add only their own feed.
+            Assert.Equal(cows.MilkYield, heifers.MilkYield);
+            Assert.True(heifers.RSU > cows.RSU);
+        }
     }
 }

@@ -643,8 +643,8 @@ namespace TalbeVio.Enterprise.Dairy
                     }
 
                     DairyBreedEnum breed = type.Breed;
-                    // Any female class counts as lactating, not only breeding classes.
-                    bool lactating = type.ReproStatus == ReproStatusEnum.Lactating || type.Sex == SexEnum.Female; // type of animal is lactating
+                    // Only lactating females count as lactating, as in IsMilkingHerd.
+                    bool lactating = type.ReproStatus == ReproStatusEnum.Lactating && type.Sex == SexEnum.Female; // type of animal is lactating
                     bool gestatingFemale = lactating; // either for gestating or for lactating female
                     bool isTypeMixedAge = true; // see if the mob is popoulated by stock of different classes
                     bool includeInBreeding = true;
