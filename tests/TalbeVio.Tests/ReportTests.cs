@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Parsers;
@@ -161,6 +162,37 @@ namespace TalbeVio.Tests
             // is the area the effluent could keep in K.
             Assert.True(effluent.Achievement100kgK > 0);
             Assert.Equal(effluent.Achievement100kgK * 100 / maintenanceK, effluent.AchievementMaintenanceK, 6);
+        }
+
+        /// <summary>
+        /// Every item of the parameters report of the farm, calculated as Job.Evaluate does, sections flattened.
+        /// </summary>
+        static List<ParametersSectionItemNameValueReportType> ParameterItems(string xml)
+        {
+            TalbeVioRequest request = null;
+            OverseerSchemaIO.DeSerialise(xml, ref request);
+            var result = new ComputationalResult();
+            var consultant = new OverseerConsultant(request.Analysis, result);
+            consultant.PreCalculate();
+            Assert.Empty(result.Messages);
+            consultant.Calculate();
+            var items = new List<ParametersSectionItemReportType>();
+            Action<ParametersSectionReportType> add = null;
+            add = section => section.Items.ForEach(item => { items.Add(item); item.Sections.ForEach(add); });
+            consultant.CreateParametersReport(-1).Scenarios.Single().Sections.ForEach(add);
+            return items.OfType<ParametersSectionItemNameValueReportType>().ToList();
+        }
+
+        [Fact]
+        public void DcdParametersNameTheEnterprisesWhosePaddocksGetTheInhibitor()
+        {
+            var items = ParameterItems(FarmDocument()
+                .Replace("Species=\"Dairy\"", "Species=\"Dairy\" DCDInhibitorApplied=\"true\"")
+                .Replace("</ListOfNutrientProducts>", "</ListOfNutrientProducts><NitrateInhibitor IsUsed=\"true\" LongTermFactor=\"1\">"
+                    + "<ListOfApplications><Application Month=\"May\" RotationLength=\"30\" /></ListOfApplications></NitrateInhibitor>"));
+
+            var paddocks = items.Single(i => i.Name == "DCD applied to paddocks, following grazing by stock classes");
+            Assert.Equal("Dairy", ((string)paddocks.Value).TrimEnd(',', ' '));
         }
     }
 }

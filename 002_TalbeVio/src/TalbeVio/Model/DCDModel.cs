@@ -60,7 +60,7 @@ namespace TalbeVio.Model
                 string enterprises = string.Empty;
                 foreach (Enterprise.LivestockEnterprise livestockEnterprise in enterpriseApplication.Where(p => p.UnderlyingType.DCDInhibitorApplied))
                 {
-                    enterprises += enterprises + ", ";
+                    enterprises += livestockEnterprise.ToString() + ", ";
                 }
 
                 if (string.IsNullOrWhiteSpace(enterprises))
