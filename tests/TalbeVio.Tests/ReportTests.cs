@@ -194,5 +194,24 @@ namespace TalbeVio.Tests
             var paddocks = items.Single(i => i.Name == "DCD applied to paddocks, following grazing by stock classes");
             Assert.Equal("Dairy", ((string)paddocks.Value).TrimEnd(',', ' '));
         }
+
+        [Fact]
+        public void PastureLeftOverFeedingRuleIsListedInTheParameters()
+        {
+            // 100 milking does grazing a tenth of the block; 15 % of their paddock supplements is left over, all eaten by them.
+            var does = string.Concat(new[] { "July", "August", "September", "October", "November", "December", "January", "February", "March", "April", "May", "June" }
+                .Select(m => "<MonthNumbers Month=\"" + m + "\" Number=\"100\" />"));
+            var items = ParameterItems(FarmDocument()
+                .Replace("</ListOfEnterprises>", "<LivestockEnterprise xmlns:g=\"farmmodel.example\" xsi:type=\"g:DairyGoatEnterpriseType\" ID=\"22\" Name=\"Goats\" Species=\"DairyGoat\" "
+                    + "SpecificationMethod=\"MonthlyStockRec\" ReplacementRate=\"25\" AnnualMilkSolidsYield_kgyr=\"6000\"><ListOfMonthlyStockRecs><DairyGoatMonthlyStockClass Sex=\"Female\" "
+                    + "ReproStatus=\"Lactating\" Breeding=\"true\" Mature=\"true\" MixedAge=\"true\" Breed=\"Saanen\"><ListOfMonthNumbers>" + does
+                    + "</ListOfMonthNumbers></DairyGoatMonthlyStockClass></ListOfMonthlyStockRecs></LivestockEnterprise></ListOfEnterprises>")
+                .Replace("PercenBlockPastureProd=\"100\" EnterpriseID=\"20\" />", "PercenBlockPastureProd=\"90\" EnterpriseID=\"20\" /><AnimalOnBlock xsi:type=\"o:DairyGoatOnBlockType\" PercenBlockPastureProd=\"10\" EnterpriseID=\"22\" />")
+                .Replace("</ListOfStockManagementRules>", "<StockManagementRule xsi:type=\"o:LeftOverFeedingPastoralRuleType\" ID=\"52\" EnterpriseID=\"22\" Rate=\"15\">"
+                    + "<ListOfPercentageByEnterprise><PercentageConsumed EnterpriseID=\"22\" Percentage=\"100\" /></ListOfPercentageByEnterprise></StockManagementRule></ListOfStockManagementRules>"));
+
+            Assert.Equal("15", items.Single(i => i.Name == "Left-over rate").Value.ToString());
+            Assert.Contains(items, i => i.Name == "Dairy goats" && i.Value.ToString() == "100");
+        }
     }
 }

@@ -230,12 +230,12 @@ namespace TalbeVio.Enterprise
 
         private void AddPastoralLeftOverFeeding()
         {
-            IEnumerable<LeftOverFeedingWinteringPadRuleType> rules = FarmManager.Scenario.Management.ListOfStockManagementRules.OfType<LeftOverFeedingWinteringPadRuleType>();
+            IEnumerable<LeftOverFeedingPastoralRuleType> rules = FarmManager.Scenario.Management.ListOfStockManagementRules.OfType<LeftOverFeedingPastoralRuleType>();
 
             if (rules.IsNotEmpty())
             {
                 ParameterReportBuilder builder = NewSubSection("Pasture fed supplements left-over management");
-                foreach (LeftOverFeedingWinteringPadRuleType rule in rules)
+                foreach (LeftOverFeedingPastoralRuleType rule in rules)
                 {
                     builder.CreateItem("Left-over rate", "%", rule.Rate);
                     AddLeftOversFedToEnterprisesSection(builder, rule.ListOfPercentageByEnterprise);
