@@ -72,5 +72,12 @@ namespace TalbeVio.Tests
             budget.Clone().Zero();
             Assert.Equal(2, budget[NutrientEnum.N].Value);
         }
+
+        [Fact]
+        public void MonthlyValuesMultipliedByZeroBecomeZero()
+        {
+            var monthly = new MonthDataDouble(2.0);
+            Assert.Equal(0, monthly.Multiply(0)[MonthEnum.March]);
+        }
     }
 }

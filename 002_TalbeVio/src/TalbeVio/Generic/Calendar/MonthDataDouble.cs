@@ -54,10 +54,10 @@ namespace TalbeVio.Generic.Calendar
 
         public MonthDataDouble Multiply(Double value)
         {
-            // Multiplying by zero leaves the values unchanged; it does not zero them. Use Zero()
-            // to clear.
+            // Multiplying by zero zeros every month, as Zero() does.
             if (value == 0)
             {
+                Zero();
                 return this;
             }
             foreach (var month in MonthEnumEnumerator.GetValues())
