@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using TalbeVio.Analysis;
 using TalbeVio.Generic.ErrorHandling;
 using TalbeVio.Schema;
@@ -206,6 +207,40 @@ namespace TalbeVio.Tests
                 .Replace("o:DairyOnBlockType", "o:DairyGoatOnBlockType")).Scenario.ListOfScenarioReports;
             double co2 = reports.OfType<ScenarioGreenhouseGasReportType>().Single().Emissions.Capital;
             Assert.InRange(co2 / reports.OfType<ScenarioEnergyReportType>().Single().Emissions.Capital, 0.1, 0.107);
+        }
+
+        // 1000 dairy goats in place of the herd, fed 0.2 t of imported hay on the block by the given timing rules, with
+        // 30% of it left over and eaten by the goats again.
+        static string GoatsFedHay(string timingRules)
+        {
+            string goats = "<LivestockEnterprise xsi:type=\"g:DairyGoatEnterpriseType\" xmlns:g=\"farmmodel.example\" ID=\"20\" Name=\"Goats\" Species=\"DairyGoat\" "
+                + "SpecificationMethod=\"MonthlyStockRec\" AnnualMilkSolidsYield_kgyr=\"40000\" ReplacementRate=\"20\"><ListOfMonthlyStockRecs>"
+                + "<DairyGoatMonthlyStockClass ID=\"21\" Name=\"DoesMilking\" Breed=\"Saanen\" Sex=\"Female\" ReproStatus=\"Pregnant\" Mature=\"true\" MixedAge=\"true\"><ListOfMonthNumbers>"
+                + string.Concat(MonthEnumEnumerator.GetValues().Select(month => "<MonthNumbers Month=\"" + month + "\" Number=\"1000\" />"))
+                + "</ListOfMonthNumbers></DairyGoatMonthlyStockClass></ListOfMonthlyStockRecs></LivestockEnterprise>";
+            const string leftovers = "<StockManagementRule xsi:type=\"o:LeftOverFeedingPastoralRuleType\" ID=\"51\" EnterpriseID=\"20\" Rate=\"30\">"
+                + "<ListOfPercentageByEnterprise><PercentageConsumed EnterpriseID=\"20\" Percentage=\"100\" /></ListOfPercentageByEnterprise></StockManagementRule>";
+            const string hay = "</ListOfNutrientProducts><ListOfSupplements><Supplement ID=\"90\" Name=\"Pasture average quality hay\" Category=\"Hay\" "
+                + "PastureType=\"Ryegrass/white clover\" Weight_t=\"0.2\" IsDryWeight=\"true\" SupDM=\"85\" SupME=\"8.5\" EstimationMethod=\"Use dry weight\" /></ListOfSupplements>";
+            string feeding = "</ListOfStockManagementRules><ListOfSupplementManagementRules>"
+                + "<SupplementManagementRule xsi:type=\"o:ImportSupplementRuleType\" ID=\"91\" SupplementID=\"90\" />"
+                + "<SupplementManagementRule xsi:type=\"o:FeedSupplementOnBlocksRuleType\" ID=\"92\" SupplementID=\"90\" BlockCategory=\"AllPastoral\" Utilisation=\"WireFeeder\">"
+                + "<FedOnBlock BlockID=\"10\" /></SupplementManagementRule>" + timingRules + "</ListOfSupplementManagementRules>";
+            string farm = Regex.Replace(Farm(), "<LivestockEnterprise .*</LivestockEnterprise>", goats, RegexOptions.Singleline);
+            farm = Regex.Replace(farm, "<StockManagementRule .*</StockManagementRule>", leftovers, RegexOptions.Singleline);
+            return farm.Replace("o:DairyOnBlockType", "o:DairyGoatOnBlockType").Replace("</ListOfNutrientProducts>", hay).Replace("</ListOfStockManagementRules>", feeding);
+        }
+
+        [Fact]
+        public void GoatLeftoversAreTheSameWhetherTheFeedingMonthsAreInOneTimingRuleOrTwo()
+        {
+            const string rule = "<SupplementManagementRule xsi:type=\"o:SupplementFedOnBlockTimingRuleType\" ID=\"{0}\" SupplementID=\"90\" ResourceID=\"10\">{1}</SupplementManagementRule>";
+            const string october = "<PastureSupplementMonth Month=\"October\" Amount=\"50\" />", november = "<PastureSupplementMonth Month=\"November\" Amount=\"50\" />";
+            Func<Result, double> pastureIntake = farm => farm.Block.ListOfReports.OfType<BlockPastureProductionReportType>().Single().Production.PastureIntake;
+
+            var oneRule = CalculateWithoutMessages(GoatsFedHay(string.Format(rule, 93, october + november)));
+            var twoRules = CalculateWithoutMessages(GoatsFedHay(string.Format(rule, 93, october) + string.Format(rule, 94, november)));
+            Assert.Equal(pastureIntake(oneRule), pastureIntake(twoRules));
         }
     }
 }

@@ -69,13 +69,12 @@ namespace TalbeVio.Supplements
                 {
                     CalculateSupplementDryMatterMonthEnterprise(supplementTimingRule, suppWhenOnBlocksRule.Utilisation);
                 }
-                
-                // Leftovers are reallocated after every timing rule, not once after all of them,
-                // so goat leftovers can be booked more than once when several timing rules match.
-                var dairyGoat = FarmManager.GetEnterprise<DairyGoatEnterprise>();
-
-                if (dairyGoat != null) AllocateDairyGoatLeftOvers(dairyGoat);
             }
+
+            // Leftovers gathered over all the timing rules are reallocated once, after all of them.
+            var dairyGoat = FarmManager.GetEnterprise<DairyGoatEnterprise>();
+
+            if (dairyGoat != null) AllocateDairyGoatLeftOvers(dairyGoat);
         }
 
         protected override SupplementConsumedSource GetSupplementTarget(LivestockEnterprise enterprise)
