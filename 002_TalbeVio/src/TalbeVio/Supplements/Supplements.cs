@@ -370,14 +370,14 @@ namespace TalbeVio.Supplements
 					                                           supplementTimingRule, nutrient,
 					                                           factor, paddockUtilsation, supplementUtilisation, ref unUtilNut);
 				}
+			}
 
-				//Left overs from feeding out are handled separately
-				if (_analysis.Enterprises.Exists(p=>p is DairyGoatEnterprise))
+			//Left overs from feeding out are handled separately, once for all the timing rules
+			if (_analysis.Enterprises.Exists(p=>p is DairyGoatEnterprise))
+			{
+				if (FarmManager.Scenario.Management.ListOfSupplementManagementRules.OfType<LeftOverFeedingPastoralRuleType>().Where(p => p.Rate > 0).IsNotEmpty())
 				{
-					if (FarmManager.Scenario.Management.ListOfSupplementManagementRules.OfType<LeftOverFeedingPastoralRuleType>().Where(p => p.Rate > 0).IsNotEmpty())
-					{
-						DairyGoatLeftOversNutrientsPastureMonth(unUtilNut, nutrient, storeNutrientsAgainst, getBlockNutrients);
-					}
+					DairyGoatLeftOversNutrientsPastureMonth(unUtilNut, nutrient, storeNutrientsAgainst, getBlockNutrients);
 				}
 			}
 		}
