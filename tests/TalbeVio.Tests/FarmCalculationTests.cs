@@ -242,5 +242,14 @@ namespace TalbeVio.Tests
             var twoRules = CalculateWithoutMessages(GoatsFedHay(string.Format(rule, 93, october) + string.Format(rule, 94, november)));
             Assert.Equal(pastureIntake(oneRule), pastureIntake(twoRules));
         }
+
+        [Fact]
+        public void GoatLeftoversFedByATimingRuleAreSharedByTheirPercentage()
+        {
+            // 100% of the leftovers go to the goats: as a share of 1, not 100, they stay within the goats' intake.
+            const string rule = "<SupplementManagementRule xsi:type=\"o:SupplementFedOnBlockTimingRuleType\" ID=\"93\" SupplementID=\"90\" ResourceID=\"10\">"
+                + "<PastureSupplementMonth Month=\"October\" Amount=\"100\" /></SupplementManagementRule>";
+            CalculateWithoutMessages(GoatsFedHay(rule).Replace("Weight_t=\"0.2\"", "Weight_t=\"5\""));
+        }
     }
 }

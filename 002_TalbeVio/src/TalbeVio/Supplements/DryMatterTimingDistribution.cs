@@ -255,7 +255,7 @@ namespace TalbeVio.Supplements
             {
                 // Single throws unless each enterprise has exactly one percentage entry in the
                 // rule.
-                percentage = pastoralLeftOverFeeding.ListOfPercentageByEnterprise.Where(p => p.EnterpriseID == enterprise.Id).Single().Percentage;
+                percentage = pastoralLeftOverFeeding.ListOfPercentageByEnterprise.Where(p => p.EnterpriseID == enterprise.Id).Single().Percentage / 100.0;
                 if (percentage > 0)
                 {
                     dryMatterSum = 0.0;
