@@ -251,5 +251,17 @@ namespace TalbeVio.Tests
                 + "<PastureSupplementMonth Month=\"October\" Amount=\"100\" /></SupplementManagementRule>";
             CalculateWithoutMessages(GoatsFedHay(rule).Replace("Weight_t=\"0.2\"", "Weight_t=\"5\""));
         }
+
+        public void CutAndCarryBlockLeachesTheBaseYearsMonthlyLeaching()
+        {
+            // A 10 ha lucerne block cut and carried, beside the milking platform.
+            const string lucerne = "<Block xsi:type=\"o:CutAndCarryBlockType\" ID=\"12\" Name=\"Lucerne\" Area_ha=\"10\" DistanceFromCoast_km=\"45\" Topography=\"Flat\" PerennialCrop=\"Lucerne\">"
+                + "<Climate MeanAnnualRainfall_mm=\"1200\" MeanAnnualTemp_C=\"13.5\" /><Soil><SoilTests OlsenP=\"30\" QTK=\"8\" QTCa=\"10\" QTMg=\"25\" QTNa=\"8\" QTSO4=\"10\" />"
+                + "<SoilDescription SoilOrder=\"Allophanic\" /></Soil></Block></ListOfBlocks>";
+            var block = CalculateWithoutMessages(Farm().Replace("</ListOfBlocks>", lucerne)).Block;
+            double monthly = block.ListOfReports.OfType<ChangeInNPoolsReportType>().Single().GetSeries("Leaching").Points.Sum(p => p.Y);
+            var leached = block.ListOfReports.OfType<BlockNutrientBudgetReportType>().Single().Report.NutrientsRemoved.Water.Leaching.ListOfNutrients;
+            Assert.Equal(monthly, leached.Get(NutrientEnum.N).Value, 6);
+        }
     }
 }

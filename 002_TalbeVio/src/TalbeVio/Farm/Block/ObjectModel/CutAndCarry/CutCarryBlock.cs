@@ -478,9 +478,9 @@ namespace TalbeVio.Farm.Block.ObjectModel.CutAndCarry
                         this.Budget.Immobilisation[NutrientEnum.N].Value += rainInput + plantSubstituted - residueN - finalRootN;
                     }
 
-                    // Leaching is held at a floor of 2, and the check runs every month, so the
-                    // annual total is never below 2.
-                    if (this.Budget.LeachOut[NutrientEnum.N].Value < 2)
+                    // Leaching is held at a floor of 2, checked once the base year's last month
+                    // is added, so the annual total is never below 2.
+                    if (year == YearData.BASE_YEAR && month == MonthEnum.December && this.Budget.LeachOut[NutrientEnum.N].Value < 2)
                     {
                         this.Budget.LeachOut[NutrientEnum.N].Value = 2;
                     }
