@@ -263,5 +263,23 @@ namespace TalbeVio.Tests
             var leached = block.ListOfReports.OfType<BlockNutrientBudgetReportType>().Single().Report.NutrientsRemoved.Water.Leaching.ListOfNutrients;
             Assert.Equal(monthly, leached.Get(NutrientEnum.N).Value, 6);
         }
+
+        // An unlined, scraped stand-off pad the herd stands on for 12 hours a day in July.
+        static string StandOffPad(string surface)
+        {
+            return Farm().Replace("<ListOfNutrientProducts>", "<ListOfStructures><Structure xsi:type=\"o:WinterStandoffStructureType\" ID=\"90\" Name=\"Stand-off pad\" PadSurface=\"" + surface
+                    + "\" Lined=\"false\" Scraped=\"true\" SawDustDisposal=\"Exported\" SolidStorage=\"NoStorage\" /></ListOfStructures><ListOfNutrientProducts>")
+                .Replace("</ListOfStockManagementRules>", "<StockManagementRule xsi:type=\"o:WinterStandOffRuleType\" ID=\"51\" EnterpriseID=\"20\" StructureID=\"90\"><ListOfWinterStandOffMonths>"
+                    + "<WinterStandOffMonth Month=\"July\" PercentOfMilkingCows=\"100\" TimeOnStandOff_hrsDay=\"12\" /></ListOfWinterStandOffMonths></StockManagementRule></ListOfStockManagementRules>");
+        }
+
+        [Fact]
+        public void CarbonRichStandOffPadImmobilisesNitrogenSoLeachesLessThanAStrawOne()
+        {
+            Func<string, double> leached = surface => CalculateWithoutMessages(StandOffPad(surface)).Scenario.ListOfScenarioReports.OfType<ScenarioNutrientBudgetReportType>().Single()
+                .Report.NutrientsRemoved.Water.Leaching.ListOfNutrients.Get(NutrientEnum.N).Value;
+            double carbonRich = leached("Carbonrichsawdustbarkwoodchips"), straw = leached("StrawAndGrass");
+            Assert.True(carbonRich < straw, carbonRich + " >= " + straw);
+        }
     }
 }

@@ -58,15 +58,15 @@ namespace TalbeVio.Farm.Structures
 
         /// <summary>
         /// Splits the bedding load into Solid and Liquid for one nutrient and returns what neither
-        /// captures. On a CRICH surface the inert solid table is used, liquid takes everything else
-        /// plus leached, and the remainder is always 0. Otherwise, e.g. beddingRate 100 with table
-        /// values 30 and 18 gives Solid 30, Liquid 18, remainder 52.
+        /// captures. On a surface other than CRICH the inert solid table is used, liquid takes
+        /// everything else plus leached, and the remainder is always 0. On CRICH, e.g. beddingRate
+        /// 100 with table values 30 and 18 gives Solid 30, Liquid 18, remainder 52.
         /// </summary>
         protected double CalculateSolidLiquidFromSurfaceAndGetLeftOver(StandOffSurfaceEnum surface, NutrientEnum nutrient,
                                                                        double beddingRate, double leached)
         {
             double remainder = 0;
-            if (surface == StandOffSurfaceEnum.Carbonrichsawdustbarkwoodchips)
+            if (surface != StandOffSurfaceEnum.Carbonrichsawdustbarkwoodchips)
             {
                 Solid = beddingRate * GetStorageSolidInert(nutrient) / 100;
                 Liquid = beddingRate - Solid + leached;

@@ -176,8 +176,8 @@ namespace TalbeVio.Farm.Structures
                 //If there is grass then leached does not apply
                 if (Surface != StandOffSurfaceEnum.StrawAndGrass)
                 {
-                    // On a straw and grass surface the leached amount is not added to the liquid
-                    // stream.
+                    // On a straw and grass surface the surface split has already added the leached
+                    // amount to the liquid stream.
                     Liquid += leached;
                     
                 }
