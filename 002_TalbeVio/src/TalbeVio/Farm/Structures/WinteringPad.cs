@@ -337,12 +337,12 @@ namespace TalbeVio.Farm.Structures
         private void EffluentPhosphorusDistributionUnCovered(EnterpriseOnStructure onStructure, double leached,
             double nutrientFromPad)
         {
-            // The split uses the nitrogen deposit for the phosphorus dung figures. TimeApron 6
-            // puts 75% on the apron deposit and 25% on the concrete.
-            double totalNitrogen = onStructure.DungDepositedNitrogen;
-            //Attaches to Total Nitrogen Deposited at the beginning of the LivestockEnterprise Model. 
+            // The split uses the dung deposited on the pad for the phosphorus dung figures.
+            // TimeApron 6 puts 75% on the apron deposit and 25% on the concrete.
+            double totalNitrogen = onStructure.DungDeposited;
+            //Attaches to Dung Deposited at the beginning of the LivestockEnterprise Model. 
             double apronDeposit = totalNitrogen*(1-(TimeApron/24.0));
-            //Attaches to Total Nitrogen Deposited at the beginning of the LivestockEnterprise Model. 
+            //Attaches to Dung Deposited at the beginning of the LivestockEnterprise Model. 
             double concreteRate = totalNitrogen*TimeApron/24.0;
             double nutrientLeftOver =
                 CalculateSolidLiquidFromSurfaceAndGetLeftOver(Surface, NutrientEnum.P, apronDeposit, leached);
@@ -371,7 +371,7 @@ namespace TalbeVio.Farm.Structures
             Liquid = 0;
             if (!Lined)
             {
-                double totalNitrogen = onStructure.DungDepositedNitrogen;
+                double totalNitrogen = onStructure.DungDeposited;
               
                 double apronDeposit = totalNitrogen*(1-(TimeApron/24.0));
                 
