@@ -281,5 +281,30 @@ namespace TalbeVio.Tests
             double carbonRich = leached("Carbonrichsawdustbarkwoodchips"), straw = leached("StrawAndGrass");
             Assert.True(carbonRich < straw, carbonRich + " >= " + straw);
         }
+
+        // Half the herd on a covered, straw-bedded pad in July, fed 25 t DM of imported hay there, with 6 hours a day
+        // on a concrete apron scraped to a stack or flushed to exported liquid.
+        static string WinteringPad(bool apronToStack)
+        {
+            return Farm().Replace("<ListOfNutrientProducts>", "<ListOfStructures><Structure xsi:type=\"o:WinteringPadStructureType\" ID=\"91\" Name=\"Barn\" "
+                    + "PadConstruction=\"Coveredwinteringpadoranimalshelter\" BunkerLining=\"StrawSolidCow\" TimeBunker=\"4\" SolidDisposal=\"Exported\" SolidStorage=\"Open\" TimeStorage=\"3\" "
+                    + "TimeApron=\"6\" ManureApron=\"Scraping (no water)\" " + (apronToStack ? "StackApron=\"true\"" : "LiquidTreatment=\"Allexported\"") + " /></ListOfStructures>"
+                    + "<ListOfSupplements><Supplement ID=\"95\" Name=\"Hay\" Category=\"Userdefined\" CategoryGeneralType=\"HaySilage\" EstimationMethod=\"Use dry weight\" Weight_t=\"25\" IsDryWeight=\"true\" "
+                    + "SupDM=\"85\" SupME=\"10\" SupDigest=\"70\" SupN=\"2\" SupP=\"0.3\" SupK=\"2\" SupS=\"0.2\" SupCa=\"0.4\" SupMg=\"0.2\" SupNa=\"0.1\" SupCl=\"0.5\" /></ListOfSupplements><ListOfNutrientProducts>")
+                .Replace("</ListOfStockManagementRules>", "<StockManagementRule xsi:type=\"o:WinteringPadRuleType\" ID=\"52\" EnterpriseID=\"20\" StructureID=\"91\" FeedingRegime=\"SupplementedOnPadsOnly\">"
+                    + "<ListOfWinteringPadMonths><WinteringPadMonth Month=\"July\" PercentOfAnimals=\"50\" /></ListOfWinteringPadMonths></StockManagementRule></ListOfStockManagementRules>")
+                .Replace("</Management>", "<ListOfSupplementManagementRules><SupplementManagementRule xsi:type=\"o:ImportSupplementRuleType\" ID=\"96\" SupplementID=\"95\" />"
+                    + "<SupplementManagementRule xsi:type=\"o:FeedSupplementOnStructureRuleType\" ID=\"97\" SupplementID=\"95\" StructureID=\"91\" Utilisation=\"RoughManger\" />"
+                    + "<SupplementManagementRule xsi:type=\"o:SupplementFedToEnterpriseTimingRuleType\" ID=\"98\" SupplementID=\"95\" ResourceID=\"20\"><PastureSupplementMonth Month=\"July\" Amount=\"100\" />"
+                    + "</SupplementManagementRule></ListOfSupplementManagementRules></Management>");
+        }
+
+        [Fact]
+        public void ApronSolidsStackedBesideAStrawBunkerAddStorageMethane()
+        {
+            Func<bool, double> methane = apronToStack => CalculateWithoutMessages(WinteringPad(apronToStack)).Scenario.ListOfScenarioReports.OfType<ScenarioGreenhouseGasReportType>().Single().EffluentMethane;
+            double stacked = methane(true), exported = methane(false);
+            Assert.True(stacked > exported, stacked + " <= " + exported);
+        }
     }
 }

@@ -393,10 +393,11 @@ namespace TalbeVio.Farm.Structures
                 {
                     // Straw-type bunkers store half the bunker time first. Any solids beyond that
                     // are stored for the full TimeBunker.
-                    dungForStockYard = GetDungStorageTime(((double)TimeBunker / 2.0).Round(), dungForStockYard);
-                    if(Solid > dungForStockYard)
+                    double dungInBunker = dungForStockYard;
+                    dungForStockYard = GetDungStorageTime(((double)TimeBunker / 2.0).Round(), dungInBunker);
+                    if(Solid > dungInBunker)
                     {
-                        dungForStockYard = GetDungStorageTime(TimeBunker, (Solid - dungForStockYard));
+                        dungForStockYard += GetDungStorageTime(TimeBunker, (Solid - dungInBunker));
                     }
                 } else
                 {
