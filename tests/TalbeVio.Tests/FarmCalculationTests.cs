@@ -306,5 +306,21 @@ namespace TalbeVio.Tests
             double stacked = methane(true), exported = methane(false);
             Assert.True(stacked > exported, stacked + " <= " + exported);
         }
+
+        [Fact]
+        public void GoatLeftoverNutrientsFedByATimingRuleReachTheGoatsInTheFeedingMonth()
+        {
+            // 5 t of hay with 2.5% N fed in October: the goats eat again some of the N in the 30% left over, in October only.
+            const string rule = "<SupplementManagementRule xsi:type=\"o:SupplementFedOnBlockTimingRuleType\" ID=\"93\" SupplementID=\"90\" ResourceID=\"10\">"
+                + "<PastureSupplementMonth Month=\"October\" Amount=\"100\" /></SupplementManagementRule>";
+            TalbeVioRequest request = null;
+            OverseerSchemaIO.DeSerialise(GoatsFedHay(rule).Replace("Weight_t=\"0.2\"", "Weight_t=\"5\" SupN=\"2.5\""), ref request);
+            var consultant = new OverseerConsultant(request.Analysis, new ComputationalResult());
+            consultant.PreCalculate();
+            consultant.Calculate();
+            var leftovers = consultant.FarmsManaged.Single().GetEnterprise<Enterprise.DairyGoat.DairyGoatEnterprise>().SupplementConsumed.OnBlocks.FromLeftOvers.Monthly;
+            Assert.Equal("October", string.Join(" ", MonthEnumEnumerator.GetValues().Where(month => leftovers[month].Nutrients[NutrientEnum.N].Value > 0)));
+            Assert.InRange(leftovers[MonthEnum.October].Nutrients[NutrientEnum.N].Value, 0, 5000 * 0.025 * 0.3);
+        }
     }
 }

@@ -375,7 +375,7 @@ namespace TalbeVio.Supplements
 			//Left overs from feeding out are handled separately, once for all the timing rules
 			if (_analysis.Enterprises.Exists(p=>p is DairyGoatEnterprise))
 			{
-				if (FarmManager.Scenario.Management.ListOfSupplementManagementRules.OfType<LeftOverFeedingPastoralRuleType>().Where(p => p.Rate > 0).IsNotEmpty())
+				if (FarmManager.Scenario.Management.ListOfStockManagementRules.OfType<LeftOverFeedingPastoralRuleType>().Where(p => p.Rate > 0).IsNotEmpty())
 				{
 					DairyGoatLeftOversNutrientsPastureMonth(unUtilNut, nutrient, storeNutrientsAgainst, getBlockNutrients);
 				}
@@ -423,14 +423,15 @@ namespace TalbeVio.Supplements
 							GetSupplementComponentOnBlocks(rule, blockEnterprise.Enterprise).Monthly[month].Nutrients[nutrient].Value += supplementNutrientMonth;
 						}
 
-						// The unutilised amount for goats is added in every month, whether or not
-						// the timing rule has an entry for that month.
-						if (blockEnterprise.Enterprise.UnderlyingType.Species == SpeciesEnum.DairyGoat)
+						// The unutilised amount for goats is added only in the months the timing
+						// rule has an entry for, by that month's percentage.
+						if (blockEnterprise.Enterprise.UnderlyingType.Species == SpeciesEnum.DairyGoat && supplementTimingRule.PastureSupplementMonth.Exists(p => p.Month == month))
 						{
 							// This is collected here for goats and is later passed to
 							// DairyGoatLeftOversNutrientsPastureMonth, which spreads leftovers
 							// separately.
-							unUtilNut[month] = unUtilNut[month] + (supplementNutrient * factor * supplementUtilisation.GetUnUtilisation(paddockUtilisationValue));
+							unUtilNut[month] = unUtilNut[month] + (supplementNutrient * factor * supplementUtilisation.GetUnUtilisation(paddockUtilisationValue) *
+							                                       (supplementTimingRule.PastureSupplementMonth.First(prop => prop.Month == month).Amount / 100.0));
 						}
 					}
 				}
@@ -506,16 +507,14 @@ namespace TalbeVio.Supplements
 				foreach (var enterprise in _analysis.Enterprises)
 				{
 					// First() throws if any enterprise has no percentage entry on the pastoral
-					// leftover rule. Here the percentage is used without dividing by 100, unlike
-					// the other methods.
-					proportion = structRule.ListOfPercentageByEnterprise.Where(p => p.EnterpriseID == enterprise.Id).First().Percentage;
+					// leftover rule. Each enterprise's share goes to its own leftover record.
+					proportion = structRule.ListOfPercentageByEnterprise.Where(p => p.EnterpriseID == enterprise.Id).First().Percentage / 100.0;
 
 					if (proportion > 0)
 					{
 						foreach (MonthEnum month in MonthEnumEnumerator.GetValues())
 						{
-							storeNutrientsAgainst.Monthly[month].Nutrients[nutrient].Value = storeNutrientsAgainst.Monthly[month].Nutrients[nutrient].Value +
-							                                                                  (unUtilNut[month] * (utilisationOnPadAnimals * proportion));
+							enterprise.SupplementConsumed.OnBlocks.FromLeftOvers.Monthly[month].Nutrients[nutrient].Value += (unUtilNut[month] * (utilisationOnPadAnimals * proportion));
 						}
 					}
 				}
