@@ -307,20 +307,42 @@ namespace TalbeVio.Tests
             Assert.True(stacked > exported, stacked + " <= " + exported);
         }
 
+        static Enterprise.DairyGoat.DairyGoatEnterprise CalculatedGoats(string xml)
+        {
+            TalbeVioRequest request = null;
+            OverseerSchemaIO.DeSerialise(xml, ref request);
+            var consultant = new OverseerConsultant(request.Analysis, new ComputationalResult());
+            consultant.PreCalculate();
+            consultant.Calculate();
+            return consultant.FarmsManaged.Single().GetEnterprise<Enterprise.DairyGoat.DairyGoatEnterprise>();
+        }
+
+        const string GoatsFedInOctober = "<SupplementManagementRule xsi:type=\"o:SupplementFedOnBlockTimingRuleType\" ID=\"93\" SupplementID=\"90\" ResourceID=\"10\">"
+            + "<PastureSupplementMonth Month=\"October\" Amount=\"100\" /></SupplementManagementRule>";
+
         [Fact]
         public void GoatLeftoverNutrientsFedByATimingRuleReachTheGoatsInTheFeedingMonth()
         {
             // 5 t of hay with 2.5% N fed in October: the goats eat again some of the N in the 30% left over, in October only.
-            const string rule = "<SupplementManagementRule xsi:type=\"o:SupplementFedOnBlockTimingRuleType\" ID=\"93\" SupplementID=\"90\" ResourceID=\"10\">"
-                + "<PastureSupplementMonth Month=\"October\" Amount=\"100\" /></SupplementManagementRule>";
-            TalbeVioRequest request = null;
-            OverseerSchemaIO.DeSerialise(GoatsFedHay(rule).Replace("Weight_t=\"0.2\"", "Weight_t=\"5\" SupN=\"2.5\""), ref request);
-            var consultant = new OverseerConsultant(request.Analysis, new ComputationalResult());
-            consultant.PreCalculate();
-            consultant.Calculate();
-            var leftovers = consultant.FarmsManaged.Single().GetEnterprise<Enterprise.DairyGoat.DairyGoatEnterprise>().SupplementConsumed.OnBlocks.FromLeftOvers.Monthly;
+            var leftovers = CalculatedGoats(GoatsFedHay(GoatsFedInOctober).Replace("Weight_t=\"0.2\"", "Weight_t=\"5\" SupN=\"2.5\"")).SupplementConsumed.OnBlocks.FromLeftOvers.Monthly;
             Assert.Equal("October", string.Join(" ", MonthEnumEnumerator.GetValues().Where(month => leftovers[month].Nutrients[NutrientEnum.N].Value > 0)));
             Assert.InRange(leftovers[MonthEnum.October].Nutrients[NutrientEnum.N].Value, 0, 5000 * 0.025 * 0.3);
+        }
+
+        [Fact]
+        public void GoatLeftoversFedByATimingRuleOnASharedBlockAreTheGoatsShare()
+        {
+            string alone = GoatsFedHay(GoatsFedInOctober);
+            // Beef share the block's pasture and take none of the leftovers.
+            string shared = alone.Replace("</ListOfEnterprises>", "<LivestockEnterprise xsi:type=\"o:BeefEnterpriseType\" ID=\"21\" Name=\"Beef\" Species=\"Beef\" "
+                    + "SpecificationMethod=\"RSU\" NumberOfRSU=\"300\" MalePercentage=\"50\" /></ListOfEnterprises>")
+                .Replace("PercenBlockPastureProd=\"100\"", "PercenBlockPastureProd=\"50\"")
+                .Replace("</ListOfAnimalTypes>", "<AnimalOnBlock xsi:type=\"o:BeefOnBlockType\" PercenBlockPastureProd=\"50\" EnterpriseID=\"21\" /></ListOfAnimalTypes>")
+                .Replace("</ListOfPercentageByEnterprise>", "<PercentageConsumed EnterpriseID=\"21\" Percentage=\"0\" /></ListOfPercentageByEnterprise>");
+            // Leftovers follow the goats' share of the hay fed on the block.
+            Func<Enterprise.DairyGoat.DairyGoatEnterprise, double> leftoverPerFed = goats => goats.SupplementConsumed.OnBlocks.FromLeftOvers.Monthly[MonthEnum.October].DryMatter
+                / goats.SupplementConsumed.OnBlocks.Imported.Monthly[MonthEnum.October].DryMatter;
+            Assert.Equal(leftoverPerFed(CalculatedGoats(alone)), leftoverPerFed(CalculatedGoats(shared)), 6);
         }
     }
 }

@@ -145,7 +145,7 @@ namespace TalbeVio.Supplements
                                 // Only goats build up unused feed, which is later passed on as
                                 // leftovers.
                                 if (enterpriseOnBlock.Enterprise is DairyGoatEnterprise)
-                                    AllocateDairyGoatUnUtilised(supplementTimingRule, month, weight, weightME, paddockUtilisation);
+                                    AllocateDairyGoatUnUtilised(supplementTimingRule, month, weight * percentageOfPastureConsumed, weightME * percentageOfPastureConsumed, paddockUtilisation);
                             }
                         }
 
