@@ -252,6 +252,7 @@ namespace TalbeVio.Tests
             CalculateWithoutMessages(GoatsFedHay(rule).Replace("Weight_t=\"0.2\"", "Weight_t=\"5\""));
         }
 
+        [Fact]
         public void CutAndCarryBlockLeachesTheBaseYearsMonthlyLeaching()
         {
             // A 10 ha lucerne block cut and carried, beside the milking platform.
