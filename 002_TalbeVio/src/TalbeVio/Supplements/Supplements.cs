@@ -421,17 +421,17 @@ namespace TalbeVio.Supplements
 							supplementNutrientMonth = supplementMonthlyFactor;
 
 							GetSupplementComponentOnBlocks(rule, blockEnterprise.Enterprise).Monthly[month].Nutrients[nutrient].Value += supplementNutrientMonth;
-						}
 
-						// The unutilised amount for goats is added only in the months the timing
-						// rule has an entry for, by that month's percentage.
-						if (blockEnterprise.Enterprise.UnderlyingType.Species == SpeciesEnum.DairyGoat && supplementTimingRule.PastureSupplementMonth.Exists(p => p.Month == month))
-						{
-							// This is collected here for goats and is later passed to
-							// DairyGoatLeftOversNutrientsPastureMonth, which spreads leftovers
-							// separately.
-							unUtilNut[month] = unUtilNut[month] + (supplementNutrient * factor * supplementUtilisation.GetUnUtilisation(paddockUtilisationValue) *
-							                                       (supplementTimingRule.PastureSupplementMonth.First(prop => prop.Month == month).Amount / 100.0));
+							// The unutilised amount for goats is added in the same fed months, by
+							// that month's percentage.
+							if (blockEnterprise.Enterprise.UnderlyingType.Species == SpeciesEnum.DairyGoat)
+							{
+								// This is collected here for goats and is later passed to
+								// DairyGoatLeftOversNutrientsPastureMonth, which spreads leftovers
+								// separately.
+								unUtilNut[month] = unUtilNut[month] + (supplementNutrient * factor * supplementUtilisation.GetUnUtilisation(paddockUtilisationValue) *
+								                                       (supplementTimingRule.PastureSupplementMonth.First(prop => prop.Month == month).Amount / 100.0));
+							}
 						}
 					}
 				}
