@@ -20,6 +20,7 @@ namespace TalbeVio.Tests
         class Result
         {
             public ComputationalResult Messages;
+            public OverseerConsultant Consultant;
             public OverseerAnalysisTypeScenario Scenario;
             public BlockType Block;
             public BlockNitrogenReportType Nitrogen => Block.ListOfReports.OfType<BlockNitrogenReportType>().Single();
@@ -57,7 +58,7 @@ namespace TalbeVio.Tests
             if (result.Messages.Count == 0)
                 consultant.Calculate();
             var scenario = request.Analysis.ListOfScenarios.Single();
-            return new Result { Messages = result, Scenario = scenario, Block = scenario.Resources.ListOfBlocks.Last() };
+            return new Result { Messages = result, Consultant = consultant, Scenario = scenario, Block = scenario.Resources.ListOfBlocks.Last() };
         }
 
         static Result CalculateWithoutMessages(string xml)
@@ -177,14 +178,17 @@ namespace TalbeVio.Tests
             Assert.True(none > all, none + " <= " + all);
         }
 
+        // 300 RSU of beef, placed on the block by each case.
+        const string BeefEnterprise = "<LivestockEnterprise xsi:type=\"o:BeefEnterpriseType\" ID=\"21\" Name=\"Beef\" Species=\"Beef\" "
+            + "SpecificationMethod=\"RSU\" NumberOfRSU=\"300\" MalePercentage=\"50\" />";
+
         [Fact]
         public void ImportedPigEffluentMethaneIsCountedOnceWhateverTheEnterprises()
         {
             // Separated solids from 2000 baconers' effluent; Farm.xml's herd makes its replacements a second enterprise.
             const string pigs = "<ListOfOtherManagementRules><ManagementRule xmlns:e=\"farm-engine.example\" xsi:type=\"e:EffluentFromPiggeryRuleType\" ID=\"61\" "
                 + "PigTreatmentMethod=\"Ponds (&lt; 2 weeks)\" Baconers=\"2000\" PigSeparation=\"true\" /></ListOfOtherManagementRules></Management>";
-            string beef = Farm().Replace("</ListOfEnterprises>", "<LivestockEnterprise xsi:type=\"o:BeefEnterpriseType\" ID=\"21\" Name=\"Beef\" Species=\"Beef\" "
-                    + "SpecificationMethod=\"RSU\" NumberOfRSU=\"300\" MalePercentage=\"50\" /></ListOfEnterprises>")
+            string beef = Farm().Replace("</ListOfEnterprises>", BeefEnterprise + "</ListOfEnterprises>")
                 .Replace("PercenBlockPastureProd=\"100\"", "PercenBlockPastureProd=\"80\"")
                 .Replace("</ListOfAnimalTypes>", "<AnimalOnBlock xsi:type=\"o:BeefOnBlockType\" PercenBlockPastureProd=\"20\" EnterpriseID=\"21\" /></ListOfAnimalTypes>");
             Func<string, double> methane = xml => CalculateWithoutMessages(xml).Scenario.ListOfScenarioReports.OfType<ScenarioGreenhouseGasReportType>().Single().EffluentMethane;
@@ -197,13 +201,12 @@ namespace TalbeVio.Tests
         public void DairyGoatMilkingCapitalIsEnergyWithATenthAsCO2()
         {
             // Farm.xml's herd replaced by 1500 Saanen does; default capital carries 0.107 kg CO2 per unit of energy, milking plant 0.1.
-            string months = string.Concat(new[] { "July", "August", "September", "October", "November", "December", "January", "February", "March", "April", "May", "June" }
-                .Select(m => "<MonthNumbers Month=\"" + m + "\" Number=\"1500\" />"));
+            string months = string.Concat(MonthEnumEnumerator.GetValues().Select(m => "<MonthNumbers Month=\"" + m + "\" Number=\"1500\" />"));
             string goats = "<LivestockEnterprise xmlns:g=\"farmmodel.example\" xsi:type=\"g:DairyGoatEnterpriseType\" ID=\"20\" Name=\"Goats\" Species=\"DairyGoat\" "
                 + "SpecificationMethod=\"MonthlyStockRec\" AnnualMilkSolidsYield_kgyr=\"90000\" ReplacementRate=\"20\"><ListOfMonthlyStockRecs><DairyGoatMonthlyStockClass ID=\"25\" "
                 + "Breed=\"Saanen\" Sex=\"Female\" ReproStatus=\"Pregnant\" Mature=\"true\" MixedAge=\"true\" Breeding=\"true\"><ListOfMonthNumbers>" + months
                 + "</ListOfMonthNumbers></DairyGoatMonthlyStockClass></ListOfMonthlyStockRecs></LivestockEnterprise>";
-            var reports = CalculateWithoutMessages(System.Text.RegularExpressions.Regex.Replace(Farm(), "<LivestockEnterprise[\\s\\S]*</LivestockEnterprise>", goats)
+            var reports = CalculateWithoutMessages(Regex.Replace(Farm(), "<LivestockEnterprise[\\s\\S]*</LivestockEnterprise>", goats)
                 .Replace("o:DairyOnBlockType", "o:DairyGoatOnBlockType")).Scenario.ListOfScenarioReports;
             double co2 = reports.OfType<ScenarioGreenhouseGasReportType>().Single().Emissions.Capital;
             Assert.InRange(co2 / reports.OfType<ScenarioEnergyReportType>().Single().Emissions.Capital, 0.1, 0.107);
@@ -310,12 +313,7 @@ namespace TalbeVio.Tests
 
         static Enterprise.DairyGoat.DairyGoatEnterprise CalculatedGoats(string xml)
         {
-            TalbeVioRequest request = null;
-            OverseerSchemaIO.DeSerialise(xml, ref request);
-            var consultant = new OverseerConsultant(request.Analysis, new ComputationalResult());
-            consultant.PreCalculate();
-            consultant.Calculate();
-            return consultant.FarmsManaged.Single().GetEnterprise<Enterprise.DairyGoat.DairyGoatEnterprise>();
+            return CalculateWithoutMessages(xml).Consultant.FarmsManaged.Single().GetEnterprise<Enterprise.DairyGoat.DairyGoatEnterprise>();
         }
 
         const string GoatsFedInOctober = "<SupplementManagementRule xsi:type=\"o:SupplementFedOnBlockTimingRuleType\" ID=\"93\" SupplementID=\"90\" ResourceID=\"10\">"
@@ -335,8 +333,7 @@ namespace TalbeVio.Tests
         {
             string alone = GoatsFedHay(GoatsFedInOctober);
             // Beef share the block's pasture and take none of the leftovers.
-            string shared = alone.Replace("</ListOfEnterprises>", "<LivestockEnterprise xsi:type=\"o:BeefEnterpriseType\" ID=\"21\" Name=\"Beef\" Species=\"Beef\" "
-                    + "SpecificationMethod=\"RSU\" NumberOfRSU=\"300\" MalePercentage=\"50\" /></ListOfEnterprises>")
+            string shared = alone.Replace("</ListOfEnterprises>", BeefEnterprise + "</ListOfEnterprises>")
                 .Replace("PercenBlockPastureProd=\"100\"", "PercenBlockPastureProd=\"50\"")
                 .Replace("</ListOfAnimalTypes>", "<AnimalOnBlock xsi:type=\"o:BeefOnBlockType\" PercenBlockPastureProd=\"50\" EnterpriseID=\"21\" /></ListOfAnimalTypes>")
                 .Replace("</ListOfPercentageByEnterprise>", "<PercentageConsumed EnterpriseID=\"21\" Percentage=\"0\" /></ListOfPercentageByEnterprise>");

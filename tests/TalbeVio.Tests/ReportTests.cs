@@ -21,6 +21,21 @@ namespace TalbeVio.Tests
             return File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "Farm.xml"));
         }
 
+        /// <summary>
+        /// The farm calculated as Job.Evaluate does: pre-calculation must raise no message.
+        /// </summary>
+        static OverseerConsultant Calculated(string xml)
+        {
+            TalbeVioRequest request = null;
+            OverseerSchemaIO.DeSerialise(xml, ref request);
+            var result = new ComputationalResult();
+            var consultant = new OverseerConsultant(request.Analysis, result);
+            consultant.PreCalculate();
+            Assert.Empty(result.Messages);
+            consultant.Calculate();
+            return consultant;
+        }
+
         [Fact]
         public void TxtReportWritesTheCalculatedFarmAsObjectTextThatDfmParserReadsBack()
         {
@@ -144,17 +159,11 @@ namespace TalbeVio.Tests
         [Fact]
         public void EffluentReportSetsTheSprayedPotassiumAgainstTheBlocksMaintenanceRate()
         {
-            TalbeVioRequest request = null;
-            OverseerSchemaIO.DeSerialise(FarmDocument()
+            var consultant = Calculated(FarmDocument()
                 .Replace("<Management>", "<Management><FarmDairyEffluentSystem EffluentDisposal=\"Spray from sump\" LiquidEffluentDisposal=\"Spray regularly\" />")
-                .Replace("<ListOfAnimalTypes>", "<BlockEffluentApplication LiquidEffluentFromDairy=\"true\" ApplicationDepth=\"12-24 mm\" /><ListOfAnimalTypes>"), ref request);
-            var result = new ComputationalResult();
-            var consultant = new OverseerConsultant(request.Analysis, result);
-            consultant.PreCalculate();
-            Assert.Empty(result.Messages);
-            consultant.Calculate();
+                .Replace("<ListOfAnimalTypes>", "<BlockEffluentApplication LiquidEffluentFromDairy=\"true\" ApplicationDepth=\"12-24 mm\" /><ListOfAnimalTypes>"));
 
-            var scenario = request.Analysis.ListOfScenarios.Single();
+            var scenario = consultant.Analysis.ListOfScenarios.Single();
             var effluent = scenario.ListOfScenarioReports.OfType<ScenarioEffluentReportType>().Single();
             var maintenanceK = scenario.Resources.ListOfBlocks.Single().ListOfReports.OfType<BlockMaintenanceNutrientBudgetReportType>().Single()
                 .EffluentNutrients.ListOfNutrients.Single(n => n.Nutrient == NutrientEnum.K).Value;
@@ -169,13 +178,7 @@ namespace TalbeVio.Tests
         /// </summary>
         static List<ParametersSectionItemNameValueReportType> ParameterItems(string xml)
         {
-            TalbeVioRequest request = null;
-            OverseerSchemaIO.DeSerialise(xml, ref request);
-            var result = new ComputationalResult();
-            var consultant = new OverseerConsultant(request.Analysis, result);
-            consultant.PreCalculate();
-            Assert.Empty(result.Messages);
-            consultant.Calculate();
+            var consultant = Calculated(xml);
             var items = new List<ParametersSectionItemReportType>();
             Action<ParametersSectionReportType> add = null;
             add = section => section.Items.ForEach(item => { items.Add(item); item.Sections.ForEach(add); });
@@ -199,8 +202,7 @@ namespace TalbeVio.Tests
         public void PastureLeftOverFeedingRuleIsListedInTheParameters()
         {
             // 100 milking does grazing a tenth of the block; 15 % of their paddock supplements is left over, all eaten by them.
-            var does = string.Concat(new[] { "July", "August", "September", "October", "November", "December", "January", "February", "March", "April", "May", "June" }
-                .Select(m => "<MonthNumbers Month=\"" + m + "\" Number=\"100\" />"));
+            var does = string.Concat(MonthEnumEnumerator.GetValues().Select(m => "<MonthNumbers Month=\"" + m + "\" Number=\"100\" />"));
             var items = ParameterItems(FarmDocument()
                 .Replace("</ListOfEnterprises>", "<LivestockEnterprise xmlns:g=\"farmmodel.example\" xsi:type=\"g:DairyGoatEnterpriseType\" ID=\"22\" Name=\"Goats\" Species=\"DairyGoat\" "
                     + "SpecificationMethod=\"MonthlyStockRec\" ReplacementRate=\"25\" AnnualMilkSolidsYield_kgyr=\"6000\"><ListOfMonthlyStockRecs><DairyGoatMonthlyStockClass Sex=\"Female\" "

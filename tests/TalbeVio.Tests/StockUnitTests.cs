@@ -116,7 +116,7 @@ namespace TalbeVio.Tests
         {
             // The herd given as a monthly stock reconciliation: 280 milking cows all year.
             Func<string, int, string> mob = (attributes, number) => "<DairyMonthlyStockClass " + attributes + " Breed=\"F x J cross\"><ListOfMonthNumbers>"
-                + string.Concat(MonthEnumEnumerator.GetValues().Cast<MonthEnum>().Select(m => "<MonthNumbers Month=\"" + m + "\" Number=\"" + number + "\" />")) + "</ListOfMonthNumbers>";
+                + string.Concat(MonthEnumEnumerator.GetValues().Select(m => "<MonthNumbers Month=\"" + m + "\" Number=\"" + number + "\" />")) + "</ListOfMonthNumbers>";
             var herd = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "Farm.xml"))
                 .Replace("SpecificationMethod=\"DairyPeakCowNumbers\"", "SpecificationMethod=\"MonthlyStockRec\"")
                 .Replace("</PeakCowNumbers>", "</PeakCowNumbers><ListOfMonthlyStockRecs>" + mob("Sex=\"Female\" ReproStatus=\"Lactating\" Breeding=\"true\" Mature=\"true\" MixedAge=\"true\"", 280)
