@@ -152,7 +152,7 @@ namespace TalbeVio.Schema
         {
             var enterpriseTotal = ListOfCropGrazedByEnterprises.Sum(p => p.GrazedPercentage);
 
-            if (DefoliationFateSpecified && DefoliationFate == DefoliationFateEnum.Undefined)
+            if (!DefoliationFateSpecified || DefoliationFate == DefoliationFateEnum.Undefined)
             {
                 SchemaValidationHelper.AddError(errorHandler, errorKeys, "CropDefoliationGrazingType.DefoliationFate",
                                                 "Destination fate is required on Crop block that are defoliated using the Cut and Carry method");

@@ -142,6 +142,23 @@ namespace TalbeVio.Tests
             Assert.True(ghg.N20Total < 30, ghg.N20Total.ToString());
         }
 
+        // 20 kg/ha of magnesium oxide as a solid fertiliser on the milking platform in October.
+        internal const string MagnesiumOxide = "<NutrientProduct xsi:type=\"o:SolidFertiliserType\" ID=\"33\" Name=\"Magnesium oxide\"><NutrientAnalysis><MgAnalysis Oxide=\"20\" />"
+            + "</NutrientAnalysis></NutrientProduct></ListOfNutrientProducts>";
+        internal const string MagnesiumOxideOnTheBlock = "<FertiliserApplicationRule ID=\"43\" BlockID=\"10\" ResourceID=\"33\"><ListOfFertAppMonths><FertAppMonth Month=\"October\" />"
+            + "</ListOfFertAppMonths></FertiliserApplicationRule></ListOfFertiliserApplicationManagementRules>";
+
+        [Fact]
+        public void MagnesiumOxideDissolutionIsCountedOnlyAsLimeDissolution()
+        {
+            var before = CalculateWithoutMessages(Farm()).Scenario.ListOfScenarioReports.OfType<ScenarioGreenhouseGasReportType>().Single().Emissions;
+            var after = CalculateWithoutMessages(Farm().Replace("</ListOfNutrientProducts>", MagnesiumOxide).Replace("</ListOfFertiliserApplicationManagementRules>", MagnesiumOxideOnTheBlock))
+                .Scenario.ListOfScenarioReports.OfType<ScenarioGreenhouseGasReportType>().Single().Emissions;
+            Assert.True(after.DissolutionLime > before.DissolutionLime, after.DissolutionLime + " <= " + before.DissolutionLime);
+            // Making the oxide costs far less CO2 than dissolving it.
+            Assert.True(after.Fertiliser - before.Fertiliser < (after.DissolutionLime - before.DissolutionLime) / 10, (after.Fertiliser - before.Fertiliser).ToString());
+        }
+
         [Fact]
         public void CropSownAtTheStartOfTheRotationAndEndingUptakeIsCalculated()
         {
@@ -288,10 +305,10 @@ namespace TalbeVio.Tests
 
         // Half the herd on a covered, straw-bedded pad in July, fed 25 t DM of imported hay there, with 6 hours a day
         // on a concrete apron scraped to a stack or flushed to exported liquid.
-        static string WinteringPad(bool apronToStack)
+        static string WinteringPad(bool apronToStack, string construction)
         {
             return Farm().Replace("<ListOfNutrientProducts>", "<ListOfStructures><Structure xsi:type=\"o:WinteringPadStructureType\" ID=\"91\" Name=\"Barn\" "
-                    + "PadConstruction=\"Coveredwinteringpadoranimalshelter\" BunkerLining=\"StrawSolidCow\" TimeBunker=\"4\" SolidDisposal=\"Exported\" SolidStorage=\"Open\" TimeStorage=\"3\" "
+                    + "PadConstruction=\"" + construction + "\" BunkerLining=\"StrawSolidCow\" TimeBunker=\"4\" SolidDisposal=\"Exported\" SolidStorage=\"Open\" TimeStorage=\"3\" "
                     + "TimeApron=\"6\" ManureApron=\"Scraping (no water)\" " + (apronToStack ? "StackApron=\"true\"" : "LiquidTreatment=\"Allexported\"") + " /></ListOfStructures>"
                     + "<ListOfSupplements><Supplement ID=\"95\" Name=\"Hay\" Category=\"Userdefined\" CategoryGeneralType=\"HaySilage\" EstimationMethod=\"Use dry weight\" Weight_t=\"25\" IsDryWeight=\"true\" "
                     + "SupDM=\"85\" SupME=\"10\" SupDigest=\"70\" SupN=\"2\" SupP=\"0.3\" SupK=\"2\" SupS=\"0.2\" SupCa=\"0.4\" SupMg=\"0.2\" SupNa=\"0.1\" SupCl=\"0.5\" /></ListOfSupplements><ListOfNutrientProducts>")
@@ -303,10 +320,12 @@ namespace TalbeVio.Tests
                     + "</SupplementManagementRule></ListOfSupplementManagementRules></Management>");
         }
 
-        [Fact]
-        public void ApronSolidsStackedBesideAStrawBunkerAddStorageMethane()
+        [Theory]
+        [InlineData("Coveredwinteringpadoranimalshelter")]
+        [InlineData("Uncovered\" Surface=\"StrawAndGrass")]
+        public void ApronSolidsStackedBesideAStrawBunkerAddStorageMethane(string construction)
         {
-            Func<bool, double> methane = apronToStack => CalculateWithoutMessages(WinteringPad(apronToStack)).Scenario.ListOfScenarioReports.OfType<ScenarioGreenhouseGasReportType>().Single().EffluentMethane;
+            Func<bool, double> methane = apronToStack => CalculateWithoutMessages(WinteringPad(apronToStack, construction)).Scenario.ListOfScenarioReports.OfType<ScenarioGreenhouseGasReportType>().Single().EffluentMethane;
             double stacked = methane(true), exported = methane(false);
             Assert.True(stacked > exported, stacked + " <= " + exported);
         }

@@ -174,7 +174,7 @@ namespace TalbeVio.Tests
         }
 
         /// <summary>
-        /// Every item of the parameters report of the farm, calculated as Job.Evaluate does, sections flattened.
+        /// Every item of the parameters report of the farm, calculated as Job.Evaluate does, sections and nutrient lists flattened.
         /// </summary>
         static List<ParametersSectionItemNameValueReportType> ParameterItems(string xml)
         {
@@ -183,7 +183,8 @@ namespace TalbeVio.Tests
             Action<ParametersSectionReportType> add = null;
             add = section => section.Items.ForEach(item => { items.Add(item); item.Sections.ForEach(add); });
             consultant.CreateParametersReport(-1).Scenarios.Single().Sections.ForEach(add);
-            return items.OfType<ParametersSectionItemNameValueReportType>().ToList();
+            return items.OfType<ParametersSectionItemNameValueReportType>()
+                .Concat(items.OfType<ParametersSectionNutrientListsReportType>().SelectMany(l => l.NutrientsLists).SelectMany(r => r.Nutrients)).ToList();
         }
 
         [Fact]
@@ -214,6 +215,14 @@ namespace TalbeVio.Tests
 
             Assert.Equal("15", items.Single(i => i.Name == "Left-over rate").Value.ToString());
             Assert.Contains(items, i => i.Name == "Dairy goats" && i.Value.ToString() == "100");
+        }
+
+        [Fact]
+        public void SolidFertiliserParametersListItsNutrientForms()
+        {
+            var items = ParameterItems(FarmDocument().Replace("</ListOfNutrientProducts>", FarmCalculationTests.MagnesiumOxide)
+                .Replace("</ListOfFertiliserApplicationManagementRules>", FarmCalculationTests.MagnesiumOxideOnTheBlock));
+            Assert.Contains(items, i => i.Name == "Magnesium oxide" && (double)i.Value == 20);
         }
     }
 }

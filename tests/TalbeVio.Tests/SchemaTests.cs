@@ -101,12 +101,13 @@ namespace TalbeVio.Tests
         }
 
         [Fact]
-        public void StandaloneGrazingWithNoAnimalTypeIsReported()
+        public void GrazingWithNoAnimalTypeOrCutAndCarryWithNoFateIsReported()
         {
-            var grazing = new AnimalGrazingType { AnimalSource = AnimalSourceEnum.Standalonegeneralisedanimaltype };
             var errors = new Errors();
-            grazing.ValidateGrazing(null, errors, null);
+            new AnimalGrazingType { AnimalSource = AnimalSourceEnum.Standalonegeneralisedanimaltype }.ValidateGrazing(null, errors, null);
+            new CropDefoliationGrazingType { DefoliationMethod = DefoliationMethodEnum.CutandCarry }.ValidateGrazing(null, errors, null);
             Assert.Contains("AnimalGrazingType.GeneralizedAnimal", errors.Keys);
+            Assert.Contains("CropDefoliationGrazingType.DefoliationFate", errors.Keys);
         }
     }
 }

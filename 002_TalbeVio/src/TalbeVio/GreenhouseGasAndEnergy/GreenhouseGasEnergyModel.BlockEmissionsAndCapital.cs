@@ -158,9 +158,6 @@ namespace TalbeVio.GreenhouseGasAndEnergy
                                               + block.Budget.FertiliserNutrients[NutrientEnum.Ca].Value*_farmManager.GreenHouseGasEmissionFactors.CO2FertCa
                                               + block.Budget.FertiliserNutrients[NutrientEnum.Na].Value * _farmManager.GreenHouseGasEmissionFactors.CO2FertNa;
             block.GreenhouseGasEmissions.FertNCO2 = block.GreenhouseGasEmissions.FertNCO2 * block.Area;
-            // This dolomite dissolution term is added before the area scaling, so it ends up on
-            // the same block basis as the rest of FertCO2.
-            block.GreenhouseGasEmissions.FertCO2 += (_farmManager.GreenHouseGasEmissionFactors.CO2DissolutionDolomite * block.FertiliserManager.AnalysisOfMagnesium.Get(NutrientMgTypeEnum.MgOxide) / 0.277);
             block.GreenhouseGasEmissions.FertCO2 = block.GreenhouseGasEmissions.FertCO2 * block.Area;
             //FertEnergy
             block.GreenhouseGasEmissions.FertEnergy += block.Budget.FertiliserNutrients[NutrientEnum.K].Value*_farmManager.GreenHouseGasEmissionFactors.EnergyFertK

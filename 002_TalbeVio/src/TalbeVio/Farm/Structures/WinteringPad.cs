@@ -348,7 +348,7 @@ namespace TalbeVio.Farm.Structures
                 CalculateSolidLiquidFromSurfaceAndGetLeftOver(Surface, NutrientEnum.P, apronDeposit, leached);
             if (concreteRate > 0)
             {
-                ScrapingNoWater(onStructure, NutrientEnum.P, concreteRate, SolidSeparation, ScrapedStack);
+                ScrapingNoWater(onStructure, NutrientEnum.P, concreteRate, SolidSepApron, StackApron);
             }
 
             // Half of the bunker months, rounded, is used as the storage time for the solids and

@@ -153,6 +153,7 @@ namespace TalbeVio.Farm.Block.Fertiliser
                 element.Add("Mg other", _fertiliser.NutrientAnalysis.MgAnalysis.Other);
                 element.Add(GetXmlEnumAttributeValue(NutrientEnum.K), _fertiliser.NutrientAnalysis.ListOfNutrients.Get(NutrientEnum.K).Value);
 
+                parameterSectionReport.Add(container);
                 return parameterSectionReport;
             }
 
