@@ -328,15 +328,17 @@ namespace TalbeVio.Tests
             Assert.InRange(leftovers[MonthEnum.October].Nutrients[NutrientEnum.N].Value, 0, 5000 * 0.025 * 0.3);
         }
 
-        [Fact]
-        public void GoatLeftoversFedByATimingRuleOnASharedBlockAreTheGoatsShare()
+        [Theory]
+        [InlineData("<PercentageConsumed EnterpriseID=\"21\" Percentage=\"0\" />")]
+        [InlineData("")] // Beef not listed on the leftover rule take none either.
+        public void GoatLeftoversFedByATimingRuleOnASharedBlockAreTheGoatsShare(string beefLeftovers)
         {
             string alone = GoatsFedHay(GoatsFedInOctober);
             // Beef share the block's pasture and take none of the leftovers.
             string shared = alone.Replace("</ListOfEnterprises>", BeefEnterprise + "</ListOfEnterprises>")
                 .Replace("PercenBlockPastureProd=\"100\"", "PercenBlockPastureProd=\"50\"")
                 .Replace("</ListOfAnimalTypes>", "<AnimalOnBlock xsi:type=\"o:BeefOnBlockType\" PercenBlockPastureProd=\"50\" EnterpriseID=\"21\" /></ListOfAnimalTypes>")
-                .Replace("</ListOfPercentageByEnterprise>", "<PercentageConsumed EnterpriseID=\"21\" Percentage=\"0\" /></ListOfPercentageByEnterprise>");
+                .Replace("</ListOfPercentageByEnterprise>", beefLeftovers + "</ListOfPercentageByEnterprise>");
             // Leftovers follow the goats' share of the hay fed on the block.
             Func<Enterprise.DairyGoat.DairyGoatEnterprise, double> leftoverPerFed = goats => goats.SupplementConsumed.OnBlocks.FromLeftOvers.Monthly[MonthEnum.October].DryMatter
                 / goats.SupplementConsumed.OnBlocks.Imported.Monthly[MonthEnum.October].DryMatter;

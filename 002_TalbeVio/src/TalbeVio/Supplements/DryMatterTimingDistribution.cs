@@ -253,9 +253,8 @@ namespace TalbeVio.Supplements
 
             foreach (LivestockEnterprise enterprise in FarmManager.Enterprises)
             {
-                // Single throws unless each enterprise has exactly one percentage entry in the
-                // rule.
-                percentage = pastoralLeftOverFeeding.ListOfPercentageByEnterprise.Where(p => p.EnterpriseID == enterprise.Id).Single().Percentage / 100.0;
+                // An enterprise with no percentage entry in the rule gets no share.
+                percentage = (pastoralLeftOverFeeding.ListOfPercentageByEnterprise.SingleOrDefault(p => p.EnterpriseID == enterprise.Id) ?? new PercentageByEnterpriseType()).Percentage / 100.0;
                 if (percentage > 0)
                 {
                     dryMatterSum = 0.0;

@@ -506,9 +506,9 @@ namespace TalbeVio.Supplements
 
 				foreach (var enterprise in _analysis.Enterprises)
 				{
-					// First() throws if any enterprise has no percentage entry on the pastoral
-					// leftover rule. Each enterprise's share goes to its own leftover record.
-					proportion = structRule.ListOfPercentageByEnterprise.Where(p => p.EnterpriseID == enterprise.Id).First().Percentage / 100.0;
+					// An enterprise with no percentage entry on the pastoral leftover rule gets no
+					// share. Each enterprise's share goes to its own leftover record.
+					proportion = (structRule.ListOfPercentageByEnterprise.SingleOrDefault(p => p.EnterpriseID == enterprise.Id) ?? new PercentageByEnterpriseType()).Percentage / 100.0;
 
 					if (proportion > 0)
 					{
