@@ -178,6 +178,25 @@ namespace TalbeVio.Tests
             Assert.True(none > all, none + " <= " + all);
         }
 
+        [Fact]
+        public void FullyMoleDrainedSedimentarySoilLosesPhosphorusByItsDrainedRunoffCurve()
+        {
+            // A poorly drained sedimentary soil: mole drained 100% counts as 0.8 drained, giving a runoff curve k of
+            // 0.5 + 0.5 * 0.2 = 0.6 against 0.5 undrained, and the P lost follows k.
+            Func<string, double> lost = drainage => CalculateWithoutMessages(Farm().Replace("SoilOrder=\"Allophanic\"", "SoilGroup=\"Sedimentary\" TextureGroup=\"Medium\"")
+                .Replace("QTSO4=\"10\"", "QTSO4=\"10\" ASC=\"15\"").Replace("<Soil>", "<SoilDrainage ProfileDrainageClass=\"Poor\" " + drainage + " /><Soil>")).PhosphorusLost;
+            Assert.Equal(1.2 * lost(""), lost("DrainageMethod=\"Mole/tile system\" PropDrained=\"100\""), 6);
+        }
+
+        [Fact]
+        public void SoilTypeWithALargerKCReleasesMorePotassium()
+        {
+            Func<string, double> slowRelease = kc => -CalculateWithoutMessages(Farm().Replace("<SoilDescription", "<SoilType KC=\"" + kc + "\" /><SoilDescription")).Block.ListOfReports
+                .OfType<BlockNutrientBudgetReportType>().Single().Report.ChangeInPools.InOrganic.SlowRelease.ListOfNutrients.Get(NutrientEnum.K).Value;
+            double low = slowRelease("0.2"), high = slowRelease("0.5");
+            Assert.True(high > low, high + " <= " + low);
+        }
+
         // 300 RSU of beef, placed on the block by each case.
         const string BeefEnterprise = "<LivestockEnterprise xsi:type=\"o:BeefEnterpriseType\" ID=\"21\" Name=\"Beef\" Species=\"Beef\" "
             + "SpecificationMethod=\"RSU\" NumberOfRSU=\"300\" MalePercentage=\"50\" />";

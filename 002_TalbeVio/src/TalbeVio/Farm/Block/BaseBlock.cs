@@ -343,9 +343,8 @@ namespace TalbeVio.Farm.Block
             double kc = this.Soil.SoilType.KCSpecified ? this.Soil.SoilType.KC : -1;
             if (kc > 0)
             {
-                // Reserve K has 0.07 of the quick test K removed and is floored at zero. Example:
-                // TBK 2.0 with QTK 10 gives 1.3.
-                reserveK = Math.Max(this.Soil.Tests.TBKReserveK - 0.07 * this.Soil.Tests.QTK, 0);
+                // Reserve K comes from the specified KC.
+                reserveK = this.Soil.Description.GetKReserveFromKc(kc);
                 CalculateSlowReleaseOfPotassium(reserveK, this.Soil.Description.SoilGroup, ref slow1, ref slow2, ref slow3);
             }
             else if (this.Soil.Tests.TBKReserveK > 0)

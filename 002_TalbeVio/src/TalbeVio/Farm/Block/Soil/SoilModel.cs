@@ -110,10 +110,9 @@ namespace TalbeVio.Farm.Block.Soil
                         // K curve index is halved but dries out faster depending on the level of drainage
                         if (artificialDrainageClass > 2)
                         {
-                            // Here proportionDrained is treated as a percentage: 100 gives k 0.5,
-                            // 0 gives k 1.0.
+                            // proportionDrained is a fraction: 1 gives k 0.5, 0 gives k 1.0.
                             if (soil.Drainage.DrainageMethod != DrainageMethodEnum.None)
-                                k = 0.5 + 0.5 * (1 - proportionDrained / 100);
+                                k = 0.5 + 0.5 * (1 - proportionDrained);
                             else
                                 k = 0.5;
                         }
