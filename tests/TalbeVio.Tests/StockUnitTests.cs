@@ -111,18 +111,28 @@ namespace TalbeVio.Tests
             Assert.Equal(sheep.MEIntake.Requirements[MonthEnum.July], sheep.MERequirementsWinterOff[MonthEnum.July], 3);
         }
 
+        // A mob of a monthly stock reconciliation with the same number every month.
+        static string Mob(string attributes, int number)
+        {
+            return "<DairyMonthlyStockClass " + attributes + " Breed=\"F x J cross\"><ListOfMonthNumbers>"
+                + string.Concat(MonthEnumEnumerator.GetValues().Select(m => "<MonthNumbers Month=\"" + m + "\" Number=\"" + number + "\" />")) + "</ListOfMonthNumbers>";
+        }
+
+        // The herd given as a monthly stock reconciliation: 280 milking cows all year.
+        static string StockRecHerd()
+        {
+            return File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "Farm.xml"))
+                .Replace("SpecificationMethod=\"DairyPeakCowNumbers\"", "SpecificationMethod=\"MonthlyStockRec\"")
+                .Replace("</PeakCowNumbers>", "</PeakCowNumbers><ListOfMonthlyStockRecs>" + Mob("Sex=\"Female\" ReproStatus=\"Lactating\" Breeding=\"true\" Mature=\"true\" MixedAge=\"true\"", 280)
+                    + "<CalvingTimes MidCalvingDay=\"15\" MidCalvingMonth=\"August\" DryDay=\"20\" DryMonth=\"May\" CalvingHerdPercentage=\"100\" /></DairyMonthlyStockClass></ListOfMonthlyStockRecs>");
+        }
+
         [Fact]
         public void HeiferMobOfAStockReconciliationTakesNoShareOfTheMilk()
         {
-            // The herd given as a monthly stock reconciliation: 280 milking cows all year.
-            Func<string, int, string> mob = (attributes, number) => "<DairyMonthlyStockClass " + attributes + " Breed=\"F x J cross\"><ListOfMonthNumbers>"
-                + string.Concat(MonthEnumEnumerator.GetValues().Select(m => "<MonthNumbers Month=\"" + m + "\" Number=\"" + number + "\" />")) + "</ListOfMonthNumbers>";
-            var herd = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "Farm.xml"))
-                .Replace("SpecificationMethod=\"DairyPeakCowNumbers\"", "SpecificationMethod=\"MonthlyStockRec\"")
-                .Replace("</PeakCowNumbers>", "</PeakCowNumbers><ListOfMonthlyStockRecs>" + mob("Sex=\"Female\" ReproStatus=\"Lactating\" Breeding=\"true\" Mature=\"true\" MixedAge=\"true\"", 280)
-                    + "<CalvingTimes MidCalvingDay=\"15\" MidCalvingMonth=\"August\" DryDay=\"20\" DryMonth=\"May\" CalvingHerdPercentage=\"100\" /></DairyMonthlyStockClass></ListOfMonthlyStockRecs>");
+            var herd = StockRecHerd();
             // 60 yearling heifers, not in milk, run with the herd.
-            var withHeifers = herd.Replace("</ListOfMonthlyStockRecs>", mob("Sex=\"Female\" ReproStatus=\"None\" Breeding=\"false\" StartAge_months=\"12\" StartWeight_kg=\"250\"", 60)
+            var withHeifers = herd.Replace("</ListOfMonthlyStockRecs>", Mob("Sex=\"Female\" ReproStatus=\"None\" Breeding=\"false\" StartAge_months=\"12\" StartWeight_kg=\"250\"", 60)
                 + "</DairyMonthlyStockClass></ListOfMonthlyStockRecs>");
             StockUnitReportType report;
             var cows = (Enterprise.Dairy.DairyEnterprise)Run(null, out report, herd).Enterprises.Single(p => p.Id == DairyId);
@@ -131,6 +141,40 @@ namespace TalbeVio.Tests
             // The milk solids are shared among the milking cows only; the heifers add only their own feed.
             Assert.Equal(cows.MilkYield, heifers.MilkYield);
             Assert.True(heifers.RSU > cows.RSU);
+        }
+
+        [Fact]
+        public void MobWithNoAnimalsInAnyMonthAddsNoMilkers()
+        {
+            var herd = StockRecHerd();
+            var withEmptyMob = herd.Replace("</ListOfMonthlyStockRecs>", Mob("Sex=\"Female\" ReproStatus=\"Lactating\" Breeding=\"true\" Mature=\"true\" MixedAge=\"true\"", 0)
+                + "</DairyMonthlyStockClass></ListOfMonthlyStockRecs>");
+            StockUnitReportType report;
+            var withEmpty = (Enterprise.Dairy.DairyEnterprise)Run(null, out report, withEmptyMob).Enterprises.Single(p => p.Id == DairyId);
+
+            // Still the 280 cows, none of them missing from the farm and so grazed off it.
+            Assert.Equal(280, withEmpty.NumberMilkers);
+            Assert.Equal(0, withEmpty.MERequirementsWinterOff.Sum());
+        }
+
+        [Fact]
+        public void HerdCalvingInTheLastDaysOfTheYearWeansItsCalvesAsOneCalvingAWeekEarlier()
+        {
+            // Calves born on 28 December are weaned 4 days later, in the next year, at the same
+            // weight as those born on 21 December. Both the peak cow numbers and the stock
+            // reconciliation are checked.
+            foreach (var herd in new[] { FarmWithSheep(), StockRecHerd() })
+            {
+                StockUnitReportType report;
+                var earlier = Run(null, out report, herd.Replace("MidCalvingDay=\"15\" MidCalvingMonth=\"August\"", "MidCalvingDay=\"21\" MidCalvingMonth=\"December\""))
+                    .Enterprises.Single(p => p.Id == DairyId);
+                var yearEnd = Run(null, out report, herd.Replace("MidCalvingDay=\"15\" MidCalvingMonth=\"August\"", "MidCalvingDay=\"28\" MidCalvingMonth=\"December\""))
+                    .Enterprises.Single(p => p.Id == DairyId);
+
+                // The weaned calves' share of the live weight leaving the farm.
+                Assert.Equal(earlier.Product, yearEnd.Product, 6);
+                Assert.InRange(yearEnd.RSU, earlier.RSU * 0.99, earlier.RSU * 1.01);
+            }
         }
     }
 }

@@ -35,7 +35,7 @@ namespace TalbeVio.Enterprise.Dairy
 
             foreach (DairyMonthlyStockClassType item in _underlyingType.ListOfMonthlyStockRecs)
             {
-                mobs++;
+                if (item.ListOfMonthNumbers.Exists(p => p.Number > 0)) mobs++;
                 foreach (MonthNumbersType monthNumber in item.ListOfMonthNumbers)
                 {
                     if (monthNumber.Number > 0)
@@ -52,7 +52,8 @@ namespace TalbeVio.Enterprise.Dairy
             {
                 // Average head per month that has stock, scaled by mob count, so mobs share one
                 // average. Example: 2 mobs, 1200 head over 6 stocked months gives 200 × 2 = 400
-                // milkers. Months with zero or negative numbers count toward neither total.
+                // milkers. Months with zero or negative numbers count toward neither total, and a
+                // mob with no stocked month is not counted.
                 averageNumberMilkers = ((double)animals / (double)months) * mobs;
                 NumberMilkers = averageNumberMilkers.Round();
                 // RSU uses the unrounded average, so it can differ slightly from NumberMilkers ×
@@ -446,15 +447,15 @@ namespace TalbeVio.Enterprise.Dairy
                         wean = start + 4;
                         if (wean > DataConstants.DaysInYear)
                         {
-                            // Gives a non-positive value when weaning passes the year end.
-                            wean = DataConstants.DaysInYear - wean;
+                            // Weaning passes the year end, into the start of the next year.
+                            wean = wean - DataConstants.DaysInYear;
                         }
                         weightLWC = weight;
                         // Birth weight is 10% of mature weight less 10 kg, and the calf gains 0.5
                         // kg a day until weaning. Example: 450 kg gives 35 kg at birth and 37 kg
-                        // at day 4.
+                        // at day 4, also when weaning falls in the next year.
                         lwBirth = 0.1 * weightLWC - 10;
-                        lwWean = lwBirth + (wean - start) * 0.5;
+                        lwWean = lwBirth + (wean < start ? wean + DataConstants.DaysInYear - start : wean - start) * 0.5;
                         // Calving count for this mob is the peak cow count times its calving
                         // share, rounded.
                         TalbeVio.Schema.DairyBreedingNumbers calving = new DairyBreedingNumbers(meanCalvingMonth, (_dairyData.PeakCowNumbers.Amount * calvingProportion).Round(),
@@ -965,8 +966,9 @@ namespace TalbeVio.Enterprise.Dairy
                 // live weight at birth
                 double baseWeight = 0.1 * matureWeight - 10;
                 // weaning weight this is the assumption that animals only grows 0.5 kg per day after birth
-                // WeaningWeight = BirthWeight + GrowthWeight (0.5 kg per day)
-                return baseWeight + (weaningDay - birthDay) * 0.5;
+                // WeaningWeight = BirthWeight + GrowthWeight (0.5 kg per day), the days counted
+                // across the year end
+                return baseWeight + _reconciliation.GetLatactionLength(birthDay, weaningDay) * 0.5;
             }
 
             private int SumMaximumNumbersOverMobs(Predicate<StockClassType> canGetMaxFromMob)
@@ -1006,8 +1008,8 @@ namespace TalbeVio.Enterprise.Dairy
                 int wean = birthDay + 4;
                 if (wean > DataConstants.DaysInYear)
                 {
-                    // Gives a non-positive value when weaning passes the year end.
-                    return DataConstants.DaysInYear - wean;
+                    // Weaning passes the year end, into the start of the next year.
+                    return wean - DataConstants.DaysInYear;
                 }
                 else
                 {
