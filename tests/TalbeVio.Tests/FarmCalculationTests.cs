@@ -174,8 +174,29 @@ namespace TalbeVio.Tests
                     .Replace("</Soil>", "</Soil><GrassFilterStrip Area_ha=\"50\" StripLength=\"500\" PathLength=\"10\" SurfaceDrainagePercentage=\"80\" "
                         + "PondWaterUpslopePercentage=\"50\" StripAge=\"5\" EntryCondition=\"Bottom of hill\" RunoffChannels=\"" + channels + "\" />"))
                 .Scenario.ListOfScenarioReports.OfType<ScenarioPhosphorusReportType>().Single().Riparian;
-            double none = riparian("None"), all = riparian("All");
-            Assert.True(none > all, none + " <= " + all);
+            // Half the runoff in channels leaves half the P reaching the strip, and removal is capped at 80% of that.
+            double none = riparian("None"), half = riparian("Half"), all = riparian("All");
+            Assert.True(none > half && half > all, none + ", " + half + ", " + all);
+        }
+
+        [Fact]
+        public void OnHillsideGrassFilterStripInfiltrationOverTheYearIsTheSumOfItsDays()
+        {
+            // A 100 m wide strip, so that not all P settles and some infiltrates.
+            var farm = CalculateWithoutMessages(Farm().Replace("Topography=\"Flat\"", "Topography=\"Rolling\"")
+                .Replace("</Soil>", "</Soil><GrassFilterStrip Area_ha=\"50\" StripLength=\"500\" PathLength=\"100\" SurfaceDrainagePercentage=\"80\" "
+                    + "PondWaterUpslopePercentage=\"50\" StripAge=\"5\" EntryCondition=\"On hillside\" RunoffChannels=\"None\" />"));
+            var block = farm.Consultant.FarmsManaged.Single().Blocks.OfType<Farm.Block.ObjectModel.Pastoral.PastoralBlock>().Single();
+            double[] runoff = block.SurfaceRunOff, year = (double[])runoff.Clone();
+            // The strip run on the block's runoff for days from..to-1 only.
+            Func<int, int, double> infiltration = (from, to) => {
+                for (int d = 0; d < runoff.Length; d++) runoff[d] = d >= from && d < to ? year[d] : 0;
+                var strip = new Model.RiparianModel(((PastoralBlockType)farm.Block).GrassFilterStrip);
+                strip.Calculate(block);
+                return strip.Budget.PhosphorusInfiltration;
+            };
+            double days = Enumerable.Range(365, 365).Where(d => year[d] > 0).Sum(d => infiltration(d, d + 1));
+            Assert.Equal(days, infiltration(365, 730), 6);
         }
 
         // 300 RSU of beef, placed on the block by each case.

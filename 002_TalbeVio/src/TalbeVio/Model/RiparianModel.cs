@@ -221,24 +221,23 @@ namespace TalbeVio.Model
                             vol1 = fP / 2 * 0.5 * Math.Exp(-2.803 * filt / depth);
 
                             tot = Math.Min(poreVolume, sum) * vol1;
-                            // flood2 and VolFlood are not reset per day, so they keep growing, and
-                            // each day adds their running totals into the budget again.
-                            flood2 += tot;
+                            // flood2 and VolFlood hold this day's values only.
+                            flood2 = tot;
                             vol1 = fP / 2 * 1.5 * Math.Exp(-0.0555 * filt / depth);
                             tot = Math.Min(poreVolume, sum) * vol1;
                             flood2 += tot;
                             vol1 = sum * vol1 - tot;
                             colT = Math.Min(vol1, Maxwater) * _rainAdsorption[rainCategory];
-                            VolFlood += colT;
+                            VolFlood = colT;
                         }
 
                         db = flood1 + flood2 + VolFlood;
 
                         colP = volQ * fP;
-                        // Removal is capped so it does not exceed 80%: everything is scaled to 80%
-                        // of colP when db passes 80% of the intercepted P.
+                        // Removal is capped at 80% of the intercepted P: everything is scaled down
+                        // to that when db passes it.
                         if (db > colM * 0.8) {
-                            k1 = colP * 0.8 / db;
+                            k1 = colM * 0.8 / db;
                             flood1 *= k1;
                             flood2 *= k1;
                             VolFlood *= k1;
