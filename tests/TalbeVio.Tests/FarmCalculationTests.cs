@@ -17,7 +17,7 @@ namespace TalbeVio.Tests
     /// </summary>
     public class FarmCalculationTests
     {
-        class Result
+        internal class Result
         {
             public ComputationalResult Messages;
             public OverseerConsultant Consultant;
@@ -61,7 +61,7 @@ namespace TalbeVio.Tests
             return new Result { Messages = result, Consultant = consultant, Scenario = scenario, Block = scenario.Resources.ListOfBlocks.Last() };
         }
 
-        static Result CalculateWithoutMessages(string xml)
+        internal static Result CalculateWithoutMessages(string xml)
         {
             var result = Calculate(xml);
             Assert.True(result.Messages.Success && result.Messages.Messages.Count == 0, result.Messages.ToString());
@@ -151,9 +151,9 @@ namespace TalbeVio.Tests
         [Fact]
         public void MagnesiumOxideDissolutionIsCountedOnlyAsLimeDissolution()
         {
-            var before = CalculateWithoutMessages(Farm()).Scenario.ListOfScenarioReports.OfType<ScenarioGreenhouseGasReportType>().Single().Emissions;
-            var after = CalculateWithoutMessages(Farm().Replace("</ListOfNutrientProducts>", MagnesiumOxide).Replace("</ListOfFertiliserApplicationManagementRules>", MagnesiumOxideOnTheBlock))
-                .Scenario.ListOfScenarioReports.OfType<ScenarioGreenhouseGasReportType>().Single().Emissions;
+            Func<string, EmissionsReportType> emissions = xml => CalculateWithoutMessages(xml).Scenario.ListOfScenarioReports.OfType<ScenarioGreenhouseGasReportType>().Single().Emissions;
+            var before = emissions(Farm());
+            var after = emissions(Farm().Replace("</ListOfNutrientProducts>", MagnesiumOxide).Replace("</ListOfFertiliserApplicationManagementRules>", MagnesiumOxideOnTheBlock));
             Assert.True(after.DissolutionLime > before.DissolutionLime, after.DissolutionLime + " <= " + before.DissolutionLime);
             // Making the oxide costs far less CO2 than dissolving it.
             Assert.True(after.Fertiliser - before.Fertiliser < (after.DissolutionLime - before.DissolutionLime) / 10, (after.Fertiliser - before.Fertiliser).ToString());
@@ -184,12 +184,18 @@ namespace TalbeVio.Tests
             Assert.Equal(0, volatilised.Get(NutrientEnum.K).Value);
         }
 
+        // The milking platform on rolling land with a 500 m grass filter strip taking 80% of its surface runoff.
+        static Result CalculateWithGrassFilterStrip(int pathLength, string entryCondition, string runoffChannels)
+        {
+            return CalculateWithoutMessages(Farm().Replace("Topography=\"Flat\"", "Topography=\"Rolling\"")
+                .Replace("</Soil>", "</Soil><GrassFilterStrip Area_ha=\"50\" StripLength=\"500\" PathLength=\"" + pathLength + "\" SurfaceDrainagePercentage=\"80\" "
+                    + "PondWaterUpslopePercentage=\"50\" StripAge=\"5\" EntryCondition=\"" + entryCondition + "\" RunoffChannels=\"" + runoffChannels + "\" />"));
+        }
+
         [Fact]
         public void GrassFilterStripRemovesPhosphorusWhenNoRunoffIsCarriedByChannels()
         {
-            Func<string, double> riparian = channels => CalculateWithoutMessages(Farm().Replace("Topography=\"Flat\"", "Topography=\"Rolling\"")
-                    .Replace("</Soil>", "</Soil><GrassFilterStrip Area_ha=\"50\" StripLength=\"500\" PathLength=\"10\" SurfaceDrainagePercentage=\"80\" "
-                        + "PondWaterUpslopePercentage=\"50\" StripAge=\"5\" EntryCondition=\"Bottom of hill\" RunoffChannels=\"" + channels + "\" />"))
+            Func<string, double> riparian = channels => CalculateWithGrassFilterStrip(10, "Bottom of hill", channels)
                 .Scenario.ListOfScenarioReports.OfType<ScenarioPhosphorusReportType>().Single().Riparian;
             // Half the runoff in channels leaves half the P reaching the strip, and removal is capped at 80% of that.
             double none = riparian("None"), half = riparian("Half"), all = riparian("All");
@@ -200,9 +206,7 @@ namespace TalbeVio.Tests
         public void OnHillsideGrassFilterStripInfiltrationOverTheYearIsTheSumOfItsDays()
         {
             // A 100 m wide strip, so that not all P settles and some infiltrates.
-            var farm = CalculateWithoutMessages(Farm().Replace("Topography=\"Flat\"", "Topography=\"Rolling\"")
-                .Replace("</Soil>", "</Soil><GrassFilterStrip Area_ha=\"50\" StripLength=\"500\" PathLength=\"100\" SurfaceDrainagePercentage=\"80\" "
-                    + "PondWaterUpslopePercentage=\"50\" StripAge=\"5\" EntryCondition=\"On hillside\" RunoffChannels=\"None\" />"));
+            var farm = CalculateWithGrassFilterStrip(100, "On hillside", "None");
             var block = farm.Consultant.FarmsManaged.Single().Blocks.OfType<Farm.Block.ObjectModel.Pastoral.PastoralBlock>().Single();
             double[] runoff = block.SurfaceRunOff, year = (double[])runoff.Clone();
             // The strip run on the block's runoff for days from..to-1 only.
@@ -343,7 +347,7 @@ namespace TalbeVio.Tests
             Assert.True(carbonRich < straw, carbonRich + " >= " + straw);
         }
 
-        // Half the herd on a covered, straw-bedded pad in July, fed 25 t DM of imported hay there, with 6 hours a day
+        // Half the herd on a straw-bedded pad of the given construction in July, fed 25 t DM of imported hay there, with 6 hours a day
         // on a concrete apron scraped to a stack or flushed to exported liquid.
         static string WinteringPad(bool apronToStack, string construction)
         {

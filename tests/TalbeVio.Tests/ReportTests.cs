@@ -22,18 +22,11 @@ namespace TalbeVio.Tests
         }
 
         /// <summary>
-        /// The farm calculated as Job.Evaluate does: pre-calculation must raise no message.
+        /// The farm calculated as Job.Evaluate does, with no message raised.
         /// </summary>
         static OverseerConsultant Calculated(string xml)
         {
-            TalbeVioRequest request = null;
-            OverseerSchemaIO.DeSerialise(xml, ref request);
-            var result = new ComputationalResult();
-            var consultant = new OverseerConsultant(request.Analysis, result);
-            consultant.PreCalculate();
-            Assert.Empty(result.Messages);
-            consultant.Calculate();
-            return consultant;
+            return FarmCalculationTests.CalculateWithoutMessages(xml).Consultant;
         }
 
         [Fact]

@@ -118,25 +118,36 @@ namespace TalbeVio.Tests
                 + string.Concat(MonthEnumEnumerator.GetValues().Select(m => "<MonthNumbers Month=\"" + m + "\" Number=\"" + number + "\" />")) + "</ListOfMonthNumbers>";
         }
 
+        const string MilkingCows = "Sex=\"Female\" ReproStatus=\"Lactating\" Breeding=\"true\" Mature=\"true\" MixedAge=\"true\"";
+
         // The herd given as a monthly stock reconciliation: 280 milking cows all year.
         static string StockRecHerd()
         {
             return File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "Farm.xml"))
                 .Replace("SpecificationMethod=\"DairyPeakCowNumbers\"", "SpecificationMethod=\"MonthlyStockRec\"")
-                .Replace("</PeakCowNumbers>", "</PeakCowNumbers><ListOfMonthlyStockRecs>" + Mob("Sex=\"Female\" ReproStatus=\"Lactating\" Breeding=\"true\" Mature=\"true\" MixedAge=\"true\"", 280)
+                .Replace("</PeakCowNumbers>", "</PeakCowNumbers><ListOfMonthlyStockRecs>" + Mob(MilkingCows, 280)
                     + "<CalvingTimes MidCalvingDay=\"15\" MidCalvingMonth=\"August\" DryDay=\"20\" DryMonth=\"May\" CalvingHerdPercentage=\"100\" /></DairyMonthlyStockClass></ListOfMonthlyStockRecs>");
+        }
+
+        // The reconciliation herd with one more mob.
+        static string StockRecHerdWith(string attributes, int number)
+        {
+            return StockRecHerd().Replace("</ListOfMonthlyStockRecs>", Mob(attributes, number) + "</DairyMonthlyStockClass></ListOfMonthlyStockRecs>");
+        }
+
+        // The dairy enterprise of the farm, its stock units calculated.
+        static Enterprise.Dairy.DairyEnterprise Dairy(string xml)
+        {
+            StockUnitReportType report;
+            return (Enterprise.Dairy.DairyEnterprise)Run(null, out report, xml).Enterprises.Single(p => p.Id == DairyId);
         }
 
         [Fact]
         public void HeiferMobOfAStockReconciliationTakesNoShareOfTheMilk()
         {
-            var herd = StockRecHerd();
+            var cows = Dairy(StockRecHerd());
             // 60 yearling heifers, not in milk, run with the herd.
-            var withHeifers = herd.Replace("</ListOfMonthlyStockRecs>", Mob("Sex=\"Female\" ReproStatus=\"None\" Breeding=\"false\" StartAge_months=\"12\" StartWeight_kg=\"250\"", 60)
-                + "</DairyMonthlyStockClass></ListOfMonthlyStockRecs>");
-            StockUnitReportType report;
-            var cows = (Enterprise.Dairy.DairyEnterprise)Run(null, out report, herd).Enterprises.Single(p => p.Id == DairyId);
-            var heifers = (Enterprise.Dairy.DairyEnterprise)Run(null, out report, withHeifers).Enterprises.Single(p => p.Id == DairyId);
+            var heifers = Dairy(StockRecHerdWith("Sex=\"Female\" ReproStatus=\"None\" Breeding=\"false\" StartAge_months=\"12\" StartWeight_kg=\"250\"", 60));
 
             // The milk solids are shared among the milking cows only; the heifers add only their own feed.
             Assert.Equal(cows.MilkYield, heifers.MilkYield);
@@ -146,11 +157,7 @@ namespace TalbeVio.Tests
         [Fact]
         public void MobWithNoAnimalsInAnyMonthAddsNoMilkers()
         {
-            var herd = StockRecHerd();
-            var withEmptyMob = herd.Replace("</ListOfMonthlyStockRecs>", Mob("Sex=\"Female\" ReproStatus=\"Lactating\" Breeding=\"true\" Mature=\"true\" MixedAge=\"true\"", 0)
-                + "</DairyMonthlyStockClass></ListOfMonthlyStockRecs>");
-            StockUnitReportType report;
-            var withEmpty = (Enterprise.Dairy.DairyEnterprise)Run(null, out report, withEmptyMob).Enterprises.Single(p => p.Id == DairyId);
+            var withEmpty = Dairy(StockRecHerdWith(MilkingCows, 0));
 
             // Still the 280 cows, none of them missing from the farm and so grazed off it.
             Assert.Equal(280, withEmpty.NumberMilkers);
@@ -165,11 +172,8 @@ namespace TalbeVio.Tests
             // reconciliation are checked.
             foreach (var herd in new[] { FarmWithSheep(), StockRecHerd() })
             {
-                StockUnitReportType report;
-                var earlier = Run(null, out report, herd.Replace("MidCalvingDay=\"15\" MidCalvingMonth=\"August\"", "MidCalvingDay=\"21\" MidCalvingMonth=\"December\""))
-                    .Enterprises.Single(p => p.Id == DairyId);
-                var yearEnd = Run(null, out report, herd.Replace("MidCalvingDay=\"15\" MidCalvingMonth=\"August\"", "MidCalvingDay=\"28\" MidCalvingMonth=\"December\""))
-                    .Enterprises.Single(p => p.Id == DairyId);
+                var earlier = Dairy(herd.Replace("MidCalvingDay=\"15\" MidCalvingMonth=\"August\"", "MidCalvingDay=\"21\" MidCalvingMonth=\"December\""));
+                var yearEnd = Dairy(herd.Replace("MidCalvingDay=\"15\" MidCalvingMonth=\"August\"", "MidCalvingDay=\"28\" MidCalvingMonth=\"December\""));
 
                 // The weaned calves' share of the live weight leaving the farm.
                 Assert.Equal(earlier.Product, yearEnd.Product, 6);
